@@ -1,0 +1,686 @@
+namespace NorlaLin
+{
+    using C1.Win.C1FlexGrid;
+    using C1.Win.C1FlexGrid.Util;
+    using C1.Win.C1Input;
+    using C1.Win.C1List;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Windows.Forms;
+    using NorlaLin.PublicTools;
+
+    public partial class frmCost_prj : C1.Win.C1Ribbon.C1RibbonForm, PublicInterfaceDkJc, PublicInterfaceDRGC, PublicInterfaceHzb, PublicInterfaceQdTransGs, InterfaceXsGl, InterfaceDrfl
+    {
+        /// <summary>
+        /// For each chosen entry, split on '|', the isfz=1 tables and then the isfz=2 tables are
+        /// copied from the source into this project under a new gcid, and the new sub-project gets
+        /// the next sortid.
+        /// </summary>
+        private void frmIp_OnReturnImportPrj(List<string> lstPrjID, byte bytTag1)
+        {
+            int introw1;
+            int num;
+            int num3;
+            string mBId = "";
+            for (introw1 = 0; introw1 < lstPrjID.Count; introw1++)
+            {
+                string[] strArray = lstPrjID[introw1].Split(new char[] { '|' });
+                ArrayList list = new ArrayList();
+                ArrayList list2 = new ArrayList();
+                DataTable table = new DataTable();
+                string str2 = "";
+                str2 = "select tname,isfz from stxmsy where isfz>0 order by id1 ASC";
+                // The table list is read from bytTag1 for database type 0 and from index 20 for
+                // type 1, once per entry.
+                if (LibComputeTJB.Common.intDbType == 0)
+                {
+                    LibComputeTJB.Common.m_lngGetDataBySQL(bytTag1, str2, out table);
+                }
+                else if (LibComputeTJB.Common.intDbType == 1)
+                {
+                    LibComputeTJB.Common.m_lngGetDataBySQL(20, str2, out table);
+                }
+                // isfz 1 goes to tableNames1 for the row copy, and 2 goes to tableNames2 for the
+                // binary copy. A DBNull isfz becomes "" and lands in neither list.
+                for (num = 0; num < table.Rows.Count; num++)
+                {
+                    if (table.Rows[num][1] == null)
+                    {
+                        continue;
+                    }
+                    if (table.Rows[num][1].ToString() != "1")
+                    {
+                        if ((table.Rows[num][1].ToString() == "2") && (table.Rows[num][0] != null))
+                        {
+                            list2.Add(table.Rows[num][0].ToString());
+                        }
+                        continue;
+                    }
+                    if (table.Rows[num][0] != null)
+                    {
+                        list.Add(table.Rows[num][0].ToString());
+                    }
+                }
+                this.tableNames1 = new string[list.Count];
+                this.tableNames2 = new string[list2.Count];
+                this.tableNames1 = (string[]) list.ToArray(typeof(string));
+                this.tableNames2 = (string[]) list2.ToArray(typeof(string));
+                int[] xmidAndGdid = this.GetMaxXmidAndGdid();
+                long num1 = 0L;
+                num1 = LibComputeTJB.Common.UMssqlCopyTables(int.Parse(base.Tag.ToString()), int.Parse(bytTag1.ToString()), this.tableNames1, this.g_xmid, int.Parse(strArray[0]), xmidAndGdid[1], 1);
+                // Binary tables, the price-table import and the sort id are handled only when the
+                // row copy reports a positive count.
+                if (num1 > 0L)
+                {
+                    if (LibComputeTJB.Common.intDbType == 0)
+                    {
+                        LibComputeTJB.Common.CopyBinary(int.Parse(base.Tag.ToString()), int.Parse(bytTag1.ToString()), this.tableNames2, this.g_xmid, xmidAndGdid[1]);
+                    }
+                    else if (LibComputeTJB.Common.intDbType == 1)
+                    {
+                        LibComputeTJB.Common.MssqlCopyBinary(20, 20, this.tableNames2, this.g_xmid, xmidAndGdid[1]);
+                    }
+                    if (LibComputeTJB.Common.intDbType == 1)
+                    {
+                        // Once switched to 20 here, bytTag1 stays 20 for every later entry of the
+                        // loop, so later row copies also pass 20 as the source index.
+                        bytTag1 = 20;
+                    }
+                    // CmImportIntoPhb runs only when this entry's second field differs from the
+                    // previously imported entry's. Repeats that are not consecutive run it again.
+                    if (mBId != strArray[1])
+                    {
+                        this.CmImportIntoPhb(int.Parse(strArray[1]), bytTag1);
+                        mBId = strArray[1];
+                    }
+                    num3 = this.c1FlexGrid2.Rows.Count - this.c1FlexGrid2.Rows.Fixed;
+                    // The pre-increment makes sortid one past the grid's current data rows. With
+                    // Rows.Count 6 and one fixed row, the new sub-project gets sortid 6.
+                    str2 = "update Cost_tj_xmb set sortid=" + ++num3 + " where gcid=" + xmidAndGdid[1];
+                    LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(base.Tag), str2);
+                }
+            }
+        }
+
+        private void c1Command3_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
+        {
+            frmCost_setUnit unit = new frmCost_setUnit();
+            unit.Tag = base.Tag;
+            unit.VisualStyle = base.VisualStyle;
+            unit.m_strVisualStyle = base.VisualStyle.ToString();
+            unit.StartPosition = FormStartPosition.CenterScreen;
+            unit.ShowInTaskbar = false;
+            // Saving in the unit dialog raises ReturnFyb2, which recomputes all summary rows
+            // through m_mthComputeAllHzb.
+            unit.ReturnFyb2 += new ReturnsFybData2(this.m_mthComputeAllHzb);
+            unit.ShowDialog();
+        }
+
+        /// <summary>
+        /// Copies the working database file to the save location. Nothing is written when the
+        /// source is missing or under 5 KB.
+        /// </summary>
+        public void MainFormSave()
+        {
+            try
+            {
+                string str = LibComputeTJB.Common.strDBPath[int.Parse(base.Tag.ToString())];
+                string[] strArray = str.Split(new char[] { '\\' });
+                // The file name is the piece between the first and second '$' of the last path
+                // segment. A segment without '$' throws here, and the catch shows that only when a
+                // debugger is attached.
+                string str2 = strArray[strArray.Length - 1].Split(new char[] { '$' })[1];
+                DataTable table = new DataTable();
+                string strSQL = "select nr from Cost_sd_set where code='path'";
+                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte((byte) 3), strSQL, out table);
+                if (((table.Rows.Count > 0) && (table.Rows[0][0] != null)) && (table.Rows[0][0].ToString() != ""))
+                {
+                    this.savePath = table.Rows[0][0].ToString() + @"\";
+                }
+                // Destination precedence is the 'path' setting, then a per-tag path from the main
+                // form, then saveAsPath. Each later source overrides the earlier one, and the last
+                // two also replace the file name.
+                if (((frmCost_Mainform) base.MdiParent).dicOtherPath.ContainsKey(int.Parse(base.Tag.ToString())))
+                {
+                    string str4 = ((frmCost_Mainform) base.MdiParent).dicOtherPath[int.Parse(base.Tag.ToString())];
+                    if (str4.Length > 0)
+                    {
+                        // The stored path must contain a backslash. Directory and file name are
+                        // split at the last one.
+                        int index = str4.LastIndexOf('\\');
+                        string str5 = str4.Substring(0, index);
+                        this.savePath = str5 + @"\";
+                        str2 = str4.Substring(index + 1, (str4.Length - index) - 1);
+                    }
+                }
+                if (this.saveAsPath.Length > 0)
+                {
+                    int num2 = this.saveAsPath.LastIndexOf('\\');
+                    string str7 = this.saveAsPath.Substring(0, num2);
+                    this.savePath = str7 + @"\";
+                    str2 = this.saveAsPath.Substring(num2 + 1, (this.saveAsPath.Length - num2) - 1);
+                }
+                if (File.Exists(str))
+                {
+                    FileInfo info = new FileInfo(str);
+                    long length = info.Length;
+                    // Files under 5 KB are treated as damaged. The size is rounded to two decimals
+                    // first, so 5114 bytes (4.99 KB) is refused while 5115 bytes (rounds to 5.00)
+                    // is accepted.
+                    if (Math.Round((double) (((double) length) / 1024.0), 2) < 5.0)
+                    {
+                        MessageBox.Show("文件[" + str2 + "]已损坏，无法保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
+                    }
+                    File.Copy(str, this.savePath + str2, true);
+                }
+                else
+                {
+                    MessageBox.Show("文件[" + str2 + "]不存在，无法保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                if (!File.Exists(this.savePath + str2))
+                {
+                    MessageBox.Show("文件保存不成功!");
+                }
+            }
+            catch (Exception exception)
+            {
+                // Exceptions are shown only with a debugger attached; otherwise they are not
+                // reported.
+                if (Debugger.IsAttached)
+                {
+                    MessageBox.Show(exception.StackTrace, exception.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Converts the current bill-of-quantities file into a budget estimate file built from the
+        /// template chosen by the sub-project's zyid.
+        /// </summary>
+        public void QdTransGs()
+        {
+            try
+            {
+                int templetId = 0;
+                ArrayList list = new ArrayList();
+                ArrayList list2 = new ArrayList();
+                DataTable table = new DataTable();
+                DataTable table2 = new DataTable();
+                DataTable table3 = new DataTable();
+                ArrayList list3 = new ArrayList();
+                ArrayList list4 = new ArrayList();
+                string[] strArray = new string[] { "Cost_tj_tjb", "Cost_tj_hlb", "Cost_tj_hsxx", "Cost_tj_cjb", "Cost_tj_phb", "Cost_tj_prj", "Cost_tj_xmb" };
+                if ((this.g_xmid != -1) && (this.g_gcid != -1))
+                {
+                    string strSQL = "select tname,isfz from stxmsy where isfz=1";
+                    LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), strSQL, out table);
+                    for (int i = 0; i < table.Rows.Count; i++)
+                    {
+                        list.Add(table.Rows[i][0].ToString());
+                        if (table.Rows[i][0].ToString() != "Cost_tj_hzb")
+                        {
+                            list3.Add("delete from " + table.Rows[i][0].ToString());
+                        }
+                    }
+                    list3.Add("delete from Cost_tj_prj");
+                    list3.Add("delete from Cost_tj_hzb where gcid=1");
+                    for (int j = 0; j < strArray.Length; j++)
+                    {
+                        // These fixed tables are moved from the source file by QdTransGsAll. Only
+                        // the remaining isfz=1 tables are copied from the template for each
+                        // project below.
+                        list.Remove(strArray[j]);
+                    }
+                    this.tableNames1 = new string[list.Count];
+                    this.tableNames1 = (string[]) list.ToArray(typeof(string));
+                }
+                // Pricing mode "1" is refused; only bill-of-quantities projects convert.
+                if (LibComputeTJB.Common.m_strJjfs == "1")
+                {
+                    CommonFunction.m_mthShowMsgBox("清单才允许转换为概算！", base.VisualStyle);
+                }
+                else
+                {
+                    string str2 = "select zyid from Cost_tj_xmb  where gcid=" + this.g_gcid;
+                    LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), str2, out table);
+                    if (table.Rows.Count > 0)
+                    {
+                        // This picks the template whose lxid equals this sub-project's zyid. trmc
+                        // names the template file, and trzyid becomes the new zyid.
+                        string str3 = "select trmc,trzyid from Cost_sd_mb where lxid=" + table.Rows[0][0].ToString();
+                        LibComputeTJB.Common.m_lngGetDataBySQL(3, str3, out table);
+                        this.saveFileDialog1.Filter = "造价文件|*.crjj";
+                        if (this.saveFileDialog1.ShowDialog() == DialogResult.OK)
+                        {
+                            string str = LibComputeTJB.Common.strDBPath[int.Parse(base.Tag.ToString())];
+                            FileInfo info = new FileInfo(str);
+                            long length = info.Length;
+                            if (Math.Round((double) (((double) length) / 1024.0), 2) < 5.0)
+                            {
+                                MessageBox.Show("文件损坏，无法转换！");
+                                return;
+                            }
+                            string fileName = this.saveFileDialog1.FileName;
+                            // Contains matches anywhere in the name, so a name already holding
+                            // ".crjj" in the middle gets no extension appended.
+                            if (!this.saveFileDialog1.FileName.Contains(".crjj"))
+                            {
+                                fileName = this.saveFileDialog1.FileName + ".crjj";
+                            }
+                            // table still holds the template lookup here. It is reused below for
+                            // the project list and then for Cost_tj_gcxx, so trmc and trzyid must
+                            // be read before that.
+                            if ((table.Rows.Count > 0) && (table.Rows[0][0] != null))
+                            {
+                                templetId = int.Parse(table.Rows[0][1].ToString());
+                                string str5 = LibComputeTJB.NormalFunction.m_strDBPath + @"\模板文件\" + table.Rows[0][0].ToString() + ".crjj";
+                                File.Copy(str5, fileName, true);
+                                int tag = LibComputeTJB.Common.GetIntTag(fileName);
+                                int tagTemplet = LibComputeTJB.Common.GetIntTag(str5);
+                                string str7 = "update Cost_tj_set set nr=1 where code='isjs'";
+                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), str7);
+                                // The copied template is cleared before filling: every isfz=1
+                                // table except Cost_tj_hzb, all of Cost_tj_prj, and only the
+                                // gcid=1 rows of Cost_tj_hzb. When g_xmid or g_gcid is -1 the list
+                                // is empty and nothing is deleted.
+                                LibComputeTJB.Common.m_lngEditDataBySQLArr(Convert.ToByte(tag), (string[]) list3.ToArray(typeof(string)));
+                                string str8 = "select xmid,gcid from Cost_tj_xmb";
+                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), str8, out table);
+                                // Order matters. isjs and the deletes are applied to the new file
+                                // first; then the fixed tables come from the source, and the rest
+                                // come from the template for each xmid/gcid pair.
+                                LibComputeTJB.Common.QdTransGsAll(tag, int.Parse(base.Tag.ToString()), strArray);
+                                for (int k = 0; k < table.Rows.Count; k++)
+                                {
+                                    int xmidStar = int.Parse(table.Rows[k][0].ToString());
+                                    int gcidStar = int.Parse(table.Rows[k][1].ToString());
+                                    LibComputeTJB.Common.CopyTables((int) Convert.ToByte(tag), tagTemplet, this.tableNames1, xmidStar, 1, gcidStar);
+                                }
+                                // Every sub-project in the new file gets the template's specialty
+                                // id, and the project is marked as a budget estimate.
+                                string s = "update Cost_tj_xmb set zyid=" + templetId;
+                                string str10 = "update Cost_tj_prj set jjlb='预算'";
+                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), s);
+                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), str10);
+                                string str11 = "select * from Cost_tj_gcxx ";
+                                string str12 = "select * from Cost_tj_gcxx ";
+                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), str11, out table);
+                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(tag), str12, out table2);
+                                for (int m = 0; m < table.Rows.Count; m++)
+                                {
+                                    string str13 = table.Rows[m]["b1"].ToString();
+                                    string newValue = table.Rows[m]["nr"].ToString();
+                                    int num16 = int.Parse(table.Rows[m]["xmid"].ToString());
+                                    int num17 = int.Parse(table.Rows[m]["gcid"].ToString());
+                                    DataRow[] rowArray = table2.Select(" b1='" + str13 + "'");
+                                    // Source values overwrite the template's gcxx rows that share
+                                    // the same b1, except jjlb and zymc, which keep the template's
+                                    // values. Single quotes are doubled for the SQL literal.
+                                    if ((rowArray.Length > 0) && ((str13 != "jjlb") && (str13 != "zymc")))
+                                    {
+                                        string item = "update Cost_tj_gcxx set nr='" + newValue.Replace("'", "''") + "' where b1='" + str13.Replace("'", "''") + "'and gcid=" + num17 + " and xmid=" + num16;
+                                        list4.Add(item);
+                                    }
+                                }
+                                if (list4.Count > 0)
+                                {
+                                    LibComputeTJB.Common.m_lngEditDataBySQLArr(Convert.ToByte(tag), (string[]) list4.ToArray(typeof(string)));
+                                }
+                                // This second pass over the same matches runs after the batched
+                                // updates have been written to the new file.
+                                for (int n = 0; n < table.Rows.Count; n++)
+                                {
+                                    string b1 = table.Rows[n]["b1"].ToString();
+                                    string str15 = table.Rows[n]["nr"].ToString();
+                                    string str16 = table.Rows[n]["xmid"].ToString();
+                                    string str17 = table.Rows[n]["gcid"].ToString();
+                                    DataRow[] rowArray2 = table2.Select(" b1='" + b1 + "'");
+                                    if ((rowArray2.Length > 0) && ((b1 != "jjlb") && (b1 != "zymc")))
+                                    {
+                                        LibComputeTJB.Common.TransUpdateFl(tag, str16, str17, b1, str15);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message);
+            }
+        }
+
+        public void xsgl()
+        {
+            new frmCost_xs { Tag = base.Tag, imageList1 = this.imageList1 }.ShowDialog();
+        }
+
+        private void loadTree()
+        {
+            DataTable table = null;
+            TreeNode parent = null;
+            TreeNode node2 = null;
+            TreeNode node3 = null;
+            // loadJbxx matches node texts literally, so renaming a node here detaches it from its
+            // loader.
+            this.tree.Nodes.Clear();
+            this.tree.SuspendLayout();
+            parent = new TreeNode();
+            parent.Text = "基本信息";
+            parent.ImageKey = "0.ico";
+            parent.SelectedImageKey = "1.ico";
+            this.tree.Nodes.Add(parent);
+            node3 = parent;
+            parent = new TreeNode();
+            parent.Text = "工程参数";
+            parent.ImageKey = "0.ico";
+            parent.SelectedImageKey = "1.ico";
+            this.tree.Nodes.Add(parent);
+            node3 = parent;
+            node2 = new TreeNode();
+            node2.Text = "工地运输";
+            node2.ImageKey = "0.ico";
+            node2.SelectedImageKey = "1.ico";
+            node3.Nodes.Add(node2);
+            node2 = new TreeNode();
+            node2.Text = "地形比例";
+            node2.ImageKey = "0.ico";
+            node2.SelectedImageKey = "1.ico";
+            node3.Nodes.Add(node2);
+            // Only top-level rows (layerid shorter than 7 characters, tjid 0) titled 主材 or 设备
+            // become tree nodes, with their id in Tag.
+            LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), "select id,title,pid  from Cost_tj_setcd where tname='rcj' and length(layerid)<7 and tjid=0 ", out table);
+            foreach (DataRow row in table.Rows)
+            {
+                if ((row["title"].ToString() == "主材") || (row["title"].ToString() == "设备"))
+                {
+                    parent = new TreeNode();
+                    parent.Text = row["title"].ToString();
+                    parent.Tag = row["id"].ToString();
+                    parent.ImageKey = "0.ico";
+                    parent.SelectedImageKey = "1.ico";
+                    this.tree.Nodes.Add(parent);
+                    node3 = parent;
+                    // listRcj and listFy are not cleared on reload; the Contains checks keep them
+                    // free of duplicates.
+                    if (!this.listRcj.Contains(row["title"].ToString()))
+                    {
+                        this.listRcj.Add(row["title"].ToString());
+                    }
+                }
+            }
+            parent = new TreeNode();
+            parent.Text = "费用表";
+            parent.ImageKey = "0.ico";
+            parent.SelectedImageKey = "1.ico";
+            this.tree.Nodes.Add(parent);
+            // The fee nodes hang under 费用表, unlike the material nodes, which are added at top
+            // level.
+            node3 = parent;
+            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select id,title  from Cost_tj_fylist where    id in(1,2,6)", out table);
+            foreach (DataRow row2 in table.Rows)
+            {
+                node2 = new TreeNode();
+                node2.Text = row2["title"].ToString();
+                // The fee id in Tag is the fyid filter loadJbxx uses for this node.
+                node2.Tag = row2["id"].ToString();
+                node2.ImageKey = "0.ico";
+                node2.SelectedImageKey = "1.ico";
+                node3.Nodes.Add(node2);
+                if (!this.listFy.Contains(row2["title"].ToString()))
+                {
+                    this.listFy.Add(row2["title"].ToString());
+                }
+            }
+            parent = new TreeNode();
+            parent.Text = "材机系数";
+            parent.ImageKey = "0.ico";
+            parent.SelectedImageKey = "1.ico";
+            this.tree.Nodes.Add(parent);
+        }
+
+        /// <summary>
+        /// Loads the summary grid for node text xx, seeding this project's rows from the template
+        /// on the first visit.
+        /// </summary>
+        private void loadJbxx(string xx)
+        {
+            string strLst = "";
+            DataTable table = null;
+            string strAddId = "";
+            string xml = xx;
+            if (xml != null)
+            {
+                if (!(xml == "基本信息"))
+                {
+                    if (xml == "材机系数")
+                    {
+                        LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Cost_hz_tjb where xmid=" + this.g_xmid, ref strLst);
+                        // An empty result means this project has no rows yet, so the template rows
+                        // are seeded once and then loaded. Later visits load the stored rows.
+                        if (strLst != "")
+                        {
+                            this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_tjb");
+                            this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["mc"].SafeIndex, false);
+                        }
+                        else
+                        {
+                            // xmid and the three coefficient columns start as empty strings; xmid
+                            // is filled in the loop below.
+                            LibComputeTJB.Common.m_lngGetDataBySQL(0x15, "select id,'' xmid,pid,code,deh,mc,dw,'' clxs,'' jxxs,'' cjxs,sortid from Cost_zy_xmlx where isyc=0 ", out table);
+                            LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_tjb ", ref strAddId);
+                            table.Columns.Add("edit", Type.GetType("System.Int32"));
+                            table.Columns.Add("nid", Type.GetType("System.Int32")).SetOrdinal(0);
+                            table.AcceptChanges();
+                            int num = int.Parse(strAddId);
+                            foreach (DataRow row in table.Rows)
+                            {
+                                row.BeginEdit();
+                                // Template ids are shifted by the next free id so they cannot
+                                // collide with rows already stored. pid is shifted by the same
+                                // amount so children still point at their parents, while pid 0
+                                // stays as the root marker. With a start of 41, template row id 3
+                                // pid 1 becomes id 44 pid 42.
+                                row["id"] = int.Parse(row["id"].ToString()) + num;
+                                if (row["pid"].ToString() != "0")
+                                {
+                                    row["pid"] = int.Parse(row["pid"].ToString()) + num;
+                                }
+                                row["xmid"] = this.g_xmid;
+                                row.EndEdit();
+                            }
+                            table.AcceptChanges();
+                            this.InserTable(table, "Cost_hz_tjb");
+                            this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_tjb");
+                            this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "   xmid=" + this.g_xmid, 0, this.gridHz.Cols["mc"].SafeIndex, false);
+                        }
+                    }
+                    else if (xml == "人工系数1")
+                    {
+                        this.gridHz.Clear();
+                        this.gridHz.Rows.Fixed = 1;
+                        this.gridHz.Rows.Count = 1;
+                        this.gridHz.Cols.Count = 1;
+                        this.gridHz.Cols[0].Width = 200;
+                        this.gridHz.SetData(0, 0, "人工系数");
+                        this.gridHz.Cols.Frozen = 1;
+                        this.gridHz.SelectionMode = SelectionModeEnum.Cell;
+                        this.gridHz.Rows[0].TextAlign = TextAlignEnum.CenterCenter;
+                        this.gridHz.Cols[0].TextAlign = TextAlignEnum.LeftCenter;
+                        this.gridHz.Cols[0].DataType = typeof(decimal);
+                        this.gridHz.Cols[0].AllowEditing = true;
+                        this.gridHz.ShowCellLabels = true;
+                    }
+                    else if (xml == "工程参数")
+                    {
+                        LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Cost_hz_gcxx where tname='工程参数' and  xmid=" + this.g_xmid, ref strLst);
+                        if (strLst != "")
+                        {
+                            this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_gcxx");
+                            this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, " tname='工程参数'  and xmid=" + this.g_xmid, 0, 0, false);
+                        }
+                        else
+                        {
+                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_gcxx where tname='工程参数'", out table);
+                            LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_cjb ", ref strAddId);
+                            table.Columns.Add("edit", Type.GetType("System.Int32"));
+                            int num8 = int.Parse(strAddId);
+                            foreach (DataRow row2 in table.Rows)
+                            {
+                                row2.BeginEdit();
+                                // These flat rows get consecutive ids from the queried start
+                                // instead of shifted template ids.
+                                row2["id"] = num8;
+                                row2["xmid"] = this.g_xmid;
+                                row2.EndEdit();
+                                num8++;
+                            }
+                            // The template's gcid column is dropped before insert; the summary
+                            // rows here are keyed by xmid.
+                            table.Columns.Remove("gcid");
+                            table.AcceptChanges();
+                            this.InserTable(table, "Cost_hz_gcxx");
+                            this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_gcxx");
+                            this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, " tname='工程参数' and xmid=" + this.g_xmid, 0, 0, false);
+                        }
+                    }
+                    else if (xml == "地形比例")
+                    {
+                        LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Hz_tbl工程综合地形增加系数 where xmid=" + this.g_xmid, ref strLst);
+                        if (strLst != "")
+                        {
+                            this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Hz_tbl工程综合地形增加系数");
+                            this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["名称"].SafeIndex, false);
+                        }
+                        else
+                        {
+                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from tbl工程综合地形增加系数", out table);
+                            LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Hz_tbl工程综合地形增加系数 ", ref strAddId);
+                            int num9 = int.Parse(strAddId);
+                            foreach (DataRow row3 in table.Rows)
+                            {
+                                row3.BeginEdit();
+                                row3["id"] = int.Parse(row3["id"].ToString()) + num9;
+                                if (row3["pid"].ToString() != "0")
+                                {
+                                    row3["pid"] = int.Parse(row3["pid"].ToString()) + num9;
+                                }
+                                row3["xmid"] = this.g_xmid;
+                                row3.EndEdit();
+                            }
+                            table.AcceptChanges();
+                            this.InserTable(table, "Hz_tbl工程综合地形增加系数");
+                            this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Hz_tbl工程综合地形增加系数");
+                            this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["名称"].SafeIndex, false);
+                        }
+                    }
+                    else if (xml == "工地运输")
+                    {
+                        LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Hz_tbl工程运距设置 where xmid=" + this.g_xmid, ref strLst);
+                        if (strLst != "")
+                        {
+                            this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Hz_tbl工程运距设置");
+                            this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["材料类型"].SafeIndex, false);
+                        }
+                        else
+                        {
+                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from tbl工程运距设置 ", out table);
+                            LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Hz_tbl工程运距设置 ", ref strAddId);
+                            int num10 = int.Parse(strAddId);
+                            foreach (DataRow row4 in table.Rows)
+                            {
+                                row4.BeginEdit();
+                                row4["id"] = int.Parse(row4["id"].ToString()) + num10;
+                                if (row4["pid"].ToString() != "0")
+                                {
+                                    row4["pid"] = int.Parse(row4["pid"].ToString()) + num10;
+                                }
+                                row4["xmid"] = this.g_xmid;
+                                row4.EndEdit();
+                            }
+                            table.AcceptChanges();
+                            this.InserTable(table, "Hz_tbl工程运距设置");
+                            this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Hz_tbl工程运距设置");
+                            this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["材料类型"].SafeIndex, false);
+                        }
+                    }
+                }
+                else
+                {
+                    LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Cost_hz_gcxx where  tname='基本信息' and  xmid=" + this.g_xmid, ref strLst);
+                    if (strLst != "")
+                    {
+                        this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_gcxx");
+                        this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["mc"].SafeIndex, false);
+                    }
+                    else
+                    {
+                        LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_gcxx where tname='基本信息' and isyc=0 order by flmc,sortid", out table);
+                        LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_cjb ", ref strAddId);
+                        table.Columns.Add("edit", Type.GetType("System.Int32"));
+                        int num3 = int.Parse(strAddId);
+                        foreach (DataRow row5 in table.Rows)
+                        {
+                            row5.BeginEdit();
+                            row5["id"] = num3;
+                            row5["xmid"] = this.g_xmid;
+                            row5.EndEdit();
+                            num3++;
+                        }
+                        table.Columns.Remove("gcid");
+                        table.AcceptChanges();
+                        this.InserTable(table, "Cost_hz_gcxx");
+                        this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_gcxx");
+                        this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, " tname='基本信息' and xmid=" + this.g_xmid, 0, 0, false);
+                    }
+                }
+            }
+            // Material and equipment titles collected by loadTree are routed here to loadGlj
+            // instead of the fixed branches above.
+            if (this.listRcj.Contains(xx))
+            {
+                this.loadGlj(xx);
+                this.GridData(this.gridHz);
+            }
+            if (this.listFy.Contains(xx))
+            {
+                LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Cost_hz_fyb where xmid=" + this.g_xmid, ref strLst);
+                if (strLst != "")
+                {
+                    this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-4", this.gridHz, "Cost_hz_fyb");
+                    this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "fyid=" + this.tree.SelectedNode.Tag.ToString() + " and xmid=" + this.g_xmid, 0, 1, false);
+                }
+                else
+                {
+                    // All three fee lists 1, 2 and 6 are seeded at once, because the existence
+                    // check is by xmid only. The grid then shows the list whose id is in the
+                    // selected node's Tag.
+                    LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_fyb where fyid in(1,2,6)", out table);
+                    LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_fyb ", ref strAddId);
+                    table.Columns.Add("edit", Type.GetType("System.Int32"));
+                    table.Columns.Add("fyName", Type.GetType("System.String"));
+                    int num4 = int.Parse(strAddId);
+                    foreach (DataRow row6 in table.Rows)
+                    {
+                        row6.BeginEdit();
+                        row6["id"] = num4;
+                        row6["xmid"] = this.g_xmid;
+                        row6.EndEdit();
+                        num4++;
+                    }
+                    table.AcceptChanges();
+                    this.InserTable(table, "Cost_hz_fyb");
+                    this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-4", this.gridHz, "Cost_hz_fyb");
+                    this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "fyid=" + this.tree.SelectedNode.Tag.ToString() + " and xmid=" + this.g_xmid, 0, 1, false);
+                }
+            }
+        }
+    }
+}
