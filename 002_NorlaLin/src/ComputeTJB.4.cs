@@ -76,7 +76,7 @@ namespace NorlaLin
                         // The number of "[" decides between the single-field path and the
                         // multi-field loop. A count of 0 cannot happen here, because both brackets
                         // were just found.
-                        int num = NormalFunction.m_intContainCount(qfjs, "[", true);
+                        int num = ComputeTJBFB.m_intContainCount(qfjs, "[", true);
                         if (num == 1)
                         {
                             // Takes the text between the first "[" and the first "]". For example,

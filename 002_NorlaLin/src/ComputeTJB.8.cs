@@ -68,7 +68,7 @@ namespace NorlaLin
                             // A bracketed base names variables that have market ("s"), internal
                             // ("n") and tax-inclusive ("hs") forms. Each form is built by
                             // prefixing or suffixing the bracketed names.
-                            int intcCount = NormalFunction.m_intContainCount(strqfjsjsbb, "[", true);
+                            int intcCount = ComputeTJBFB.m_intContainCount(strqfjsjsbb, "[", true);
                             if (intcCount == 1)
                             {
                                 // Takes the text between the first '[' and the first ']'. For

@@ -182,7 +182,7 @@ namespace NorlaLin
                         { 
                             // Queries Cost_tj_cjb by name, whatever Tablename is, and overwrites
                             // qkbh with the result.
-                            LibComputeTJB.Common.m_lngGetStringBySQL(db, "select max(" + zdmc + ") from Cost_tj_cjb where " + zdmc + " like '%" + SqlText(qkbh.Split('-')[0]) + "%'", out qkbh);
+                            LibComputeTJB.Common.m_lngGetStringBySQL(db, "select max(" + zdmc + ") from Cost_tj_cjb where " + zdmc + " like '%" + SqlText(qkbh.Split('-')[0]) + "%'", ref qkbh);
                             if (qkbh.Contains("-"))
                             {
                                 if (qkbh.Contains("-"))
@@ -208,7 +208,7 @@ namespace NorlaLin
                     // No matching rows. The next code is derived from the maximum in Cost_tj_cjb
                     // that shares qkbh's prefix. If none is found it falls back to qzbh, and
                     // returns it without a suffix when the lookup gives an empty string.
-                    LibComputeTJB.Common.m_lngGetStringBySQL(db, "select max(" + zdmc + ") from Cost_tj_cjb where " + zdmc + " like '%" + SqlText(qkbh.Split('-')[0]) + "%'", out qkbh);
+                    LibComputeTJB.Common.m_lngGetStringBySQL(db, "select max(" + zdmc + ") from Cost_tj_cjb where " + zdmc + " like '%" + SqlText(qkbh.Split('-')[0]) + "%'", ref qkbh);
                     if (qkbh.Contains("-"))
                     {
                         int xh = Convert.ToInt32(qkbh.Split('-')[1]) + 1;

@@ -10,7 +10,7 @@ namespace NorlaLin.DBHelper
  /// <summary>
  /// Read and write database access
  /// </summary>
- public class DBService : IDisposable
+ public partial class DBService : IDisposable
   {
     /// <summary>
     /// Connection-string caches per store, shared process-wide. They are filled lazily by
@@ -121,7 +121,7 @@ namespace NorlaLin.DBHelper
       {
         // Setting a path fixes this instance to SQLite (selector 0) and creates its helper. The
         // reload flag is left alone, so a later reload may still replace both.
-        strConnection = "Data Source=" + value + ";Version=3;Password=YOUR_DB_PASSWORD;Synchronous=OFF;Cache Size = 20000;";
+        strConnection = "Data Source=" + value + ";Version=3;Synchronous=OFF;Cache Size = 20000;";
         m_bytDatabase_Selector = 0;
         ds = new SqLiteDBHelper();
       }
@@ -163,7 +163,7 @@ namespace NorlaLin.DBHelper
           // Convert.ToSByte throws on a non-numeric value.
           if (sbytSqlite1 == -1)
           {
-            sbytSqlite1 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytConfig", "Use", enmSecurityStringType.Sqlite));
+            sbytSqlite1 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytConfig", "Use", enmSecurityStringType.SQLITE));
             if (sbytSqlite1 == 1)
               m_bytDatabase_Selector = (byte)enumDatabase_Selector.bytSqlite;
           }
@@ -173,7 +173,7 @@ namespace NorlaLin.DBHelper
           // Same order rule as the SQLite check above. A later 1 here overrides SQLite.
           if (sbytMSSql1 == -1)
           {
-            sbytMSSql1 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytConfig", "Use", enmSecurityStringType.MSSql));
+            sbytMSSql1 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytConfig", "Use", enmSecurityStringType.SQL_SERVER));
             if (sbytMSSql1 == 1)
               m_bytDatabase_Selector = (byte)enumDatabase_Selector.bytSQL_Server;
           }
@@ -186,7 +186,7 @@ namespace NorlaLin.DBHelper
           #region "Choose Project Database"
           if (sbytSqlite2 == -1)
           {
-            sbytSqlite2 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytProject", "Use", enmSecurityStringType.Sqlite));
+            sbytSqlite2 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytProject", "Use", enmSecurityStringType.SQLITE));
             if (sbytSqlite2 == 1)
               m_bytDatabase_Selector = (byte)enumDatabase_Selector.bytSqlite;
           }
@@ -195,7 +195,7 @@ namespace NorlaLin.DBHelper
 
           if (sbytMSSql2 == -1)
           {
-            sbytMSSql2 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytProject", "Use", enmSecurityStringType.MSSql));
+            sbytMSSql2 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytProject", "Use", enmSecurityStringType.SQL_SERVER));
             if (sbytMSSql2 == 1)
               m_bytDatabase_Selector = (byte)enumDatabase_Selector.bytSQL_Server;
           }
@@ -208,7 +208,7 @@ namespace NorlaLin.DBHelper
           #region "Choose Quota Database"
           if (sbytSqlite3 == -1)
           {
-            sbytSqlite3 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytQuota", "Use", enmSecurityStringType.Sqlite));
+            sbytSqlite3 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytQuota", "Use", enmSecurityStringType.SQLITE));
             if (sbytSqlite3 == 1)
               m_bytDatabase_Selector = (byte)enumDatabase_Selector.bytSqlite;
           }
@@ -217,7 +217,7 @@ namespace NorlaLin.DBHelper
 
           if (sbytMSSql3 == -1)
           {
-            sbytMSSql3 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytQuota", "Use", enmSecurityStringType.MSSql));
+            sbytMSSql3 = Convert.ToSByte(CommonFunction.s_strReadSecurityString("", "bytQuota", "Use", enmSecurityStringType.SQL_SERVER));
             if (sbytMSSql3 == 1)
               m_bytDatabase_Selector = (byte)enumDatabase_Selector.bytSQL_Server;
           }
@@ -268,9 +268,9 @@ namespace NorlaLin.DBHelper
                   strConnectStr = strbytSqlite1;
                 else
                 {
-                  strDataSource = CommonFunction.s_strReadSecurityString("", "bytConfig", "DataSource", enmSecurityStringType.Sqlite);
-                  strVersion = CommonFunction.s_strReadSecurityString("", "bytConfig", "Version", enmSecurityStringType.Sqlite);
-                  strPassword = CommonFunction.s_strReadSecurityString("", "bytConfig", "Password", enmSecurityStringType.Sqlite);
+                  strDataSource = CommonFunction.s_strReadSecurityString("", "bytConfig", "DataSource", enmSecurityStringType.SQLITE);
+                  strVersion = CommonFunction.s_strReadSecurityString("", "bytConfig", "Version", enmSecurityStringType.SQLITE);
+                  strPassword = CommonFunction.s_strReadSecurityString("", "bytConfig", "Password", enmSecurityStringType.SQLITE);
 
                   // With DataSource "a.db", Version "3" and Password "p" this gives "Data
                   // Source=a.db;Version=3;Password=p;".
@@ -283,9 +283,9 @@ namespace NorlaLin.DBHelper
                   strConnectStr = strbytSqlite2;
                 else
                 {
-                  strDataSource = CommonFunction.s_strReadSecurityString("", "bytProject", "DataSource", enmSecurityStringType.Sqlite);
-                  strVersion = CommonFunction.s_strReadSecurityString("", "bytProject", "Version", enmSecurityStringType.Sqlite);
-                  strPassword = CommonFunction.s_strReadSecurityString("", "bytProject", "Password", enmSecurityStringType.Sqlite);
+                  strDataSource = CommonFunction.s_strReadSecurityString("", "bytProject", "DataSource", enmSecurityStringType.SQLITE);
+                  strVersion = CommonFunction.s_strReadSecurityString("", "bytProject", "Version", enmSecurityStringType.SQLITE);
+                  strPassword = CommonFunction.s_strReadSecurityString("", "bytProject", "Password", enmSecurityStringType.SQLITE);
 
                   strConnectStr = "Data Source=" + strDataSource + ";Version=" + strVersion + ";Password=" + strPassword + ";";
                   strbytSqlite2 = strConnectStr;
@@ -297,9 +297,9 @@ namespace NorlaLin.DBHelper
                   strConnectStr = strbytSqlite3;
                 else
                 {
-                  strDataSource = CommonFunction.s_strReadSecurityString("", "bytQuota", "DataSource", enmSecurityStringType.Sqlite);
-                  strVersion = CommonFunction.s_strReadSecurityString("", "bytQuota", "Version", enmSecurityStringType.Sqlite);
-                  strPassword = CommonFunction.s_strReadSecurityString("", "bytQuota", "Password", enmSecurityStringType.Sqlite);
+                  strDataSource = CommonFunction.s_strReadSecurityString("", "bytQuota", "DataSource", enmSecurityStringType.SQLITE);
+                  strVersion = CommonFunction.s_strReadSecurityString("", "bytQuota", "Version", enmSecurityStringType.SQLITE);
+                  strPassword = CommonFunction.s_strReadSecurityString("", "bytQuota", "Password", enmSecurityStringType.SQLITE);
 
                   strConnectStr = "Data Source=" + strDataSource + ";Version=" + strVersion + ";Password=" + strPassword + ";";
                   strbytSqlite3 = strConnectStr;
@@ -326,10 +326,10 @@ namespace NorlaLin.DBHelper
                   strConnectStr = strbytMSSql1;
                 else
                 {
-                  strServer = CommonFunction.s_strReadSecurityString("", "bytConfig", "server", enmSecurityStringType.MSSql);
-                  strDatabase = CommonFunction.s_strReadSecurityString("", "bytConfig", "database", enmSecurityStringType.MSSql);
-                  strUserID = CommonFunction.s_strReadSecurityString("", "bytConfig", "userid", enmSecurityStringType.MSSql);
-                  strPassWord = CommonFunction.s_strReadSecurityString("", "bytConfig", "password", enmSecurityStringType.MSSql);
+                  strServer = CommonFunction.s_strReadSecurityString("", "bytConfig", "server", enmSecurityStringType.SQL_SERVER);
+                  strDatabase = CommonFunction.s_strReadSecurityString("", "bytConfig", "database", enmSecurityStringType.SQL_SERVER);
+                  strUserID = CommonFunction.s_strReadSecurityString("", "bytConfig", "userid", enmSecurityStringType.SQL_SERVER);
+                  strPassWord = CommonFunction.s_strReadSecurityString("", "bytConfig", "password", enmSecurityStringType.SQL_SERVER);
                   strConnectStr = "server=" + strServer + ";database=" + strDatabase + ";User ID=" + strUserID + ";password=" + strPassWord + ";Enlist=false";
                   strbytMSSql1 = strConnectStr;
                 }
@@ -339,10 +339,10 @@ namespace NorlaLin.DBHelper
                   strConnectStr = strbytMSSql2;
                 else
                 {
-                  strServer = CommonFunction.s_strReadSecurityString("", "bytProject", "server", enmSecurityStringType.MSSql);
-                  strDatabase = CommonFunction.s_strReadSecurityString("", "bytProject", "database", enmSecurityStringType.MSSql);
-                  strUserID = CommonFunction.s_strReadSecurityString("", "bytProject", "userid", enmSecurityStringType.MSSql);
-                  strPassWord = CommonFunction.s_strReadSecurityString("", "bytProject", "password", enmSecurityStringType.MSSql);
+                  strServer = CommonFunction.s_strReadSecurityString("", "bytProject", "server", enmSecurityStringType.SQL_SERVER);
+                  strDatabase = CommonFunction.s_strReadSecurityString("", "bytProject", "database", enmSecurityStringType.SQL_SERVER);
+                  strUserID = CommonFunction.s_strReadSecurityString("", "bytProject", "userid", enmSecurityStringType.SQL_SERVER);
+                  strPassWord = CommonFunction.s_strReadSecurityString("", "bytProject", "password", enmSecurityStringType.SQL_SERVER);
                   strConnectStr = "server=" + strServer + ";database=" + strDatabase + ";User ID=" + strUserID + ";password=" + strPassWord + ";Enlist=false";
                   strbytMSSql2 = strConnectStr;
                 }
@@ -352,10 +352,10 @@ namespace NorlaLin.DBHelper
                   strConnectStr = strbytMSSql3;
                 else
                 {
-                  strServer = CommonFunction.s_strReadSecurityString("", "bytQuota", "server", enmSecurityStringType.MSSql);
-                  strDatabase = CommonFunction.s_strReadSecurityString("", "bytQuota", "database", enmSecurityStringType.MSSql);
-                  strUserID = CommonFunction.s_strReadSecurityString("", "bytQuota", "userid", enmSecurityStringType.MSSql);
-                  strPassWord = CommonFunction.s_strReadSecurityString("", "bytQuota", "password", enmSecurityStringType.MSSql);
+                  strServer = CommonFunction.s_strReadSecurityString("", "bytQuota", "server", enmSecurityStringType.SQL_SERVER);
+                  strDatabase = CommonFunction.s_strReadSecurityString("", "bytQuota", "database", enmSecurityStringType.SQL_SERVER);
+                  strUserID = CommonFunction.s_strReadSecurityString("", "bytQuota", "userid", enmSecurityStringType.SQL_SERVER);
+                  strPassWord = CommonFunction.s_strReadSecurityString("", "bytQuota", "password", enmSecurityStringType.SQL_SERVER);
                   strConnectStr = "server=" + strServer + ";database=" + strDatabase + ";User ID=" + strUserID + ";password=" + strPassWord + ";Enlist=false";
                   strbytMSSql3 = strConnectStr;
                 }

@@ -5,6 +5,8 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.EnterpriseServices;
+using LibComputeTJB;
+using NorlaLin.DBHelper;
 
 namespace LibComputeEVRIVEX
 { 

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Xml;
 using System.Text;
+using LibComputeTJB;
 namespace LibComputeEVRIVEX
 {
     /// <summary>

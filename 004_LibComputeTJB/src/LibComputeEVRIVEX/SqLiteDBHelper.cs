@@ -4,6 +4,7 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using System.Text;
 using System.Xml;
+using LibComputeTJB;
 
 namespace LibComputeEVRIVEX
 {

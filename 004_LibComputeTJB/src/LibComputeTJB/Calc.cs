@@ -22,7 +22,7 @@ namespace LibComputeTJB
         /// <summary>
         /// 计算类
         /// </summary>
-        private Calc_gcjs gcjs = new Calc_gcjs();
+        private Calculater gcjs = new Calculater();
 
         /// <summary>
         /// 清空所有变量
@@ -112,10 +112,8 @@ namespace LibComputeTJB
                     string strgcid = compute.Parameters["gcid"].ToString();
                     gs = getvarstbl(gs, bytdbid, strxmid, strgcid);
                 }
-                // Clearing ParsedExpression makes NCalc parse the new text instead of reusing the
-                // previous tree.
-                compute.ParsedExpression = null;
-                compute.OriginalExpression = "(" + gs + ")*1";
+                // A new expression parses the new text; it keeps the same variable table.
+                compute = new Expression("(" + gs + ")*1") { Parameters = compute.Parameters };
                 blz = System.Convert.ToDouble(compute.Evaluate().ToString());
                 if (!double.IsNaN(blz))
                 {
@@ -163,8 +161,7 @@ namespace LibComputeTJB
             try
             {
 
-                compute.ParsedExpression = null;
-                compute.OriginalExpression = "(" + gs + ")*1";
+                compute = new Expression("(" + gs + ")*1") { Parameters = compute.Parameters };
                 // Errors give 0, so a failed formula looks the same as one that evaluates to zero.
                 blz = System.Convert.ToDouble(compute.Evaluate().ToString());
             }
@@ -296,7 +293,7 @@ namespace LibComputeTJB
                     m_bytDbIndex,
                     "select code,nr from cost_tj_gcbl where xmid = '" + m_strSqlText(xmidArr[0]) + "' and gcid = '" + m_strSqlText(gcid) + "' order by sortid",
                     out dt);
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from Cost_tj_gcxx where b1='dkll' and  gcid='" + m_strSqlText(gcid) + "'", out dkll);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from Cost_tj_gcxx where b1='dkll' and  gcid='" + m_strSqlText(gcid) + "'", ref dkll);
             }
 
             if (dt != null && dt.Rows.Count > 0)
@@ -414,7 +411,7 @@ namespace LibComputeTJB
 
                 string strSql = "select sum(" + fieldName + ") from cost_tj_tjb where tjid = '" + m_strSqlText(tjid) + "' and delb = 0 and xmid = '" + m_strSqlText(xmid) + "' and gcid = '" + m_strSqlText(gcid) + "'";
                 string result = "0";
-                Common.m_lngGetStringBySQL(dbid, strSql, out result);
+                Common.m_lngGetStringBySQL(dbid, strSql, ref result);
                 // A sum over no rows comes back empty and is reported as "0".
                 if (result == "") result = "0";
                 return result;
@@ -461,7 +458,7 @@ namespace LibComputeTJB
 
 
             string result = "";
-            Common.m_lngGetStringBySQL(dbid, strSql, out result);
+            Common.m_lngGetStringBySQL(dbid, strSql, ref result);
 
             return result;
         }

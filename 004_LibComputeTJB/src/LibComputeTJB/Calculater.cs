@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Data;
 using System.Globalization;
+using LibComputeEVRIVEX;
 
 namespace LibComputeTJB
 {
@@ -2642,17 +2643,17 @@ namespace LibComputeTJB
         {
             double m_decGcsjf = 0.0;
             string zdsj = "";
-            Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_set where xmid='" + xmid + "' and code = 'zdsj'", out zdsj);
+            Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_set where xmid='" + xmid + "' and code = 'zdsj'", ref zdsj);
             if (zdsj == "0")
             {
-                Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_gcbl where code = 'gcsjf' and xmid = '" + xmid + "' and gcid = '" + gcid + "'", out zdsj);
+                Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_gcbl where code = 'gcsjf' and xmid = '" + xmid + "' and gcid = '" + gcid + "'", ref zdsj);
                 Double.TryParse(zdsj, out m_decGcsjf);
                 return m_decGcsjf;
             }
             DataTable SjData = null, dtSjgz = null;
             decimal sjcs = 0.0M;
             string gcsjfjss = "", sfjj = "";
-            Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_set where xmid='" + xmid + "' and code = 'sjcs'", out zdsj);
+            Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_set where xmid='" + xmid + "' and code = 'sjcs'", ref zdsj);
             decimal.TryParse(zdsj, out sjcs);
 
             Common.m_lngGetDataBySQL(21, "select totalfee,basefee from cost_tj_sjck order by sortid", out SjData);
@@ -2973,7 +2974,7 @@ namespace LibComputeTJB
                 string strcmd = "select sum(\"" + Colename.Replace("\"", "\"\"") + "\") from cost_tj_tjb where tjid = '" + SqlText(tjId) + "' and delb = 0 and xmid = '"
                     + SqlText(m_strGetBLZ("", "xmid", "1")) + "' and gcid = '" + SqlText(m_strGetBLZ("", "gcid", "1")) + "'";
                 string value = "0";
-                Common.m_lngGetStringBySQL(Convert.ToByte(m_strGetBLZ("", "dbindex", "1")), strcmd, out value);
+                Common.m_lngGetStringBySQL(Convert.ToByte(m_strGetBLZ("", "dbindex", "1")), strcmd, ref value);
                 if (value == "") value = "0";
                 return value;
             }
@@ -3015,7 +3016,7 @@ namespace LibComputeTJB
                 strcmd = "select je from cost_tj_fyb where fyid in (select id from Cost_tj_fylist where code = '" + SqlText(fyclcode) + "'and xmid=" + m_strGetBLZ("", "xmid", "1") + " and gcid=" + m_strGetBLZ("", "gcid", "1") + ") and code = '" + SqlText(codetype) + "' and xmid ='" + SqlText(m_strGetBLZ("", "xmid", "1")) + "' and gcid = '" + SqlText(m_strGetBLZ("", "gcid", "1")) + "'";
             }
             string value = "";
-            Common.m_lngGetStringBySQL(Convert.ToByte(m_strGetBLZ("", "dbindex", "1")), strcmd, out value);
+            Common.m_lngGetStringBySQL(Convert.ToByte(m_strGetBLZ("", "dbindex", "1")), strcmd, ref value);
             return value;
         }
 

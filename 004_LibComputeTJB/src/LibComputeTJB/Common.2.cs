@@ -81,8 +81,8 @@ namespace LibComputeTJB
                             case "Cost_tj_xmb":
                             case "Cost_tj_cjb":
                                 //工程数据复制时还需要分三类处理一类是更改了项目编号同时修改sortid，nid,一类是更改了工程编号同时修改sortid,nid,一类sortid,nid顺序增加自动排序。
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], out setid1);
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], ref setid1);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                 foreach (System.Data.DataRow row in dtMobi.Rows)
                                 {
                                     row.BeginEdit();
@@ -96,8 +96,8 @@ namespace LibComputeTJB
                                 }
                                 break;
                             case "Cost_tj_prj":
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], out setid1);
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], ref setid1);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                 foreach (System.Data.DataRow row in dtMobi.Rows)
                                 {
                                     row.BeginEdit();
@@ -123,8 +123,8 @@ namespace LibComputeTJB
 
                                 break;
                             case "Cost_tj_set":
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], out setid);
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], ref setid);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                 foreach (System.Data.DataRow row in dtMobi.Rows)
                                 {
                                     row.BeginEdit();
@@ -150,17 +150,17 @@ namespace LibComputeTJB
                                 }
                                 break;
                             default:
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], out setid1);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], ref setid1);
                                 int idint = 0;
                                 int nidint = 0;
                                 if (dtMobi.Columns.Contains("id"))
                                 {
-                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], out setid);
+                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], ref setid);
                                     idint = 1;
                                 }
                                 if (dtMobi.Columns.Contains("nid"))
                                 {
-                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                     nidint = 1;
                                 }
 
@@ -181,7 +181,7 @@ namespace LibComputeTJB
                                 }
                                 if (tables[i] == "Cost_tj_zjb")
                                 {
-                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(syid),0)+1 from " + tables[i], out setid2);
+                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(syid),0)+1 from " + tables[i], ref setid2);
                                 }
 
                                 foreach (DataRow row in dtMobi.Rows)
@@ -569,8 +569,8 @@ namespace LibComputeTJB
                             case "Cost_tj_xmb":
                             case "Cost_tj_cjb":
                                      //工程数据复制时还需要分三类处理一类是更改了项目编号同时修改sortid，nid,一类是更改了工程编号同时修改sortid,nid,一类sortid,nid顺序增加自动排序。
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], out setid1);
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], ref setid1);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                 foreach (System.Data.DataRow row in dtMobi.Rows)
                                 {
                                     row.BeginEdit();
@@ -585,8 +585,8 @@ namespace LibComputeTJB
                                 
                                 break;
                             case "Cost_tj_prj":                                 
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], out setid1);
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], ref setid1);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                 foreach (System.Data.DataRow row in dtMobi.Rows)
                                 {
                  
@@ -614,8 +614,8 @@ namespace LibComputeTJB
 
                                 break;
                             case "Cost_tj_set":
-                                  m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], out setid);
-                                  m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                  m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], ref setid);
+                                  m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                   foreach (System.Data.DataRow row in dtMobi.Rows)
                                   {
                      
@@ -637,12 +637,12 @@ namespace LibComputeTJB
                                 nidint = 0;
                                 if (dtMobi.Columns.Contains("id"))
                                 {
-                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], out setid);
+                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], ref setid);
                                     idint = 1;
                                 }
                                 if (dtMobi.Columns.Contains("nid"))
                                 {
-                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                     nidint = 1;
                                 }
                                 foreach (System.Data.DataRow row in dtMobi.Rows)
@@ -664,16 +664,16 @@ namespace LibComputeTJB
                             default:
                                 idint=0;
                                 nidint=0;
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], out setid1);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(sortid),0)+1 from " + tables[i], ref setid1);
 
                                 if (dtMobi.Columns.Contains("id"))
                                 {
-                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], out setid);
+                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(id),0)+1 from " + tables[i], ref setid);
                                     idint=1;
                                 }
                                 if (dtMobi.Columns.Contains("nid"))
                                 {
-                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], out setid3);
+                                    m_lngGetStringBySQL(sourcedb, @"select ifnull( max(nid),0)+1 from " + tables[i], ref setid3);
                                     nidint=1;
                                 }     
       DataRow[] drs = dtMobiSy.Select(" tname='"+tables[i]+"'");
@@ -693,7 +693,7 @@ namespace LibComputeTJB
       }
                             if(tables[i]==@"Cost_tj_zjb")
                             {
-                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(syid),0)+1 from "+tables[i], out setid2);
+                                m_lngGetStringBySQL(sourcedb, @"select ifnull( max(syid),0)+1 from "+tables[i], ref setid2);
                             }
   
                             foreach (System.Data.DataRow row in dtMobi.Rows)

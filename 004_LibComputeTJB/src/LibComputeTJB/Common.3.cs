@@ -227,7 +227,7 @@ namespace LibComputeTJB
             {
                 string str = "";
                 byte m_bytDbIndex1 = m_bytDbIndex;
-                m_lngGetStringBySQL(m_bytDbIndex1, "select sum(dehj) from Cost_tj_dehlb where syid='" + syid + "' and xmid=" + xmid + " and gcid=" + gcid, out str);
+                m_lngGetStringBySQL(m_bytDbIndex1, "select sum(dehj) from Cost_tj_dehlb where syid='" + syid + "' and xmid=" + xmid + " and gcid=" + gcid, ref str);
                 m_hstUpdateIDs.Add("update Cost_tj_zjb set dedj='" + str + "' where id='" + syid + "' and xmid=" + xmid + " and gcid=" + gcid);
 
             }

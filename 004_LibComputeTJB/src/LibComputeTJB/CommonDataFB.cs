@@ -1,4 +1,5 @@
 using System;
+using NorlaLin.DBHelper;
 
 namespace LibComputeTJB
 {

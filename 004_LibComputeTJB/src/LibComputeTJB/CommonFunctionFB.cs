@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using LibComputeEVRIVEX;
 
 namespace LibComputeTJB
 {

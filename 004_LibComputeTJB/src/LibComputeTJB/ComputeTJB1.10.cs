@@ -5,11 +5,8 @@ using System.Collections;
 
 namespace LibComputeTJB
 {
-    public class ComputeTJB1
+    public partial class ComputeTJB1
     {
-        Calculater clt;
-        public string xmid;
-        public string gcid;
 
         public void m_mthSetTotal(Byte m_bytDbIndex, string strTjId)
         {
@@ -40,7 +37,7 @@ namespace LibComputeTJB
 
             string[] arry = null;
 
-            Common.m_lngGetStringBySQL(m_bytDbIndex, strSql, out hzfs);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, strSql, ref hzfs);
 
             if (hzfs.Length == 0)
             {

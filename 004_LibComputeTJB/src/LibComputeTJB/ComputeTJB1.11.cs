@@ -4,10 +4,8 @@ using System.Data;
 
 namespace LibComputeTJB
 {
-    public class ComputeTJB1
+    public partial class ComputeTJB1
     {
-        public String xmid;
-        public String gcid;
 
         public void m_mthSetGljSysParam(byte m_bytDbIndex)
         {

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 
 using C1.Win.C1Input;
 
-using LibGlobal;
-using LibNormalFun;
 
 namespace LibComputeTJB
 {

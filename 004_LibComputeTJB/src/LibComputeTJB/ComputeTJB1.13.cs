@@ -208,7 +208,7 @@ namespace LibComputeTJB
                     {
                         // A single bracketed variable takes the quick path; more than one goes
                         // through the loop that collects each name first.
-                        int i = NormalFunction.m_intContainCount(js, "[", true);
+                        int i = ComputeTJBFB.m_intContainCount(js, "[", true);
                         if (i == 1)
                         {
                             bracketVar = js.Substring(js.IndexOf('[') + 1, js.IndexOf(']') - (js.IndexOf('[') + 1));

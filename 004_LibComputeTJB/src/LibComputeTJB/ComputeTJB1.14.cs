@@ -53,14 +53,14 @@ namespace LibComputeTJB
                 }
             }
             #endregion
-            string yhh;
+            string yhh = "";
             string strtablesql;
             string m_StrMax, fw1, fw2, strtabc, strtab, listid, m_StrListId, m_strZhid, m_StrValue, tabgcly;
             string weight = "";
             int intSortid;
             decimal rgyls, rgylm, qcyls, qcylm, qczxl, tlyls, tlylm, tlzxl, cbyls, cbylm, cbzxl, sdyls, sdylm, sdazyls;
 
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1  人力 from tbl工程运距设置 where xmid="+xmid+" and gcid="+gcid ,out yhh );
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1  人力 from tbl工程运距设置 where xmid="+xmid+" and gcid="+gcid ,ref yhh );
             strtablesql = "select id,表格名称,范围,工程量 from auto where 范围 is not null and 范围<>'' and 修改=1 and 类别=0 and " + yhh + ">运距1 and " + yhh + "<=运距2  and mbid=" + Common.strMBID;
             Common.m_lngGetDataBySQL(21, strtablesql, out czyls);
 
@@ -358,8 +358,8 @@ namespace LibComputeTJB
                                                 strtab = "0";
                                                 m_StrListId = "0";
 
-                                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select max(id) from Cost_tj_tjb", out strtab);
-                                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select max(sortid) from Cost_tj_tjb where xmid=" + xmid + " and gcid=" + gcid, out m_StrListId);
+                                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select max(id) from Cost_tj_tjb", ref strtab);
+                                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select max(sortid) from Cost_tj_tjb where xmid=" + xmid + " and gcid=" + gcid, ref m_StrListId);
 
                                                 string zhid1 = "";
                                                 Common.m_lngDoProcedureGetID(m_bytDbIndex, "Cost_tj_tjb", "id", ref zhid1, 0); ;
@@ -565,8 +565,8 @@ namespace LibComputeTJB
                           
                             strtab1 = "0";
                             m_StrId = "0";
-                            Common.m_lngGetStringBySQL(m_bytDbIndex, "select max(id) from Cost_tj_tjb", out strtab1);
-                            Common.m_lngGetStringBySQL(m_bytDbIndex, "select max(sortid) from Cost_tj_tjb where tjid=" + xhr + " and  xmid=" + xmid + " and gcid=" + gcid, out m_StrId);
+                            Common.m_lngGetStringBySQL(m_bytDbIndex, "select max(id) from Cost_tj_tjb", ref strtab1);
+                            Common.m_lngGetStringBySQL(m_bytDbIndex, "select max(sortid) from Cost_tj_tjb where tjid=" + xhr + " and  xmid=" + xmid + " and gcid=" + gcid, ref m_StrId);
 
                             uy_tj_bd = "";
                             Common.m_lngDoProcedureGetID(m_bytDbIndex, "Cost_tj_tjb", "id", ref uy_tj_bd, 0); 

@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections;
 using System.Data;
 using NCalc;
-using Ry4SCom;
 using System.Collections;
 namespace LibComputeTJB
 {
@@ -23,7 +22,7 @@ namespace LibComputeTJB
             if (dt.Rows.Count > 0)
             {
                 string strid = "";
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", out strid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", ref strid);
                 StringBuilder strM_CjId = new StringBuilder();
                 strM_CjId.Append(",");
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -492,7 +491,7 @@ namespace LibComputeTJB
                     }
                 }
 
-                NCalc.Calculater js = new Calculater();
+                Calculater js = new Calculater();
                 sh = js.Calculated(sh).ToString();
                 if (type == "1")
                 {
@@ -531,7 +530,7 @@ namespace LibComputeTJB
                 }
 
                 string sumdx = "0";
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "SELECT  sum(长度) FROM tbl工程线路导线Ex where  xmid=" + xmid + " and gcid=" + gcid, out sumdx);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "SELECT  sum(长度) FROM tbl工程线路导线Ex where  xmid=" + xmid + " and gcid=" + gcid, ref sumdx);
                 decimal zd = 0;
                 decimal.TryParse(sumdx, out zd);
                 strsql = "SELECT 架线方式,sum(长度) as 长度 FROM tbl工程线路导线Ex where xmid=" + xmid + " and gcid=" + gcid + " group by 架线方式";

@@ -1,4 +1,3 @@
-using AuthHEP;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,14 +9,6 @@ namespace LibComputeTJB
 {
     public partial class ComputeTJB1
     {
-        public string xmid;
-        public string gcid;
-        public string[] strdlxltz;
-        public ArrayList altjbid;
-
-        System.Data.DataTable tjb, hlb, cjb;
-
-        string tjbid, hlbid, tjbsorid;
 
         /// <summary>
         /// 按照公式计算工程量
@@ -224,8 +215,8 @@ namespace LibComputeTJB
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from Cost_tj_hlb where id=-1", out hlb);
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from Cost_tj_cjb where nid=-1", out cjb);
             tjbsorid = "1";
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", out tjbid);
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", out hlbid);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", ref tjbid);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", ref hlbid);
             tjb.Columns.Add("CharacterID", System.Type.GetType("System.String"));
             tjb.Columns.Add("zjbid", System.Type.GetType("System.String"));
             tjb.Columns.Add("ITEM", System.Type.GetType("System.String"));
@@ -387,7 +378,7 @@ namespace LibComputeTJB
 
                                 if (tempsv.Length > 1)
                                 {
-                                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select id from Cost_tj_tjb where mc='" + sv + "' and xmid=" + xmid + " and gcid=" + gcid, out tjbsor);
+                                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select id from Cost_tj_tjb where mc='" + sv + "' and xmid=" + xmid + " and gcid=" + gcid, ref tjbsor);
                                 }
                                 if (dicsql != "" && item != "" && defn != "" && tjbsor != "")
                                 {
@@ -402,7 +393,7 @@ namespace LibComputeTJB
                                     defn = defn.Replace("=", "");
 
                                     sql = "select " + defn + "  from " + tablename + "  where id='" + dtzj.Rows[i1]["id"].ToString() + "' and xmid=" + xmid + " and gcid=" + gcid;
-                                    Common.m_lngGetStringBySQL(m_bytDbIndex, sql, out bjxsv);
+                                    Common.m_lngGetStringBySQL(m_bytDbIndex, sql, ref bjxsv);
 
                                     if (bjxsv.Trim() != "" && bjxsv != "0")
                                     {
@@ -436,7 +427,7 @@ namespace LibComputeTJB
                                     {
                                         cljxsv = cljxsv.Replace("=", "");
                                         cljxsv = "select " + cljxsv + "  from " + tablename + "  where id='" + dtzj.Rows[i1]["id"].ToString() + "'  and xmid=" + xmid + " and gcid=" + gcid;
-                                        Common.m_lngGetStringBySQL(m_bytDbIndex, cljxsv, out bjxsv);
+                                        Common.m_lngGetStringBySQL(m_bytDbIndex, cljxsv, ref bjxsv);
                                         if (condsql.Contains("型号"))
                                         {
                                             sql = "select top 1 * from TBLMATERIALLIST where SPEC1='" + dtzj.Rows[i1][condsql].ToString().Trim() + "'";
@@ -463,7 +454,7 @@ namespace LibComputeTJB
                                             {
                                                 jxjxsv = jxjxsv.Replace("=", "");
                                                 jxjxsv = "select " + jxjxsv + "  from " + tablename + "  where id='" + dtzj.Rows[i1]["id"].ToString() + "'  and xmid=" + xmid + " and gcid=" + gcid;
-                                                Common.m_lngGetStringBySQL(m_bytDbIndex, jxjxsv, out bjxsv);
+                                                Common.m_lngGetStringBySQL(m_bytDbIndex, jxjxsv, ref bjxsv);
                                             }
                                             if (tjlx != "")
                                             {

@@ -12,13 +12,6 @@ namespace LibComputeTJB
     public partial class ComputeTJB1
     {
         /// <summary>
-        /// Doubles single quotes so a value can sit inside a '...' SQL literal. null becomes "".
-        /// </summary>
-        private static string EscapeSql(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-        /// <summary>
         /// Multiplies the base, labour, material and machinery coefficients of every row the query
         /// returns. It renders those that differ from 1 as a suffix. Example: rows with 人工系数 1.1
         /// and 1.2 give f2 = 1.32 and the result " R*1.32". An empty cell counts as 1. An
@@ -299,8 +292,8 @@ namespace LibComputeTJB
                 
 
 
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_hlb", out sortid);//Sortid
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0) from Cost_tj_hlb", out id);//ID
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_hlb", ref sortid);//Sortid
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0) from Cost_tj_hlb", ref id);//ID
                 
                 // Query ordered by cjlb and then by the quota's own sortid. The adjustment rows
                 // below are inserted by position, so this order must keep all labour rows first,

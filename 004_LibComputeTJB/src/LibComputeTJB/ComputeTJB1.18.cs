@@ -347,8 +347,8 @@ namespace LibComputeTJB
                 tjbsorid = "1";
                 // These starting ids are only local keys for linking hlb to tjb. The ids actually
                 // saved come from m_lngDoProcedureGetID below.
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", out tjbid);
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", out hlbid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", ref tjbid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", ref hlbid);
                 // These helper columns are used only for matching rows in memory. They are removed
                 // again before saving.
                 tjb.Columns.Add("CharacterID", System.Type.GetType("System.String"));
@@ -371,7 +371,7 @@ namespace LibComputeTJB
                 Common.m_lngGetDataBySQL(m_bytDbIndex,str , out dtfromzjb);
                 Common.m_lngGetDataBySQL(m_bytDbIndex, "select code,syid,gcl,item,delb,lb,weight,ullage,ggftype,subtype,dedj,scdj,zykid,materid from Cost_tj_zjb where xmid=" + xmid + " and gcid=" + gcid, out deb);
                 string zlgcl = "";
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from Cost_tj_set where code='sbfl' and xmid=" + xmid, out zlgcl);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from Cost_tj_set where code='sbfl' and xmid=" + xmid, ref zlgcl);
                 dt0 = deb.Copy();
                 foreach (DataRow dr in deb.Rows)
                 {
@@ -418,7 +418,7 @@ namespace LibComputeTJB
 							decimal d,d1;
 							d=0;d1=0;
 							decimal.TryParse(dr1["amount"].ToString(), out d);
-                            Common.m_lngGetStringBySQL(m_bytDbIndex, "select gcl from Cost_tj_dehlb where syid='" + EscapeSqlLiteral(syid) + "' and xmid='" + xmid + "' and gcid='" + gcid + "' and  deh='" + EscapeSqlLiteral(dr["code"].ToString()) + "'", out gcl1);
+                            Common.m_lngGetStringBySQL(m_bytDbIndex, "select gcl from Cost_tj_dehlb where syid='" + EscapeSqlLiteral(syid) + "' and xmid='" + xmid + "' and gcid='" + gcid + "' and  deh='" + EscapeSqlLiteral(dr["code"].ToString()) + "'", ref gcl1);
                             decimal.TryParse(gcl1, out d1);
                             // The quantity comes from Cost_tj_dehlb and replaces the summed amount
                             // just parsed. A zero or missing value skips the material.
@@ -521,10 +521,10 @@ namespace LibComputeTJB
             if (zj.Length > 0)
             {
                 Common.m_lngGetStringBySQL(m_bytDbIndex, "select tjid from Cost_tj_tjb where mc='" + EscapeSqlLiteral(zj[0]) + "' and xmid=" + xmid + " and gcid=" +
-                    gcid + " and tjid<4   order by tjid", out tjidss);
+                    gcid + " and tjid<4   order by tjid", ref tjidss);
                 // tjidss is put into the SQL unquoted. An empty value produces invalid SQL.
                 Common.m_lngGetStringBySQL(m_bytDbIndex, "select id from Cost_tj_tjb where mc='" + EscapeSqlLiteral(zj[zj.Length - 1]) + "' and tjid=" + tjidss + " and xmid=" +
-                     xmid + " and gcid=" + gcid, out tjbfc);
+                     xmid + " and gcid=" + gcid, ref tjbfc);
             }
             tjid = tjidss;
             return tjbfc;
@@ -644,7 +644,7 @@ namespace LibComputeTJB
                             
                                 // sortid takes the current maximum plus one, read just before the
                                 // insert.
-                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_gcf", out uuid);
+                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_gcf", ref uuid);
                                 Common.m_lngDoProcedureGetID(m_bytDbIndex, "Cost_tj_gcf", "id", ref uuid1, 0);
                                 str = "insert into Cost_tj_gcf (id,tjbid,zj,lb,mc,tz,js,xs,rgxs,clxs,jxxs,id1,xmid,gcid,sortid) select '" + EscapeSqlLiteral(uuid1) + "','" + EscapeSqlLiteral(dt.Rows[introw][0].ToString()) + "','" + EscapeSqlLiteral(dr["zjid"].ToString()) + "','" + EscapeSqlLiteral(dr["HzPage"].ToString()) + "','" + EscapeSqlLiteral(dr["LBMC"].ToString()) + "','" + EscapeSqlLiteral(dr["QFMC"].ToString()) + "','"
                                     + EscapeSqlLiteral(dr["QFJS"].ToString()) + "','" + xs + "','" + EscapeSqlLiteral(dr["rgfl"].ToString()) + "','" + EscapeSqlLiteral(dr["clfl"].ToString()) + "','" + EscapeSqlLiteral(dr["jxfl"].ToString()) + "','" + EscapeSqlLiteral(dt.Rows[introw][5].ToString())+ "'," + xmid + "," + gcid + "," + uuid;

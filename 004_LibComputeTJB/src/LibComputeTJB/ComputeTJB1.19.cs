@@ -4,13 +4,8 @@ using System.Data;
 using System.Collections;
 using System.Windows.Forms;
 using C1.Win.C1Ribbon;
-using ConstValue;
-using UIBaseForJSZB;
-using LibComputeTJBFB;
 using System.Security.Cryptography;
 using System.EnterpriseServices;
-using MathFormula;
-using LibPubVarInfo;
 
 namespace LibComputeTJB
 {
@@ -149,8 +144,8 @@ namespace LibComputeTJB
                 for (int j = 0; j < dt.Rows.Count; j++)
                 {
                     DataRow tr = dt.Rows[j];
-                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1 tjbid from Cost_tj_gcf where mc='" + tr["mc"] + "' and xmid='" + xmid + "' and gcid='" + gcid + "' and id1='" + tr["id1"] + "'", out dxzjfid);
-                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1 xs from Cost_tj_gcf where mc='" + tr["mc"] + "' and xmid='" + xmid + "' and gcid='" + gcid + "'", out fyxs);
+                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1 tjbid from Cost_tj_gcf where mc='" + tr["mc"] + "' and xmid='" + xmid + "' and gcid='" + gcid + "' and id1='" + tr["id1"] + "'", ref dxzjfid);
+                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1 xs from Cost_tj_gcf where mc='" + tr["mc"] + "' and xmid='" + xmid + "' and gcid='" + gcid + "'", ref fyxs);
                     double.TryParse(fyxs, out dfyxs);
                     dfyxs = dfyxs / 100;
                     strSQL = "select zjid,tjid,pid from Cost_tj_tjb where id='" + dxzjfid + "' and xmid='" + xmid + "' and gcid='" + gcid + "' ";
@@ -158,7 +153,7 @@ namespace LibComputeTJB
                     if (dta.Rows.Count > 0)
                     {
                         string yslb = "1";
-                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_tjb", out sortid);
+                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_tjb", ref sortid);
                         Common.m_lngDoProcedureGetID(m_bytDbIndex, "Cost_tj_tjb", "id", ref id, 0);
                         if (dta.Rows[0]["tjid"].ToString() == "2")
                         {
@@ -237,7 +232,7 @@ namespace LibComputeTJB
                             double.TryParse(dt_tjb.Rows[i][2].ToString(), out sj_clfsum);
                             double.TryParse(dt_tjb.Rows[i][3].ToString(), out sj_jxfsum);
                             strSql = @"select  id from Cost_tj_tjb where xmid='" + xmid + "' and gcid='" + gcid + "'  and pid='" + id1 + "' and mc='" + dt.Rows[j][0].ToString() + "'";
-                            Common.m_lngGetStringBySQL(m_bytDbIndex, strSql, out tjbid);
+                            Common.m_lngGetStringBySQL(m_bytDbIndex, strSql, ref tjbid);
                             gcl = gcl1 / 100;
 
                             i_rgfhj = Math.Round(sj_rgfhj * (gcl1 / 100) * (rgf2 / 100), 2, MidpointRounding.AwayFromZero);
@@ -276,7 +271,7 @@ namespace LibComputeTJB
         {
             string mbid = "";
             byte m_bytDbIndex = 20;
-            Common.m_lngGetStringBySQL(Convert.ToByte(m_bytDbIndex), "select mbid from cost_tj_xmb where gcid = '" + gcid + "'", out mbid);
+            Common.m_lngGetStringBySQL(Convert.ToByte(m_bytDbIndex), "select mbid from cost_tj_xmb where gcid = '" + gcid + "'", ref mbid);
 
             Common.strMBID = mbid;//保存当前模板的编号
             #region ----重新从数据库中加载tab页数据源-----

@@ -474,7 +474,7 @@ namespace LibComputeTJB
             // A null gcid matches an empty id.
             string cmdTxt = "select sum(rgfhj+clfhj+jxfhj+zcfhj) from cost_tj_tjb where delb=0 and gcid = '" + (this.gcid ?? "").Replace("'", "''") + "'";
             string str = "";
-            Common.m_lngGetStringBySQL(m_bytDbIndex, cmdTxt, out str);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, cmdTxt, ref str);
             decimal.TryParse(str, out dcmDehj);
         }
     }

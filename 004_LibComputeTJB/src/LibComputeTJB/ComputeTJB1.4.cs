@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using ScriptGPPlugIn;
-using dcf;
 
 namespace LibComputeTJB
 {
@@ -61,7 +59,7 @@ namespace LibComputeTJB
                     // prefix for scje, and with the "n" prefix for nbje.
                     if (strfz.Contains("[") && strfz.Contains("]")) {
                         //计算方式中包含[*]
-                        int strcount = NormalFunction.m_intContainCount(strfz, "[", true);
+                        int strcount = ComputeTJBFB.m_intContainCount(strfz, "[", true);
                         if (strcount == 1) {
                             // Single bracket example: "[rgf]*0.5" gives strxx "rgf", and je is
                             // evaluated from "rgf*0.5".

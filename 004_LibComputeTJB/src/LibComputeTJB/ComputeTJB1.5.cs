@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using Common;
 using System.Windows.Forms;
 using System.Collections;
 using System.Diagnostics;
@@ -14,16 +13,6 @@ namespace LibComputeTJB
     /// </summary>
     public partial class ComputeTJB1
     {
-        /// <summary>
-        /// 转义拼入SQL语句的字符串值
-        /// </summary>
-        private static string m_strSqlText(string strValue)
-        {
-            // Doubles each single quote so the value can sit inside a quoted SQL literal. A null
-            // value becomes an empty string.
-            return strValue == null ? "" : strValue.Replace("'", "''");
-        }
-
         /// <summary>
         /// 计算单个费用行的金额（首次加载用）
         /// </summary>
@@ -65,7 +54,7 @@ namespace LibComputeTJB
                     //使用参数的方式
                     if (strjs.Contains("[") && strjs.Contains("]"))
                     {
-                        int intCount = NormalFunction.m_intContainCount(strjs, "[", true);
+                        int intCount = ComputeTJBFB.m_intContainCount(strjs, "[", true);
                         if (1 == intCount)
                         {
                             // Takes the text between the first '[' and the first ']' as the
@@ -290,7 +279,7 @@ namespace LibComputeTJB
             {
                 // The column list is loaded once and then reused while NormalFunction.m_strNr
                 // stays non-empty.
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from cost_tj_set where xmid='" + m_strSqlText(xmid) + "' and xmid='" + m_strSqlText(xmid) + "' and code = 'zmjs'", out NormalFunction.m_strNr);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from cost_tj_set where xmid='" + m_strSqlText(xmid) + "' and xmid='" + m_strSqlText(xmid) + "' and code = 'zmjs'", ref NormalFunction.m_strNr);
             }
             // Unit prices are the cost components divided by factor, rounded to 3 places and then
             // to 2. The 0.00000001 added at each step nudges exact halves upward. For example, a
@@ -500,7 +489,7 @@ namespace LibComputeTJB
                 if (strjs.Contains("[") && strjs.Contains("]"))
                 {
                     //如果使用了不止一个参数
-                    int intCount = NormalFunction.m_intContainCount(strjs, "[", true);
+                    int intCount = ComputeTJBFB.m_intContainCount(strjs, "[", true);
                     if (1 == intCount)
                     {
                         //费用计算指定表格制定系数

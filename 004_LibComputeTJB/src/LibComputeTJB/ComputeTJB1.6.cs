@@ -5,8 +5,6 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Windows.Forms;
-using com.alriren.BaseOperationCom;
-using com.alriren.DAL;
 using C1.Win.C1Input;
 using NCalc;
 using log4net;
@@ -208,13 +206,13 @@ namespace LibComputeTJB
             if (dt.Rows.Count > 0)
             {
                 string gsvalue = "";
-                Common.m_lngGetStringBySQL(21, "select gs from Cost_mb_gs where range1<" + d + " and " + d + "<=range2 and mbid='" + Common.strMBID + "'", out gsvalue);
-                Common.m_lngGetStringBySQL(21, "select nid from Cost_mb_gs where range1<" + d + " and " + d + "<=range2 and mbid='" + Common.strMBID + "'", out nid);
+                Common.m_lngGetStringBySQL(21, "select gs from Cost_mb_gs where range1<" + d + " and " + d + "<=range2 and mbid='" + Common.strMBID + "'", ref gsvalue);
+                Common.m_lngGetStringBySQL(21, "select nid from Cost_mb_gs where range1<" + d + " and " + d + "<=range2 and mbid='" + Common.strMBID + "'", ref nid);
 
                 if (gsvalue != "")
                 {
                     gsvalue = gsvalue.Replace(code, d.ToString());
-                    NCalc.Calculater c = new NCalc.Calculater();
+                    Calculater c = new Calculater();
                     string strvalue = c.Calculated(gsvalue).ToString();
                     Decimal.TryParse(strvalue, out d1);
                     Common.m_lngEditDataBySQL(21, "update cost_mb_gs set value=" + d1 + " where nid=" + nid + " and mbid=" + Common.strMBID);

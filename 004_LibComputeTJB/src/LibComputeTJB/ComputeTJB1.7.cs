@@ -6,23 +6,8 @@ using System.Data.SQLite;
 
 namespace LibComputeTJB
 {
-    public class ComputeTJB1
+    public partial class ComputeTJB1
     {
-        private Calc computetjbjs;
-
-        public string xmid;
-        public string gcid;
-
-        /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        /// <param name="value"></param>
-        /// <returns></returns>
-        private static string m_strSqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// 计算其他属性
         /// </summary>
@@ -48,7 +33,7 @@ namespace LibComputeTJB
             {
                 if (sql.Contains("[") && sql.Contains("]"))
                 {
-                    int intCount = NormalFunction.m_intContainCount(sql, "[", true);
+                    int intCount = ComputeTJBFB.m_intContainCount(sql, "[", true);
                     if (intCount == 1)
                     {
                         // With one bracketed name, the formula is evaluated three times. The plain
@@ -324,7 +309,7 @@ namespace LibComputeTJB
             string hzb = "select nr from cost_tj_set where xmid='" + m_strSqlText(xmid) + "' and xmid='" + m_strSqlText(xmid) + "' and code='hzb' and xmid='" + m_strSqlText(xmid) + "'";
             string strtemps = null;
             string[] strTemp = null;
-            Common.m_lngGetStringBySQL(dblb, hzb, out strtemps);
+            Common.m_lngGetStringBySQL(dblb, hzb, ref strtemps);
             // The setting holds ";"-separated entries of the form "formulaColumn-resultColumn".
             // Each entry drives one computed column of every row.
             if (strtemps.Length > 0) strTemp = strtemps.Split(';');

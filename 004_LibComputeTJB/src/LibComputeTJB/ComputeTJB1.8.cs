@@ -1,4 +1,3 @@
-using LibGlobalObject;
 using System;
 using System.Collections;
 using System.Data;

@@ -47,8 +47,8 @@ namespace LibComputeTJB
          
          string m_strIsGn = "";
          string m_strAreaType = "";
-         Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from Cost_tj_gcxx where b1 = 'zymc' and xmid = '"+ EscapeSql(xmid) +"' and gcid = '"+ EscapeSql(gcid) +"'", out m_strIsGn);
-         Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from Cost_tj_gcxx where b1 = 'dqlb' and xmid = '"+ EscapeSql(xmid) +"' and gcid = '"+ EscapeSql(gcid) +"'", out m_strAreaType);
+         Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from Cost_tj_gcxx where b1 = 'zymc' and xmid = '"+ EscapeSql(xmid) +"' and gcid = '"+ EscapeSql(gcid) +"'", ref m_strIsGn);
+         Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from Cost_tj_gcxx where b1 = 'dqlb' and xmid = '"+ EscapeSql(xmid) +"' and gcid = '"+ EscapeSql(gcid) +"'", ref m_strAreaType);
          // Only when the specialty contains 内河 and the area is exactly 东北地区 is the market price of
          // item 00010001 overridden in dtHlb before it is written.
          bool bIsGnAndNE = m_strIsGn.Contains("内河") && m_strAreaType == "东北地区" ; // 内河且东北地区 -->  00010001 的市场单价调整为78.43
@@ -151,7 +151,7 @@ namespace LibComputeTJB
             string strHslb0 = "";
             // Database index 21 is used for the shared library tables (cost_zy_*) rather than the
             // project database.
-            Common.m_lngGetStringBySQL(21,"select hsnr from cost_zy_hsxx where hslb = 0",out strHslb0);
+            Common.m_lngGetStringBySQL(21,"select hsnr from cost_zy_hsxx where hslb = 0",ref strHslb0);
             if (strHslb0.Length > 0 && strHslb0.Contains(">")){
                 // hsnr is read as "[first]>[second]" with the brackets stripped, so "[X]>[Y]"
                 // gives cjid_1 = X and cjid_2 = Y. Rows holding the first item are switched to the
@@ -178,7 +178,7 @@ namespace LibComputeTJB
                         string _sl = "";
                         // The stored quantity is read back so it survives the swap; only the
                         // item's identity and prices come from the library row.
-                        Common.m_lngGetStringBySQL(m_bytDbIndex,  "select sl from cost_tj_hlb  where id = '" + EscapeSql(strHlbId) + "'",out _sl);
+                        Common.m_lngGetStringBySQL(m_bytDbIndex,  "select sl from cost_tj_hlb  where id = '" + EscapeSql(strHlbId) + "'",ref _sl);
                         decimal.TryParse(_sl,out m_dcmSl);
                         Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set cjid = '" + EscapeSql(m_dr["cjid"].ToString()) + "',mc = '" + EscapeSql(m_dr["mc"].ToString()) + "',xhgg = '" + EscapeSql(m_dr["xhgg"].ToString()) 
                         + "',dw='" + EscapeSql(m_dr["dw"].ToString()) + "',sl = " + m_dcmSl + ",dedj = '" + EscapeSql(m_dr["dedj"].ToString()) 
@@ -213,11 +213,11 @@ namespace LibComputeTJB
             { 
                 //温度系数调整
                 if (tjbiswh == "1"){
-                    if (dr1["cjid"].ToString() == Common.m_strRgfCjid) {
+                    if (dr1["cjid"].ToString() == Common.strrgfcjid) {
                         
                         //首先判断是否已转换
                         string result = null;
-                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from cost_tj_set where xmid='" + EscapeSql(xmid) + "' and xmid='" + EscapeSql(xmid) + "' and code = 'whrgdj'", out result);
+                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from cost_tj_set where xmid='" + EscapeSql(xmid) + "' and xmid='" + EscapeSql(xmid) + "' and code = 'whrgdj'", ref result);
                         // "0" in the whrgdj setting means the labour price has not been converted
                         // yet. The converted market price is then written back to whrgdj, so later
                         // runs take the else branch and reuse the already-scaled price instead of

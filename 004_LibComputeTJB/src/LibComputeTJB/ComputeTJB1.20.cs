@@ -6,9 +6,9 @@ using LibComputeTJB;
 using System.Collections;
 
 
-namespace NorlaLin
+namespace LibComputeTJB
 {
-    public partial class ComputeTJB
+    public partial class ComputeTJB1
     {
         private static string m_strEscapeSql(string value)
         {
