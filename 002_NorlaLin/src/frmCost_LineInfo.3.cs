@@ -11,7 +11,6 @@ using C1.Win.C1FlexGrid.Util;
 using LibComputeTJB;
 using NorlaLin.PublicTools;
 using System.Diagnostics;
-using C1.Win.C1InputPanel;
 using grproLib;
 namespace NorlaLin
 {

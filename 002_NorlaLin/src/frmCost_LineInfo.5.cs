@@ -11,7 +11,6 @@ using LibComputeTJB;
 using C1.Win.C1Ribbon;
 using NorlaLin;
 using C1.Win.C1FlexGrid;
-using C1.Win.C1TileControl;
 using System.Data.SqlClient;
 
 namespace NorlaLin {

@@ -11,7 +11,6 @@ using LibXml;
 using System.Diagnostics;
 using C1.Win.C1FlexGrid.Util;
 using NorlaLin.PublicTools;
-using LibGWF;
 using C1.Win.C1Input;
 
 

@@ -2,9 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid.Util;
 using System.Data.SQLite;
-using Profile;
-using StructLib;
-using LibCommon;
 using System.Data.SqlClient;
 
 

@@ -5,7 +5,6 @@ namespace NorlaLin
     using C1.Win.C1SplitContainer;
     using LibComputeTJB;
     using LibXml;
-    using SupCalculate;
     using System;
     using System.Data;
     using System.Data.SQLite;

@@ -8,10 +8,8 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 using C1.Win.C1SuperTooltip;
 using LibComputeTJB;
-using Microsoft.Office.Interop.Excel;
 using DataTable = System.Data.DataTable;
 using grproLib;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace NorlaLin
 {

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using LibComputeTJB;
-using PublicInterface;
 using NorlaLin.PublicTools;
-using LibConstants = PublicInterface.LibConstants;
 
 
 namespace NorlaLin
@@ -14,7 +12,7 @@ namespace NorlaLin
     /// <summary>
     /// 费表计算主界面功能实现
     /// </summary>
-    public partial class frmCost_fbfx : C1.Win.C1Ribbon.C1RibbonForm, PublicInterface.PublicInterface, PublicInterface.PublicInterfaceTjb, PublicInterface.PublicInterfaceDkJc, PublicInterface.PublicInterfaceQdTransGs, PublicInterface.InterfaceDrfl
+    public partial class frmCost_fbfx : C1.Win.C1Ribbon.C1RibbonForm, PublicInterface, PublicInterfaceTjb, PublicInterfaceDkJc, PublicInterfaceQdTransGs, InterfaceDrfl
     {
         #region 增加行菜单功能
 

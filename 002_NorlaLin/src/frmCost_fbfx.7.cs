@@ -14,10 +14,7 @@ using C1.Win.C1List;
 using C1.Win.C1SuperTooltip;
 using LibComputeTJB;
 using C1.Win.C1FlexGrid;
-using C1.Win.C1TouchToolKit;
-using C1.Win.C1TileControl;
 using C1.Win.C1SplitContainer;
-using C1.Win.C1InputPanel;
 
 namespace NorlaLin
 {

@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Ribbon;
 using LibComputeTJB;
-using NorlaLin.Calim;
-using NorlaLin.Interfaces;
-using NorlaLin.Models;
 using NorlaLin.PublicTools;
 using Microsoft.VisualBasic;
 

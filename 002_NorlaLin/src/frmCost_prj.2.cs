@@ -8,7 +8,6 @@ using LibComputeTJB;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Ribbon;
 using C1.Win.C1Command;
-using Asdic.GLF.Info;
 using System.Xml.Linq;
 using Microsoft.VisualBasic;
 using System.Collections.Generic;

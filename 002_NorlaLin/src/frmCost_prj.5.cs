@@ -7,12 +7,8 @@ using C1.Win.C1Input;
 using NorlaLin.PublicTools;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using NorlaLin.SelectPrjForm;
 using C1.Win.C1FlexGrid.Util;
 using System.CodeDom.Compiler;
-using C1.EmbeddedExcel;
-using NorlaLin.frmHelper;
-using NorlaLin.UCOffice;
 
 namespace NorlaLin
 {

@@ -6,8 +6,6 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1Ribbon;
 using LibComputeTJB;
 using System.Data;
-using C1.Win.C1TouchToolKit;
-using LibCommon;
 using log4net;
 
 

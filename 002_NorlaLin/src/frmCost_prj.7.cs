@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using NorlaLin.PublicTools;
-using NorlaLin.DataExchange;
 using C1.Win.C1FlexGrid;
 using LibComputeTJB;
 using System.Collections;

@@ -1,6 +1,5 @@
 namespace NorlaLin
 {
-    using C1.C1Excel;
     using C1.Win.C1FlexGrid;
     using C1.Win.C1FlexGrid.Util;
     using C1.Win.C1Ribbon;
@@ -18,7 +17,6 @@ namespace NorlaLin
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
-    using TjbGcClass;
 
     public partial class frmCost_prj : C1RibbonForm, PublicInterfaceDkJc, PublicInterfaceDRGC, PublicInterfaceHzb, PublicInterfaceQdTransGs, InterfaceXsGl, InterfaceDrfl
     {

@@ -12,7 +12,6 @@ namespace NorlaLin
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using NorlaLin.PublicTools;
-    using NorlaLin.SubForm;
 
     public class frmCost_tj : C1RibbonForm, PublicInterface, PublicInterfaceTjb, PublicInterfaceDkJc, PublicInterfaceDRGC, PublicInterfaceZmqf, PublicInterfaceQdTransGs, PublicZcInterface, InterfaceXsGl, InterfaceDrfl, InterfaceTest
     {

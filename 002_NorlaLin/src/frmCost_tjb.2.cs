@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using C1.Win.C1FlexGrid;
-using C1.C1Excel;
 using LibComputeTJB;
 
 namespace NorlaLin

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using LibComputeTJB;
 using C1.Win.C1FlexGrid;
 using NorlaLin.PublicTools;
-using NorlaLin.Model.Base.Jmcsb;
 
 namespace NorlaLin
 {

@@ -6,11 +6,9 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using C1.C1Excel;
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1SplitContainer;
-using C1.Win.C1Win7Pack;
 using log4net;
 
 using Microsoft.VisualBasic.FileIO;

@@ -6,10 +6,8 @@ using LibComputeTJB;
 using NorlaLin.PublicTools;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Command;
-using C1.Win.C1TouchToolKit;
 using System.Diagnostics;
 using System.Data.SQLite;
-using C1.C1Excel;
 
 namespace NorlaLin
 {

@@ -6,7 +6,6 @@ namespace NorlaLin
 	using C1.Win.C1Ribbon;
 	using C1.Win.C1FlexGrid;
 	using log4net;
-	using C1.Win.C1InputPanel;
 	using NorlaLin.PublicTools;
 	using C1.Win.C1Input;
 

@@ -5,11 +5,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using LibComputeTJB;
-using LibJST;
 using grproLib;
-using grdesLib;
-using GrproX;
-using GrdesX;
 using C1.Win.C1List;
 
 namespace NorlaLin
