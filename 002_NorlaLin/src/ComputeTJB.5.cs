@@ -7,8 +7,6 @@ namespace NorlaLin
 {
     public partial class ComputeTJB
     {
-        public string xmid;
-        public string gcid;
         private string tjbid;
         /// <summary>
         /// Writes the labour, material and machine rows of one item into cost_tj_hlb, queuing every

@@ -10,12 +10,10 @@ namespace NorlaLin
     /// <summary>
     /// 汇总建安费
     /// </summary>
-    public class ComputeTJB
+    public partial class ComputeTJB
     {
         private Calculater clt = new Calculater();
         private Calc computetjbjs = new Calc();
-        public string xmid = "1";
-        public string gcid = "1";
 
         public void m_mthSetTotal(byte m_bytDbIndex, string strTjId)
         {

@@ -9,10 +9,6 @@ using System.Windows.Forms;
 
 namespace NorlaLin
 {
-    /// <summary>
-    /// return prjname delegate
-    /// </summary>
-    public delegate void ReturnPrjName(string s);
     
     /// <summary>
     /// This dialog asks for a sub-project type name and a template, and returns both through
@@ -284,10 +280,6 @@ namespace NorlaLin
         public byte m_int_DBIndex;
     }
     
-    /// <summary>
-    /// return importPrj delegate
-    /// </summary>
-    public delegate void ReturnImportPrj(List<string> strlist,byte dbindex);
 
     /// <summary>
     /// This dialog lists projects and their works as a checkable tree and returns the ticked works

@@ -174,8 +174,4 @@ namespace NorlaLin
             this.Close();
         }
     }
-    /// <summary>
-    /// Each row of obj is the cost item id as a string and its chosen coefficient as a double.
-    /// </summary>
-    public delegate void SetKdxs(object[,] obj);
 }

@@ -394,13 +394,6 @@ namespace NorlaLin
             }
         }
 
-        /// <summary>
-        /// 转义SQL字符串中的单引号
-        /// </summary>
-        private static string SqlText(object value)
-        {
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
         #endregion
     }
 }

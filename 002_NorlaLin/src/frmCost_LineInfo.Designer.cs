@@ -5,7 +5,6 @@ namespace NorlaLin
         /// <summary>
         /// 必需的设计器变量。
         /// </summary>
-        private System.ComponentModel.IContainer components = null;
 
         /// <summary>
         /// Required method for Designer support - do not modify
