@@ -14,7 +14,7 @@ namespace NorlaLin
     /// <summary>
     /// 调用DLL//评标定标税金金额计算流程 
     /// </summary>
-    public partial class ComputeTJB : ComputeTJB1
+    public partial class ComputeTJB : LibComputeTJB.ComputeTJB1
     {
         #region 属性
         /// <summary>
