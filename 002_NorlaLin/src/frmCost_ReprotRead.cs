@@ -87,7 +87,7 @@ namespace NorlaLin
             DataTable dt = new DataTable();
             // Convert.ToByte(this.Tag) turns a null Tag into 0 and throws on text that is not a
             // number from 0 to 255; every query in this form passes the same value.
-            int re = Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select tname,mc,path,nr from Cost_tj_bb where tname='" + SqlText(this.Tname) + "'", out dt);
+            long re = Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select tname,mc,path,nr from Cost_tj_bb where tname='" + SqlText(this.Tname) + "'", out dt);
             if (dt.Rows.Count > 0)
             {
                 this.axGRPrintViewer1.Stop();

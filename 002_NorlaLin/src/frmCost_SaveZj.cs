@@ -151,7 +151,7 @@ namespace NorlaLin
             try
             {
                 int total = zjData.Rows.Count;
-                for (int i = zjData.Rows.Fixed; i < total; i++)
+                for (int r = zjData.Rows.Fixed; r < total; r++)
                     zjData.Rows.Remove(zjData.Rows.Count - 1);
                 DataTable dtZjList = null;
                 string gcl = "gcl" + zjml.Rows[zjml.RowSel][1].ToString();
