@@ -79,7 +79,8 @@ namespace C1.Win.C1FlexGrid
             object value = ed.Text;
             IDictionary map = c < cols.Count ? cols[c].DataMap : null;
             ComboBox box = ed as ComboBox;
-            if (map != null && box != null)
+            if (box != null && box.DropDownStyle == ComboBoxStyle.DropDownList && box.SelectedIndex < 0) cancel = true;
+            else if (map != null && box != null)
             {
                 value = null;
                 int i = 0;

@@ -189,7 +189,7 @@ namespace C1.Win.C1FlexGrid
                 if (back.IsEmpty) back = s.BackColor;
                 if (fore.IsEmpty) fore = s.ForeColor;
                 if (font == null) font = s.Font;
-                if (align == null) align = s.align;
+                if (align == null && s != Styles.Fixed) align = s.align;
                 wrap |= s.wordWrap;
             }
             if (back.IsEmpty) back = isFixed ? pal[0] : BackColor;
@@ -208,7 +208,7 @@ namespace C1.Win.C1FlexGrid
                 inner.X = glyph.Right + 3;
                 inner.Width = rc.Right - 3 - inner.X;
             }
-            bool data = r >= rows.Fixed && c >= cols.Fixed;
+            bool data = r >= rows.Fixed;
             if (data && CellType(r, c) == typeof(bool))
                 DrawCheck(g, new Rectangle(rc.X + (rc.Width - 13) / 2, rc.Y + (rc.Height - 13) / 2, 13, 13), GetCellCheck(r, c));
             else
@@ -229,8 +229,8 @@ namespace C1.Win.C1FlexGrid
                     inner.Width -= img.Width + 2;
                 }
                 string text = GetDataDisplay(r, c);
-                if (align == null) align = isFixed ? (cl.alignFixed ?? rw.align) : (rw.align ?? cl.align);
-                if (align == null && data && IsNumber(GetData(r, c))) align = TextAlignEnum.RightCenter;
+                if (align == null) align = isFixed ? (cl.alignFixed ?? rw.align ?? Styles.Fixed.align) : (rw.align ?? cl.align);
+                if (align == null && !isFixed && IsNumber(GetData(r, c))) align = TextAlignEnum.RightCenter;
                 TextFormatFlags f = TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix
                     | (wrap ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine)
                     | (align == TextAlignEnum.CenterCenter ? TextFormatFlags.HorizontalCenter
@@ -238,7 +238,7 @@ namespace C1.Win.C1FlexGrid
                 if (text.Length > 0)
                     TextRenderer.DrawText(g, text, font ?? Font, inner, fore.IsEmpty ? ForeColor : fore, f);
             }
-            if (!data || r != row || c != col) return;
+            if (isFixed || r != row || c != col) return;
             if (ComboListOf(r, c) == "...")
             {
                 Rectangle btn = ButtonRect(rc);

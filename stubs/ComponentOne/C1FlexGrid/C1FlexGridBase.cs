@@ -238,7 +238,7 @@ namespace C1.Win.C1FlexGrid
             else
             {
                 object v = value;
-                if (row >= rows.Fixed && col >= cols.Fixed && !CellValueConverter.TryConvert(value, CellType(row, col), out v))
+                if (row >= rows.Fixed && !CellValueConverter.TryConvert(value, CellType(row, col), out v))
                     return false;
                 r.GetCell(col, true).Data = v;
             }

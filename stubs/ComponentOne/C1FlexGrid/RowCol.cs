@@ -40,7 +40,7 @@ namespace C1.Win.C1FlexGrid
 
         public TextAlignEnum TextAlignFixed
         {
-            get { return alignFixed ?? TextAlignEnum.CenterCenter; }
+            get { return alignFixed ?? TextAlignEnum.LeftCenter; }
             set { alignFixed = value; grid.Invalidate(); }
         }
 
