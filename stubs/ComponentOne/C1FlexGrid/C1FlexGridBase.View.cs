@@ -164,8 +164,9 @@ namespace C1.Win.C1FlexGrid
 
         bool IsSelected(int r, int c)
         {
+            if (rows[r].selected) return true;
             if (row < 0) return false;
-            if (selectionMode == SelectionModeEnum.ListBox) return rows[r].selected || r == row;
+            if (selectionMode == SelectionModeEnum.ListBox) return r == row;
             bool inRows = r >= Math.Min(row, rowSel) && r <= Math.Max(row, rowSel);
             if (selectionMode == SelectionModeEnum.Row || selectionMode == SelectionModeEnum.RowRange || selectionMode == SelectionModeEnum.ByRow)
                 return inRows;

@@ -98,7 +98,7 @@ namespace C1.Win.C1FlexGrid
 
         public Node Node { get { return node ?? (node = new Node(this)); } }
 
-        // Marks the row in ListBox selection mode.
+        // Highlights the row whatever the selection mode.
         public bool Selected
         {
             get { return selected; }
