@@ -64,7 +64,8 @@ namespace C1.Win.C1FlexGrid
     public struct CellRange
     {
         readonly C1FlexGridBase grid;
-        public int r1, c1, r2, c2;
+        public int r1, r2;
+        internal int c1, c2;
 
         internal CellRange(C1FlexGridBase grid, int row1, int col1, int row2, int col2)
         {

@@ -15,6 +15,7 @@ namespace C1.Win.C1FlexGrid
 
     public class RangeEventArgs : EventArgs
     {
+        internal RangeEventArgs() { }
     }
 
     public delegate void RangeEventHandler(object sender, RangeEventArgs e);
@@ -22,7 +23,7 @@ namespace C1.Win.C1FlexGrid
     // A key pressed in the cell editor, with the cell being edited.
     public class KeyEditEventArgs : KeyEventArgs
     {
-        public KeyEditEventArgs(int row, int col, Keys keyData) : base(keyData) { Row = row; Col = col; }
+        internal KeyEditEventArgs(int row, int col, Keys keyData) : base(keyData) { Row = row; Col = col; }
         public int Row { get; private set; }
         public int Col { get; private set; }
     }

@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace C1.Win.C1FlexGrid.Util
 {
-    public static class CellValueConverter
+    internal static class CellValueConverter
     {
         // Empty text becomes null for non-text types; DBNull is kept as it is. False when the
         // value can't be read as the type.
