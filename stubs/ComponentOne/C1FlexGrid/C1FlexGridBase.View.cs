@@ -244,7 +244,7 @@ namespace C1.Win.C1FlexGrid
             {
                 Rectangle btn = ButtonRect(rc);
                 ControlPaint.DrawButton(g, btn, ButtonState.Normal);
-                TextRenderer.DrawText(g, "...", Font, btn, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.Bottom);
+                TextRenderer.DrawText(g, "...", Font, btn, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             }
             if (FocusRect != FocusRectEnum.None && Focused) ControlPaint.DrawFocusRectangle(g, new Rectangle(rc.X, rc.Y, rc.Width - 1, rc.Height - 1));
         }

@@ -120,10 +120,16 @@ namespace C1.Win.C1FlexGrid
             set
             {
                 if (view != null) view.ListChanged -= OnListChanged;
+                foreach (Column c in cols) c.field = null;
+                foreach (Row r in rows) r.dataItem = null;
                 dataSource = value;
                 DataTable table = value as DataTable;
                 view = table != null ? table.DefaultView : value as DataView;
-                if (view == null) return;
+                if (view == null)
+                {
+                    Invalidate();
+                    return;
+                }
                 BeginUpdate();
                 cols.Count = cols.Fixed + view.Table.Columns.Count;
                 for (int i = 0; i < view.Table.Columns.Count; i++)
