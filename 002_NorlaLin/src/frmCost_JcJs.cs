@@ -16,7 +16,6 @@ namespace NorlaLin
     {
         public string xmid = "-1";
         public string gcid = "-1";
-        public string m_strVisualStyle = "";
         public event ReturnsFybData ReturnFyb;
         private static readonly string[] m_strBl = { "静态投资变量", "增减投资金额", "造价指数", "编年开工年数", "开工竣工年数" };
         private static readonly string[] m_strBlMc = { "静态投资", "增减投资金额", "年度价格上涨率", "编制年至开工年数", "建设工期" };
@@ -50,7 +49,6 @@ namespace NorlaLin
             c1FlexGrid1.Cols[3].Width = 100;
             c1FlexGrid1.Cols[3].AllowEditing = false;
             m_mthLoad();
-            CommonFunction.m_mthSetVisualStyle(this, m_strVisualStyle);
         }
 
         private void m_mthLoad()
