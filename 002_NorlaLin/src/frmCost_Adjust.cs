@@ -129,7 +129,7 @@ namespace NorlaLin
                 this.Close();
                 return;
             }
-            string set = Common.isygz == "1" ? " set scdj=@scdj,schs=round(@scdj*(1+ifnull(scsl,0)/100)+0.00000001,2)" : " set scdj=@scdj";
+            string set = Common.isygz == "1" ? " set scdj=@scdj,schs=round(@scdj*(1+ifnull(scsl,0)/100.0)+0.00000001,2)" : " set scdj=@scdj";
             string where = " where cjid=@cjid and xmid=@xmid" + (gcid == "0" ? "" : " and gcid=@gcid");
             byte db = Convert.ToByte(this.Tag);
             Common.m_lngEditDataWithParam(db, "update cost_tj_cjb" + set + where, lst);

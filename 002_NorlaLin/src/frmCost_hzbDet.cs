@@ -106,7 +106,7 @@ namespace NorlaLin
                 Common.m_lngEditDataWithParam(db, "insert into Cost_tj_hzbDet (id,id1,mc,je,bz,sortid) values (@id,@id1,@mc,@je,@bz,@sortid)", lst);
             }
             key.Clear();
-            key.Add(new SQLiteParameter[] { new SQLiteParameter("@qfjs5", lst.Count > 0 ? sum.ToString() : ""), new SQLiteParameter("@id", glid) });
+            key.Add(new SQLiteParameter[] { new SQLiteParameter("@qfjs5", lst.Count > 0 ? sum.ToString("0.##########") : ""), new SQLiteParameter("@id", glid) });
             Common.m_lngEditDataWithParam(db, "update Cost_tj_hzb set qfjs5=@qfjs5 where id=@id", key);
             if (ReturnHzb != null) ReturnHzb();
             this.DialogResult = DialogResult.OK;
