@@ -78,11 +78,13 @@ namespace NorlaLin
                 return;
             }
             this.DialogResult = DialogResult.OK;
+            this.Close();
         }
 
         private void btnClose_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
+            this.Close();
         }
     }
 }
