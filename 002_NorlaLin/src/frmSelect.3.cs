@@ -59,6 +59,8 @@ namespace NorlaLin
             try
             {
                 m_blnListLoading = true;
+                if (imageList1 == null) imageList1 = new ImageList();
+                treeView1.ImageList = treeView2.ImageList = treeView3.ImageList = imageList1;
                 m_mthInitialGridTitle();
                 m_mthInitialOtherGrid();
                 m_mthLoadLibList();
