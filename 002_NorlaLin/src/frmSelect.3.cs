@@ -42,6 +42,7 @@ namespace NorlaLin
         private string strZmid1 = "";
         private DataTable dtList = null;
         private int m_intZcmlRow = -1;
+        private bool m_blnShowPending = false;
         private GridOperation go = new GridOperation();
 
         private bool m_blnBc
@@ -114,14 +115,14 @@ namespace NorlaLin
         }
 
         /// <summary>
-        /// 专业库下拉：c1Combo1 清单库、c1Combo2 定额库（cost_zy_list 中已注册的库），c1Combo4 主材库；第 3 列为 zykid
+        /// 专业库下拉：c1Combo1 已注册的库（cost_zy_list），c1Combo2 其中的定额库（type 0），c1Combo4 主材库；第 3 列为 zykid
         /// </summary>
         private void m_mthLoadLibList()
         {
             string strWhere = Common.m_strRegisterID.Length > 0 ? "zykid in (" + Common.m_strRegisterID + ") and " : "";
             Common.m_lngGetDataBySQL(5, "select zykmc,path,type,zykid,nid from cost_zy_list where " + strWhere + "code<>'zck' order by type,sortid", out dtList);
             if (dtList == null) return;
-            c1Combo1.DataSource = m_dtPart(dtList, "type<>'0'");
+            c1Combo1.DataSource = dtList.Copy();
             c1Combo1.DisplayMember = "zykmc";
             if (c1Combo1.ListCount > 0) c1Combo1.SelectedIndex = 0;
             DataTable dtDe = m_dtPart(dtList, "type='0'");
@@ -209,9 +210,10 @@ namespace NorlaLin
             foreach (DataRow row in dt.Rows)
             {
                 int r = grid.Rows.Count;
-                decimal rgf = Convert.ToDecimal(row["rgf"] == DBNull.Value ? 0 : row["rgf"]);
-                decimal clf = Convert.ToDecimal(row["clf"] == DBNull.Value ? 0 : row["clf"]);
-                decimal jxf = Convert.ToDecimal(row["jxf"] == DBNull.Value ? 0 : row["jxf"]);
+                decimal rgf, clf, jxf;
+                decimal.TryParse(row["rgf"].ToString(), out rgf);
+                decimal.TryParse(row["clf"].ToString(), out clf);
+                decimal.TryParse(row["jxf"].ToString(), out jxf);
                 grid.Rows.Add();
                 grid.SetData(r, 1, row["deh"].ToString());
                 grid.SetData(r, 2, row["mc"].ToString());
@@ -244,27 +246,34 @@ namespace NorlaLin
         }
 
         /// <summary>
-        /// 组件库：组件（pid=0）为一级节点，其下为组成的定额、材料
+        /// 组件库：组件（pid=0）为一级节点，其下为 pid 指向它的组成（定额、材料）
         /// </summary>
         private void m_mthLoadZmk(string strQuery)
         {
             gridZmk.Rows.Count = gridZmk.Rows.Fixed;
             DataTable dt = null;
-            Common.m_lngGetDataBySQL(21, "select id,pid,code,name,unit,amount,item,zykid from TBLGROUPWARELIST_VIEW order by sortid", out dt);
-            if (dt == null) return;
-            foreach (DataRow head in dt.Select("pid=0"))
+            Common.m_lngGetDataBySQL(21, "select * from TBLGROUPWARELIST_VIEW order by sortid", out dt);
+            if (dt == null || !dt.Columns.Contains("pid")) return;
+            foreach (DataRow head in dt.Select("pid='0'"))
             {
-                if (strQuery.Length > 0 && head["code"].ToString().IndexOf(strQuery, StringComparison.OrdinalIgnoreCase) < 0
-                    && head["name"].ToString().IndexOf(strQuery, StringComparison.OrdinalIgnoreCase) < 0)
+                if (strQuery.Length > 0 && m_strCell(head, "code").IndexOf(strQuery, StringComparison.OrdinalIgnoreCase) < 0
+                    && m_strCell(head, "name").IndexOf(strQuery, StringComparison.OrdinalIgnoreCase) < 0)
                 {
                     continue;
                 }
                 m_mthAddZmkRow(head, 0);
-                foreach (DataRow item in dt.Select("pid=" + head["id"].ToString()))
+                string strId = m_strCell(head, "id");
+                if (strId.Length == 0) continue;
+                foreach (DataRow item in dt.Select("pid='" + strId.Replace("'", "''") + "'"))
                 {
                     m_mthAddZmkRow(item, 1);
                 }
             }
+        }
+
+        private static string m_strCell(DataRow dr, string strCol)
+        {
+            return dr.Table.Columns.Contains(strCol) ? dr[strCol].ToString() : "";
         }
 
         private void m_mthAddZmkRow(DataRow dr, int level)
@@ -274,7 +283,7 @@ namespace NorlaLin
             string[] cols = { "code", "name", "unit", "amount", "item", "id", "zykid" };
             for (int i = 0; i < cols.Length; i++)
             {
-                gridZmk.SetData(r, i + 1, dr[cols[i]].ToString());
+                gridZmk.SetData(r, i + 1, m_strCell(dr, cols[i]));
             }
             gridZmk.Rows[r].IsNode = true;
             gridZmk.Rows[r].Node.Level = level;
@@ -387,9 +396,24 @@ namespace NorlaLin
             }
         }
 
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (this.Visible) m_blnShowPending = true;
+        }
+
+        /// <summary>
+        /// 每次显示后第一次激活时选页，并按调用窗体预填的查询内容查找
+        /// </summary>
         private void frmSelect_Activated(object sender, EventArgs e)
         {
+            if (!m_blnShowPending) return;
+            m_blnShowPending = false;
             dtSelect_SelectedIndexChanged(sender, e);
+            if (m_blnLoaded && txtQuery.Text.Trim().Length > 0)
+            {
+                btnQuery_Click(sender, e);
+            }
         }
 
         private void c1Combo1_TextChanged(object sender, EventArgs e)
