@@ -440,7 +440,7 @@ namespace NorlaLin
             }
             // A separate ComputeTJB with the same xmid and gcid. It is used only to fetch the
             // ullage value below.
-            LibComputeTJB.ComputeTJB jsgc = new LibComputeTJB.ComputeTJB();
+            LibComputeTJB.ComputeTJB1 jsgc = new LibComputeTJB.ComputeTJB1();
             jsgc.xmid = this.xmid;
             jsgc.gcid = this.gcid;
             DataTable dt = null;

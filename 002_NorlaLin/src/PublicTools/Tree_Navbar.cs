@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Command;
+using LibComputeTJB;
 
 namespace NorlaLin.PublicTools
 {

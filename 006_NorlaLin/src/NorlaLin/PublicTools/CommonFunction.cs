@@ -352,6 +352,15 @@ namespace NorlaLin.PublicTools
         /// <summary>
         /// 设置某一个节点的图标值
         /// </summary>
+        /// <summary>
+        /// The form of the call the grids use; the icons follow each row's delb and lock state, so
+        /// the database slot and the row and column arguments are not needed.
+        /// </summary>
+        public static void m_mthSetTjbImage(int bytDbIndex, C1.Win.C1FlexGrid.C1FlexGrid grid, ImageList imagelist, int intRow, int intCol)
+        {
+            m_mthSetTjbImage(grid, imagelist);
+        }
+
         public static void m_mthSetTjbImage(C1.Win.C1FlexGrid.C1FlexGrid grid, ImageList imagelist)
         {
 
