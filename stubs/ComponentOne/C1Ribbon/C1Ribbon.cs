@@ -49,7 +49,9 @@ namespace C1.Win.C1Ribbon
         private readonly ToolTip toolTip = new ToolTip();
         private int selected;
         private bool dirty = true;
+        private readonly Timer tipTimer = new Timer { Interval = 600 };
         private RibbonItem hot;
+        private Box hotBox;
 
         public C1Ribbon()
         {
@@ -58,6 +60,7 @@ namespace C1.Win.C1Ribbon
             ConfigToolBar = new RibbonConfigToolBar(this);
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
             Dock = DockStyle.Top;
+            tipTimer.Tick += ShowTip;
             Height = TabH + GroupH;
         }
 
@@ -168,19 +171,23 @@ namespace C1.Win.C1Ribbon
             using (Brush groupBack = new SolidBrush(ControlPaint.LightLight(back)))
             using (Brush hotBack = new SolidBrush(Color.FromArgb(255, 226, 140)))
             {
+                int top = Height - GroupH;
+                g.FillRectangle(groupBack, 0, top, Width, GroupH);
+                g.DrawLine(border, 0, top, Width, top);
                 foreach (Box b in boxes)
                 {
+                    Rectangle r = b.Rect;
                     if (b.Tab != null)
                     {
-                        bool sel = Tabs.IndexOf(b.Tab) == selected;
-                        if (sel) g.FillRectangle(groupBack, b.Rect);
-                        g.DrawRectangle(border, b.Rect.X, b.Rect.Y, b.Rect.Width - 1, b.Rect.Height);
-                        g.DrawString(b.Tab.Text, Font, Brushes.Black, b.Rect, center);
+                        if (Tabs.IndexOf(b.Tab) == selected)
+                        {
+                            g.FillRectangle(groupBack, r.X, r.Y, r.Width, r.Height + 1);
+                            g.DrawLines(border, new[] { new Point(r.X, r.Bottom), r.Location, new Point(r.Right - 1, r.Y), new Point(r.Right - 1, r.Bottom) });
+                        }
+                        g.DrawString(b.Tab.Text, Font, Brushes.Black, r, center);
                     }
                     else if (b.Group != null)
                     {
-                        Rectangle r = b.Rect;
-                        g.FillRectangle(groupBack, r);
                         g.DrawRectangle(border, r.X, r.Y, r.Width - 1, r.Height - 1);
                         g.DrawString(b.Group.Text, Font, SystemBrushes.GrayText, new Rectangle(r.X, r.Bottom - 18, r.Width, 16), center);
                     }
@@ -226,16 +233,29 @@ namespace C1.Win.C1Ribbon
             RibbonItem item = b == null ? null : b.Item;
             if (item == hot) return;
             hot = item;
-            string tip = item == null || item.ToolTip == null ? null : item.ToolTip.ToString();
-            if (b != null && b.Small && string.IsNullOrEmpty(tip) && item != null) tip = item.Text;
-            toolTip.SetToolTip(this, tip);
+            hotBox = b;
+            toolTip.Hide(this);
+            tipTimer.Stop();
+            if (item != null) tipTimer.Start();
             Invalidate();
+        }
+
+        /// <summary>Shows the hovered item's ToolTip (an image-only button's Text if it has none) under it.</summary>
+        private void ShowTip(object sender, EventArgs e)
+        {
+            tipTimer.Stop();
+            if (hot == null) return;
+            string tip = hot.ToolTip == null ? "" : hot.ToolTip.ToString();
+            if (tip.Length == 0 && hotBox.Small && hot.SmallImage != null) tip = hot.Text;
+            if (tip.Length > 0) toolTip.Show(tip, this, hotBox.Rect.X, hotBox.Rect.Bottom + 2);
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
             base.OnMouseLeave(e);
             hot = null;
+            tipTimer.Stop();
+            toolTip.Hide(this);
             Invalidate();
         }
 
@@ -292,7 +312,11 @@ namespace C1.Win.C1Ribbon
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) toolTip.Dispose();
+            if (disposing)
+            {
+                tipTimer.Dispose();
+                toolTip.Dispose();
+            }
             base.Dispose(disposing);
         }
     }
