@@ -42,14 +42,14 @@ namespace C1.Win.C1Ribbon
             public RibbonTab Tab;
             public RibbonGroup Group;
             public RibbonItem Item;
-            public bool Small; // image-only toolbar button
+            public bool Small; // a quick access or config toolbar item
         }
 
         private readonly List<Box> boxes = new List<Box>();
         private readonly ToolTip toolTip = new ToolTip();
+        private readonly Timer tipTimer = new Timer { Interval = 600 };
         private int selected;
         private bool dirty = true;
-        private readonly Timer tipTimer = new Timer { Interval = 600 };
         private RibbonItem hot;
         private Box hotBox;
 

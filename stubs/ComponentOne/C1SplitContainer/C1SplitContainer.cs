@@ -14,7 +14,7 @@ namespace C1.Win.C1SplitContainer
 
     /// <summary>
     /// A panel docked to one side of what the earlier panels leave; its size is SizeRatio percent of the
-    /// container, or the Width/Height last set on it. A header shows its Text when the container has one.
+    /// container if set, else the Width/Height last set on it. A header shows its Text when the container has one.
     /// </summary>
     public class C1SplitterPanel : Panel
     {
@@ -36,12 +36,16 @@ namespace C1.Win.C1SplitContainer
 
         internal C1SplitContainer Host { get { return Parent as C1SplitContainer; } }
 
+        /// <summary>Width or Height set by the caller becomes the panel's size; a panel sized by ratio gets the matching ratio.</summary>
         protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
         {
             if (!Placing)
             {
-                if ((specified & BoundsSpecified.Width) != 0 && width != WantedWidth) { WantedWidth = width; if (Horizontal) sizeRatio = 0; }
-                if ((specified & BoundsSpecified.Height) != 0 && height != WantedHeight) { WantedHeight = height; if (!Horizontal) sizeRatio = 0; }
+                if ((specified & BoundsSpecified.Width) != 0) WantedWidth = width;
+                if ((specified & BoundsSpecified.Height) != 0) WantedHeight = height;
+                bool along = (specified & (Horizontal ? BoundsSpecified.Width : BoundsSpecified.Height)) != 0;
+                int total = Host == null ? 0 : Horizontal ? Host.Width : Host.Height;
+                if (along && sizeRatio > 0 && total > 0) sizeRatio = (Horizontal ? width : height) * 100.0 / total;
             }
             base.SetBoundsCore(x, y, width, height, specified);
             if (!Placing) Relayout();
@@ -103,6 +107,7 @@ namespace C1.Win.C1SplitContainer
     {
         private readonly List<KeyValuePair<Rectangle, C1SplitterPanel>> splitters = new List<KeyValuePair<Rectangle, C1SplitterPanel>>();
         private C1SplitterPanel dragging;
+        private Point dragStart;
         private int headerHeight = 22, splitterWidth = 4;
         private Color splitterColor = SystemColors.ControlDark;
 
@@ -131,10 +136,11 @@ namespace C1.Win.C1SplitContainer
 
         protected override void OnLayout(LayoutEventArgs e)
         {
+            List<C1SplitterPanel> panels = Panels.List;
+            foreach (C1SplitterPanel p in panels) p.Placing = true;
             base.OnLayout(e);
             splitters.Clear();
             Rectangle rest = ClientRectangle;
-            List<C1SplitterPanel> panels = Panels.List;
             for (int i = 0; i < panels.Count; i++)
             {
                 C1SplitterPanel p = panels[i];
@@ -162,11 +168,10 @@ namespace C1.Win.C1SplitContainer
                     }
                     splitters.Add(new KeyValuePair<Rectangle, C1SplitterPanel>(s, p));
                 }
-                p.Placing = true;
                 p.Bounds = r;
                 p.Padding = new Padding(0, p.HeaderHeight, 0, 0);
-                p.Placing = false;
             }
+            foreach (C1SplitterPanel p in panels) p.Placing = false;
             Invalidate();
         }
 
@@ -192,7 +197,9 @@ namespace C1.Win.C1SplitContainer
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (e.Button == MouseButtons.Left) dragging = SplitterAt(e.Location);
+            if (e.Button != MouseButtons.Left) return;
+            dragging = SplitterAt(e.Location);
+            dragStart = e.Location;
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -206,7 +213,7 @@ namespace C1.Win.C1SplitContainer
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            if (dragging != null) MoveSplitter(dragging, e.Location);
+            if (dragging != null && e.Location != dragStart) MoveSplitter(dragging, e.Location);
             dragging = null;
         }
 
