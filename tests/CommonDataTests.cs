@@ -19,6 +19,7 @@ namespace DLCOST.Tests
                 Assert.Equal("B", nr);
                 Assert.Equal("A", Common.m_getsqlblz("select nr from cost_tj_set where code='ver'", 30));
                 Assert.Equal("", Common.m_getsqlblz("select nr from cost_tj_set where code='none'", 30));
+                Assert.Equal("1", Common.m_getsqlblz("select len(nr) from cost_tj_set where code='ver'", 30));
 
                 Common.m_lngEditDataBySQL(30, "update cost_tj_set set nr='C'");
                 DataTable dt;

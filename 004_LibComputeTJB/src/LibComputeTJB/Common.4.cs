@@ -11,6 +11,23 @@ namespace LibComputeTJB
     /// </summary>
     public static partial class Common
     {
+        /// <summary>
+        /// 代码中部分SQL用 SQL Server 的 len，在SQLite中以同名函数提供（isnull 在SQLite中是关键字，无法提供）
+        /// </summary>
+        static Common()
+        {
+            SQLiteFunction.RegisterFunction(typeof(SqlLen));
+        }
+
+        [SQLiteFunction(Name = "len", Arguments = 1, FuncType = FunctionType.Scalar)]
+        private class SqlLen : SQLiteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                return args[0] == null || args[0] is DBNull ? (object)DBNull.Value : args[0].ToString().TrimEnd().Length;
+            }
+        }
+
         #region 属性
         public static string strMBID = "";
         public static string strDEID = "";
