@@ -5,7 +5,9 @@ cd "$(dirname "$0")"
 dotnet build DLCOST.sln -nologo -v q -clp:ErrorsOnly
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
-MONO_IOMAP=all mono "$runner" bin/tests/DLCOST.Tests.dll -noshadow | tee bin/tests/result.txt
+# forms need a display: use a virtual one where there is none
+xvfb=""; [ -z "${DISPLAY:-}" ] && xvfb="xvfb-run -a"
+MONO_IOMAP=all $xvfb mono "$runner" bin/tests/DLCOST.Tests.dll -noshadow | tee bin/tests/result.txt
 rc=${PIPESTATUS[0]}
 set -e
 # the plain summary line: "N passed, N failed"
