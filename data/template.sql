@@ -8,12 +8,6 @@ insert into cost_tj_set(id,nid,xmid,code,mc,nr) values
 (15,15,1,'lbmc','类别名称','概算'),(16,16,1,'jldw','计量单位','元'),(17,17,1,'sbfl','设备运杂费率','0.7'),(18,18,1,'whrgdj','危害作业人工单价','0'),
 (19,19,1,'ver','版本','1.0'),(20,20,1,'newrq','建立日期','2024-01-01'),(21,21,1,'islrjs','利润计算','1'),(22,22,1,'zylx','专业类型','架空输电线路工程'),
 (23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0');
-insert into cost_tj_settab(id,type,pname,tname,title,ico,sortid,isyc,jssortid,bz,mbid,tname1,zhlb) values
-(1,'1','tjb','xx','工程信息','1',1,1,0,'',1,'',''),(2,'1','tjb','xlxx','线路信息','2',2,1,0,'',1,'',''),
-(3,'1','tjb','zjf','定额计价','3',3,1,2,'',1,'Cost_tj_tjb','-1'),(4,'1','tjb','zcsb','主材设备','4',4,1,-1,'',1,'Cost_tj_zjb','-1'),
-(5,'1','tjb','rcj','人材机汇总','5',5,1,1,'',1,'Cost_tj_cjb','-2'),(6,'1','tjb','zzj','取费表','6',6,1,4,'',1,'Cost_tj_fyb','-4'),
-(7,'1','tjb','csf','其他费用','7',7,1,3,'',1,'Cost_tj_fyb','-5'),(8,'1','tjb','zj','概算表','8',8,1,-1,'',1,'Cost_tj_tjb','-1'),
-(9,'1','tjb','hzb','汇总表','9',9,1,5,'',1,'Cost_tj_hzb','-3'),(10,'1','tjb','bb','报表','10',10,1,-1,'',1,'Cost_tj_bb','-1');
 insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid,tjid,layerid) values
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),
 (3,0,'xx','编制说明','3','rtfControl','','bzsm','',3,0,'003'),(4,0,'xx','文件附件','4','gcfjControl','','','',4,0,'004'),
