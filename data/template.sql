@@ -209,3 +209,4 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (107,'Cost_tj_bb','-1','mc','报表名称',200,0,1),
 (108,'Cost_tj_bb','-1','path','模板文件',80,0,2),
 (109,'Cost_tj_bb','-1','id','ID',0,1,3);
+insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'tjb','tjb','建筑工程','1',1,1,1,''),(2,'tjb','tjb','安装工程','2',2,1,1,'');

@@ -1,0 +1,12 @@
+create table qdzj(id integer,pid integer,mc text,ord text,dw text);
+create table qdxm(id integer,pid integer,zjid text,bh text,mc text,dw text,xmid integer,ord text);
+create table qdxx(id integer,mc text);
+create table gznr(xmid integer,nrid text,mc text);
+create table zyxm1(zyid integer,nrid text,mc text);
+create table dyb_1(zyid integer,deh text);
+insert into qdzj(id,pid,mc,ord,dw) values(1,0,'架空输电线路工程','1',''),(2,1,'基础工程','1.1',''),(3,1,'杆塔工程','1.2',''),(4,1,'架线工程','1.3','');
+insert into qdxm(id,pid,zjid,bh,mc,dw,xmid,ord) values(1,2,'2','XL01001','基础土石方','m3',1,'1'),(2,2,'2','XL01002','现浇基础','m3',2,'2'),(3,3,'3','XL02001','角钢塔','t',3,'1'),(4,4,'4','XL03001','导线架设','km',4,'1');
+insert into qdxx(id,mc) values(1,'电力定额');
+insert into gznr(xmid,nrid,mc) values(1,'1','挖方、回填'),(2,'2','模板、浇制、养护'),(3,'3','组装、立塔'),(4,'4','展放、紧线');
+insert into zyxm1(zyid,nrid,mc) values(1,'1','挖方、回填'),(1,'2','模板、浇制、养护'),(1,'3','组装、立塔'),(1,'4','展放、紧线');
+insert into dyb_1(zyid,deh) values(1,'XL1-2'),(1,'XL1-3'),(1,'XL2-1'),(1,'XL4-1');
