@@ -40,7 +40,7 @@ namespace C1.Win.C1FlexGrid
 
         public TextAlignEnum TextAlignFixed
         {
-            get { return alignFixed ?? TextAlignEnum.CenterCenter; }
+            get { return alignFixed ?? TextAlignEnum.LeftCenter; }
             set { alignFixed = value; grid.Invalidate(); }
         }
 
@@ -98,7 +98,7 @@ namespace C1.Win.C1FlexGrid
 
         public Node Node { get { return node ?? (node = new Node(this)); } }
 
-        // Marks the row in ListBox selection mode.
+        // Highlights the row whatever the selection mode.
         public bool Selected
         {
             get { return selected; }
