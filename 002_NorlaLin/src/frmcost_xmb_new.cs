@@ -126,7 +126,10 @@ namespace NorlaLin
                 Common.m_lngEditDataWithParam(db, "update Cost_tj_set set nr=@nr where code='mbwj'", m_lstParam("@nr", mb["trmc"].ToString()));
                 if (!isPrjCreate)
                 {
+                    // 项目行在复制构成数据之后插入，这样项目级的表也从模板带过来
                     string rq = DateTime.Now.ToString("yyyy-MM-dd");
+                    Common.m_lngEditDataWithParam(db, "insert into Cost_tj_prj(xmid,pid,xmbh,xmmc,newrq,bzrq,sortid) values(@xmid,0,'',@xmmc,@rq,@rq,1)",
+                        m_lstParam("@xmid", xmid, "@xmmc", Path.GetFileNameWithoutExtension(lswjPath), "@rq", rq));
                     Common.m_lngEditDataWithParam(db, "insert into Cost_tj_xmb(gcid,xmid,pid,gcmc,zymc,newrq,bzrq,gcbh,zyid,sortid) values(@gcid,@xmid,0,@gcmc,@zymc,@rq,@rq,@gcbh,@zyid,(select ifnull(max(sortid),0)+1 from Cost_tj_xmb))",
                         m_lstParam("@gcid", gcid, "@xmid", xmid, "@gcmc", gcmc, "@zymc", zymc, "@rq", rq, "@gcbh", gcbh, "@zyid", zyid));
                 }
@@ -150,7 +153,7 @@ namespace NorlaLin
         }
 
         /// <summary>
-        /// 由模板复制出新工程文件，清掉模板中的工程数据，建一个以文件名命名的项目
+        /// 由模板复制出新工程文件并清掉模板中的工程数据；以文件名命名的项目行在复制构成数据后插入
         /// </summary>
         private bool m_blnNewFile(string mbPath)
         {
@@ -185,9 +188,6 @@ namespace NorlaLin
             lst.Add("delete from Cost_tj_xmb");
             lst.Add("delete from Cost_tj_prj");
             Common.m_lngEditDataBySQLArr(db, lst.ToArray());
-            string rq = DateTime.Now.ToString("yyyy-MM-dd");
-            Common.m_lngEditDataWithParam(db, "insert into Cost_tj_prj(xmid,pid,xmbh,xmmc,newrq,bzrq,sortid) values(1,0,'',@xmmc,@rq,@rq,1)",
-                m_lstParam("@xmmc", Path.GetFileNameWithoutExtension(target), "@rq", rq));
             xmid = 1;
             lswjPath = target;
             m_filePath = target;
