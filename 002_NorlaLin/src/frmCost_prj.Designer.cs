@@ -813,5 +813,26 @@ namespace NorlaLin
             get { return this.g_xmid.ToString(); }
             set { int.TryParse(value, out this.g_xmid); }
         }
+
+        /// <summary>
+        /// frmCost_prj_Load reads the first project from c1FlexGrid1, so the project list is loaded
+        /// here when the opener shows the form before calling InitData.
+        /// </summary>
+        protected override void OnLoad(System.EventArgs e)
+        {
+            if (this.go == null && this.Tag != null)
+            {
+                try
+                {
+                    this.InitData();
+                }
+                catch (System.Exception err)
+                {
+                    if (System.Diagnostics.Debugger.IsAttached)
+                        System.Windows.Forms.MessageBox.Show(err.StackTrace, err.Message);
+                }
+            }
+            base.OnLoad(e);
+        }
     }
 }
