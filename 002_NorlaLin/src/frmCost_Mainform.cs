@@ -141,8 +141,8 @@ namespace NorlaLin
             prj.MdiParent = this;
             prj.m_strVisualStyle = this.VisualStyle.ToString();
             prj.openXm = new frmCost_prj.OpenXmHander(this.m_blnOpenXm);
-            prj.Show();
             prj.InitData();
+            prj.Show();
             CreateRecentDocumentList();
             return prj;
         }

@@ -711,7 +711,7 @@ namespace NorlaLin
            
             LibComputeTJB.NormalFunction.m_mthGetParams(Convert.ToByte(this.Tag), g_xmid.ToString(), g_gcid.ToString());
 
-            LibComputeTJB.ComputeTJB objCompute = new LibComputeTJB.ComputeTJB();
+            LibComputeTJB.ComputeTJB1 objCompute = new LibComputeTJB.ComputeTJB1();
             objCompute.xmid = g_xmid.ToString();
             objCompute.gcid = g_gcid.ToString();
             string state1 = "";

@@ -45,7 +45,7 @@ namespace C1.Win.C1Command
 
         public event ClickEventHandler Click;
 
-        internal void PerformClick()
+        public void PerformClick()
         {
             if (Click != null) Click(this, new ClickEventArgs());
         }
