@@ -228,12 +228,12 @@ namespace NorlaLin
         private string strLastRowId = "";
 
         /// <summary>
-        /// A new current row in a table loads its details below.
+        /// A new current row in the shown table loads its details below.
         /// </summary>
         private void gridTjb_RowColChange(object sender, EventArgs e)
         {
             C1FlexGrid g = (C1FlexGrid)sender;
-            if (ct == null || g.Row < g.Rows.Fixed || g.Row >= g.Rows.Count) return;
+            if (ct == null || intGridFocused < 0 || g != gridArr[intGridFocused] || g.Row < g.Rows.Fixed || g.Row >= g.Rows.Count) return;
             string strId = g.Name + "|" + Convert.ToString(g[g.Row, g.Cols.Count - 1]);
             if (strId == strLastRowId) return;
             strLastRowId = strId;
