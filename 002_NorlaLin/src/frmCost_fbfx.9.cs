@@ -15,7 +15,7 @@ namespace NorlaLin
     {
         #region 统计表行
         /// <summary>
-        /// 增加统计表行。intAddType 1 adds a child of row intRowIndex, 0 a row at its level. alValue is a
+        /// 增加统计表行。intAddType 1 adds a last child of row intRowIndex, 0 a row after it at its level. alValue is a
         /// row from the selector: tab 0 (清单) and 1/3 (定额) give code, name, unit, price; tab 2 (人材机)
         /// gives code, name, spec, unit, price. Returns the new row, or intRowIndex when nothing was added.
         /// </summary>
@@ -23,13 +23,6 @@ namespace NorlaLin
         {
             try
             {
-                string strPid = "0";
-                if (intRowIndex >= grid.Rows.Fixed)
-                {
-                    string strId = Convert.ToString(grid[intRowIndex, grid.Cols.Count - 1]);
-                    if (intAddType == 1) strPid = strId;
-                    else Common.m_lngGetStringBySQL(bytDb, "select pid from cost_tj_tjb where id = '" + m_strSqlText(strId) + "'", ref strPid);
-                }
                 string sDeh = "", sMc = "", sDw = "", sDj = "";
                 if (alValue != null && alValue.Count > 2)
                 {
@@ -42,7 +35,7 @@ namespace NorlaLin
                 bool blnDe = intDelb == 5 || intDelb == 6, blnCj = intDelb == 8 || intDelb == 9;
                 string strFyid = Common.softType != "2" && Common.m_strJjfs == "0" ? "1" : (intGridFocused + 1).ToString();
                 StringBuilder sb = new StringBuilder();
-                sb.Append("xmid = '" + xmid + "',gcid = '" + gcid + "',tjid = '" + m_strSqlText(strTjid) + "',pid = '" + m_strSqlText(strPid) + "',delb = " + intDelb);
+                sb.Append("xmid = '" + xmid + "',gcid = '" + gcid + "',tjid = '" + m_strSqlText(strTjid) + "',delb = " + intDelb);
                 sb.Append(",lb = '" + Common.getLbName(intDelb) + "',code = " + Common.m_intCode + ",iswh = '" + (NormalFunction.m_blnIsWh ? "1" : "0") + "',factor = 1,islocked = 0,yslb = 0");
                 if (blnDe || blnCj) sb.Append(",fyid = " + strFyid);
                 if (sDeh.Length > 0) sb.Append(",deh = '" + m_strSqlText(sDeh) + "'");
@@ -55,8 +48,6 @@ namespace NorlaLin
                 string strNewId = Convert.ToString(grid[intNew, grid.Cols.Count - 1]);
                 if (blnDe && sDeh.Length > 0) m_mthSetDe(strNewId, sDeh, bytDb);
                 go.m_mthShowRow(bytDb, grid, intNew.ToString(), strNewId);
-                strLastRowId = "";
-                grid.Row = intNew;
                 if (blnDe && sDeh.Length > 0)
                 {
                     m_blnAddHLB(strNewId, false, out intNewRowIndex);
@@ -68,6 +59,11 @@ namespace NorlaLin
                     Common.m_lngGetDataBySQL(21, "SELECT a.cjid,a.mc,a.xhgg,a.dw,1 sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs,sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM Cost_zy_cjb a where a.cjid = '" + m_strSqlText(sDeh) + "'", out dt);
                     if (dt != null && dt.Rows.Count > 0) ct.m_lngAddHlb(bytDb, dt, strNewId, strTjid);
                     m_mthHzjs(grid);
+                }
+                if (!blnDe || sDeh.Length == 0)
+                {
+                    strLastRowId = "";
+                    gridTjb_RowColChange(grid, EventArgs.Empty);
                 }
                 CommonFunction.m_mthSetTjbImage(bytDb, grid, imageList1, -1, 0);
                 string strEdit = intDelb == 4 || blnDe ? "deh" : "mc";
@@ -463,14 +459,17 @@ namespace NorlaLin
             C1FlexGrid g = gridArr[intGridFocused];
             if (g.Row < g.Rows.Fixed) return;
             List<string> lstSql = new List<string>();
-            for (int i = Math.Max(g.Selection.r1, g.Rows.Fixed); i <= g.Selection.r2; i++)
+            // The selected rows and the rows below them go, as m_intDelRow removes them.
+            int r1 = Math.Max(Math.Min(g.Selection.r1, g.Row), g.Rows.Fixed), r2 = Math.Min(Math.Max(g.Selection.r2, r1), g.Rows.Count - 1), intLevel = int.MaxValue;
+            for (int i = r1; i <= r2; i++) intLevel = Math.Min(intLevel, g.Rows[i].Node.Level);
+            while (r2 + 1 < g.Rows.Count && g.Rows[r2 + 1].Node.Level > intLevel) r2++;
+            for (int i = r1; i <= r2; i++)
             {
                 string strId = m_strSqlText(g[i, g.Cols.Count - 1]);
                 foreach (string strTable in new string[] { "cost_tj_hlb", "cost_tj_tjbls", "cost_tj_gcl" }) lstSql.Add("delete from " + strTable + " where tjbid = '" + strId + "'");
             }
             if (go.m_intDelRow(g, m_bytDbIndex, "", g.Cols.Contains("mc") ? g.Cols["mc"].SafeIndex : 1) == 1)
             {
-                // Rows below the removed ones are orphans now; frmCost_fbfx_FormClosing removes them.
                 Common.m_lngEditDataBySQLArr(m_bytDbIndex, lstSql.ToArray());
                 m_mthSumTotal(intGridFocused);
                 strLastRowId = "";
