@@ -42,7 +42,11 @@ namespace NorlaLin
                 if (sMc.Length > 0) sb.Append(",mc = '" + EscapeSqlText(sMc) + "',sdmc = '" + EscapeSqlText(sMc) + "'");
                 if (sDw.Length > 0) sb.Append(",dw = '" + EscapeSqlText(sDw) + "',jbdw = '" + EscapeSqlText(sDw) + "'");
                 decimal dj;
-                if (!blnDe && decimal.TryParse(sDj, out dj)) sb.Append(",dj = " + dj + ",scdj = " + dj + ",nbdj = " + dj);
+                if (!blnDe && decimal.TryParse(sDj, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dj))
+                {
+                    string strDj = dj.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    sb.Append(",dj = " + strDj + ",scdj = " + strDj + ",nbdj = " + strDj);
+                }
                 int intNew = go.m_intAddRow(grid, intRowIndex, intAddType, bytDb, sb.ToString());
                 if (intNew < grid.Rows.Fixed) return intRowIndex;
                 string strNewId = Convert.ToString(grid[intNew, grid.Cols.Count - 1]);
@@ -449,7 +453,7 @@ namespace NorlaLin
                     Common.m_lngGetDataBySQL(bytJg, "select scdj from cost_zy_cjb where cjid = '" + EscapeSqlText(dr["cjid"]) + "'", out dtJg);
                     decimal d;
                     if (dtJg != null && dtJg.Rows.Count > 0 && decimal.TryParse(dtJg.Rows[0][0].ToString(), out d))
-                        al.Add("update cost_tj_hlb set scdj = " + d + " where id = '" + EscapeSqlText(dr["id"]) + "'");
+                        al.Add("update cost_tj_hlb set scdj = " + d.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where id = '" + EscapeSqlText(dr["id"]) + "'");
                 }
                 if (al.Count > 0) Common.m_lngEditDataBySQLArr(m_bytDbIndex, (string[])al.ToArray(typeof(string)));
                 al.Clear();
@@ -1142,7 +1146,7 @@ namespace NorlaLin
                     decimal.TryParse(Convert.ToString(gridGcl.GetData(i, "gcl")), out d);
                     dec += d;
                 }
-                go.m_intSaveEdit("", m_bytDbIndex, g, g.Cols["gcl"].Index.ToString(), g.Row, dec.ToString());
+                go.m_intSaveEdit("", m_bytDbIndex, g, g.Cols["gcl"].Index.ToString(), g.Row, dec.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 g.SetData(g.Row, "gcl", dec);
                 m_mthHzjs(g);
             }
