@@ -31,6 +31,19 @@ namespace NorlaLin
         private bool blnSpecialBuju = false;
         private string strOldValue = "";
 
+        /// <summary>
+        /// 窗口关闭时把换算结果（材机增减量）和所按按钮交给打开它的窗体
+        /// </summary>
+        public event ReturnEditItem OnReturnEditItem;
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            if (OnReturnEditItem != null)
+                OnReturnEditItem(false, new string[] { "", "", "" }, new Hashtable(), new Hashtable(), hstAdjust2, new Hashtable(), new SortedList(), "", dtNewCjb, null, null,
+                    false, false, this.DialogResult, blnEditManual, new Hashtable(), new ArrayList(), alSort2, new ArrayList(), "", "", null, null, false);
+        }
+
         public frmCost_zmhs()
         {
             InitializeComponent();
