@@ -13,7 +13,7 @@ namespace NorlaLin
     /// 报表输出：左侧为报表目录（Cost_tj_bb，按计价类别 jjlb 或“通用”筛选），右侧预览选中的报表。
     /// typelx 为 "2" 时列出项目统计报表（type='2'），否则列出单位工程报表。
     /// </summary>
-    public partial class frmCost_Reprot : C1.Win.C1Ribbon.C1RibbonForm
+    public partial class frmCost_Reprot : C1.Win.C1Ribbon.C1RibbonForm, PublicInterface
     {
         public string xmid = "";
         public string gcid = "";
@@ -57,6 +57,8 @@ namespace NorlaLin
         {
             string code = "";
             Common.m_lngGetStringBySQL(bytDb, "select nr from cost_tj_gcxx where b1='jjlb' and xmid='" + SqlText(strXmid) + "' and gcid='" + SqlText(strGcid) + "'", ref code);
+            if (code == "")
+                Common.m_lngGetStringBySQL(bytDb, "select jjlb from cost_tj_prj where xmid='" + SqlText(strXmid) + "'", ref code);
             return code;
         }
 
@@ -140,6 +142,7 @@ namespace NorlaLin
         public void TreeData()
         {
             string strNid = this.tvBb.SelectedNode == null ? "" : ((DataRow)this.tvBb.SelectedNode.Tag)["nid"].ToString();
+            this.axGRPrintViewer1.Stop();
             DataTable dt;
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,pid,nid,mc,tname,path,nr,bz,ico,sortid from Cost_tj_bb where (jjlb='" + SqlText(jjlb) + "' or jjlb='通用')"
                 + (typelx == "2" ? " and type='2'" : " and ifnull(type,'')<>'2'") + " order by sortid,nid", out dt);
@@ -187,7 +190,6 @@ namespace NorlaLin
         {
             this.jjlb = strJjlb;
             TreeData();
-            Reflash();
         }
 
         private DataRow m_drSelected()
@@ -323,7 +325,90 @@ namespace NorlaLin
         private void tsmiRefresh_Click(object sender, EventArgs e)
         {
             TreeData();
-            Reflash();
+        }
+
+        /// <summary>
+        /// 进入报表页时把套价窗口中尚未重算的部分算完，再在页面切换处理完后重新预览
+        /// </summary>
+        public void ComputeTotal(bool blnSelf)
+        {
+            try
+            {
+                frmCost_tj tj = this.ParentForm as frmCost_tj;
+                if (tj == null)
+                    return;
+                ComputeTJB ct = new ComputeTJB();
+                ct.xmid = xmid;
+                ct.gcid = gcid;
+                ct.m_lngComputeAll(m_bytDbIndex, "bb", ref tj.m_hstNeedCompute, blnSelf);
+                this.BeginInvoke(new MethodInvoker(this.Reflash));
+            }
+            catch (Exception ex)
+            {
+                if (Debugger.IsAttached)
+                    MessageBox.Show(ex.StackTrace, ex.Message);
+            }
+        }
+
+        public void Read()
+        {
+            tsmiRead_Click(this, EventArgs.Empty);
+        }
+
+        public void Cut()
+        {
+        }
+
+        public void Copy()
+        {
+        }
+
+        public void Paste()
+        {
+        }
+
+        public void Delete()
+        {
+        }
+
+        public void Find()
+        {
+        }
+
+        public void AddRow1()
+        {
+        }
+
+        public void AddRow2()
+        {
+        }
+
+        public void Move1()
+        {
+        }
+
+        public void Move2()
+        {
+        }
+
+        public void Move3()
+        {
+        }
+
+        public void Move4()
+        {
+        }
+
+        public void GLHS()
+        {
+        }
+
+        public void SpHs()
+        {
+        }
+
+        public void View_bg()
+        {
         }
 
         public void Dispo()

@@ -31,7 +31,7 @@ namespace NorlaLin
         {
             CommonFunction.m_mthSetVisualStyle(this, this.VisualStyle.ToString());
             if (Common.m_strJgkPath == "")
-                Common.m_strJgkPath = Common.strDBPath[21].Replace(".crdb", "") + @"\价格文件";
+                Common.m_strJgkPath = (Common.strDBPath[21] ?? "").Replace(".crdb", "") + @"\价格文件";
             m_mthLoadList();
         }
 

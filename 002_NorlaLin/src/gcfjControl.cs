@@ -83,9 +83,12 @@ namespace NorlaLin
                 return;
             try
             {
+                // 附件用负数编号，不与汇总表附件（id 即汇总表行号）相混
+                string strId = "";
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select min(ifnull(min(id),0),0)-1 from Cost_tj_doc", ref strId);
                 List<SQLiteParameter[]> lstParam = new List<SQLiteParameter[]>();
                 lstParam.Add(new SQLiteParameter[] {
-                    new SQLiteParameter("@id", Common.GetMaxid("Cost_tj_doc", "id", m_bytDbIndex)),
+                    new SQLiteParameter("@id", Convert.ToInt32(strId)),
                     new SQLiteParameter("@xmid", int.Parse(xmid)),
                     new SQLiteParameter("@gcid", int.Parse(gcid)),
                     new SQLiteParameter("@title", Path.GetFileName(this.openFileDialog1.FileName)),
