@@ -53,6 +53,13 @@ namespace NorlaLin
             return value == null ? "" : value.Replace("'", "''");
         }
 
+        private static int m_intValue(object obj)
+        {
+            int intValue;
+            int.TryParse(Convert.ToString(obj), out intValue);
+            return intValue;
+        }
+
         private static string m_strGetJjlb(byte bytDb, string strXmid, string strGcid)
         {
             string code = "";
@@ -288,7 +295,7 @@ namespace NorlaLin
             frm.Tag = this.Tag;
             frm.m_strVisualStyle = m_strVisualStyle;
             frm.reflash = new frmCost_DisplayViewer.ReflashHander(this.TreeData);
-            frm.AttachReport(null, dr["path"].ToString(), Convert.ToInt32(dr["nid"]), dr["nr"].ToString());
+            frm.AttachReport(null, dr["path"].ToString(), m_intValue(dr["nid"]), dr["nr"].ToString());
             frm.ShowInTaskbar = false;
             frm.ShowDialog();
         }
@@ -296,16 +303,16 @@ namespace NorlaLin
         private void tsmiFolder_Click(object sender, EventArgs e)
         {
             DataRow dr = m_drSelected();
-            string pid = dr == null ? "0" : (m_blnIsReport(dr) ? dr["pid"] : dr["id"]).ToString();
+            int pid = dr == null ? 0 : m_intValue(m_blnIsReport(dr) ? dr["pid"] : dr["id"]);
             int id = Math.Max(Common.GetMaxid("cost_tj_bb", "id", m_bytDbIndex), Common.GetMaxid("cost_tj_bb", "nid", m_bytDbIndex));
-            m_mthShowAdd(null, id, Convert.ToInt32(pid), "新建文件夹", Common.GetMaxid("cost_tj_bb", "sortid", m_bytDbIndex));
+            m_mthShowAdd(null, id, pid, "新建文件夹", Common.GetMaxid("cost_tj_bb", "sortid", m_bytDbIndex));
         }
 
         private void tsmiRename_Click(object sender, EventArgs e)
         {
             DataRow dr = m_drSelected();
             if (dr != null)
-                m_mthShowAdd(dr, Convert.ToInt32(dr["id"]), Convert.ToInt32(dr["pid"]), "重命名", Convert.ToInt32(dr["sortid"]));
+                m_mthShowAdd(dr, m_intValue(dr["id"]), m_intValue(dr["pid"]), "重命名", m_intValue(dr["sortid"]));
         }
 
         private void m_mthShowAdd(DataRow dr, int id, int pid, string strType, int sortid)
@@ -316,7 +323,7 @@ namespace NorlaLin
             frm.typelx = typelx;
             frm.lx = "通用";
             frm.Initia(dr == null ? "" : dr["path"].ToString(), dr == null ? "新建文件夹" : dr["mc"].ToString(), dr == null ? "" : dr["bz"].ToString(),
-                dr == null ? -1 : Convert.ToInt32(dr["nid"]), id, pid, strType, sortid);
+                dr == null ? -1 : m_intValue(dr["nid"]), id, pid, strType, sortid);
             frm.reflash = delegate { TreeData(); };
             frm.ShowInTaskbar = false;
             frm.ShowDialog();

@@ -41,14 +41,22 @@ namespace NorlaLin
         {
             if (this.Tag == null || xmid == "" || gcid == "")
                 return;
-            Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,title,wjh from Cost_tj_doc where xmid = " + int.Parse(xmid) + " and gcid = " + int.Parse(gcid) + " and nrlb = 1 order by id", out dtDoc);
-            this.c1FlexGrid1.DataSource = dtDoc;
-            this.c1FlexGrid1.Cols["id"].Visible = false;
-            this.c1FlexGrid1.Cols["title"].Caption = "文件名称";
-            this.c1FlexGrid1.Cols["title"].Width = 320;
-            this.c1FlexGrid1.Cols["title"].AllowEditing = false;
-            this.c1FlexGrid1.Cols["wjh"].Caption = "文件号";
-            this.c1FlexGrid1.Cols["wjh"].Width = 160;
+            try
+            {
+                Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,title,wjh from Cost_tj_doc where xmid = " + int.Parse(xmid) + " and gcid = " + int.Parse(gcid) + " and nrlb = 1 order by id", out dtDoc);
+                this.c1FlexGrid1.DataSource = dtDoc;
+                this.c1FlexGrid1.Cols["id"].Visible = false;
+                this.c1FlexGrid1.Cols["title"].Caption = "文件名称";
+                this.c1FlexGrid1.Cols["title"].Width = 320;
+                this.c1FlexGrid1.Cols["title"].AllowEditing = false;
+                this.c1FlexGrid1.Cols["wjh"].Caption = "文件号";
+                this.c1FlexGrid1.Cols["wjh"].Width = 160;
+            }
+            catch (Exception ex)
+            {
+                if (Debugger.IsAttached)
+                    MessageBox.Show(ex.StackTrace, ex.Message);
+            }
         }
 
         private DataRow m_drSelected()
