@@ -55,7 +55,7 @@ namespace NorlaLin
             // c1FlexGrid2
             // 
             this.c1FlexGrid2.AllowEditing = false;
-            this.c1FlexGrid2.ColumnInfo = "1,1,0,0,0,100,Columns:";
+            this.c1FlexGrid2.ColumnInfo = "1,1,0,0,0,100,Columns:0{Width:20;}\t";
             this.c1FlexGrid2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.c1FlexGrid2.Location = new System.Drawing.Point(0, 0);
             this.c1FlexGrid2.Name = "c1FlexGrid2";

@@ -50,7 +50,6 @@ namespace NorlaLin
             // lst_jgk
             // 
             this.lst_jgk.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lst_jgk.ItemHeight = 12;
             this.lst_jgk.Location = new System.Drawing.Point(0, 0);
             this.lst_jgk.Name = "lst_jgk";
             this.lst_jgk.Size = new System.Drawing.Size(200, 464);
@@ -89,7 +88,7 @@ namespace NorlaLin
             // 
             // c1FlexGrid1
             // 
-            this.c1FlexGrid1.ColumnInfo = "1,1,0,0,0,100,Columns:";
+            this.c1FlexGrid1.ColumnInfo = "1,1,0,0,0,100,Columns:0{Width:20;}\t";
             this.c1FlexGrid1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.c1FlexGrid1.Location = new System.Drawing.Point(0, 24);
             this.c1FlexGrid1.Name = "c1FlexGrid1";

@@ -40,7 +40,7 @@ namespace NorlaLin
             // 
             // c1FlexGrid1
             // 
-            this.c1FlexGrid1.ColumnInfo = "1,1,0,0,0,100,Columns:";
+            this.c1FlexGrid1.ColumnInfo = "1,1,0,0,0,100,Columns:0{Width:20;}\t";
             this.c1FlexGrid1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.c1FlexGrid1.Location = new System.Drawing.Point(0, 28);
             this.c1FlexGrid1.Name = "c1FlexGrid1";

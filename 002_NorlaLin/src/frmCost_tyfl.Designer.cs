@@ -54,7 +54,6 @@ namespace NorlaLin
             // 
             // lst_fl
             // 
-            this.lst_fl.ItemHeight = 12;
             this.lst_fl.Location = new System.Drawing.Point(84, 46);
             this.lst_fl.Name = "lst_fl";
             this.lst_fl.Size = new System.Drawing.Size(220, 160);
