@@ -174,7 +174,7 @@ namespace NorlaLin
         private void tsmiFl_Click(object sender, EventArgs e)
         {
             int intRow = this.c1FlexGrid1.Row;
-            if (drSelectedParent == null || intRow < this.c1FlexGrid1.Rows.Fixed || !this.c1FlexGrid1.Cols.Contains("code"))
+            if (drSelectedParent == null || intRow < this.c1FlexGrid1.Rows.Fixed)
                 return;
             string strPath = drSelectedParent["path"].ToString();
             frmCost_tj_fybfl frm = new frmCost_tj_fybfl();
@@ -182,14 +182,28 @@ namespace NorlaLin
             frm.m_bytDbIndex = Common.intDbType == 0 ? (byte)13 : (strPath == "" ? (byte)4 : Convert.ToByte(Common.GetIntTag(strPath)));
             frm.xmid = this.xmid;
             frm.gcid = this.gcid;
-            frm.MC = frm.MC1 = Convert.ToString(this.c1FlexGrid1.GetData(intRow, "code"));
-            frm.MC2 = this.c1FlexGrid1.Cols.Contains("mc") ? Convert.ToString(this.c1FlexGrid1.GetData(intRow, "mc")) : frm.MC1;
-            frm.LbMc = this.c1FlexGrid1.Cols.Contains("fl") ? Convert.ToString(this.c1FlexGrid1.GetData(intRow, "fl")) : "";
-            frm.nid = Convert.ToInt32(this.c1FlexGrid1.GetData(intRow, this.c1FlexGrid1.Cols.Contains("id") ? this.c1FlexGrid1.Cols["id"].Index : this.c1FlexGrid1.Cols.Count - 1));
+            frm.MC = frm.MC1 = m_strRowValue(c1FlexGrid1, m_bytDbIndex, intRow, "code");
+            frm.MC2 = m_strRowValue(c1FlexGrid1, m_bytDbIndex, intRow, "mc");
+            frm.LbMc = m_strRowValue(c1FlexGrid1, m_bytDbIndex, intRow, "fl");
+            int.TryParse(m_strRowValue(c1FlexGrid1, m_bytDbIndex, intRow, "id"), out frm.nid);
             frm.m_strVisualStyle = this.VisualStyle.ToString();
             frm.reflash = new frmCost_tj_fybfl.ReflashHander(this.m_mthChanged);
             frm.ShowInTaskbar = false;
             frm.ShowDialog();
+        }
+
+        /// <summary>
+        /// 表格某行某字段的值；表格中没有该列时按该行主键（末列）从表格对应的表中取
+        /// </summary>
+        internal static string m_strRowValue(C1.Win.C1FlexGrid.C1FlexGrid grid, byte bytDb, int intRow, string strField)
+        {
+            if (grid.Cols.Contains(strField))
+                return Convert.ToString(grid.GetData(intRow, strField));
+            string strValue = "";
+            int intLast = grid.Cols.Count - 1;
+            if (grid.Tag != null && intLast > 0)
+                Common.m_lngGetStringBySQL(bytDb, "select " + strField + " from " + grid.Tag + " where " + grid.Cols[intLast].Name + " = '" + Convert.ToString(grid.GetData(intRow, intLast)).Replace("'", "''") + "'", ref strValue);
+            return strValue;
         }
 
         public void ComputeTotal(bool blnSelf)

@@ -110,7 +110,7 @@ namespace NorlaLin
                     return;
                 go.m_intSaveEdit("", m_bytDbIndex, c1FlexGrid2, e.Col.ToString(), e.Row, strValue);
                 string strCol = this.c1FlexGrid2.Cols[e.Col].Name.ToLower();
-                string cjid = this.c1FlexGrid2.Cols.Contains("cjid") ? Convert.ToString(this.c1FlexGrid2.GetData(e.Row, "cjid")) : "";
+                string cjid = frmCost_ProjectFee.m_strRowValue(this.c1FlexGrid2, m_bytDbIndex, e.Row, "cjid");
                 decimal dcmPrice;
                 if ((strCol == "dedj" || strCol == "scdj" || strCol == "nbdj") && cjid != "" && decimal.TryParse(strValue, out dcmPrice))
                     m_mthUpdatePrice(strCol, cjid, dcmPrice);
