@@ -1434,7 +1434,7 @@ namespace NorlaLin
             if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
             {
                 Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
-                if (cTemp is PublicInterface)
+                if (cTemp is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb iTemp = (PublicInterfaceTjb)cTemp;
                     iTemp.sort();
