@@ -8,7 +8,8 @@ using LibComputeTJB;
 namespace NorlaLin
 {
     /// <summary>
-    /// 栏目设置：编辑表格标题定义 stbgset（tname + zhlb）中各列的标题、是否显示（isyc='1' 显示）与顺序（sortid）
+    /// 栏目设置：编辑表格标题定义 stbgset（tname + zhlb）中各列的标题（mc），以及表中有这些列时的
+    /// 隐藏（isyc='1' 隐藏，与 GridOperation.m_mthSetTableTitle 一致）、列宽（width）与顺序（sortid）
     /// </summary>
     public partial class frmCost_Columns : C1.Win.C1Ribbon.C1RibbonForm
     {
@@ -16,6 +17,7 @@ namespace NorlaLin
         public string Zhlb = "-1";
         public event ReturnsColumns ReturnColumns;
         private string m_strZhlb = "-1";
+        private DataColumnCollection m_dcc;
 
         public frmCost_Columns()
         {
@@ -29,18 +31,18 @@ namespace NorlaLin
 
         private void frmCost_Columns_Load(object sender, EventArgs e)
         {
+            string[] caps = { "序号", "显示", "列标题", "列宽", "字段" };
+            int[] widths = { 40, 40, 160, 50, 150 };
             gridCol.Rows.Count = 1;
-            gridCol.Cols.Count = 4;
-            gridCol.Cols[0].Width = 40;
-            gridCol.Cols[0].Caption = "序号";
-            gridCol.Cols[1].Caption = "显示";
-            gridCol.Cols[1].Width = 40;
+            gridCol.Cols.Count = caps.Length;
+            for (int c = 0; c < caps.Length; c++)
+            {
+                gridCol.Cols[c].Caption = caps[c];
+                gridCol.Cols[c].Width = widths[c];
+            }
             gridCol.Cols[1].DataType = typeof(bool);
-            gridCol.Cols[2].Caption = "列标题";
-            gridCol.Cols[2].Width = 160;
-            gridCol.Cols[3].Caption = "字段";
-            gridCol.Cols[3].Width = 150;
-            gridCol.Cols[3].AllowEditing = false;
+            gridCol.Cols[3].DataType = typeof(int);
+            gridCol.Cols[4].AllowEditing = false;
             m_strZhlb = string.IsNullOrEmpty(Zhlb) ? "-1" : Zhlb;
             DataTable dt = m_dtGetColumns(m_strZhlb);
             if (dt.Rows.Count == 0 && m_strZhlb != "-1")
@@ -48,12 +50,17 @@ namespace NorlaLin
                 m_strZhlb = "-1";
                 dt = m_dtGetColumns(m_strZhlb);
             }
-            foreach (DataRow dr in dt.Rows)
+            m_dcc = dt.Columns;
+            gridCol.Cols[1].Visible = m_dcc.Contains("isyc");
+            gridCol.Cols[3].Visible = m_dcc.Contains("width");
+            foreach (DataRow dr in m_dcc.Contains("sortid") ? dt.Select("", "sortid") : dt.Select())
             {
                 C1.Win.C1FlexGrid.Row r = gridCol.Rows.Add();
-                r[1] = dr["isyc"].ToString() != "0";
+                r[1] = !m_dcc.Contains("isyc") || dr["isyc"].ToString().Trim() != "1";
                 r[2] = dr["mc"].ToString();
-                r[3] = dr["datafield"].ToString();
+                int w;
+                if (m_dcc.Contains("width") && int.TryParse(dr["width"].ToString(), out w)) r[3] = w;
+                r[4] = dr["datafield"].ToString();
             }
             m_mthNumber();
         }
@@ -61,7 +68,7 @@ namespace NorlaLin
         private DataTable m_dtGetColumns(string zhlb)
         {
             DataTable dt = null;
-            Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select datafield,mc,isyc from stbgset where tname='" + SqlText(Tname) + "' and zhlb='" + SqlText(zhlb) + "' order by sortid", out dt);
+            Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select * from stbgset where lower(tname)='" + SqlText(Tname.ToLowerInvariant()) + "' and zhlb='" + SqlText(zhlb) + "'", out dt);
             return dt ?? new DataTable();
         }
 
@@ -106,20 +113,24 @@ namespace NorlaLin
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            string set = "mc=@mc";
+            if (m_dcc != null && m_dcc.Contains("isyc")) set += ",isyc=@isyc";
+            if (m_dcc != null && m_dcc.Contains("sortid")) set += ",sortid=@sortid";
+            if (m_dcc != null && m_dcc.Contains("width")) set += ",width=@width";
             List<SQLiteParameter[]> lst = new List<SQLiteParameter[]>();
             for (int i = gridCol.Rows.Fixed; i < gridCol.Rows.Count; i++)
             {
-                lst.Add(new SQLiteParameter[] {
-                    new SQLiteParameter("@mc", Convert.ToString(gridCol[i, 2])),
-                    new SQLiteParameter("@isyc", Convert.ToBoolean(gridCol[i, 1]) ? "1" : "0"),
-                    new SQLiteParameter("@sortid", i - gridCol.Rows.Fixed + 1),
-                    new SQLiteParameter("@tname", Tname),
-                    new SQLiteParameter("@zhlb", m_strZhlb),
-                    new SQLiteParameter("@datafield", Convert.ToString(gridCol[i, 3])) });
+                List<SQLiteParameter> prm = new List<SQLiteParameter> { new SQLiteParameter("@mc", Convert.ToString(gridCol[i, 2])),
+                    new SQLiteParameter("@tname", Tname.ToLowerInvariant()), new SQLiteParameter("@zhlb", m_strZhlb),
+                    new SQLiteParameter("@datafield", Convert.ToString(gridCol[i, 4])) };
+                if (set.Contains("@isyc")) prm.Add(new SQLiteParameter("@isyc", Convert.ToBoolean(gridCol[i, 1]) ? "0" : "1"));
+                if (set.Contains("@sortid")) prm.Add(new SQLiteParameter("@sortid", i - gridCol.Rows.Fixed + 1));
+                if (set.Contains("@width")) prm.Add(new SQLiteParameter("@width", gridCol[i, 3] ?? (object)DBNull.Value));
+                lst.Add(prm.ToArray());
             }
             if (lst.Count > 0)
             {
-                Common.m_lngEditDataWithParam(Convert.ToByte(this.Tag), "update stbgset set mc=@mc,isyc=@isyc,sortid=@sortid where tname=@tname and zhlb=@zhlb and datafield=@datafield", lst);
+                Common.m_lngEditDataWithParam(Convert.ToByte(this.Tag), "update stbgset set " + set + " where lower(tname)=@tname and zhlb=@zhlb and datafield=@datafield", lst);
             }
             if (ReturnColumns != null) ReturnColumns();
             this.DialogResult = DialogResult.OK;

@@ -25,17 +25,14 @@ namespace NorlaLin
         private void frmCost_PwItem_Load(object sender, EventArgs e)
         {
             DataTable dt = null;
-            string sql = "select id,pid,mc from Cost_zy_xmlx";
-            if (Common.strMBID != "")
-            {
-                sql += " where mbid='" + Common.strMBID.Replace("'", "''") + "'";
-            }
-            Common.m_lngGetDataBySQL(21, sql + " order by sortid", out dt);
+            Common.m_lngGetDataBySQL(21, "select * from Cost_zy_xmlx order by sortid", out dt);
             Dictionary<string, TreeNode> nodes = new Dictionary<string, TreeNode>();
             List<string[]> links = new List<string[]>();
+            bool blnMb = dt.Columns.Contains("mbid") && Common.strMBID != "";
             foreach (DataRow dr in dt.Rows)
             {
                 string id = dr["id"].ToString();
+                if (blnMb && dr["mbid"].ToString() != Common.strMBID) continue;
                 if (nodes.ContainsKey(id)) continue;
                 nodes.Add(id, new TreeNode(dr["mc"].ToString()));
                 links.Add(new string[] { id, dr["pid"].ToString() });

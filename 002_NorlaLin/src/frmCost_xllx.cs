@@ -8,7 +8,7 @@ using NorlaLin.PublicTools;
 namespace NorlaLin
 {
     /// <summary>
-    /// 选择回路类型（tbl线路类型，按 layerid 前缀成树）：打开时 Tag 为数据库序号，确定后 Tag 为以“\”连接的名称路径
+    /// 选择回路类型（tbl线路类型 name，按 layerid 前缀成树；没有 layerid 时为平列）：打开时 Tag 为数据库序号，确定后 Tag 为以“\”连接的名称路径
     /// </summary>
     public partial class frmCost_xllx : C1.Win.C1Ribbon.C1RibbonForm
     {
@@ -20,25 +20,27 @@ namespace NorlaLin
         private void frmCost_xllx_Load(object sender, EventArgs e)
         {
             DataTable dt = null;
-            Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select name,layerid from tbl线路类型 order by layerid", out dt);
+            Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select * from tbl线路类型", out dt);
+            string colName = dt.Columns.Contains("name") ? "name" : "mc";
+            string colLayer = dt.Columns.Contains("layerid") ? "layerid" : (dt.Columns.Contains("sortid") ? "sortid" : "");
+            if (!dt.Columns.Contains(colName)) return;
             List<DataRow> rows = new List<DataRow>();
             foreach (DataRow dr in dt.Rows) rows.Add(dr);
-            rows.Sort((a, b) => a["layerid"].ToString().Length != b["layerid"].ToString().Length
-                ? a["layerid"].ToString().Length.CompareTo(b["layerid"].ToString().Length)
-                : string.CompareOrdinal(a["layerid"].ToString(), b["layerid"].ToString()));
+            Comparison<string> cmp = (a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.CompareOrdinal(a, b);
+            if (colLayer != "") rows.Sort((a, b) => cmp(a[colLayer].ToString(), b[colLayer].ToString()));
             Dictionary<string, TreeNode> nodes = new Dictionary<string, TreeNode>();
             tvLx.BeginUpdate();
             foreach (DataRow dr in rows)
             {
-                string lid = dr["layerid"].ToString();
-                if (lid == "" || nodes.ContainsKey(lid)) continue;
-                TreeNode tn = new TreeNode(dr["name"].ToString()), parent = null;
+                TreeNode tn = new TreeNode(dr[colName].ToString()), parent = null;
+                string lid = colLayer == "layerid" ? dr[colLayer].ToString() : "";
+                if (lid != "" && nodes.ContainsKey(lid)) continue;
                 for (int len = lid.Length - 1; len > 0 && parent == null; len--)
                 {
                     nodes.TryGetValue(lid.Substring(0, len), out parent);
                 }
                 if (parent != null) parent.Nodes.Add(tn); else tvLx.Nodes.Add(tn);
-                nodes.Add(lid, tn);
+                if (lid != "") nodes.Add(lid, tn);
             }
             tvLx.EndUpdate();
         }
