@@ -34,6 +34,7 @@ namespace NorlaLin
             this.Text = "选择" + text + "项目";
             byte db = name.ToLower() == "cost_tj_fyb" ? Convert.ToByte(Common.bytMBIndex) : (byte)21;
             go.m_mthSetTableTitle(21, zhlb, gridItem, name);
+            if (gridItem.Cols.Count <= 2 && db != 21) go.m_mthSetTableTitle(db, zhlb, gridItem, name);
             int treeCol = gridItem.Cols.Contains("mc") ? gridItem.Cols["mc"].SafeIndex : 0;
             go.m_mthLoadGridData(db, gridItem, str, 0, treeCol, false);
             gridItem.AllowEditing = false;
