@@ -36,7 +36,7 @@ namespace NorlaLin
         /// </summary>
         public event ReturnEditItem OnReturnEditItem;
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
             if (OnReturnEditItem != null)
