@@ -5,7 +5,7 @@ using LibComputeTJB;
 
 namespace NorlaLin
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// 程序入口：设置各数据库序号的文件、工程文件扩展名等全局值后打开主窗体

@@ -87,7 +87,7 @@ namespace C1.Win.C1List
         private readonly List<C1DataColumn> dataColumns = new List<C1DataColumn>();
         private readonly List<C1DisplayColumn> displayColumns = new List<C1DisplayColumn>();
         private readonly List<string[]> addedRows = new List<string[]>();
-        private readonly ImageList images = new ImageList();
+        private readonly List<Image> images = new List<Image>();
         private DataTable table;
         private string displayMember = "", dataMember = "";
         private int[] widths; // drop-down column widths, measured when the list opens
@@ -116,7 +116,7 @@ namespace C1.Win.C1List
         public GridLines RowDivider { get; private set; }
         public HBar HScrollBar { get; private set; }
         public VBar VScrollBar { get; private set; }
-        public ImageList.ImageCollection Images { get { return images.Images; } }
+        public List<Image> Images { get { return images; } }
 
         public char AddItemSeparator { get; set; }
         public ComboStyleEnum ComboStyle { get; set; }
@@ -355,7 +355,6 @@ namespace C1.Win.C1List
             if (disposing)
             {
                 Unbind();
-                images.Dispose();
             }
             base.Dispose(disposing);
         }
