@@ -3,11 +3,10 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build DLCOST.sln -nologo -v q -clp:ErrorsOnly
-runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 # forms need a display: use a virtual one where there is none
 xvfb=""; [ -z "${DISPLAY:-}" ] && xvfb="xvfb-run -a"
-MONO_IOMAP=all $xvfb mono "$runner" bin/tests/DLCOST.Tests.dll -noshadow | tee bin/tests/result.txt
+MONO_IOMAP=all $xvfb mono bin/tests/xunit.console.exe bin/tests/DLCOST.Tests.dll -noshadow | tee bin/tests/result.txt
 rc=${PIPESTATUS[0]}
 set -e
 # the plain summary line: "N passed, N failed"
