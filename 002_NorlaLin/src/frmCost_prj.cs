@@ -85,6 +85,7 @@ namespace NorlaLin
             this.go.m_mthSetTableTitle(Convert.ToByte(this.Tag), "-1", this.c1FlexGrid2, "Cost_tj_xmb_view");
             if (this.c1FlexGrid1.Rows.Count >= 4)
             {
+                if (this.c1FlexGrid1.Row < 3) this.c1FlexGrid1.Select(3, 1);
                 this.GetPrjInfo();
             }
             // Row 3 is the first data row below the three fixed header rows, and the last column
@@ -100,6 +101,7 @@ namespace NorlaLin
 
             if (this.c1FlexGrid2.Rows.Count >= 4)
             {
+                if (this.c1FlexGrid2.Row < 3) this.c1FlexGrid2.Select(3, 1);
                 this.GetXmbInfo();
             }
             else
