@@ -98,7 +98,7 @@ insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values
 (7,6,'Cost_tj_hlb','id','tjbid','',1,1,1),(8,0,'Cost_tj_cjb','nid','','',1,1,1),(9,0,'tbl工程运距设置','id','','',1,1,1),
 (10,0,'tbl工程综合地形增加系数','id','','',1,1,1),(11,0,'tbl工程线路特征Ex','id','','',1,1,1),(12,6,'Cost_tj_zjb','id','pid','',1,1,1),
 (13,6,'Cost_tj_dehlb','id','pid','',1,1,1),(14,0,'Cost_tj_rtf','id','','',1,1,1),(15,0,'Cost_tj_doc','id','','',1,1,1),
-(16,6,'Cost_tj_tjbls','tjbid','tjbid','',2,1,1),(17,0,'Cost_tj_prj','xmid','','',0,0,0),(18,0,'Cost_tj_xmb_view','nid','','',0,0,0);
+(16,6,'Cost_tj_tjbls','tjbid','tjbid','',2,1,1),(17,0,'Cost_tj_prj','xmid','','',0,0,0),(18,0,'Cost_tj_xmb_view','nid','','',0,0,0),(19,0,'Cost_tj_xmb','nid','','',1,1,1);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1,'Cost_tj_prj','-1','xmbh','项目编号',80,0,1),
 (2,'Cost_tj_prj','-1','xmmc','项目名称',200,0,2),

@@ -243,7 +243,7 @@ namespace NorlaLin
                 this.cbPrjList.Text = "";
             }
 
-            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select xmmc from cost_tj_prj ", out dt);
+            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select xmmc,xmid from cost_tj_prj ", out dt);
             if (dt.Rows.Count > 0)
             {
                 this.cbTmpl.DataSource = dt;
