@@ -227,4 +227,5 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (125,'Cost_tj_hzb','-2','dw','单位',50,0,8),
 (126,'Cost_tj_hzb','-2','bz','备注',120,0,9),
 (127,'Cost_tj_hzb','-2','nid','序号',0,1,10);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1101,'Cost_tj_ryxx','-1','mc','姓名',200,0,1);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'tjb','tjb','建筑工程','1',1,1,1,''),(2,'tjb','tjb','安装工程','2',2,1,1,'');
