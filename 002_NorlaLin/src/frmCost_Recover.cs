@@ -27,7 +27,7 @@ namespace NorlaLin
             {
                 if (r.Index >= c1FlexGrid1.Rows.Fixed)
                 {
-                    c1FlexGrid1.SetCellImage(r.Index, 1, imageList1.Images[0]);
+                    if (imageList1.Images.Count > 0) c1FlexGrid1.SetCellImage(r.Index, 1, imageList1.Images[0]);
                     c1FlexGrid1.SetCellCheck(r.Index, 0, C1.Win.C1FlexGrid.CheckEnum.Checked);
                 }
             }
@@ -49,7 +49,7 @@ namespace NorlaLin
         {
             try
             {
-                DirectoryInfo TheFolder = new DirectoryInfo(Application.StartupPath + "\\临时文件");
+                DirectoryInfo TheFolder = new DirectoryInfo(Path.Combine(Application.StartupPath, "临时文件"));
                 FileInfo[] Files = TheFolder.GetFiles("*" + LibComputeTJB.Common.extendName);
                 int tmpInt = 0;
                 int RowN = 0;
