@@ -18,8 +18,8 @@ namespace NorlaLin
     /// </summary>
     public enum DataBaseType
     {
-        SQLite = 0,
-        Access = 1
+        SQLite = 1,
+        Access = 0
     }
 
     /// <summary>

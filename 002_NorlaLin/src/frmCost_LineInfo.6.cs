@@ -388,6 +388,7 @@ namespace NorlaLin
                 }
                 else {
                     ImportZjXml main = new ImportZjXml();
+                    main.m_bytDbIndex = m_bytDbIndex;
                     main.GetXmlData(openFile.FileName, 1);
                 }
                  

@@ -67,7 +67,7 @@ namespace LibXml
             if (Common.XmlFileName != "")
             {
                 fieldInfo.SetValue(obj, userid);
-                methodInfo.Invoke(obj, new Object[] { xmid, gcid, Common.XmlFileName });
+                obj.GetType().GetMethod("GetXmlDataTest", new Type[] { typeof(string), typeof(string), typeof(string) }).Invoke(obj, new Object[] { xmid, gcid, Common.XmlFileName });
             }
         }
         /// <summary>

@@ -113,6 +113,7 @@ namespace C1.Win.C1Command
                 selected = value;
                 PerformLayout();
                 if (SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty);
+                OnTextChanged(EventArgs.Empty);
             }
         }
 
