@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1Command;
+using LibComputeTJB;
+using NorlaLin;
+using Xunit;
+
+// 窗体测试共用 CommonRef 等静态量：测试依次运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DLCOST.Tests
+{
+    public class UnitInfoJobsTests
+    {
+        // 在主窗体中打开模板工程的副本的单位工程 1/1，返回其数据库序号
+        private static frmCost_tj OpenUnit(frmCost_Mainform main, out byte slot)
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            main.Show();
+            frmCost_prj prj = main.m_mthOpenPrj(StartTests.Bin + "\\ZYK\\gkgc.crjj", Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crjj"));
+            slot = Convert.ToByte(prj.Tag);
+            prj.openXm(Common.strDBPath[slot], false, 1, 1);
+            prj.Dispose();
+            Application.DoEvents();
+            return (frmCost_tj)main.ActiveMdiChild;
+        }
+
+        private static void Select(Control form, string tabs, string title)
+        {
+            C1DockingTab tab = (C1DockingTab)form.Controls.Find(tabs, true)[0];
+            foreach (C1DockingTabPage page in tab.TabPages)
+                if (page.Text == title || title.Equals(page.Tag))
+                    tab.SelectedTab = page;
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void J19_NotesTabSavesTheNotesWithTheirVariablesReplaced()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Select(tj, "gcxxTabs", "编制说明");
+                Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
+                rtfControl rtf = (rtfControl)tj.Controls.Find("rtfControl", true)[0];
+                ((RichTextBox)rtf.Controls.Find("richTextBox1", true)[0]).Text = "工程：[#gcmc#]";
+                rtf.ReplaceVar();
+                rtf.SaveRtf();
+                Assert.Contains("110kV", Common.m_getsqlblz("select ole from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
+            }
+        }
+
+        [Fact]
+        public void J17_ParameterTabListsTheParametersAndAFieldEditIsStored()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Select(tj, "gcxxTabs", "工程参数");
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)tj.Controls.Find("c1FlexGrid1", true)[0];
+                Assert.Equal(2, grid.Rows.Count - grid.Rows.Fixed);
+                C1.Win.C1Input.C1TextBox tb = (C1.Win.C1Input.C1TextBox)tj.Controls.Find("rgsgs", true)[0];
+                tb.Text = "1.05";
+                typeof(attriControl).GetMethod("ct_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(FindAttri(tb), new object[] { tb, EventArgs.Empty });
+                Assert.Equal("1.05", Common.m_getsqlblz("select nr from cost_tj_gcxx where xmid=1 and gcid=1 and b1='rgsgs'", slot));
+            }
+        }
+
+        private static Control FindAttri(Control c)
+        {
+            while (!(c is attriControl))
+                c = c.Parent;
+            return c;
+        }
+
+        [Fact]
+        public void J23_InterfaceFileAddsADesignStageWithItsPits()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                OpenUnit(main, out slot);
+                string file = Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crhh");
+                File.WriteAllText(file, "<projects jsmc=\"示例输电线路项目\" sjjd=\"1-初设\" jsxz=\"新建\" gcmc=\"示例10kV线路\"><project><GT><DG><DG102>平地</DG102>"
+                    + "<DG104>杆1</DG104><DG103>普通土</DG103><DG106>电杆坑</DG106><DG108>0.8</DG108><DG109>0.8</DG109><DG107>1.9</DG107><JS>1</JS></DG></GT></project></projects>");
+                Type type = typeof(frmCost_tj).Assembly.GetType("NorlaLin.ImportZjXml");
+                object import = Activator.CreateInstance(type, true);
+                type.GetField("m_bytDbIndex").SetValue(import, slot);
+                type.GetMethod("GetXmlData").Invoke(import, new object[] { file, 1 });
+                File.Delete(file);
+                Assert.Equal("示例10kV线路", Common.m_getsqlblz("select gcmc from cost_tj_xmb where xmid=1 and gcid=2", slot));
+                Assert.Equal("杆1|普通土:100", Common.m_getsqlblz("select 组件名称||'|'||土质类型 from gcl杆塔土方 where gcid=2", slot));
+            }
+        }
+    }
+}
