@@ -69,6 +69,10 @@ namespace DLCOST.Tests
                 tb.Text = "1.05";
                 typeof(attriControl).GetMethod("ct_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(FindAttri(tb), new object[] { tb, EventArgs.Empty });
                 Assert.Equal("1.05", Common.m_getsqlblz("select nr from cost_tj_gcxx where xmid=1 and gcid=1 and b1='rgsgs'", slot));
+                // 取费相关的工程性质改动后，利润费率随费率库
+                ((C1.Win.C1List.C1Combo)tj.Controls.Find("gcxz", true)[0]).Text = "扩建";
+                Assert.Equal("扩建", Common.m_getsqlblz("select nr from cost_tj_gcxx where xmid=1 and gcid=1 and b1='gcxz'", slot));
+                Assert.Equal("5.5|5.5", Common.m_getsqlblz("select group_concat(fl,'|') from cost_tj_fyb where xmid=1 and gcid=1 and code='lr1'", slot));
             }
         }
 
