@@ -76,6 +76,32 @@ namespace DLCOST.Tests
             }
         }
 
+        [Fact]
+        public void J18_PerTableCoefficientIsStoredAsTheDirectCostRate()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Control attri = FindAttri(tj.Controls.Find("ishw", true)[0]);
+                bool dots = false; // 扩大系数旁的"..."按钮打开本窗
+                foreach (Control c in tj.Controls.Find("ishw", true)[0].Parent.Controls)
+                    dots |= c is C1.Win.C1Input.C1Button && c.Text == "...";
+                Assert.True(dots);
+                frmCost_FybKdxs kdxs = new frmCost_FybKdxs();
+                kdxs.Tag = slot; kdxs.xmid = "1"; kdxs.gcid = "1";
+                kdxs.OnSetKdxs += (SetKdxs)Delegate.CreateDelegate(typeof(SetKdxs), attri, "frmkdxs_OnSetKdxs");
+                kdxs.Show();
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)kdxs.Controls.Find("gridKdxs", true)[0];
+                Assert.Equal(2, grid.Rows.Count - grid.Rows.Fixed);
+                grid.SetData(grid.Rows.Fixed, 2, 1.03);
+                grid.SetData(grid.Rows.Fixed + 1, 2, null); // 空白按1计，不写
+                typeof(frmCost_FybKdxs).GetMethod("btnOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(kdxs, new object[] { null, EventArgs.Empty });
+                Assert.Equal("103|100", Common.m_getsqlblz("select group_concat(fl,'|') from (select fl from cost_tj_fyb where xmid=1 and gcid=1 and code='DEZJF' order by fyid)", slot));
+            }
+        }
+
         private static Control FindAttri(Control c)
         {
             while (!(c is attriControl))
