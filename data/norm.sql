@@ -40,7 +40,7 @@ create table cost_tj_kcfzcd(gcid integer,id integer,xmid integer,分值 numeric,
 create table cost_tj_kclx(gcid integer,id integer,type text,type1 text,xmid integer,值 text,名称 text,类型 text);
 create table cost_tj_kctzxs(gcid integer,id integer,xmid integer,全局 text,初设 text,备注 text,工作内容 text,序号 text,施工图 text,独立计算 text,电力类型 text,系数 text,计算基础 text,选用 text);
 create table cost_tj_sjgz(code text,gcid integer,id integer,je numeric,jsgs text,jssortid integer,mc text,sortid integer,type text,xh text,xmid integer);
-create table stbgset(datafield text,mc text,tname text,zhlb text,id integer,width integer,isyc integer,sortid integer,geshi text);
+create table stbgset(combolist text,datafield text,mc text,tname text,zhlb text,id integer,width integer,isyc integer,sortid integer,geshi text);
 create table tbl线路类型(id integer,mc text,zyid integer,sortid integer);
 create table tblmodelfield(id integer);
 create table tblmodelfieldself(fieldid text,sql text,列表 text,表格名称 text);

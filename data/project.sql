@@ -63,7 +63,7 @@ create table gcl跳线串(characterid integer,gcid integer,id integer,pid intege
 create table gcl钢管塔(bgtprice numeric default 0,characterid integer,code text,gcid integer,id integer,mktprice numeric default 0,name text,orgprice numeric default 0,pid integer,sl numeric default 0,sortid integer,spec1 text,stattype text,subtype text,type text,unit text,weight numeric default 0,xmid integer,zjid text,侧根开 text,基数 numeric default 0,塔高 text,所属塔型 text,正根开 text,立柱宽 text,紧凑型塔 text,组件名称 text,组件编号 text);
 create table hz_tbl工程综合地形增加系数(gcid integer,id integer,pid integer,stid text,xmid integer,一般山地比例 numeric default 0,丘陵比例 numeric default 0,合计 text,峻岭比例 numeric default 0,平地比例 numeric default 0,沙漠比例 text,河网比例 numeric default 0,泥沼比例 numeric default 0,项目类型 text,高山大岭比例 numeric default 0,layerid text,edit integer);
 create table hz_tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text,edit integer);
-create table stbgset(datafield text,mc text,tname text,zhlb text,id integer,width integer,isyc integer,sortid integer,geshi text);
+create table stbgset(combolist text,datafield text,mc text,tname text,zhlb text,id integer,width integer,isyc integer,sortid integer,geshi text);
 create table stxmsy(gcid integer,glfid text,id integer,id1 integer,idel integer,isfz integer,onlyid text,syid text,tname text);
 create table tblmodelfield(id integer);
 create table tblmodelfieldself(fieldid text,sql text,列表 text,表格名称 text);
@@ -71,11 +71,11 @@ create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer
 create table tbl土质比例(gcid integer,glid text,id integer,layerid integer,mbid integer,mc text,sl numeric default 0,sortid integer,stid text,tname text,xmid integer,公式 numeric default 0,参数值 numeric default 0,参数名称 text,参数说明 text,组件字段 numeric default 0);
 create table tbl字典表(value text,id integer,key text,mc text);
 create table tbl工程操作裕度(gcid integer,土质 text);
-create table tbl工程线路光缆(characterid integer,gcid integer,id integer,pid integer,sortid integer,xmid integer,全程测量 text,单盘测量 text,单重 text,型号 text,截面积 text,架线方式 text,根数 text,芯数 text,长度 text,防震锤个数 text,防震锤型号 text,防震锤预绞丝 text);
-create table tbl工程线路导线ex(characterid integer,gcid integer,id integer,pid integer,sortid integer,xmid integer,分裂数 text,单重 text,型号 text,截面积 text,架线方式 text,相数 text,线材类型 text,长度 numeric default 0,间隔棒型号 text,间隔棒数量 text,防震锤个数 text,防震锤型号 text,防震锤预绞丝 text,阻冰环型号 text,阻冰环数量 text);
+create table tbl工程线路光缆(characterid integer,线长系数 numeric default 0,tzbid integer,subtype text,gcid integer,id integer,pid integer,sortid integer,xmid integer,全程测量 text,单盘测量 text,单重 text,型号 text,截面积 text,架线方式 text,根数 text,芯数 text,长度 text,防震锤个数 text,防震锤型号 text,防震锤预绞丝 text);
+create table tbl工程线路导线ex(characterid integer,线长系数 numeric default 0,tzbid integer,subtype text,gcid integer,id integer,pid integer,sortid integer,xmid integer,分裂数 text,单重 text,型号 text,截面积 text,架线方式 text,相数 text,线材类型 text,长度 numeric default 0,间隔棒型号 text,间隔棒数量 text,防震锤个数 text,防震锤型号 text,防震锤预绞丝 text,阻冰环型号 text,阻冰环数量 text);
 create table tbl工程线路特征ex(characterid integer,gcid integer,id integer,pid integer,sortid integer,xmid integer,回路类型 text,场地平整数量 text,序号 text,架线方式 text,电压等级 text,线路长度 numeric default 0,钢板铺设数量 text,特征段号 text);
-create table tbl工程线路跨越(characterid integer,deh text,gcid integer,id integer,sortid integer,xmid integer,名称 text,回路 text,数量 numeric default 0,是否带电 text,最大相数 text,类型 text,统计类型 text,跨越代号 text,gcl numeric default 0);
-create table tbl工程线路避雷线(characterid integer,gcid integer,id integer,pid integer,sortid integer,xmid integer,单重 text,型号 text,截面积 text,架线方式 text,根数 text,线材类型 text,长度 text,防震锤个数 text,防震锤型号 text,防震锤预绞丝 text);
+create table tbl工程线路跨越(characterid integer,tzbid integer,deh text,gcid integer,id integer,sortid integer,xmid integer,名称 text,回路 text,数量 numeric default 0,是否带电 text,最大相数 text,类型 text,统计类型 text,跨越代号 text,gcl numeric default 0);
+create table tbl工程线路避雷线(characterid integer,线长系数 numeric default 0,tzbid integer,subtype text,gcid integer,id integer,pid integer,sortid integer,xmid integer,单重 text,型号 text,截面积 text,架线方式 text,根数 text,线材类型 text,长度 text,防震锤个数 text,防震锤型号 text,防震锤预绞丝 text);
 create table tbl工程综合地形增加系数(gcid integer,id integer,pid integer,stid text,xmid integer,一般山地比例 numeric default 0,丘陵比例 numeric default 0,合计 text,峻岭比例 numeric default 0,平地比例 numeric default 0,沙漠比例 text,河网比例 numeric default 0,泥沼比例 numeric default 0,项目类型 text,高山大岭比例 numeric default 0,layerid text);
 create table tbl工程边坡系数(gcid integer,土质 text,挖土 text);
 create table tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text);
