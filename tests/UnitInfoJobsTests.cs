@@ -102,6 +102,39 @@ namespace DLCOST.Tests
             }
         }
 
+        // 像表格那样编辑：StartEdit、改值、AfterEdit
+        private static void Edit(Form form, string grid, int row, string col, object value)
+        {
+            C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)form.Controls.Find(grid, true)[0];
+            C1.Win.C1FlexGrid.RowColEventArgs e = new C1.Win.C1FlexGrid.RowColEventArgs(row, g.Cols[col].Index);
+            g.Select(row, e.Col);
+            Call(form, grid + "_StartEdit", g, e);
+            g.SetData(row, e.Col, value);
+            Call(form, grid + "_AfterEdit", g, e);
+        }
+
+        private static void Call(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        [Fact]
+        public void J20_WireRowGoesUnderTheCharacteristicAndFlatGroundTakesTheRest()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Select(3, 1);
+                Call(lf, "insertZm_Click", null, EventArgs.Empty);
+                Assert.Equal("1|导线|一般架线|1", Common.m_getsqlblz("select characterid||'|'||subtype||'|'||架线方式||'|'||线长系数 from tbl工程线路导线ex where xmid=1 and gcid=1", slot));
+                Edit(lf, "dxTable", 3, "丘陵比例", "70");
+                Assert.Equal("10|70", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
+            }
+        }
+
         private static Control FindAttri(Control c)
         {
             while (!(c is attriControl))
