@@ -228,3 +228,13 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (126,'Cost_tj_hzb','-2','bz','备注',120,0,9),
 (127,'Cost_tj_hzb','-2','nid','序号',0,1,10);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'tjb','tjb','建筑工程','1',1,1,1,''),(2,'tjb','tjb','安装工程','2',2,1,1,'');
+insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1401,0,'Cost_tj_JsRate','id','','',1,1,1);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
+(1401,'Cost_tj_JsRate','-1','dkTime','年度',80,0,1),(1402,'Cost_tj_JsRate','-1','DKbl','贷款比例(%)',80,0,2),
+(1403,'Cost_tj_JsRate','-1','DkYear','月数',60,0,3),(1404,'Cost_tj_JsRate','-1','dkcost','当期贷款(元)',100,0,4),
+(1405,'Cost_tj_JsRate','-1','beforerate','年初本息累计(元)',100,0,5),(1406,'Cost_tj_JsRate','-1','afterrate','本年利息(元)',100,0,6),
+(1407,'Cost_tj_JsRate','-1','dkgs','计算式',200,0,7),(1408,'Cost_tj_JsRate','-1','id','ID',0,1,8);
+insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
+(7,7,1,1,1,7,'007','hzdk','建设期贷款利息','jsdklx','','','','jsdklx',null,0,'1','元'),
+(8,8,1,1,1,8,'008','hzjc','价差预备费','jcybf','','','','jcybf',null,0,'1','元'),
+(9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+f5+f7+f8',null,0,'1','元');
