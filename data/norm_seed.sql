@@ -65,3 +65,4 @@ insert into tblmateriallist(id,zykid,code,materid,name,spec1,unit,type,subtype,m
 (5,'1','Z0005','Z0005','接地圆钢','Φ12','t','主材','接地',4300,4300,4300,4300,1000,5),(6,'1','Z0006','Z0006','复合绝缘子','FXBW-110/100','支','主材','绝缘子',350,350,350,350,5,6);
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1,'Cost_zy_cjphb','-1','Cost_zy_cjphb.scsl','0',80,0,1);
+insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'zjf','tjb','建筑工程','1',1,1,1,''),(2,'zjf','tjb','安装工程','2',2,1,1,'');
