@@ -324,22 +324,6 @@ namespace NorlaLin
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList1.Images.SetKeyName(0, "60.ico");
-            this.imageList1.Images.SetKeyName(1, "0.ico");
-            this.imageList1.Images.SetKeyName(2, "1.ico");
-            this.imageList1.Images.SetKeyName(3, "2.ico");
-            this.imageList1.Images.SetKeyName(4, "3.ico");
-            this.imageList1.Images.SetKeyName(5, "4.ico");
-            this.imageList1.Images.SetKeyName(6, "6.ico");
-            this.imageList1.Images.SetKeyName(7, "8.ico");
-            this.imageList1.Images.SetKeyName(8, "9.ico");
-            this.imageList1.Images.SetKeyName(9, "10.ico");
-            this.imageList1.Images.SetKeyName(10, "20.ico");
-            this.imageList1.Images.SetKeyName(11, "23.bmp");
-            this.imageList1.Images.SetKeyName(12, "24.bmp");
-            this.imageList1.Images.SetKeyName(13, "30.ico");
-            this.imageList1.Images.SetKeyName(14, "40.ico");
-            this.imageList1.Images.SetKeyName(15, "50.ico");
             // 
             // c1SplitterPanel2
             // 
