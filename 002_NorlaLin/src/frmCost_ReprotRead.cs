@@ -51,7 +51,7 @@ namespace NorlaLin
             this.ResumeLayout(false);
         }
         //总报表
-        protected grproLib.GridppReport Report;
+        protected grproLib.GridppReport Report = new grproLib.GridppReportClass();
         private System.ComponentModel.IContainer components;
         private AxgrproLib.AxGRPrintViewer axGRPrintViewer1;
         //报表表名
@@ -124,6 +124,7 @@ namespace NorlaLin
                     this.Report.LoadFromFile(path);
                     //报表样式设定
                     Stylemz(this.Report);
+                    ReportFetchRecord();
                     this.axGRPrintViewer1.Report = this.Report;
                     this.axGRPrintViewer1.Start();
                 }
@@ -355,8 +356,8 @@ namespace NorlaLin
             GridppReportDemo.Utility.FillRecordToReport(this.Report, dt2);
 
         }
-        private string[] Params;
-        private string[] ParamsValue;
+        private string[] Params = { "@xmid", "@gcid" };
+        private string[] ParamsValue = new string[2];
         private void frmCost_ReprotRead_Load(object sender, EventArgs e)
         {
             //报表对应工程表SQL语句显示

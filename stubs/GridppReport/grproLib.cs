@@ -30,6 +30,9 @@ namespace grproLib
             Template = template;
             parameters.Clear(); controls.Clear();
             DetailGrid = new IGRDetailGrid(); Printer = new IGRPrinter();
+            // The detail grid's query, as the text template writes it: QuerySQL='...' ('' for a quote).
+            var m = System.Text.RegularExpressions.Regex.Match(SaveToStr(), "QuerySQL='((?:[^']|'')*)'");
+            if (m.Success) DetailGrid.Recordset.QuerySQL = m.Groups[1].Value.Replace("''", "'");
             return true;
         }
         public bool LoadFromFile(string path)
@@ -106,7 +109,8 @@ namespace grproLib
     public class IGRRecordset
     {
         public string QuerySQL { get; set; } = "";
-        internal DataTable Records;
+        // What the report was filled with (GridppReportDemo.Utility.FillRecordToReport).
+        public DataTable Records;
     }
     public class IGRPrinter
     {
