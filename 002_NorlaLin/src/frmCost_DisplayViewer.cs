@@ -224,8 +224,6 @@ namespace NorlaLin
 
                     if (reflash != null)
                     {
-                        frmCost_Reprot report2 = new frmCost_Reprot(Convert.ToInt32(this.Tag));
-                        report2.path = this.xdlj;
                         reflash();
                     }
                 }

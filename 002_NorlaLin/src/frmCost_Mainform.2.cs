@@ -164,6 +164,8 @@ namespace NorlaLin
                         return true;
                     frmCost_ReprotAdd add = new frmCost_ReprotAdd(Common.strDBPath[Convert.ToInt32(tag)]);
                     add.m_strVisualStyle = strStyle;
+                    add.lx = "通用";  //计价类别（同报表窗的新建文件夹）
+                    add.typelx = "1";
                     add.Initia("", "", "", -1, Common.GetMaxid("cost_tj_bb", "id", Convert.ToInt32(tag)), 0, "新建文件夹", Common.GetMaxid("cost_tj_bb", "sortid", Convert.ToInt32(tag)));
                     if (tj != null)
                         add.reflash = delegate { tj.UpdateBB(); };
