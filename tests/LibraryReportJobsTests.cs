@@ -1,0 +1,110 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using LibComputeTJB;
+using NorlaLin;
+using Xunit;
+
+namespace DLCOST.Tests
+{
+    public class LibraryReportJobsTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        // a copy of the template project, registered with its database slot
+        static byte Project()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            string file = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".crjj");
+            File.Copy(Path.Combine(StartTests.Bin, "模板文件", "输电线路工程.crjj"), file);
+            return (byte)Common.GetIntTag(file);
+        }
+
+        static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
+        static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
+
+        [Fact]
+        public void J48ReportPreviewIsFilledFromTheProject()
+        {
+            byte slot = Project();
+            using (frmCost_ReprotRead read = new frmCost_ReprotRead { Tag = slot, Tname = "hzb", xmid = "1", gcid = "1" })
+            {
+                read.Show();
+                grproLib.GridppReport report = Get<AxgrproLib.AxGRPrintViewer>(read, "axGRPrintViewer1").Report;
+                Assert.Equal("总概算表", read.Text);
+                DataTable rows = report.DetailGrid.Recordset.Records;
+                Assert.Equal(6, rows.Rows.Count);
+                Assert.Equal("建筑工程费", rows.Rows[0]["mc"]);
+                Assert.Equal("概算", report.ParameterByName("jjlb").AsString);
+            }
+        }
+
+        [Fact]
+        public void J49TemplateKeptInNrIsDesignedAndPreviewedAndAFolderIsAdded()
+        {
+            byte slot = Project();
+            string nr = "Object Report\r\n\tObject Recordset\r\n\t\tQuerySQL='select mc from cost_tj_hzb where xmid=@xmid and gcid=@gcid and ishj=1'\r\n\tEnd\r\nEnd";
+            Common.m_lngEditDataBySQL(slot, "update cost_tj_bb set nr='" + nr.Replace("'", "''") + "' where nid=2");
+            using (frmCost_DisplayViewer dv = new frmCost_DisplayViewer(Common.strDBPath[slot]) { Tag = slot })
+            {
+                dv.AttachReport(null, "", 2, Common.m_getsqlblz("select nr from cost_tj_bb where nid=2", slot));
+                Assert.Equal(nr, Get<AxgrdesLib.AxGRDesigner>(dv, "axGRDesigner1").Report.SaveToStr());
+            }
+            using (frmCost_Reprot rep = new frmCost_Reprot(slot) { xmid = "1", gcid = "1", Tname = "hzb" })
+            {
+                rep.FormLoad();
+                rep.Show();
+                DataTable rows = Get<grproLib.GridppReport>(rep, "Report").DetailGrid.Recordset.Records;
+                Assert.Equal("工程静态投资", rows.Rows[0]["mc"]);
+            }
+            using (frmCost_ReprotAdd add = new frmCost_ReprotAdd(Common.strDBPath[slot]) { Tag = slot, lx = "通用", typelx = "1" })
+            {
+                add.Initia("", "我的报表", "", -1, 9, 0, "新建文件夹", 9);
+                Call(add, "btn_OK_Click");
+            }
+            Assert.Equal("我的报表|通用", Common.m_getsqlblz("select mc||'|'||jjlb from cost_tj_bb where id=9 and nid=9", slot));
+        }
+
+        [Fact]
+        public void J50MaintenanceSqlRunsOnTheProjectAndShowsItsResult()
+        {
+            byte slot = Project();
+            using (frmRunCommand run = new frmRunCommand { Tag = slot })
+            {
+                Get<Control>(run, "txtSQL").Text = "update cost_tj_prj set xmmc='维护后' where xmid=1;update cost_tj_xmb set gcmc='维护后' where gcid=1";
+                Call(run, "c1Button1_Click");
+                Assert.Equal("维护 - 执行成功", run.Text);
+                Assert.Equal("维护后", Common.m_getsqlblz("select gcmc from cost_tj_xmb where gcid=1", slot));
+            }
+        }
+
+        [Fact]
+        public void J50AFailingStatementRollsBackTheBatchAndShowsTheFailure()
+        {
+            byte slot = Project();
+            using (frmRunCommand run = new frmRunCommand { Tag = slot })
+            {
+                Get<Control>(run, "txtSQL").Text = "update cost_tj_prj set xmmc='X' where xmid=1;update no_such_table set a=1";
+                Call(run, "c1Button1_Click");
+                Assert.Equal("维护 - 执行失败", run.Text);
+                Assert.Equal("示例输电线路项目", Common.m_getsqlblz("select xmmc from cost_tj_prj where xmid=1", slot));
+            }
+        }
+
+        [Fact]
+        public void J51AboutShowsThatNoKeyIsPresent()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            using (frmAbout about = new frmAbout())
+            {
+                about.Show();
+                Assert.False(Common.m_isdogyes);
+                Assert.Equal("", Get<Control>(about, "lblLockNumber").Text);
+                Assert.Equal("", Get<Control>(about, "lblPaydw").Text);
+                Assert.Equal(1, Get<C1.Win.C1FlexGrid.C1FlexGrid>(about, "c1FlexGrid1").Rows.Count);
+            }
+        }
+    }
+}
