@@ -27,8 +27,8 @@ create table cost_tj_kcfzcd(gcid integer,id integer,xmid integer,分值 numeric 
 create table cost_tj_kclx(gcid integer,id integer,type text,type1 text,xmid integer,值 text,名称 text,类型 text);
 create table cost_tj_kctzxs(gcid integer,id integer,xmid integer,全局 text,初设 text,备注 text,工作内容 text,序号 text,施工图 text,独立计算 text,电力类型 text,系数 text,计算基础 text,选用 text);
 create table cost_tj_phb(cjid text,id integer,phid text,sl numeric default 0,sortid integer,xmid integer,scsl numeric default 0,zykid text,gcid integer);
-create table cost_tj_plan(id integer,mc text);
-create table cost_tj_planlist(gcid integer,id integer,planid text);
+create table cost_tj_plan(id integer,mc text,xmid integer,bz text);
+create table cost_tj_planlist(id integer,gcid integer,planid text,bz text);
 create table cost_tj_prj(bmmc text,btype text,bzrq datetime,hl text,jjlb text,mbid integer,newrq datetime,pid integer,sortid integer,userid text,xmbh text,xmid integer,xmlx text,xmmc text,nid integer,xllx text);
 create table cost_tj_rtf(code text,gcid integer,id integer,ole text,xmid integer);
 create table cost_tj_ryxx(id integer,xmid integer,gcid integer,pid integer,sortid integer,mc text);

@@ -26,6 +26,24 @@ namespace DLCOST.Tests
         static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
 
         [Fact]
+        public void J47APlanIsAddedAndItsTickedWorksAreSaved()
+        {
+            byte slot = Project();
+            System.Collections.Generic.List<string> returned = null;
+            using (frmCost_tj_ProjectPlan plan = new frmCost_tj_ProjectPlan("1") { Tag = slot })
+            {
+                plan.OnReturnPlan += delegate (System.Collections.Generic.List<string> ids) { returned = ids; };
+                plan.Show();
+                plan.GetType().GetMethod("frmEdit_ReturnRename", Any).Invoke(plan, new object[] { "方案一" });
+                Get<C1.Win.C1FlexGrid.C1FlexGrid>(plan, "gridGc").SetCellCheck(1, 0, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                Call(plan, "btnOK_Click");
+            }
+            Assert.Equal(new[] { "1" }, returned);
+            Assert.Equal("方案一|1", Common.m_getsqlblz("select mc||'|'||xmid from cost_tj_plan", slot));
+            Assert.Equal("1|1", Common.m_getsqlblz("select p.gcid||'|'||x.isdy from cost_tj_planlist p join cost_tj_xmb x on x.gcid=p.gcid where p.planid='1'", slot));
+        }
+
+        [Fact]
         public void J48ReportPreviewIsFilledFromTheProject()
         {
             byte slot = Project();
