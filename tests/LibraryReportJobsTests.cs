@@ -26,6 +26,42 @@ namespace DLCOST.Tests
         static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
 
         [Fact]
+        public void J45ANewPriceLibraryIsStampedListedAndItsPricesEdited()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            string dir = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string saved = Common.m_strJgkPath;
+            Common.m_strJgkPath = dir;
+            try
+            {
+                using (frmCost_NewJgk jgk = new frmCost_NewJgk { path = dir })
+                {
+                    jgk.cbo_jgk.AddItem("电力定额");
+                    jgk.cbo_jgk.SelectedIndex = 0;
+                    Get<Control>(jgk, "txt_mc").Text = "2024价格";
+                    Call(jgk, "btn_ok_Click");
+                }
+                byte lib = (byte)Common.GetIntTag(dir + "\\2024价格.dejg");
+                Assert.Equal("电力定额", Common.m_getsqlblz("select nr from cost_tj_set where code='dekmc'", lib));
+                using (frmCost_jgwh jgwh = new frmCost_jgwh(null))
+                {
+                    jgwh.Show();
+                    Assert.Equal("2024价格", Get<ListBox>(jgwh, "lst_jgk").SelectedItem);
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(jgwh, "c1FlexGrid1");
+                    Assert.Equal("水泥", grid[grid.Rows.Fixed + 1, "mc"]);
+                    grid.SetData(grid.Rows.Fixed + 1, grid.Cols["scdj"].Index, 410);
+                    jgwh.GetType().GetMethod("c1FlexGrid1_AfterEdit", Any).Invoke(jgwh, new object[] { grid, new C1.Win.C1FlexGrid.RowColEventArgs(grid.Rows.Fixed + 1, grid.Cols["scdj"].Index) });
+                }
+                Assert.Equal("410", Common.m_getsqlblz("select scdj from cost_zy_cjb where cjid='C0001'", lib));
+            }
+            finally
+            {
+                Common.m_strJgkPath = saved;
+            }
+        }
+
+        [Fact]
         public void J47APlanIsAddedAndItsTickedWorksAreSaved()
         {
             byte slot = Project();

@@ -65,7 +65,7 @@ namespace NorlaLin
                 foreach (DataRow dr in dtSet.Rows)
                     strInfo += (dr["code"].ToString() == "dekmc" ? "定额库：" : dr["code"].ToString() == "ver" ? "  版本：" : "  日期：") + dr["nr"];
                 this.lbl_info.Text = strInfo;
-                Common.m_lngGetDataBySQL(m_bytJgk, "select cjid,mc,xhgg,dw,dedj,scdj from cost_tj_cjb order by sortid", out dtJg);
+                Common.m_lngGetDataBySQL(m_bytJgk, "select cjid,mc,xhgg,dw,dedj,scdj from cost_zy_cjb order by sortid", out dtJg);
                 this.c1FlexGrid1.DataSource = dtJg;
                 string[] strCaption = { "编码", "名称", "规格型号", "单位", "预算价", "市场价" };
                 for (int i = 0; i < strCaption.Length; i++)
@@ -94,7 +94,7 @@ namespace NorlaLin
             }
             List<SQLiteParameter[]> lstParam = new List<SQLiteParameter[]>();
             lstParam.Add(new SQLiteParameter[] { new SQLiteParameter("@scdj", dcmPrice), new SQLiteParameter("@cjid", Convert.ToString(this.c1FlexGrid1.GetData(e.Row, "cjid"))) });
-            Common.m_lngEditDataWithParam(m_bytJgk, "update cost_tj_cjb set scdj = @scdj where cjid = @cjid", lstParam);
+            Common.m_lngEditDataWithParam(m_bytJgk, "update cost_zy_cjb set scdj = @scdj where cjid = @cjid", lstParam);
             dtJg.AcceptChanges();
         }
 
