@@ -65,3 +65,9 @@ insert into tblmateriallist(id,zykid,code,materid,name,spec1,unit,type,subtype,m
 (5,'1','Z0005','Z0005','接地圆钢','Φ12','t','主材','接地',4300,4300,4300,4300,1000,5),(6,'1','Z0006','Z0006','复合绝缘子','FXBW-110/100','支','主材','绝缘子',350,350,350,350,5,6);
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1,'Cost_zy_cjphb','-1','Cost_zy_cjphb.scsl','0',80,0,1);
+insert into tblmaterialcatalog(id,layerid,zykid,name) values(1,'001','3','主要材料'),(2,'001001','3','线路材料');
+update tblmateriallist set zykid='3',category=2;
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(101,'TBLMATERIALCATALOG','-1','name','分类',160,0,1),
+(102,'TBLMATERIALLIST','-2','code','编码',70,0,1),(103,'TBLMATERIALLIST','-2','name','名称',120,0,2),(104,'TBLMATERIALLIST','-2','spec1','规格型号',100,0,3),(105,'TBLMATERIALLIST','-2','unit','单位',50,0,4),
+(106,'TBLMATERIALLIST','-2','type','类别',60,0,5),(107,'TBLMATERIALLIST','-2','subtype','材料类型',80,0,6),(108,'TBLMATERIALLIST','-2','mktprice','市场价',70,0,7),
+(109,'TBLGROUPWARELIST','-1','code','编号',80,0,1),(110,'TBLGROUPWARELIST','-1','name','名称',140,0,2),(111,'TBLGROUPWARELIST','-1','unit','单位',50,0,3),(112,'TBLGROUPWARELIST','-1','amount','数量',60,0,4),(113,'TBLGROUPWARELIST','-1','item','定额库',100,0,5);
