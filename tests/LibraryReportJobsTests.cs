@@ -62,6 +62,33 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J46AMaterialIsLinkedToItselfAsItsMainMaterial()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            string norm = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".crdb");
+            File.Copy(Common.strDBPath[21].Replace('\\', Path.DirectorySeparatorChar), norm);
+            Common.strDBPath[21] = norm;
+            try
+            {
+                using (frmCost_zcwh zcwh = new frmCost_zcwh())
+                {
+                    zcwh.Show();
+                    C1.Win.C1FlexGrid.C1FlexGrid materials = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid2");
+                    Assert.Equal("角钢塔材", materials[3, "name"]);
+                    materials.Select(3, 1);
+                    Call(zcwh, "autoAdd_Click");
+                    C1.Win.C1FlexGrid.C1FlexGrid linked = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid3");
+                    Assert.Equal("Z0001", linked[3, "code"]);
+                }
+                Assert.Equal("角钢塔材|1|3", Common.m_getsqlblz("select name||'|'||groupwareid||'|'||zykid from tblgroupwarelist", 21));
+            }
+            finally
+            {
+                Program.m_mthSetGlobals(StartTests.Bin);
+            }
+        }
+
+        [Fact]
         public void J47APlanIsAddedAndItsTickedWorksAreSaved()
         {
             byte slot = Project();
