@@ -23,7 +23,7 @@ create table cost_zy_hsde(人工系数 numeric default 0,基价系数 numeric de
 create table cost_zy_hsxx(fzh text,hslb text,hsnr text,tsxx numeric default 0,type text,zmid text,zykid text,id integer);
 create table cost_zy_hsxxmc(id integer,jx text,nr text);
 create table cost_zy_starend(sortid integer);
-create table cost_zy_xmlx(code text,deh text,dw text,id integer,isyc integer,mc text,pid integer,sortid integer,xmid integer,rgxs numeric default 0,cjxs numeric default 0,clxs numeric default 0,jxxs numeric default 0);
+create table cost_zy_xmlx(code text,deh text,dw text,id integer,isyc integer,mc text,pid integer,sortid integer,xmid integer,rgxs numeric default 0,cjxs numeric default 0,clxs numeric default 0,jxxs numeric default 0,tjid integer);
 create table tblgroupwarelist(amount numeric default 0,"check" text,code text,groupwareid text,id integer,item text,name text,parentid text,restype text,sortid integer,type text,unit text,zykid text,resbookinfo text);
 create table tblmaterialcatalog(id integer,layerid text,zykid text,name text);
 create table tblmaterialdis(amount numeric default 0,cjid text,id integer,sl numeric default 0);

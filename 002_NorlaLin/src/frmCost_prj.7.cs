@@ -349,6 +349,7 @@ namespace NorlaLin
                 frmpp.Dispose();
                 updateXsClass uptXs = new updateXsClass();
                 uptXs.xmid = g_xmid.ToString();
+                uptXs.m_byDb = Convert.ToByte(Tag);
                 uptXs.updateHzXS(LibComputeTJB.Common.strMBID.ToString(), LibComputeTJB.Common.zyid.ToString(), sf, fl, g_xmid.ToString());
                 LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(Tag), "select xmid from Cost_hz_tjb where xmid=" + g_xmid, ref infom);
                 if (infom != "")

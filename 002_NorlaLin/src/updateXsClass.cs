@@ -153,7 +153,7 @@ namespace NorlaLin
             // Only rate-table rows are fetched, so the switch below only ever takes the 套价表
             // branch. Unlike updateXS, this one filters on mbid.
             string strTemp = "select * from Cost_fl_xs where mbid=" + SqlNumber(mbid) + " and zyid="+SqlNumber(zyid)+" and sfmc='" + SqlText(sfmc) + "' and wjmc='" + SqlText(flmc) + "' and tblmc='套价表'";
-            Common.m_lngGetDataBySQL(Common.bytMBIndex, strTemp, out dt);
+            Common.m_lngGetDataBySQL(13, strTemp, out dt);
             {
                 foreach (DataRow row in dt.Rows)
                 {
@@ -192,7 +192,7 @@ namespace NorlaLin
                 }
                 if (m_strSql.Count > 0)
                 {
-                    LibComputeTJB.Common.m_lngEditDataBySQLArr(20, m_strSql.ToArray());
+                    LibComputeTJB.Common.m_lngEditDataBySQLArr(byDb, m_strSql.ToArray());
                 }
             }
         }
