@@ -26,6 +26,39 @@ namespace DLCOST.Tests
         static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
 
         [Fact]
+        public void J44ACoefficientEditedInARateFileIsAppliedToTheProject()
+        {
+            byte slot = Project();
+            string fee = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".db");
+            File.Copy(Common.strDBPath[13].Replace('\\', Path.DirectorySeparatorChar), fee);
+            Common.strDBPath[13] = fee;
+            try
+            {
+                using (frmCost_xs xs = new frmCost_xs { Tag = slot })
+                {
+                    xs.Show();
+                    Application.DoEvents();
+                    TreeView tree = Get<TreeView>(xs, "tree");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid1");
+                    int row = grid.FindRow("1.1", 3, grid.Cols["code"].Index, true), col = grid.Cols["clxs"].Index;
+                    grid.Select(row, col);
+                    grid.SetData(row, col, "1.1");
+                    xs.GetType().GetMethod("c1FlexGrid1_AfterEdit", Any).Invoke(xs, new object[] { grid, new C1.Win.C1FlexGrid.RowColEventArgs(row, col) });
+                }
+                Assert.Equal("套价表|建筑工程|clxs=1.1", Common.m_getsqlblz("select tblmc||'|'||partname||'|'||value from cost_fl_xs where code='1.1'", 13));
+                Common.m_lngEditDataBySQL(slot, "insert into cost_hz_tjb(id,xmid,code,mc,clxs,jxxs) values(1,1,'1.1','基础工程',1,1)");
+                updateXsClass apply = new updateXsClass { m_byDb = slot };
+                apply.updateHzXS("1", "1", "示例省", "示例省输变电工程费率(2024)", "1");
+                Assert.Equal("1.1|1", Common.m_getsqlblz("select clxs||'|'||jxxs from cost_hz_tjb where code='1.1'", slot));
+            }
+            finally
+            {
+                Program.m_mthSetGlobals(StartTests.Bin);
+            }
+        }
+
+        [Fact]
         public void J45ANewPriceLibraryIsStampedListedAndItsPricesEdited()
         {
             Program.m_mthSetGlobals(StartTests.Bin);
