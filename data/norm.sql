@@ -23,11 +23,11 @@ create table cost_zy_hsde(人工系数 numeric default 0,基价系数 numeric de
 create table cost_zy_hsxx(fzh text,hslb text,hsnr text,tsxx numeric default 0,type text,zmid text,zykid text,id integer);
 create table cost_zy_hsxxmc(id integer,jx text,nr text);
 create table cost_zy_starend(sortid integer);
-create table cost_zy_xmlx(code text,deh text,dw text,id integer,isyc integer,mc text,pid integer,sortid integer,xmid integer,rgxs numeric default 0,cjxs numeric default 0,clxs numeric default 0,jxxs numeric default 0);
+create table cost_zy_xmlx(code text,deh text,dw text,id integer,isyc integer,mc text,pid integer,sortid integer,xmid integer,rgxs numeric default 0,cjxs numeric default 0,clxs numeric default 0,jxxs numeric default 0,tjid integer);
 create table tblgroupwarelist(amount numeric default 0,"check" text,code text,groupwareid text,id integer,item text,name text,parentid text,restype text,sortid integer,type text,unit text,zykid text,resbookinfo text);
-create table tblmaterialcatalog(id integer,layerid integer);
+create table tblmaterialcatalog(id integer,layerid text,zykid text,name text);
 create table tblmaterialdis(amount numeric default 0,cjid text,id integer,sl numeric default 0);
-create table tblmateriallist(amount numeric default 0,bgtprice numeric default 0,ccf text,code text,ggftype text,id integer,lineweight text,makelength text,materid text,mktprice numeric default 0,name text,orgbgtprice numeric default 0,orgprice numeric default 0,sectionarea text,sl numeric default 0,sortid integer,spec1 text,spec2 text,subtype text,type text,ullage text,unit text,weight numeric default 0,zykid text,item text,restype text,pid integer,xhgg text);
+create table tblmateriallist(amount numeric default 0,bgtprice numeric default 0,ccf text,code text,ggftype text,id integer,lineweight text,makelength text,materid text,mktprice numeric default 0,name text,orgbgtprice numeric default 0,orgprice numeric default 0,sectionarea text,sl numeric default 0,sortid integer,spec1 text,spec2 text,subtype text,type text,ullage text,unit text,weight numeric default 0,zykid text,item text,restype text,pid integer,xhgg text,category integer);
 create table tbl主材价差(bh text,dj1 text,dj2 text,dw text,gcid integer,id integer,jc numeric default 0,mc text,sl numeric default 0,stid text,xmid integer,类型 text);
 create table cost_tj_settab(bz text,ico text,id integer,isyc integer,jssortid integer,mbid integer,pname text,sortid integer,title text,tname text,tname1 text,type text,zhlb text);
 create table cost_tj_settjb(bz text,ico text,id integer,isyc integer,mbid integer,sortid integer,title text,tname text,pname text);

@@ -1,0 +1,224 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using LibComputeTJB;
+using NorlaLin;
+using Xunit;
+
+namespace DLCOST.Tests
+{
+    public class LibraryReportJobsTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        // a copy of the template project, registered with its database slot
+        static byte Project()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            string file = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".crjj");
+            File.Copy(Path.Combine(StartTests.Bin, "模板文件", "输电线路工程.crjj"), file);
+            return (byte)Common.GetIntTag(file);
+        }
+
+        static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
+        static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
+
+        [Fact]
+        public void J44ACoefficientEditedInARateFileIsAppliedToTheProject()
+        {
+            byte slot = Project();
+            string fee = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".db");
+            File.Copy(Common.strDBPath[13].Replace('\\', Path.DirectorySeparatorChar), fee);
+            Common.strDBPath[13] = fee;
+            try
+            {
+                using (frmCost_xs xs = new frmCost_xs { Tag = slot })
+                {
+                    xs.Show();
+                    Application.DoEvents();
+                    TreeView tree = Get<TreeView>(xs, "tree");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid1");
+                    int row = grid.FindRow("1.1", 3, grid.Cols["code"].Index, true), col = grid.Cols["clxs"].Index;
+                    grid.Select(row, col);
+                    grid.SetData(row, col, "1.1");
+                    xs.GetType().GetMethod("c1FlexGrid1_AfterEdit", Any).Invoke(xs, new object[] { grid, new C1.Win.C1FlexGrid.RowColEventArgs(row, col) });
+                }
+                Assert.Equal("套价表|建筑工程|clxs=1.1", Common.m_getsqlblz("select tblmc||'|'||partname||'|'||value from cost_fl_xs where code='1.1'", 13));
+                Common.m_lngEditDataBySQL(slot, "insert into cost_hz_tjb(id,xmid,code,mc,clxs,jxxs) values(1,1,'1.1','基础工程',1,1)");
+                updateXsClass apply = new updateXsClass { m_byDb = slot };
+                apply.updateHzXS("1", "1", "示例省", "示例省输变电工程费率(2024)", "1");
+                Assert.Equal("1.1|1", Common.m_getsqlblz("select clxs||'|'||jxxs from cost_hz_tjb where code='1.1'", slot));
+            }
+            finally
+            {
+                Program.m_mthSetGlobals(StartTests.Bin);
+            }
+        }
+
+        [Fact]
+        public void J45ANewPriceLibraryIsStampedListedAndItsPricesEdited()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            string dir = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string saved = Common.m_strJgkPath;
+            Common.m_strJgkPath = dir;
+            try
+            {
+                using (frmCost_NewJgk jgk = new frmCost_NewJgk { path = dir })
+                {
+                    jgk.cbo_jgk.AddItem("电力定额");
+                    jgk.cbo_jgk.SelectedIndex = 0;
+                    Get<Control>(jgk, "txt_mc").Text = "2024价格";
+                    Call(jgk, "btn_ok_Click");
+                }
+                byte lib = (byte)Common.GetIntTag(dir + "\\2024价格.dejg");
+                Assert.Equal("电力定额", Common.m_getsqlblz("select nr from cost_tj_set where code='dekmc'", lib));
+                using (frmCost_jgwh jgwh = new frmCost_jgwh(null))
+                {
+                    jgwh.Show();
+                    Assert.Equal("2024价格", Get<ListBox>(jgwh, "lst_jgk").SelectedItem);
+                    C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(jgwh, "c1FlexGrid1");
+                    Assert.Equal("水泥", grid[grid.Rows.Fixed + 1, "mc"]);
+                    grid.SetData(grid.Rows.Fixed + 1, grid.Cols["scdj"].Index, 410);
+                    jgwh.GetType().GetMethod("c1FlexGrid1_AfterEdit", Any).Invoke(jgwh, new object[] { grid, new C1.Win.C1FlexGrid.RowColEventArgs(grid.Rows.Fixed + 1, grid.Cols["scdj"].Index) });
+                }
+                Assert.Equal("410", Common.m_getsqlblz("select scdj from cost_zy_cjb where cjid='C0001'", lib));
+            }
+            finally
+            {
+                Common.m_strJgkPath = saved;
+            }
+        }
+
+        [Fact]
+        public void J46AMaterialIsLinkedToItselfAsItsMainMaterial()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            string norm = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".crdb");
+            File.Copy(Common.strDBPath[21].Replace('\\', Path.DirectorySeparatorChar), norm);
+            Common.strDBPath[21] = norm;
+            try
+            {
+                using (frmCost_zcwh zcwh = new frmCost_zcwh())
+                {
+                    zcwh.Show();
+                    C1.Win.C1FlexGrid.C1FlexGrid materials = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid2");
+                    Assert.Equal("角钢塔材", materials[3, "name"]);
+                    materials.Select(3, 1);
+                    Call(zcwh, "autoAdd_Click");
+                    C1.Win.C1FlexGrid.C1FlexGrid linked = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid3");
+                    Assert.Equal("Z0001", linked[3, "code"]);
+                }
+                Assert.Equal("角钢塔材|1|3", Common.m_getsqlblz("select name||'|'||groupwareid||'|'||zykid from tblgroupwarelist", 21));
+            }
+            finally
+            {
+                Program.m_mthSetGlobals(StartTests.Bin);
+            }
+        }
+
+        [Fact]
+        public void J47APlanIsAddedAndItsTickedWorksAreSaved()
+        {
+            byte slot = Project();
+            System.Collections.Generic.List<string> returned = null;
+            using (frmCost_tj_ProjectPlan plan = new frmCost_tj_ProjectPlan("1") { Tag = slot })
+            {
+                plan.OnReturnPlan += delegate (System.Collections.Generic.List<string> ids) { returned = ids; };
+                plan.Show();
+                plan.GetType().GetMethod("frmEdit_ReturnRename", Any).Invoke(plan, new object[] { "方案一" });
+                Get<C1.Win.C1FlexGrid.C1FlexGrid>(plan, "gridGc").SetCellCheck(1, 0, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                Call(plan, "btnOK_Click");
+            }
+            Assert.Equal(new[] { "1" }, returned);
+            Assert.Equal("方案一|1", Common.m_getsqlblz("select mc||'|'||xmid from cost_tj_plan", slot));
+            Assert.Equal("1|1", Common.m_getsqlblz("select p.gcid||'|'||x.isdy from cost_tj_planlist p join cost_tj_xmb x on x.gcid=p.gcid where p.planid='1'", slot));
+        }
+
+        [Fact]
+        public void J48ReportPreviewIsFilledFromTheProject()
+        {
+            byte slot = Project();
+            using (frmCost_ReprotRead read = new frmCost_ReprotRead { Tag = slot, Tname = "hzb", xmid = "1", gcid = "1" })
+            {
+                read.Show();
+                grproLib.GridppReport report = Get<AxgrproLib.AxGRPrintViewer>(read, "axGRPrintViewer1").Report;
+                Assert.Equal("总概算表", read.Text);
+                DataTable rows = report.DetailGrid.Recordset.Records;
+                Assert.Equal(6, rows.Rows.Count);
+                Assert.Equal("建筑工程费", rows.Rows[0]["mc"]);
+                Assert.Equal("概算", report.ParameterByName("jjlb").AsString);
+            }
+        }
+
+        [Fact]
+        public void J49TemplateKeptInNrIsDesignedAndPreviewedAndAFolderIsAdded()
+        {
+            byte slot = Project();
+            string nr = "Object Report\r\n\tObject Recordset\r\n\t\tQuerySQL='select mc from cost_tj_hzb where xmid=@xmid and gcid=@gcid and ishj=1'\r\n\tEnd\r\nEnd";
+            Common.m_lngEditDataBySQL(slot, "update cost_tj_bb set nr='" + nr.Replace("'", "''") + "' where nid=2");
+            using (frmCost_DisplayViewer dv = new frmCost_DisplayViewer(Common.strDBPath[slot]) { Tag = slot })
+            {
+                dv.AttachReport(null, "", 2, Common.m_getsqlblz("select nr from cost_tj_bb where nid=2", slot));
+                Assert.Equal(nr, Get<AxgrdesLib.AxGRDesigner>(dv, "axGRDesigner1").Report.SaveToStr());
+            }
+            using (frmCost_Reprot rep = new frmCost_Reprot(slot) { xmid = "1", gcid = "1", Tname = "hzb" })
+            {
+                rep.FormLoad();
+                rep.Show();
+                DataTable rows = Get<grproLib.GridppReport>(rep, "Report").DetailGrid.Recordset.Records;
+                Assert.Equal("工程静态投资", rows.Rows[0]["mc"]);
+            }
+            using (frmCost_ReprotAdd add = new frmCost_ReprotAdd(Common.strDBPath[slot]) { Tag = slot, lx = "通用", typelx = "1" })
+            {
+                add.Initia("", "我的报表", "", -1, 9, 0, "新建文件夹", 9);
+                Call(add, "btn_OK_Click");
+            }
+            Assert.Equal("我的报表|通用", Common.m_getsqlblz("select mc||'|'||jjlb from cost_tj_bb where id=9 and nid=9", slot));
+        }
+
+        [Fact]
+        public void J50MaintenanceSqlRunsOnTheProjectAndShowsItsResult()
+        {
+            byte slot = Project();
+            using (frmRunCommand run = new frmRunCommand { Tag = slot })
+            {
+                Get<Control>(run, "txtSQL").Text = "update cost_tj_prj set xmmc='维护后' where xmid=1;update cost_tj_xmb set gcmc='维护后' where gcid=1";
+                Call(run, "c1Button1_Click");
+                Assert.Equal("维护 - 执行成功", run.Text);
+                Assert.Equal("维护后", Common.m_getsqlblz("select gcmc from cost_tj_xmb where gcid=1", slot));
+            }
+        }
+
+        [Fact]
+        public void J50AFailingStatementRollsBackTheBatchAndShowsTheFailure()
+        {
+            byte slot = Project();
+            using (frmRunCommand run = new frmRunCommand { Tag = slot })
+            {
+                Get<Control>(run, "txtSQL").Text = "update cost_tj_prj set xmmc='X' where xmid=1;update no_such_table set a=1";
+                Call(run, "c1Button1_Click");
+                Assert.Equal("维护 - 执行失败", run.Text);
+                Assert.Equal("示例输电线路项目", Common.m_getsqlblz("select xmmc from cost_tj_prj where xmid=1", slot));
+            }
+        }
+
+        [Fact]
+        public void J51AboutShowsThatNoKeyIsPresent()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            using (frmAbout about = new frmAbout())
+            {
+                about.Show();
+                Assert.False(Common.m_isdogyes);
+                Assert.Equal("", Get<Control>(about, "lblLockNumber").Text);
+                Assert.Equal("", Get<Control>(about, "lblPaydw").Text);
+                Assert.Equal(1, Get<C1.Win.C1FlexGrid.C1FlexGrid>(about, "c1FlexGrid1").Rows.Count);
+            }
+        }
+    }
+}
