@@ -149,7 +149,7 @@ namespace DLCOST.Tests
                 grproLib.GridppReport report = Get<AxgrproLib.AxGRPrintViewer>(read, "axGRPrintViewer1").Report;
                 Assert.Equal("总概算表", read.Text);
                 DataTable rows = report.DetailGrid.Recordset.Records;
-                Assert.Equal(6, rows.Rows.Count);
+                Assert.Equal(Common.m_getsqlblz("select count(*) from cost_tj_hzb where xmid=1 and gcid=1", slot), rows.Rows.Count.ToString());
                 Assert.Equal("建筑工程费", rows.Rows[0]["mc"]);
                 Assert.Equal("概算", report.ParameterByName("jjlb").AsString);
             }
