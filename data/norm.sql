@@ -16,7 +16,7 @@ create table cost_zy_deazjjfb(lbmc text,mbid integer,qfmc text,zjid text);
 create table cost_zy_deb(clf numeric default 0,deh text,dw text,factor text,fywj text,hsxxmc text,id integer,jbdw text,jxf numeric default 0,mc text,rgf numeric default 0,sllb text,sortid integer,sybh text,syid text,zj text,zjid text,zmid text,zmlb text,zykid text,nrid text,pid integer,jj numeric default 0);
 create table cost_zy_decjb(cjid text,cjlb integer,deh text,id integer,nid integer,sl numeric default 0,sortid integer,zmid text,zykid text);
 create table cost_zy_depag(fz text,kwnr text,nr text,nrid text,zmid text,zykid text);
-create table cost_zy_desyb(id integer,nid integer,pid integer,syid text,mc text,layer text,nodeid text,sortid integer,zykid text);
+create table cost_zy_desyb(id integer,nid integer,pid integer,syid text,mc text,layer text,nodeid text,sortid integer,zykid text,note text);
 create table cost_zy_dqspeed(rescode text,sortid integer,speed text,style text);
 create table cost_zy_dqtable(sortid integer);
 create table cost_zy_hsde(人工系数 numeric default 0,基价系数 numeric default 0,机械系数 numeric default 0,材料系数 numeric default 0,表格名称 text);

@@ -546,7 +546,7 @@ namespace NorlaLin
                     bw.Close();
                     webBrowser1.Navigate(filePath);
                 }
-                else
+                else if (webBrowser1.Url != null)
                 {
                     webBrowser1.Url = null;
                 }
