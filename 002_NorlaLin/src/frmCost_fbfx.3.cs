@@ -120,7 +120,7 @@ namespace NorlaLin
                             blnLj = false;
                         }
 
-                        if (gridArr[intGridFocused].Row == -2)
+                        if (gridArr[intGridFocused].Row < gridArr[intGridFocused].Rows.Fixed)
                         {
                             CommonFunction.m_mthShowMsgBox("请先增加工程、项目！", Common.VisualStyle);
                             return;
@@ -269,7 +269,7 @@ namespace NorlaLin
                         {
                             bool blnSelectGlgs = Common.m_strJjfs == "0";
 
-                            if (gridArr[intGridFocused].Row == -2)
+                            if (gridArr[intGridFocused].Row < gridArr[intGridFocused].Rows.Fixed)
                             {
                                 CommonFunction.m_mthShowMsgBox("请先增加工程、项目！", Common.VisualStyle);
                                 return;
@@ -405,7 +405,7 @@ namespace NorlaLin
                     {
                         if (strArr != null && strArr.Length > 0)
                         {
-                            if (gridArr[intGridFocused].Row == -2)
+                            if (gridArr[intGridFocused].Row < gridArr[intGridFocused].Rows.Fixed)
                             {
                                 CommonFunction.m_mthShowMsgBox("请先增加工程、项目！", Common.VisualStyle);
                                 return;
@@ -468,7 +468,7 @@ namespace NorlaLin
                         string strRowTypeChild = "";
                         if (strArr != null && strArr.Length > 0)
                         {
-                            if (gridArr[intGridFocused].Row == -2)
+                            if (gridArr[intGridFocused].Row < gridArr[intGridFocused].Rows.Fixed)
                             {
                                 CommonFunction.m_mthShowMsgBox("请先增加工程、项目！", Common.VisualStyle);
                                 return;
