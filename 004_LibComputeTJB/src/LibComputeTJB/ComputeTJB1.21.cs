@@ -55,14 +55,14 @@ namespace LibComputeTJB
 
         /// <summary>
         /// 按含量表重算统计表行 strTjbId 的人工、材料、机械单价（定额、市场、内部价）：
-        /// cjlb 1 材料，2、4 人工，3 机械
+        /// cjlb 1 人工，2、4 材料，3 机械（与 m_mthComputeTjb 相同）
         /// </summary>
         public long m_lngAdjustOtherFee(byte m_bytDbIndex, string strTjbId)
         {
             string strTjb = EscapeSql(strTjbId);
             string strSum = "(select ifnull(sum(round(sl*ifnull(xs,1)*{0},2)),0) from cost_tj_hlb where tjbid = '" + strTjb + "' and cjlb in ({1}))";
             string[] arrCol = { "rgf", "clf", "jxf" };
-            string[] arrLb = { "2,4", "1", "3" };
+            string[] arrLb = { "1", "2,4", "3" };
             string strSet = "";
             for (int i = 0; i < arrCol.Length; i++)
             {
