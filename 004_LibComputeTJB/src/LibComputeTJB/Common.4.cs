@@ -140,7 +140,7 @@ namespace LibComputeTJB
         }
 
         /// <summary>
-        /// 按工程人材机表（cost_tj_cjb）的价格更新含量表（cost_tj_hlb）中dt所列材料的非自定价行
+        /// 按工程人材机表（cost_tj_cjb）的价格更新含量表（cost_tj_hlb）中dt所列材料及含有它们的配合比的非自定价行
         /// </summary>
         public static void UpCjbjg(DataTable dt, byte bytDbIndex, string xmid, string gcid, string strTjbId)
         {
@@ -153,6 +153,10 @@ namespace LibComputeTJB
                     + "nbdj=(select nbdj from cost_tj_cjb c where c.cjid=cost_tj_hlb.cjid and c.xmid=cost_tj_hlb.xmid and c.gcid=cost_tj_hlb.gcid)"
                     + " where cjid='" + strCjid + "' and xmid='" + xmid.Replace("'", "''") + "' and gcid='" + gcid.Replace("'", "''") + "' and iszdj=0"
                     + " and exists (select 1 from cost_tj_cjb c where c.cjid=cost_tj_hlb.cjid and c.xmid=cost_tj_hlb.xmid and c.gcid=cost_tj_hlb.gcid)");
+                // 含这种材料的配合比（cost_tj_phb）：其价格为各组成材料的 数量×价格 之和
+                string strMix = "(select round(sum(p.sl*c.{0}),2) from cost_tj_phb p join cost_tj_cjb c on c.cjid=p.cjid and c.xmid=p.xmid and c.gcid=cost_tj_hlb.gcid where p.phid=cost_tj_hlb.cjid and p.xmid=cost_tj_hlb.xmid)";
+                lstSql.Add("update cost_tj_hlb set dedj=" + string.Format(strMix, "dedj") + ",scdj=" + string.Format(strMix, "scdj") + ",nbdj=" + string.Format(strMix, "nbdj")
+                    + " where xmid='" + xmid.Replace("'", "''") + "' and gcid='" + gcid.Replace("'", "''") + "' and iszdj=0 and cjid in (select phid from cost_tj_phb where cjid='" + strCjid + "')");
             }
             if (lstSql.Count > 0)
                 m_lngEditDataBySQLArr(bytDbIndex, lstSql.ToArray());
