@@ -17,8 +17,10 @@ namespace DLCOST.Tests
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
         }
 
-        // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选 XL1-2（0.45工日×80 + 0.5×1），工程量填 12
-        private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot)
+        private static readonly string[] XL1_2 = { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3", "36.5", "36", "0.5", "0", "102" };
+        private static readonly string[] XL1_3 = { "XL1-3", "现浇基础 混凝土C20", "m3", "642.4", "336", "287.5", "18.9", "103" };
+
+        private static frmCost_tj OpenUnit(frmCost_Mainform main, out byte slot)
         {
             Program.m_mthSetGlobals(StartTests.Bin);
             main.Show();
@@ -31,16 +33,26 @@ namespace DLCOST.Tests
             foreach (C1DockingTabPage page in tab.TabPages)
                 if ("zjf".Equals(page.Tag)) tab.SelectedTab = page;
             Application.DoEvents();
-            frmCost_fbfx fb = tj.fbfx;
+            return tj;
+        }
+
+        // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选一条定额（XL1-2：0.45工日×80 + 0.5×1），工程量填 12
+        private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null)
+        {
+            frmCost_fbfx fb = OpenUnit(main, out slot).fbfx;
             fb.AddRow1();
             Call(fb, "tsmQd_Click", fb, EventArgs.Empty);
             frmSelect fs = (frmSelect)typeof(frmCost_fbfx).GetField("fs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fb);
             fs.m_intQueryType = (int)E_Query.E_分部分项定额选择;
-            fb.fs_ReturnValue(new string[,] { { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3", "36.5", "36", "0.5", "0", "102" } }, 1);
+            norm = norm ?? XL1_2;
+            string[,] arr = new string[1, 8];
+            for (int i = 0; i < 8; i++) arr[0, i] = norm[i];
+            fb.fs_ReturnValue(arr, 1);
             C1FlexGrid g = fb.gridArr[0];
             int c = g.Cols["gcl"].Index;
             g.SetData(g.Row, c, "12");
             Call(fb, "gridJzTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
+            Call(fb, "gridTjb_RowColChange", g, EventArgs.Empty);
             return fb;
         }
 
@@ -67,6 +79,77 @@ namespace DLCOST.Tests
                 ((frmCost_tj)main.ActiveMdiChild).ComputeTotal(true);
                 Assert.Equal("432|6|438", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
                 Assert.Equal("684.23", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
+            }
+        }
+    
+        [Fact]
+        public void J25_BillIsLockedAndUnlocked()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_fbfx fb = PriceOneNorm(main, out slot);
+                C1FlexGrid g = fb.gridArr[0];
+                g.Row = g.Rows[g.Row].Node.Parent.Row.Index;
+                Call(fb, "tsmLockqd_Click", fb, EventArgs.Empty);
+                Assert.Equal("1", Common.m_getsqlblz("select islocked from cost_tj_tjb where delb=4 and tjid=1", slot));
+                Assert.Equal("1", Convert.ToString(g.GetData(g.Row, "islocked")));
+                Call(fb, "tsmLockqd_Click", fb, EventArgs.Empty);
+                Assert.Equal("0", Common.m_getsqlblz("select islocked from cost_tj_tjb where delb=4 and tjid=1", slot));
+            }
+        }
+
+        [Fact]
+        public void J27_EditedMixRatioReachesTheNormItemsMaterialCost()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_fbfx fb = PriceOneNorm(main, out slot, XL1_3);
+                C1FlexGrid glj = (C1FlexGrid)typeof(frmCost_fbfx).GetField("gridGlj", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fb);
+                for (int i = glj.Rows.Fixed; i < glj.Rows.Count; i++)
+                    if (Convert.ToString(glj.GetData(i, "cjid")) == "P0001") glj.Row = i;
+                frmCost_EditPhb frm = new frmCost_EditPhb();
+                frm.Tag = fb.Tag;
+                frm.strId = Convert.ToString(glj[glj.Row, glj.Cols.Count - 1]);
+                frm.strCjid = "P0001";
+                frm.xmid = frm.gcid = "1";
+                frm.cjlb = "4";
+                Call(frm, "frmCost_EditPhb_Load", frm, EventArgs.Empty);
+                C1FlexGrid phb = (C1FlexGrid)frm.Controls.Find("gridPhb", true)[0];
+                Assert.Equal(5, phb.Rows.Count);
+                phb.SetData(1, "sl", "0.35");
+                Call(frm, "btnOK_Click", frm, EventArgs.Empty);
+                Call(fb, "m_mthHzjs", fb.gridArr[0]);
+                // 水泥 0.32→0.35 t × 400：现浇混凝土 243.4→255.4，每m3定额用 1.015 m3：材料费 287.5→299.68
+                Assert.Equal("P0001-001|255.4", Common.m_getsqlblz("select cjid||'|'||dedj from cost_tj_hlb where cjlb=4", slot));
+                Assert.Equal("299.68", Common.m_getsqlblz("select clf from cost_tj_tjb where zmid='103'", slot));
+            }
+        }
+
+        [Fact]
+        public void J32_MaterialAddedUnderTheTopRowIsPriced()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                C1DockingTab tab = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+                foreach (C1DockingTabPage page in tab.TabPages)
+                    if ("zcsb".Equals(page.Tag)) tab.SelectedTab = page;
+                Application.DoEvents();
+                frmCost_zjb zjb = (frmCost_zjb)tab.SelectedTab.Controls[0];
+                C1FlexGrid g = (C1FlexGrid)zjb.Controls.Find("gridzcTjb", true)[0];
+                g.Row = g.Rows.Fixed;
+                Call(zjb, "addzm_Click", zjb, EventArgs.Empty);
+                foreach (string[] kv in new[] { new[] { "gcl", "10" }, new[] { "scdj", "5000" } })
+                {
+                    int c = g.Cols[kv[0]].Index;
+                    Call(zjb, "gridzcTjb_StartEdit", g, new RowColEventArgs(g.Row, c));
+                    g.SetData(g.Row, c, kv[1]);
+                    Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
+                }
+                Assert.Equal("8|1|50000", Common.m_getsqlblz("select delb||'|'||pid||'|'||schj from cost_tj_zjb where lb='主材'", slot));
             }
         }
     }
