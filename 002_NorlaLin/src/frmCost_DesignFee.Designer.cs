@@ -641,6 +641,7 @@ namespace NorlaLin
             this.pwPanel.Name = "pwPanel";
             this.pwPanel.Size = new System.Drawing.Size(736, 28);
             this.pwPanel.TabIndex = 8;
+            this.pwPanel.Visible = false;
             // 
             // pwrb2
             // 
@@ -684,6 +685,7 @@ namespace NorlaLin
             this.pwContent.Name = "pwContent";
             this.pwContent.Size = new System.Drawing.Size(743, 502);
             this.pwContent.TabIndex = 9;
+            this.pwContent.Visible = false;
             // 
             // gridpwflb
             // 

@@ -303,7 +303,8 @@ namespace LibComputeTJB
                 {
                     dr = dt.Rows[k];
                     // Codes are lowercased to match formulas. Values are stored as strings.
-                    compute.Parameters[dr["code"].ToString().ToLower()] = dr["nr"].ToString();
+                    double v;
+                    compute.Parameters[dr["code"].ToString().ToLower()] = double.TryParse(dr["nr"].ToString(), out v) ? (object)v : dr["nr"].ToString();
                 }
             }
             // Stored so GetJsblz can read them back for table lookups.

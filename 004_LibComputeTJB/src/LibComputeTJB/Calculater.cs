@@ -2646,7 +2646,7 @@ namespace LibComputeTJB
             Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_set where xmid='" + xmid + "' and code = 'zdsj'", ref zdsj);
             if (zdsj == "0")
             {
-                Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_gcbl where code = 'gcsjf' and xmid = '" + xmid + "' and gcid = '" + gcid + "'", ref zdsj);
+                Common.m_lngGetStringBySQL(bytDbIndex, "select nr from cost_tj_gcbl where code = 'sjf' and xmid = '" + xmid + "' and gcid = '" + gcid + "'", ref zdsj);
                 Double.TryParse(zdsj, out m_decGcsjf);
                 return m_decGcsjf;
             }
