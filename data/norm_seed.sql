@@ -66,3 +66,7 @@ insert into tblmateriallist(id,zykid,code,materid,name,spec1,unit,type,subtype,m
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1,'Cost_zy_cjphb','-1','Cost_zy_cjphb.scsl','0',80,0,1);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'zjf','tjb','建筑工程','1',1,1,1,''),(2,'zjf','tjb','安装工程','2',2,1,1,'');
+insert into cost_tj_kcfzcd(id,编号,复杂程度,因素分类,因素,分值,电力类型,因素名称) values(1,'01','I','地形','平地',1,'1','地形地貌'),(2,'02','I','地质','简单',1,'1','地质条件'),(3,'01','II','地形','丘陵',3,'1','地形地貌'),(4,'02','II','地质','较复杂',3,'1','地质条件');
+insert into cost_tj_kcjj(id,复杂程度分值,收费基价,电力类型,等级,说明) values(1,'2','10000','1','I','110kV单回路'),(2,'6','15000','1','II','110kV单回路');
+insert into cost_tj_kctzxs(id,序号,电力类型,工作内容,系数,备注,全局,初设,施工图,独立计算,计算基础,选用) values(1,'1','1','高海拔地区','1.1','','0','0','0','0','','0');
+insert into cost_tj_kcbl(infoname,infocost,电力类型) values('作业准备费(%)','15','1');
