@@ -70,3 +70,8 @@ insert into cost_tj_kcfzcd(id,编号,复杂程度,因素分类,因素,分值,电
 insert into cost_tj_kcjj(id,复杂程度分值,收费基价,电力类型,等级,说明) values(1,'2','10000','1','I','110kV单回路'),(2,'6','15000','1','II','110kV单回路');
 insert into cost_tj_kctzxs(id,序号,电力类型,工作内容,系数,备注,全局,初设,施工图,独立计算,计算基础,选用) values(1,'1','1','高海拔地区','1.1','','0','0','0','0','','0');
 insert into cost_tj_kcbl(infoname,infocost,电力类型) values('作业准备费(%)','15','1');
+insert into cost_zy_dqtable(rescode,resname,spec,spell,rgqtypersb,rlqtypersb,dqsbbaseprice,tzsbbaseprice,rlqtypertzsb,dqtypertzsb,sortid) values('CB01','拖轮','1000kW','tl',10,2,5000,3000,1,0,1),('CB02','驳船','500t','bc',6,1,3000,2000,1,0,2);
+insert into cost_zy_dqspeed(rescode,style,speed,sortid) values('CB01','自航',10,1),('CB02','拖航',5,2);
+insert into cost_zy_boat(rescode,firstcost,sortid) values('CB01',8000,1),('CB02',5000,2);
+insert into cost_zy_starend(rescode,area,qty,sortid) values('CB01','沿海地区',2,1),('CB02','沿海地区',2,2);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1401,'Cost_zy_DQTable','-1','rescode','编号',60,0,1),(1402,'Cost_zy_DQTable','-1','resname','名称',120,0,2),(1403,'Cost_zy_DQTable','-1','spec','规格',80,0,3),(1404,'Cost_zy_DQTable','-1','dqsbbaseprice','调遣基价',80,0,4);
