@@ -1,0 +1,282 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using LibComputeTJB;
+using NorlaLin;
+using NorlaLin.PublicTools;
+using Xunit;
+
+namespace DLCOST.Tests
+{
+    /// <summary>
+    /// 工程与工程文件（J1-J16）：在模板工程的副本上，经主窗体打开工程管理窗，按按钮所调的方法操作
+    /// </summary>
+    public class ProjectJobsTests : IDisposable
+    {
+        static readonly string Bin = StartTests.Bin;
+        readonly string file = Path.Combine(Path.GetTempPath(), "dlcost-j-" + Guid.NewGuid().ToString("N") + ".crjj");
+        readonly frmCost_Mainform main;
+        readonly frmCost_prj prj;
+        readonly byte slot;
+        readonly List<string> msgs = new List<string>();
+
+        public ProjectJobsTests()
+        {
+            Program.m_mthSetGlobals(Bin);
+            main = new frmCost_Mainform();
+            main.Show();
+            prj = main.m_mthOpenPrj(Bin + "\\ZYK\\gkgc.crjj", file);
+            slot = Convert.ToByte(prj.Tag);
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
+            File.Delete(file);
+        }
+
+        static object Run(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
+        }
+
+        string Sql(string sql) { return Common.m_getsqlblz(sql, slot); }
+
+        static void Set(Form f, string name, string text) { f.Controls.Find(name, true)[0].Text = text; }
+
+        static void Press(Form f, string name) { ((IButtonControl)f.Controls.Find(name, true)[0]).PerformClick(); }
+
+        /// <summary>
+        /// 模态窗口出现时应答：提示框记下内容后按确定（系统消息框按"是"），其余窗口依次交给 acts
+        /// </summary>
+        Timer Answer(params Action<Form>[] acts)
+        {
+            Queue<Action<Form>> q = new Queue<Action<Form>>(acts);
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (!f.Visible || !f.Modal || !seen.Add(f)) continue;
+                    if (f is frmMessageBox) msgs.Add(((frmMessageBox)f).label1.Text);
+                    else if (f.GetType().Name == "MessageBoxForm") msgs.Add(Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)));
+                    else if (q.Count > 0) { f.BeginInvoke(q.Dequeue(), f); return; }
+                    else continue;
+                    f.BeginInvoke((Action)delegate { f.DialogResult = f is frmMessageBox ? DialogResult.OK : DialogResult.Yes; });
+                    return;
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        [Fact]
+        public void J1_NewProjectRefusesAnEmptyNameThenStoresTheProject()
+        {
+            using (Answer(f => { Press(f, "btnOK"); Set(f, "txtXmmc", "新项目"); Set(f, "txtXmbh", "XM-2"); Press(f, "btnOK"); }))
+                Run(prj, "NewPrj_Click", null, null);
+            Assert.Contains("项目名称不能为空。", msgs);
+            Assert.Equal("XM-2", Sql("select xmbh from cost_tj_prj where xmmc='新项目'"));
+            Assert.Equal("新项目", prj.c1FlexGrid1.GetData(4, 2));
+        }
+
+        [Fact]
+        public void J1_AddSiblingTakesTheNameAndTheTemplateFromTheNameDialog()
+        {
+            using (Answer(f => { f.Controls.Find("cbPrjList", true)[0].Text = "同级项目"; Press(f, "btnOK"); }))
+                Run(prj, "AddTj_Click", null, EventArgs.Empty);
+            Assert.Equal("0|1", Sql("select pid||'|'||mbid from cost_tj_prj where xmmc='同级项目'"));
+        }
+
+        [Fact]
+        public void J2_ProjectPropertiesAndUnitWorkNameAreStored()
+        {
+            using (Answer(f => { Set(f, "txtXmmc", "改名"); Set(f, "txtHl", "6.5"); Press(f, "btnOK"); }))
+                Run(prj, "OpenPrj_Click", null, null);
+            Assert.Equal("改名|6.5", Sql("select xmmc||'|'||hl from cost_tj_prj where xmid=1"));
+            C1FlexGrid g = prj.c1FlexGrid2;
+            int c = g.Cols["gcmc"].Index;
+            g.SetData(3, c, "新工程名");
+            Run(prj, "c1FlexGrid2_AfterEdit", g, new RowColEventArgs(3, c));
+            Assert.Equal("新工程名", Sql("select nr from cost_tj_gcxx where gcid=1 and b1='gcmc'"));
+        }
+
+        [Fact]
+        public void J3_TheFirstProjectIsKeptAnotherIsDeleted()
+        {
+            Common.m_lngEditDataBySQL(slot, "insert into cost_tj_prj(xmid,pid,xmmc,sortid) values(2,0,'待删',2)");
+            prj.InitData();
+            using (Answer())
+            {
+                Run(prj, "DeleteProj_Click", null, null);
+                prj.c1FlexGrid1.Select(4, 1);
+                Run(prj, "DeleteProj_Click", null, null);
+            }
+            Assert.Equal("不能删除。", msgs[0]);
+            Assert.Equal("1", Sql("select count(*) from cost_tj_prj"));
+        }
+
+        [Fact]
+        public void J4_NewUnitWorkIsBuiltFromTheTemplate()
+        {
+            Run(prj, "NewGc_Click", null, null);
+            Form x = (Form)prj.GetType().GetField("fxn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prj);
+            Set(x, "txtGcmc", "新单位工程");
+            Press(x, "btnOK");
+            Assert.Equal("2|2", Sql("select gcid||'|'||nid from cost_tj_xmb where gcmc='新单位工程'"));
+            Assert.Equal(Sql("select count(*) from cost_tj_gcxx where gcid=1"), Sql("select count(*) from cost_tj_gcxx where gcid=2"));
+            Assert.Equal(5, prj.c1FlexGrid2.Rows.Count);
+        }
+
+        [Fact]
+        public void J5_OpenUnitWorkShowsThePricingWindow()
+        {
+            Run(prj, "OpenGc_Click", null, null);
+            frmCost_tj tj = (frmCost_tj)main.ActiveMdiChild;
+            Assert.Equal("1", tj.gcidArr[0]);
+            Assert.EndsWith("->110kV架空线路本体工程]", tj.Text);
+            Assert.True(prj.IsDisposed);
+        }
+
+        [Fact]
+        public void J6_PasteCopiesTheUnitWorkUnderANewId()
+        {
+            Run(prj, "CopyGc_Click", null, null);
+            Run(prj, "PasteGc_Click", null, null);
+            Assert.Equal("110kV架空线路本体工程", Sql("select gcmc from cost_tj_xmb where gcid=2"));
+            Assert.Equal(Sql("select count(*) from cost_tj_tjb where gcid=1"), Sql("select count(*) from cost_tj_tjb where gcid=2"));
+            Assert.Equal(5, prj.c1FlexGrid2.Rows.Count);
+        }
+
+        [Fact]
+        public void J7_DeleteUnitWorkRemovesItsRowsAndClosesItsWindow()
+        {
+            Run(prj, "CopyGc_Click", null, null);
+            Run(prj, "PasteGc_Click", null, null);
+            prj.c1FlexGrid2.Select(4, 1);
+            prj.openXm(Common.strDBPath[slot], false, 1, 2);
+            prj.Activate();
+            using (Answer())
+                Run(prj, "DeleteGc_Click", null, null);
+            Assert.Equal("0|0", Sql("select (select count(*) from cost_tj_xmb where gcid=2)||'|'||(select count(*) from cost_tj_gcxx where gcid=2)"));
+            Assert.Single(main.MdiChildren);
+        }
+
+        [Fact]
+        public void J8_ImportCopiesTheCheckedUnitWork()
+        {
+            string src = Path.Combine(Path.GetTempPath(), "dlcost-src-" + Guid.NewGuid().ToString("N") + ".crjj");
+            File.Copy(Bin + "/ZYK/gkgc.crjj", src);
+            Common.m_lngEditDataBySQL(Common.GetIntTag(src), "update cost_tj_xmb set gcmc='导入的工程'");
+            frmCost_ImportPrj ip = new frmCost_ImportPrj(src);
+            ip.OnReturnImportPrj += (ReturnImportPrj)Delegate.CreateDelegate(typeof(ReturnImportPrj), prj, typeof(frmCost_prj).GetMethod("frmIp_OnReturnImportPrj", BindingFlags.Instance | BindingFlags.NonPublic));
+            using (Answer(f => { ((C1FlexGrid)f.Controls.Find("c1FlexGrid1", true)[0]).SetCellCheck(2, 0, CheckEnum.Checked); Press(f, "btnOK"); }))
+                ip.ShowDialog();
+            File.Delete(src);
+            Assert.Equal("1|2", Sql("select xmid||'|'||gcid from cost_tj_xmb where gcmc='导入的工程'"));
+            Assert.NotEqual("0", Sql("select count(*) from cost_tj_gcxx where gcid=2"));
+        }
+
+        [Fact]
+        public void J9_StaffRowIsAddedNamedAndDeleted()
+        {
+            C1FlexGrid g = (C1FlexGrid)prj.Controls.Find("c1FlexGrid3", true)[0];
+            Run(prj, "AddRow_Click", null, EventArgs.Empty);
+            g.SetData(3, 1, "张三");
+            Run(prj, "c1FlexGrid3_AfterEdit", g, new RowColEventArgs(3, 1));
+            Assert.Equal("1|0|张三", Sql("select xmid||'|'||gcid||'|'||mc from cost_tj_ryxx"));
+            g.Select(3, 1);
+            using (Answer())
+                Run(prj, "DeleteRow_Click", null, EventArgs.Empty);
+            Assert.Equal("0", Sql("select count(*) from cost_tj_ryxx"));
+        }
+
+        [Fact]
+        public void J10_ProjectSummaryAddsUpTheUnitWorks()
+        {
+            Common.m_lngEditDataBySQL(slot, "update cost_tj_gcbl set nr = 100 where code = 'jzgcf'");
+            prj.m_mthComputeAllHzb();
+            Assert.Equal("100", Sql("select je from cost_tj_hzb where gcid = 0 and code = 'hzjz'"));
+        }
+
+        [Fact]
+        public void J12_BillOfQuantitiesBecomesABudgetFile()
+        {
+            string gs = Path.Combine(Path.GetTempPath(), "dlcost-gs-" + Guid.NewGuid().ToString("N") + ".crjj");
+            using (Answer(f => { List<ComboBox> cb = new List<ComboBox>(); foreach (Control c in f.Controls) if (c.GetType() == typeof(ComboBox)) cb.Add((ComboBox)c); cb[1].Text = gs; foreach (Control c in f.Controls) if (c is Button && c.Text == "Save") ((Button)c).PerformClick(); }))
+                prj.QdTransGs();
+            byte db = Convert.ToByte(Common.GetIntTag(gs));
+            Assert.Equal("预算|1", Common.m_getsqlblz("select jjlb||'|'||(select nr from cost_tj_set where code='isjs') from cost_tj_prj", db));
+            Assert.Equal(Sql("select count(*) from cost_tj_gcxx"), Common.m_getsqlblz("select count(*) from cost_tj_gcxx", db));
+            File.Delete(gs);
+        }
+
+        [Fact]
+        public void J12_OnlyABillOfQuantitiesIsConverted()
+        {
+            Common.m_strJjfs = "1";
+            using (Answer())
+                prj.QdTransGs();
+            Common.m_strJjfs = "";
+            Assert.Equal(new[] { "清单才允许转换为概算！" }, msgs);
+        }
+
+        [Fact]
+        public void J13_SaveCopiesTheWorkFileToTheUserFile()
+        {
+            Common.m_lngEditDataBySQL(slot, "update cost_tj_prj set xmbh='已保存'");
+            prj.MainFormSave();
+            Assert.Equal("已保存", Common.m_getsqlblz("select xmbh from cost_tj_prj", Common.GetIntTag(file)));
+        }
+
+        [Fact]
+        public void J13_AFileUnder5KBIsNotSaved()
+        {
+            File.WriteAllText(Common.strDBPath[slot].Replace('\\', '/'), "x");
+            using (Answer())
+                prj.MainFormSave();
+            Assert.Equal("文件[" + Path.GetFileName(file) + "]已损坏，无法保存！", msgs[0]);
+        }
+
+        [Fact]
+        public void J14_ClosingTheUnitWorkSavesListsAndRemovesTheWorkFile()
+        {
+            Run(prj, "OpenGc_Click", null, null);
+            Common.m_lngEditDataBySQL(slot, "update cost_tj_prj set xmbh='关闭时保存'");
+            string work = Common.strDBPath[slot].Replace('\\', '/');
+            using (Answer())
+                main.ActiveMdiChild.Close();
+            Assert.StartsWith("关闭工程，请保存文件", msgs[0]);
+            Assert.Equal("关闭时保存", Common.m_getsqlblz("select xmbh from cost_tj_prj", Common.GetIntTag(file)));
+            Assert.False(File.Exists(work));
+            Assert.Equal(file.Replace('/', '\\'), Common.m_getsqlblz("select filepath from st_filelist where filename='" + Path.GetFileNameWithoutExtension(file) + "'", 0));
+        }
+
+        [Fact]
+        public void J15_RecoverCopiesTheTempFileToTheProjectFolder()
+        {
+            string name = "rec" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            File.Copy(Bin + "/ZYK/gkgc.crjj", Bin + "/临时文件/~$" + name + ".crjj");
+            int rows = 0;
+            using (Answer(f => { C1FlexGrid g = (C1FlexGrid)f.Controls.Find("c1FlexGrid1", true)[0]; rows = g.Rows.Count; for (int r = 1; r < g.Rows.Count; r++) g.Rows[r].Node.Checked = name.Equals(g.GetData(r, 1)) ? CheckEnum.Checked : CheckEnum.Unchecked; Press(f, "c1Button1"); }))
+                Run(main, "m_mthRunCommand", "recover");
+            Assert.True(rows > 1);
+            Assert.True(File.Exists(Bin + "/我的工程文件/" + name + ".crjj"));
+            Assert.False(File.Exists(Bin + "/临时文件/~$" + name + ".crjj"));
+            File.Delete(Bin + "/我的工程文件/" + name + ".crjj");
+        }
+
+        [Fact]
+        public void J16_PasswordNeedsTheSameEntryTwiceAndIsStoredHashed()
+        {
+            using (Answer(f => { Set(f, "txt_new", "abc"); Set(f, "txt_confirm", "abd"); Press(f, "btn_ok"); Set(f, "txt_confirm", "abc"); Press(f, "btn_ok"); }))
+                Run(prj, "c1Command2_Click", null, null);
+            Assert.Equal("两次输入的新密码不一致！", msgs[0]);
+            Assert.Equal("900150983CD24FB0D6963F7D28E17F72", Sql("select nr from cost_tj_set where code='pwd' and xmid=0"));
+        }
+    }
+}
