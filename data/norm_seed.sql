@@ -65,3 +65,32 @@ insert into tblmateriallist(id,zykid,code,materid,name,spec1,unit,type,subtype,m
 (5,'1','Z0005','Z0005','接地圆钢','Φ12','t','主材','接地',4300,4300,4300,4300,1000,5),(6,'1','Z0006','Z0006','复合绝缘子','FXBW-110/100','支','主材','绝缘子',350,350,350,350,5,6);
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1,'Cost_zy_cjphb','-1','Cost_zy_cjphb.scsl','0',80,0,1);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
+(300,'tbl工程线路导线Ex','-1','subtype','类别',70,0,1,'|导线|跳线'),
+(301,'tbl工程线路导线Ex','-1','型号','型号',120,0,2,''),
+(302,'tbl工程线路导线Ex','-1','架线方式','架线方式',80,0,3,'|一般架线|张力架线'),
+(303,'tbl工程线路导线Ex','-1','分裂数','分裂数',60,0,4,''),
+(304,'tbl工程线路导线Ex','-1','相数','相数',50,0,5,''),
+(305,'tbl工程线路导线Ex','-1','长度','长度(km)',70,0,6,''),
+(306,'tbl工程线路避雷线','-1','subtype','类别',70,0,1,'|地线|'),
+(307,'tbl工程线路避雷线','-1','型号','型号',120,0,2,''),
+(308,'tbl工程线路避雷线','-1','架线方式','架线方式',80,0,3,'|一般架线|张力架线'),
+(309,'tbl工程线路避雷线','-1','线材类型','线材类型',90,0,4,'|钢绞线|铝包钢绞线'),
+(310,'tbl工程线路避雷线','-1','根数','根数',50,0,5,''),
+(311,'tbl工程线路避雷线','-1','长度','长度(km)',70,0,6,''),
+(312,'tbl工程线路光缆','-1','subtype','类别',70,0,1,'|OPGW|ADSS'),
+(313,'tbl工程线路光缆','-1','型号','型号',120,0,2,''),
+(314,'tbl工程线路光缆','-1','芯数','芯数',50,0,3,''),
+(315,'tbl工程线路光缆','-1','长度','长度(km)',70,0,4,'');
+insert into tbl土质比例(id,mbid,mc,sl,sortid,layerid,glid) values(1,1,'普通土',100,1,1,'1'),(2,1,'坚土',0,2,2,'2'),(3,1,'松砂石',0,3,3,'3'),(4,1,'岩石',0,4,4,'4');
+insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'zjf','tjb','建筑工程','1',1,1,1,''),(2,'zjf','tjb','安装工程','2',2,1,1,'');
+insert into tblmaterialcatalog(id,layerid,zykid,name) values(1,'001','3','主要材料'),(2,'001001','3','线路材料');
+update tblmateriallist set zykid='3',category=2;
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(101,'TBLMATERIALCATALOG','-1','name','分类',160,0,1),
+(102,'TBLMATERIALLIST','-2','code','编码',70,0,1),(103,'TBLMATERIALLIST','-2','name','名称',120,0,2),(104,'TBLMATERIALLIST','-2','spec1','规格型号',100,0,3),(105,'TBLMATERIALLIST','-2','unit','单位',50,0,4),
+(106,'TBLMATERIALLIST','-2','type','类别',60,0,5),(107,'TBLMATERIALLIST','-2','subtype','材料类型',80,0,6),(108,'TBLMATERIALLIST','-2','mktprice','市场价',70,0,7),
+(109,'TBLGROUPWARELIST','-1','code','编号',80,0,1),(110,'TBLGROUPWARELIST','-1','name','名称',140,0,2),(111,'TBLGROUPWARELIST','-1','unit','单位',50,0,3),(112,'TBLGROUPWARELIST','-1','amount','数量',60,0,4),(113,'TBLGROUPWARELIST','-1','item','定额库',100,0,5);
+update cost_zy_xmlx set tjid=1;
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(121,'Cost_zy_xmlx','-2','code','序号',60,0,1),(122,'Cost_zy_xmlx','-2','mc','名称',160,0,2),
+(123,'Cost_zy_xmlx','-2','rgxs','人工系数',70,0,3),(124,'Cost_zy_xmlx','-2','clxs','材料系数',70,0,4),(125,'Cost_zy_xmlx','-2','jxxs','机械系数',70,0,5),
+(126,'Cost_tj_fyb','-1','sortid','序号',50,0,1),(127,'Cost_tj_fyb','-1','mc','名称',160,0,2),(128,'Cost_tj_fyb','-1','fl','费率',60,0,3),(129,'Cost_tj_fyb','-1','fl1','费率1',60,0,4);
