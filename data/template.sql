@@ -77,12 +77,12 @@ insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,
 (5,5,1,1,1,5,'005','hzyb','基本预备费','f1+f2+f3+f4','','','','f1+f2+f3+f4',3,0,'1','元'),
 (6,6,1,1,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
 insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
-(7,7,1,0,1,1,'001','hzjz','建筑工程费','jzgcf','jzgcf','','','',null,0,'1','元'),
-(8,8,1,0,1,2,'002','hzaz','安装工程费','azgcf','','azgcf','','',null,0,'1','元'),
-(9,9,1,0,1,3,'003','hzsb','设备购置费','sbgzf','','','sbgzf','',null,0,'1','元'),
-(10,10,1,0,1,4,'004','hzqt','其他费用','qtfy','','','','qtfy',null,0,'1','元'),
-(11,11,1,0,1,5,'005','hzyb','基本预备费','f1+f2+f3+f4','','','','f1+f2+f3+f4',3,0,'1','元'),
-(12,12,1,0,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
+(101,101,1,0,1,1,'001','hzjz','建筑工程费','jzgcf','jzgcf','','','',null,0,'1','元'),
+(102,102,1,0,1,2,'002','hzaz','安装工程费','azgcf','','azgcf','','',null,0,'1','元'),
+(103,103,1,0,1,3,'003','hzsb','设备购置费','sbgzf','','','sbgzf','',null,0,'1','元'),
+(104,104,1,0,1,4,'004','hzqt','其他费用','qtfy','','','','qtfy',null,0,'1','元'),
+(105,105,1,0,1,5,'005','hzyb','基本预备费','f1+f2+f3+f4','','','','f1+f2+f3+f4',3,0,'1','元'),
+(106,106,1,0,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
 insert into cost_tj_tjb(id,nid,pid,xmid,gcid,tjid,delb,lb,code,mc,dw,gcl,factor,sortid,fyid,isdy,islocked) values
 (1,1,0,1,1,2,1,'单项','1','架空线路本体工程','',0,1,1,2,1,0),(2,2,1,1,1,2,2,'分部','1.1','基础工程','',0,1,1,2,1,0),
 (3,3,1,1,1,2,2,'分部','1.2','杆塔工程','',0,1,2,2,1,0),(4,4,1,1,1,2,2,'分部','1.3','接地工程','',0,1,3,2,1,0),
