@@ -237,7 +237,22 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (125,'Cost_tj_hzb','-2','dw','单位',50,0,8),
 (126,'Cost_tj_hzb','-2','bz','备注',120,0,9),
 (127,'Cost_tj_hzb','-2','nid','序号',0,1,10);
-insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1101,'Cost_tj_ryxx','-1','mc','姓名',200,0,1);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1101,'Cost_tj_ryxx','-1','mc','姓名',200,0,1),
+(1102,'Hz_tbl工程综合地形增加系数','-1','项目类型 as 名称','名称',100,0,1),
+(1103,'Hz_tbl工程综合地形增加系数','-1','平地比例','平地比例(%)',80,0,2),
+(1104,'Hz_tbl工程综合地形增加系数','-1','丘陵比例','丘陵比例(%)',80,0,3),
+(1105,'Hz_tbl工程综合地形增加系数','-1','一般山地比例','一般山地比例(%)',80,0,4),
+(1106,'Hz_tbl工程综合地形增加系数','-1','高山大岭比例','高山大岭比例(%)',80,0,5),
+(1107,'Hz_tbl工程综合地形增加系数','-1','峻岭比例','峻岭比例(%)',80,0,6),
+(1108,'Hz_tbl工程综合地形增加系数','-1','泥沼比例','泥沼比例(%)',80,0,7),
+(1109,'Hz_tbl工程综合地形增加系数','-1','河网比例','河网比例(%)',80,0,8),
+(1110,'Hz_tbl工程综合地形增加系数','-1','沙漠比例','沙漠比例(%)',80,0,9),
+(1111,'Hz_tbl工程运距设置','-1','材料类型','材料类型',80,0,1),
+(1112,'Hz_tbl工程运距设置','-1','人力','人力',80,0,2),
+(1113,'Hz_tbl工程运距设置','-1','汽车','汽车',80,0,3),
+(1114,'Hz_tbl工程运距设置','-1','拖拉机','拖拉机',80,0,4),
+(1115,'Hz_tbl工程运距设置','-1','损耗率','损耗率',80,0,5),
+(1116,'Hz_tbl工程运距设置','-1','毛重','毛重',80,0,6);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'tjb','tjb','建筑工程','1',1,1,1,''),(2,'tjb','tjb','安装工程','2',2,1,1,'');
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (300,'tbl工程线路特征Ex','-1','CharacterID','特征号',60,0,1,''),
