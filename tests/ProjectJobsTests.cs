@@ -203,6 +203,43 @@ namespace DLCOST.Tests
             Assert.Equal("100", Sql("select je from cost_tj_hzb where gcid = 0 and code = 'hzjz'"));
         }
 
+        /// <summary>
+        /// 批量修改的地形比例：选中树节点，把 丘陵比例 改为 value（经 StartEdit/AfterEdit）
+        /// </summary>
+        C1FlexGrid EditHills(string value)
+        {
+            TreeView tree = (TreeView)prj.Controls.Find("tree", true)[0];
+            tree.SelectedNode = tree.Nodes[1].Nodes[1];
+            Run(prj, "tree_AfterSelect", tree, new TreeViewEventArgs(tree.SelectedNode));
+            C1FlexGrid g = (C1FlexGrid)prj.Controls.Find("gridHz", true)[0];
+            int c = g.Cols["丘陵比例"].Index;
+            g.Select(3, c);
+            Run(prj, "gridHz_StartEdit", g, new RowColEventArgs(3, c));
+            g.SetData(3, c, value);
+            Run(prj, "gridHz_AfterEdit", g, new RowColEventArgs(3, c));
+            return g;
+        }
+
+        [Fact]
+        public void J11_BatchTerrainSharesGoToTheChosenUnitWorks()
+        {
+            EditHills("30");
+            using (Answer(f => { ((C1FlexGrid)f.Controls.Find("gridGc", true)[0]).SetCellCheck(1, 0, CheckEnum.Checked); Press(f, "btnOK"); }))
+                Run(prj, "BatUpdate_Click", null, null);
+            Assert.Equal("50|30", Sql("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where gcid=1"));
+        }
+
+        [Fact]
+        public void J11_TerrainSharesOver100AreRefused()
+        {
+            C1FlexGrid g;
+            using (Answer())
+                g = EditHills("150");
+            Assert.Equal("提示!比例不能超过100%,超出[70%]", msgs[0]);
+            Assert.Equal("20", g.GetData(3, g.Cols["丘陵比例"].Index).ToString());
+            Assert.Equal("20", Sql("select 丘陵比例 from Hz_tbl工程综合地形增加系数"));
+        }
+
         [Fact]
         public void J12_BillOfQuantitiesBecomesABudgetFile()
         {
