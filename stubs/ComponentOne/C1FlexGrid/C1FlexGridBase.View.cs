@@ -384,6 +384,7 @@ namespace C1.Win.C1FlexGrid
         protected override void OnDoubleClick(EventArgs e)
         {
             base.OnDoubleClick(e);
+            if (IsDisposed) return; // the handler may have closed the form
             int r, c;
             if (HitTest(PointToClient(MousePosition), out r, out c) && r == row && c == col && CellType(r, c) != typeof(bool))
                 StartEditing(r, c);
