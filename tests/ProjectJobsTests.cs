@@ -255,10 +255,11 @@ namespace DLCOST.Tests
         [Fact]
         public void J12_OnlyABillOfQuantitiesIsConverted()
         {
+            string jjfs = Common.m_strJjfs;
             Common.m_strJjfs = "1";
             using (Answer())
                 prj.QdTransGs();
-            Common.m_strJjfs = "";
+            Common.m_strJjfs = jjfs;
             Assert.Equal(new[] { "清单才允许转换为概算！" }, msgs);
         }
 
