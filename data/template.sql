@@ -12,7 +12,7 @@ insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),
 (3,0,'xx','编制说明','3','rtfControl','','bzsm','',3,0,'003'),(4,0,'xx','文件附件','4','gcfjControl','','','',4,0,'004'),
 (5,0,'xmb','项目说明','1','rtfControl','','xmsm','',1,0,'001'),
-(6,0,'rcj','主材','5','','','','',1,0,'001'),(7,0,'rcj','设备','6','','','','',2,0,'002');
+(6,0,'rcj','主材','5','','cjlb=5','','',1,0,'001'),(7,0,'rcj','设备','6','','cjlb=6','','',2,0,'002');
 insert into cost_tj_gcxx(id,nid,xmid,gcid,tname,flmc,b1,mc,nr,fyid,type,isyc,sortid,code,datasource,zyid,mbid) values
 (1,1,1,1,'基本信息','工程概况','gcmc','工程名称','110kV架空线路本体工程',2,'0',0,1,'','',1,1),
 (2,2,1,1,'基本信息','工程概况','gcbh','工程编号','001',2,'0',0,2,'','',1,1),
@@ -252,7 +252,23 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1101,'C
 (1113,'Hz_tbl工程运距设置','-1','汽车','汽车',80,0,3),
 (1114,'Hz_tbl工程运距设置','-1','拖拉机','拖拉机',80,0,4),
 (1115,'Hz_tbl工程运距设置','-1','损耗率','损耗率',80,0,5),
-(1116,'Hz_tbl工程运距设置','-1','毛重','毛重',80,0,6);
+(1116,'Hz_tbl工程运距设置','-1','毛重','毛重',80,0,6),
+(1117,'Cost_hz_cjb','-3','cjid','编码',80,0,1),
+(1118,'Cost_hz_cjb','-3','mc','名称',200,0,2),
+(1119,'Cost_hz_cjb','-3','xhgg','型号规格',80,0,3),
+(1120,'Cost_hz_cjb','-3','dw','单位',80,0,4),
+(1121,'Cost_hz_cjb','-3','dedj','预算价',80,0,5),
+(1122,'Cost_hz_cjb','-3','scdj','市场价',80,0,6),
+(1123,'Cost_hz_cjb','-3','subtype','材料类型',80,0,7),
+(1124,'Cost_hz_cjb','-3','weight','单重',80,0,8),
+(1125,'Cost_hz_cjb','-3','sh','损耗率',80,0,9),
+(1126,'Cost_hz_cjb','-4','cjid','编码',80,0,1),
+(1127,'Cost_hz_cjb','-4','mc','名称',200,0,2),
+(1128,'Cost_hz_cjb','-4','xhgg','型号规格',80,0,3),
+(1129,'Cost_hz_cjb','-4','dw','单位',80,0,4),
+(1130,'Cost_hz_cjb','-4','dedj','预算价',80,0,5),
+(1131,'Cost_hz_cjb','-4','scdj','市场价',80,0,6),
+(1132,'Cost_hz_cjb','-4','sbfl','运杂费率',80,0,7);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'tjb','tjb','建筑工程','1',1,1,1,''),(2,'tjb','tjb','安装工程','2',2,1,1,'');
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (300,'tbl工程线路特征Ex','-1','CharacterID','特征号',60,0,1,''),

@@ -117,7 +117,7 @@ namespace NorlaLin
             string mrowid = "";
             string edit = "";
             DataTable _dt = new DataTable();
-            if (grid.Row != -2)
+            if (grid.Row >= 0)
             {
                 string cjid = grid.GetData(grid.Row, "cjid").ToString();
             }
