@@ -29,9 +29,6 @@ namespace DLCOST.Tests
         public void J44ACoefficientEditedInARateFileIsAppliedToTheProject()
         {
             byte slot = Project();
-            string fee = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".db");
-            File.Copy(Common.strDBPath[13].Replace('\\', Path.DirectorySeparatorChar), fee);
-            Common.strDBPath[13] = fee;
             try
             {
                 using (frmCost_xs xs = new frmCost_xs { Tag = slot })
@@ -54,7 +51,7 @@ namespace DLCOST.Tests
             }
             finally
             {
-                Program.m_mthSetGlobals(StartTests.Bin);
+                Common.m_lngEditDataBySQL(13, "delete from cost_fl_xs where tblmc='套价表'");
             }
         }
 
@@ -98,9 +95,6 @@ namespace DLCOST.Tests
         public void J46AMaterialIsLinkedToItselfAsItsMainMaterial()
         {
             Program.m_mthSetGlobals(StartTests.Bin);
-            string norm = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".crdb");
-            File.Copy(Common.strDBPath[21].Replace('\\', Path.DirectorySeparatorChar), norm);
-            Common.strDBPath[21] = norm;
             try
             {
                 using (frmCost_zcwh zcwh = new frmCost_zcwh())
@@ -117,7 +111,7 @@ namespace DLCOST.Tests
             }
             finally
             {
-                Program.m_mthSetGlobals(StartTests.Bin);
+                Common.m_lngEditDataBySQL(21, "delete from tblgroupwarelist");
             }
         }
 
