@@ -23,6 +23,28 @@ namespace DLCOST.Tests
         }
 
         static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
+        // runs act, closing the program's message window it opens; returns the message shown
+        static string Message(Action act)
+        {
+            string shown = null;
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name == "frmMessageBox")
+                    {
+                        shown = f.Controls.Find("label1", true)[0].Text;
+                        t.Stop();
+                        f.Close();
+                        return;
+                    }
+            };
+            t.Start();
+            act();
+            t.Stop();
+            return shown;
+        }
+
         static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
 
         [Fact]
@@ -53,6 +75,20 @@ namespace DLCOST.Tests
             {
                 Common.m_lngEditDataBySQL(13, "delete from cost_fl_xs where tblmc='套价表'");
             }
+        }
+
+        [Fact]
+        public void J44ARateFileThatExistsIsRefused()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            using (frmCost_flwj f = new frmCost_flwj())
+            {
+                f.Show();
+                Get<Control>(f, "cboSf").Text = "示例省";
+                Get<Control>(f, "txtWjmc").Text = "示例省输变电工程费率(2024)";
+                Assert.Equal("费率文件已存在", Message(() => Call(f, "btnOK_Click")));
+            }
+            Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_fl_ml", 13));
         }
 
         [Fact]
@@ -131,6 +167,20 @@ namespace DLCOST.Tests
             Assert.Equal(new[] { "1" }, returned);
             Assert.Equal("方案一|1", Common.m_getsqlblz("select mc||'|'||xmid from cost_tj_plan", slot));
             Assert.Equal("1|1", Common.m_getsqlblz("select p.gcid||'|'||x.isdy from cost_tj_planlist p join cost_tj_xmb x on x.gcid=p.gcid where p.planid='1'", slot));
+        }
+
+        [Fact]
+        public void J47ADuplicatePlanNameIsRefused()
+        {
+            byte slot = Project();
+            using (frmCost_tj_ProjectPlan plan = new frmCost_tj_ProjectPlan("1") { Tag = slot })
+            {
+                plan.Show();
+                MethodInfo add = plan.GetType().GetMethod("frmEdit_ReturnRename", Any);
+                add.Invoke(plan, new object[] { "方案一" });
+                Assert.Equal("方案名称已存在！", Message(() => add.Invoke(plan, new object[] { "方案一" })));
+            }
+            Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_tj_plan", slot));
         }
 
         [Fact]
