@@ -59,6 +59,8 @@ namespace DLCOST.Tests
                     Application.DoEvents();
                     TreeView tree = Get<TreeView>(xs, "tree");
                     tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
+                    Assert.Equal("12", fees[fees.FindRow("2", 3, fees.Cols["sortid"].Index, true), "fl"]);  // 建筑工程取费表, not 安装's 20
                     C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid1");
                     int row = grid.FindRow("1.1", 3, grid.Cols["code"].Index, true), col = grid.Cols["clxs"].Index;
                     grid.Select(row, col);

@@ -1221,7 +1221,7 @@ namespace NorlaLin
 				string tmpValue = "";
 				string tmpId = "";
 				string tmpTn = "";
-				Common.m_lngGetDataBySQL(this.m_bytDbIndex, "select code,value,tblmc from Cost_fl_xs where sfmc='" + EscapeSql(this.sfmc) + "' and wjmc='" + EscapeSql(this.wjmc) + "' and mbid=" + this.mbid + " and zyid=" + this.zyid, out pdt);
+				Common.m_lngGetDataBySQL(this.m_bytDbIndex, "select code,value,tblmc from Cost_fl_xs where sfmc='" + EscapeSql(this.sfmc) + "' and wjmc='" + EscapeSql(this.wjmc) + "' and mbid=" + this.mbid + " and zyid=" + this.zyid + " and (tblmc='套价表' and partName='" + EscapeSql(this.comboTz.Text) + "' or tblmc<>'套价表' and partName='" + EscapeSql(this.comboFy.Text) + "')", out pdt);
 				foreach (DataRow row in pdt.Rows)
 				{
 					tmpValue = row["value"].ToString();
