@@ -428,7 +428,7 @@ namespace NorlaLin
                         id = top + strSortCode + sortid1;
                     }
 
-                    int addline = go.m_intAddRow(c1FlexGrid1, c1FlexGrid1.Row, 1, System.Convert.ToByte((byte)21), "layerid='" + id + "'");
+                    int addline = go.m_intAddRow(c1FlexGrid1, c1FlexGrid1.Row, 1, System.Convert.ToByte((byte)21), "layerid='" + id + "',zykid='" + zykid + "'");
                 }
             }
             catch (Exception ex)
@@ -468,7 +468,7 @@ namespace NorlaLin
                             strSortCode = strSortCode + "0";
                         }
                         firstid = strSortCode + s1;
-                        int addline1 = go.m_intAddRow(cg, cg.Row, 0, System.Convert.ToByte((byte)21), " layerid='" + firstid + "'");
+                        int addline1 = go.m_intAddRow(cg, cg.Row, 0, System.Convert.ToByte((byte)21), " layerid='" + firstid + "',zykid='" + zykid + "'");
                         return addline1;
                     }
                     else
@@ -500,7 +500,7 @@ namespace NorlaLin
                     id = dt.Rows[0][0].ToString() + strSortCode + sortid1;
                 }
             }
-            int addline = go.m_intAddRow(cg, cg.Row, 0, System.Convert.ToByte((byte)21), "layerid='" + id + "'");
+            int addline = go.m_intAddRow(cg, cg.Row, 0, System.Convert.ToByte((byte)21), "layerid='" + id + "',zykid='" + zykid + "'");
             return addline;
         }
 
