@@ -144,12 +144,15 @@ namespace DLCOST.Tests
                     Call(zcwh, "autoAdd_Click");
                     C1.Win.C1FlexGrid.C1FlexGrid linked = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid3");
                     Assert.Equal("Z0001", linked[3, "code"]);
+                    Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid1").Select(4, 1);
+                    Call(zcwh, "mlAdd_Click");  // a category beside 001001, in the same library
+                    Assert.Equal("001002|3", Common.m_getsqlblz("select layerid||'|'||zykid from tblmaterialcatalog where id=3", 21));
                 }
                 Assert.Equal("角钢塔材|1|3", Common.m_getsqlblz("select name||'|'||groupwareid||'|'||zykid from tblgroupwarelist", 21));
             }
             finally
             {
-                Common.m_lngEditDataBySQL(21, "delete from tblgroupwarelist");
+                Common.m_lngEditDataBySQLArr(21, new[] { "delete from tblgroupwarelist", "delete from tblmaterialcatalog where id>2" });
             }
         }
 
