@@ -205,6 +205,23 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J48ThePrintSettingsOfTheProjectStyleThePreview()
+        {
+            byte slot = Project();
+            Common.m_lngEditDataBySQL(slot, "insert into cost_tj_bbsz(xmid,bmzuo,alignment,borderwidth,iskongh,istzym,ishz,issmdy) values(1,'某设计院','0','1','1','1','1','1')");
+            using (frmCost_ReprotRead read = new frmCost_ReprotRead { Tag = slot, Tname = "hzb", xmid = "1", gcid = "1" })
+            {
+                read.Show();
+                grproLib.GridppReport report = Get<AxgrproLib.AxGRPrintViewer>(read, "axGRPrintViewer1").Report;
+                Assert.Equal("某设计院", report.ControlByName("表眉左").AsMemoBox.Text);
+                Assert.Equal(grproLib.GRTextAlign.grtaMiddleLeft, report.ControlByName("表眉左").AsMemoBox.TextAlign);
+                Assert.Equal(2, report.DetailGrid.BorderWidth);
+                Assert.True(report.DetailGrid.AppendBlankRow);
+                Assert.Equal(grproLib.GRPaperOrientation.grpoLandscape, report.Printer.PaperOrientation);
+            }
+        }
+
+        [Fact]
         public void J49TemplateKeptInNrIsDesignedAndPreviewedAndAFolderIsAdded()
         {
             byte slot = Project();
