@@ -1,0 +1,165 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1Command;
+using LibComputeTJB;
+using NorlaLin;
+using Xunit;
+
+// 窗体测试共用 CommonRef 等静态量：测试依次运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DLCOST.Tests
+{
+    public class UnitInfoJobsTests
+    {
+        // 在主窗体中打开模板工程的副本的单位工程 1/1，返回其数据库序号
+        private static frmCost_tj OpenUnit(frmCost_Mainform main, out byte slot)
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            main.Show();
+            frmCost_prj prj = main.m_mthOpenPrj(StartTests.Bin + "\\ZYK\\gkgc.crjj", Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crjj"));
+            slot = Convert.ToByte(prj.Tag);
+            prj.openXm(Common.strDBPath[slot], false, 1, 1);
+            prj.Dispose();
+            Application.DoEvents();
+            return (frmCost_tj)main.ActiveMdiChild;
+        }
+
+        private static void Select(Control form, string tabs, string title)
+        {
+            C1DockingTab tab = (C1DockingTab)form.Controls.Find(tabs, true)[0];
+            foreach (C1DockingTabPage page in tab.TabPages)
+                if (page.Text == title || title.Equals(page.Tag))
+                    tab.SelectedTab = page;
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void J19_NotesTabSavesTheNotesWithTheirVariablesReplaced()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Select(tj, "gcxxTabs", "编制说明");
+                Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
+                rtfControl rtf = (rtfControl)tj.Controls.Find("rtfControl", true)[0];
+                ((RichTextBox)rtf.Controls.Find("richTextBox1", true)[0]).Text = "工程：[#gcmc#]";
+                rtf.ReplaceVar();
+                rtf.SaveRtf();
+                Assert.Contains("110kV", Common.m_getsqlblz("select ole from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
+            }
+        }
+
+        [Fact]
+        public void J17_ParameterTabListsTheParametersAndAFieldEditIsStored()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Select(tj, "gcxxTabs", "工程参数");
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)tj.Controls.Find("c1FlexGrid1", true)[0];
+                Assert.Equal(2, grid.Rows.Count - grid.Rows.Fixed);
+                C1.Win.C1Input.C1TextBox tb = (C1.Win.C1Input.C1TextBox)tj.Controls.Find("rgsgs", true)[0];
+                tb.Text = "1.05";
+                typeof(attriControl).GetMethod("ct_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(FindAttri(tb), new object[] { tb, EventArgs.Empty });
+                Assert.Equal("1.05", Common.m_getsqlblz("select nr from cost_tj_gcxx where xmid=1 and gcid=1 and b1='rgsgs'", slot));
+                // 取费相关的工程性质改动后，利润费率随费率库
+                ((C1.Win.C1List.C1Combo)tj.Controls.Find("gcxz", true)[0]).Text = "扩建";
+                Assert.Equal("扩建", Common.m_getsqlblz("select nr from cost_tj_gcxx where xmid=1 and gcid=1 and b1='gcxz'", slot));
+                Assert.Equal("5.5|5.5", Common.m_getsqlblz("select group_concat(fl,'|') from cost_tj_fyb where xmid=1 and gcid=1 and code='lr1'", slot));
+            }
+        }
+
+        [Fact]
+        public void J18_PerTableCoefficientIsStoredAsTheDirectCostRate()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Control attri = FindAttri(tj.Controls.Find("ishw", true)[0]);
+                bool dots = false; // 扩大系数旁的"..."按钮打开本窗
+                foreach (Control c in tj.Controls.Find("ishw", true)[0].Parent.Controls)
+                    dots |= c is C1.Win.C1Input.C1Button && c.Text == "...";
+                Assert.True(dots);
+                frmCost_FybKdxs kdxs = new frmCost_FybKdxs();
+                kdxs.Tag = slot; kdxs.xmid = "1"; kdxs.gcid = "1";
+                kdxs.OnSetKdxs += (SetKdxs)Delegate.CreateDelegate(typeof(SetKdxs), attri, "frmkdxs_OnSetKdxs");
+                kdxs.Show();
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)kdxs.Controls.Find("gridKdxs", true)[0];
+                Assert.Equal(2, grid.Rows.Count - grid.Rows.Fixed);
+                grid.SetData(grid.Rows.Fixed, 2, 1.03);
+                grid.SetData(grid.Rows.Fixed + 1, 2, null); // 空白按1计，不写
+                typeof(frmCost_FybKdxs).GetMethod("btnOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(kdxs, new object[] { null, EventArgs.Empty });
+                Assert.Equal("103|100", Common.m_getsqlblz("select group_concat(fl,'|') from (select fl from cost_tj_fyb where xmid=1 and gcid=1 and code='DEZJF' order by fyid)", slot));
+            }
+        }
+
+        // 像表格那样编辑：StartEdit、改值、AfterEdit
+        private static void Edit(Form form, string grid, int row, string col, object value)
+        {
+            C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)form.Controls.Find(grid, true)[0];
+            C1.Win.C1FlexGrid.RowColEventArgs e = new C1.Win.C1FlexGrid.RowColEventArgs(row, g.Cols[col].Index);
+            g.Select(row, e.Col);
+            Call(form, grid + "_StartEdit", g, e);
+            g.SetData(row, e.Col, value);
+            Call(form, grid + "_AfterEdit", g, e);
+        }
+
+        private static void Call(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        [Fact]
+        public void J20_WireRowGoesUnderTheCharacteristicAndFlatGroundTakesTheRest()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Select(3, 1);
+                Call(lf, "insertZm_Click", null, EventArgs.Empty);
+                Assert.Equal("1|导线|一般架线|1", Common.m_getsqlblz("select characterid||'|'||subtype||'|'||架线方式||'|'||线长系数 from tbl工程线路导线ex where xmid=1 and gcid=1", slot));
+                Edit(lf, "dxTable", 3, "丘陵比例", "70");
+                Assert.Equal("10|70", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
+            }
+        }
+
+        private static Control FindAttri(Control c)
+        {
+            while (!(c is attriControl))
+                c = c.Parent;
+            return c;
+        }
+
+        [Fact]
+        public void J23_InterfaceFileAddsADesignStageWithItsPits()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                OpenUnit(main, out slot);
+                string file = Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crhh");
+                File.WriteAllText(file, "<projects jsmc=\"示例输电线路项目\" sjjd=\"1-初设\" jsxz=\"新建\" gcmc=\"示例10kV线路\"><project><GT><DG><DG102>平地</DG102>"
+                    + "<DG104>杆1</DG104><DG103>普通土</DG103><DG106>电杆坑</DG106><DG108>0.8</DG108><DG109>0.8</DG109><DG107>1.9</DG107><JS>1</JS></DG></GT></project></projects>");
+                Type type = typeof(frmCost_tj).Assembly.GetType("NorlaLin.ImportZjXml");
+                object import = Activator.CreateInstance(type, true);
+                type.GetField("m_bytDbIndex").SetValue(import, slot);
+                type.GetMethod("GetXmlData").Invoke(import, new object[] { file, 1 });
+                File.Delete(file);
+                Assert.Equal("示例10kV线路", Common.m_getsqlblz("select gcmc from cost_tj_xmb where xmid=1 and gcid=2", slot));
+                Assert.Equal("杆1|普通土:100", Common.m_getsqlblz("select 组件名称||'|'||土质类型 from gcl杆塔土方 where gcid=2", slot));
+            }
+        }
+    }
+}
