@@ -254,8 +254,7 @@ namespace DLCOST.Tests
             using (frmRunCommand run = new frmRunCommand { Tag = slot })
             {
                 Get<Control>(run, "txtSQL").Text = "update cost_tj_prj set xmmc='维护后' where xmid=1;update cost_tj_xmb set gcmc='维护后' where gcid=1";
-                Call(run, "c1Button1_Click");
-                Assert.Equal("维护 - 执行成功", run.Text);
+                Assert.Equal("执行成功", Message(() => Call(run, "c1Button1_Click")));
                 Assert.Equal("维护后", Common.m_getsqlblz("select gcmc from cost_tj_xmb where gcid=1", slot));
             }
         }
@@ -267,8 +266,7 @@ namespace DLCOST.Tests
             using (frmRunCommand run = new frmRunCommand { Tag = slot })
             {
                 Get<Control>(run, "txtSQL").Text = "update cost_tj_prj set xmmc='X' where xmid=1;update no_such_table set a=1";
-                Call(run, "c1Button1_Click");
-                Assert.Equal("维护 - 执行失败", run.Text);
+                Assert.Equal("执行失败", Message(() => Call(run, "c1Button1_Click")));
                 Assert.Equal("示例输电线路项目", Common.m_getsqlblz("select xmmc from cost_tj_prj where xmid=1", slot));
             }
         }

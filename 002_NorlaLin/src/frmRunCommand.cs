@@ -89,8 +89,8 @@ namespace NorlaLin
 				';'
 			});
 			// The caller sets Tag to a database number from 0 to 255; a null Tag becomes 0.
-			//结果显示在标题上：1 为成功（整批在一个事务中，出错则全部回退）
-			this.Text = "维护 - " + (Common.m_lngEditDataBySQLArr(Convert.ToByte(base.Tag), strSQLArr) == 1 ? "执行成功" : "执行失败");
+			//提示执行结果：1 为成功（整批在一个事务中，出错则全部回退）
+			NorlaLin.PublicTools.CommonFunction.m_mthShowMsgBox(Common.m_lngEditDataBySQLArr(Convert.ToByte(base.Tag), strSQLArr) == 1 ? "执行成功" : "执行失败", base.VisualStyle);
 		}
 	}
 }
