@@ -23,7 +23,7 @@ namespace DLCOST.Tests
         }
 
         static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
-        // runs act, closing the program's message window it opens; returns the message shown
+        // runs act, answering Yes to the message window it opens; returns the message shown (the program's own window)
         static string Message(Action act)
         {
             string shown = null;
@@ -31,11 +31,12 @@ namespace DLCOST.Tests
             t.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
-                    if (f.GetType().Name == "frmMessageBox")
+                    if (f.GetType().Name.Contains("MessageBox"))
                     {
-                        shown = f.Controls.Find("label1", true)[0].Text;
+                        Control[] label = f.Controls.Find("label1", true);
+                        shown = label.Length > 0 ? label[0].Text : f.Text;
                         t.Stop();
-                        f.Close();
+                        f.DialogResult = DialogResult.Yes;
                         return;
                     }
             };
@@ -245,6 +246,23 @@ namespace DLCOST.Tests
                 Call(add, "btn_OK_Click");
             }
             Assert.Equal("我的报表|通用", Common.m_getsqlblz("select mc||'|'||jjlb from cost_tj_bb where id=9 and nid=9", slot));
+        }
+
+        [Fact]
+        public void J49ClosingTheDesignerSavesTheTemplateToNr()
+        {
+            byte slot = Project();
+            bool refreshed = false;
+            using (frmCost_DisplayViewer dv = new frmCost_DisplayViewer(Common.strDBPath[slot]) { Tag = slot })
+            {
+                dv.reflash = delegate { refreshed = true; };
+                dv.AttachReport(null, "\\报表模板\\总概算表.grf", 2, "");
+                dv.Show();
+                Get<AxgrdesLib.AxGRDesigner>(dv, "axGRDesigner1").Dirty = true;  // edited in the designer
+                Message(dv.Close);
+            }
+            Assert.True(refreshed);
+            Assert.Equal(File.ReadAllText(Path.Combine(StartTests.Bin, "报表模板", "总概算表.grf")), Common.m_getsqlblz("select nr from cost_tj_bb where nid=2", slot));
         }
 
         [Fact]
