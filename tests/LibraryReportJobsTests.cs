@@ -263,6 +263,11 @@ namespace DLCOST.Tests
             }
             Assert.True(refreshed);
             Assert.Equal(File.ReadAllText(Path.Combine(StartTests.Bin, "报表模板", "总概算表.grf")), Common.m_getsqlblz("select nr from cost_tj_bb where nid=2", slot));
+            using (frmCost_ReprotRead read = new frmCost_ReprotRead { Tag = slot, Tname = "hzb", xmid = "1", gcid = "1" })
+            {
+                read.Show();  // previewed from the saved template
+                Assert.Equal(Common.m_getsqlblz("select count(*) from cost_tj_hzb where xmid=1 and gcid=1", slot), Get<AxgrproLib.AxGRPrintViewer>(read, "axGRPrintViewer1").Report.DetailGrid.Recordset.Records.Rows.Count.ToString());
+            }
         }
 
         [Fact]

@@ -117,11 +117,11 @@ namespace NorlaLin
                 }
                 // When neither location holds the file, nothing is shown and the form stays open
                 // with no message; only a missing table row closes it.
-                if (File.Exists(path))
+                //报表设计把模板内容存入 nr：不是文件时按模板内容载入
+                if (File.Exists(path) ? this.Report.LoadFromFile(path) : path2 != "" && path2 == dt.Rows[0]["nr"].ToString() && this.Report.LoadFromVariant(path2))
                 {
                     // Styling must run after LoadFromFile and before the report is handed to the
                     // viewer, or the loaded template and the preview would not carry the settings.
-                    this.Report.LoadFromFile(path);
                     //报表样式设定
                     Stylemz(this.Report);
                     ReportFetchRecord();
