@@ -1738,8 +1738,8 @@ namespace NorlaLin
 						EscapeSql(this.mbid),
 						"'"
 					}));
+					this.tree.SelectedNode.Text = mc;
 				}
-				this.tree.SelectedNode.Text = mc;
 			}
 			f.Close();
 		}
