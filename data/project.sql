@@ -80,7 +80,7 @@ create table tbl工程综合地形增加系数(gcid integer,id integer,pid integ
 create table tbl工程边坡系数(gcid integer,土质 text,挖土 text);
 create table tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text);
 create table tbl线路类型(id integer,mc text,zyid integer,sortid integer);
-create table tbl组件目录(id integer,xmid integer,gcid integer,pid integer,sortid integer,mc text);
+create table tbl组件目录(id integer,xmid integer,gcid integer,pid integer,sortid integer,mc text,mlmc text,syid text,ico text);
 create table tbl统计类型(field text,id integer,mc text,sql text,sql1 text,syid text,zjmc text);
 create table cost_sd_sf(id integer,mc text,nr text,sortid integer);
 create table cost_sd_tzgs(id integer,code text,mc text,mc1 text);

@@ -358,6 +358,7 @@ namespace NorlaLin
                 save.CataNames = cataNames;
                 save.xmid = xmid;
                 save.gcid = gcid;
+                save.m_bytDB = m_bytDbIndex;
                 save.ShowDialog();
                 string zykid = "";
                 if (save.DialogResult == DialogResult.OK)

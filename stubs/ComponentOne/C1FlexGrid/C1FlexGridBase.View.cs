@@ -306,6 +306,8 @@ namespace C1.Win.C1FlexGrid
             if (c < cols.Fixed)
             {
                 Select(r, Math.Max(col, cols.Fixed));
+                // a node's check box in a fixed tree column toggles when the column allows editing
+                if (c == NodeCol && cols[c].AllowEditing && AllowEditing && CheckHit(r, c, CellRect(r, c), e.Location)) FlipCheck(r, c);
                 return;
             }
             Rectangle rc = CellRect(r, c);
@@ -341,7 +343,11 @@ namespace C1.Win.C1FlexGrid
         // flip their check; both raise CellChecked.
         void ToggleCheck(int r, int c)
         {
-            if (!CanEdit(r, c)) return;
+            if (CanEdit(r, c)) FlipCheck(r, c);
+        }
+
+        void FlipCheck(int r, int c)
+        {
             bool isBool = CellType(r, c) == typeof(bool);
             if (isBool && StartEdit != null) StartEdit(this, new RowColEventArgs(r, c));
             SetCellCheck(r, c, GetCellCheck(r, c) == CheckEnum.Checked ? CheckEnum.Unchecked : CheckEnum.Checked);
