@@ -135,6 +135,36 @@ namespace DLCOST.Tests
             }
         }
 
+        [Fact]
+        public void J21_ComponentEnteredInTheProjectIsSavedToTheLibrary()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(4, 1); // 角钢塔
+                Call(lf, "zjCatalog_Click", null, EventArgs.Empty);
+                Call(lf, "insertZj_Click", null, EventArgs.Empty);
+                Edit(lf, "zjData", 3, "组件名称", "ZM1");
+                string zjbh = Common.m_getsqlblz("select 组件编号 from gcl角钢塔 where xmid=1 and gcid=1 and 组件名称='ZM1'", slot);
+                Assert.Equal(36, zjbh.Length);
+                // 保存对话框（确定前）按本工程的库列出组件并记下勾选的
+                frmCost_SaveZj save = new frmCost_SaveZj();
+                save.CataNames = new System.Collections.Generic.List<string> { "角钢塔" };
+                save.xmid = "1"; save.gcid = "1"; save.m_bytDB = slot;
+                save.Show();
+                C1.Win.C1FlexGrid.C1FlexGrid zjml = (C1.Win.C1FlexGrid.C1FlexGrid)save.Controls.Find("zjml", true)[0];
+                zjml.SetCellCheck(1, 0, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                Call(save, "zjml_CellChecked", zjml, new C1.Win.C1FlexGrid.RowColEventArgs(1, 0));
+                Assert.Equal(new[] { zjbh }, save.dicList["角钢塔"]);
+                save.Close();
+                Call(lf, "InsertIntoZjDB", save.dicList["角钢塔"], "角钢塔", slot, (byte)21, 0, save.zykid);
+                Assert.Equal("ZM1", Common.m_getsqlblz("select 组件名称 from gcl角钢塔 where 组件编号='" + zjbh + "'", 21));
+            }
+        }
+
         private static Control FindAttri(Control c)
         {
             while (!(c is attriControl))
