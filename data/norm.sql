@@ -33,7 +33,7 @@ create table cost_tj_settab(bz text,ico text,id integer,isyc integer,jssortid in
 create table cost_tj_settjb(bz text,ico text,id integer,isyc integer,mbid integer,sortid integer,title text,tname text,pname text);
 create table auto(id integer,item text,mbid integer,zykid text,修改 numeric,判断16 text,判断18 text,判断19 text,判断20 text,土质 text,定额号1 text,工程量 text,工程量1 text,工程量2 text,类别 text,统计类型 text,范围 text,表格名称 text);
 create table auto_sql(characterid integer,id integer,item text,lb text,mbid integer,sql text,subtype text,一般山地比例 numeric,丘陵比例 numeric,关联表格 text,制造长度 text,单重 text,回路 text,土质 text,土质类型 text,型号 text,定额号1 text,峻岭比例 numeric,工程量 text,工程量1 text,工程量2 text,平地比例 numeric,换算关联 text,是否带电 text,最大相数 text,河网比例 numeric,泥沼比例 numeric,统计类型 text,表格名称 text,预算价 text,高山大岭比例 numeric);
-create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 numeric,公式名称 text,参数值 numeric,参数名称 text,参数说明 text,土质类型 text,坑深 numeric,挖土方式 text,操作裕度 numeric,符号 text,组件字段 numeric,边坡系数 numeric);
+create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 text,公式名称 text,参数值 numeric,参数名称 text,参数说明 text,土质类型 text,坑深 numeric,挖土方式 text,操作裕度 numeric,符号 text,组件字段 text,边坡系数 numeric);
 create table tbl土质比例(gcid integer,glid text,id integer,layerid integer,mbid integer,mc text,sl numeric,sortid integer,stid text,tname text,xmid integer,公式 numeric,参数值 numeric,参数名称 text,参数说明 text,组件字段 numeric);
 create table tbl统计类型(field text,id integer,mc text,sql text,sql1 text,syid text,zjmc text);
 create table cost_tj_kcfzcd(gcid integer,id integer,xmid integer,分值 numeric,因素 text,因素分类 text,因素名称 text,复杂程度 text,电力类型 text,编号 text);

@@ -83,3 +83,5 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) valu
 (314,'tbl工程线路光缆','-1','芯数','芯数',50,0,3,''),
 (315,'tbl工程线路光缆','-1','长度','长度(km)',70,0,4,'');
 insert into tbl土质比例(id,mbid,mc,sl,sortid,layerid,glid) values(1,1,'普通土',100,1,1,'1'),(2,1,'坚土',0,2,2,'2'),(3,1,'松砂石',0,3,3,'3'),(4,1,'岩石',0,4,4,'4');
+insert into tblmodeltsfformula(id,mbid,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid) values
+(1,1,'电杆坑','a','坑长(m)',0.8,'长','(a+2*fy)*(b+2*fy)*h',1),(2,1,'电杆坑','b','坑宽(m)',0.8,'宽','(a+2*fy)*(b+2*fy)*h',2),(3,1,'电杆坑','h','坑深(m)',1.9,'坑深','(a+2*fy)*(b+2*fy)*h',3);
