@@ -165,6 +165,43 @@ namespace DLCOST.Tests
             }
         }
 
+        [Fact]
+        public void J22_PitFormulaGivesTheEarthworkAndTheSoilMixIsStored()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(5, 1); // 杆塔土方
+                Call(lf, "zjCatalog_Click", null, EventArgs.Empty);
+                Call(lf, "insertZj_Click", null, EventArgs.Empty);
+                foreach (string[] v in new[] { new[] { "基数", "2" }, new[] { "每基坑数", "4" }, new[] { "长", "0.8" }, new[] { "宽", "0.8" }, new[] { "坑深", "1.9" } })
+                    Edit(lf, "zjData", 3, v[0], v[1]);
+                string id = Common.m_getsqlblz("select id from gcl杆塔土方 where xmid=1 and gcid=1", slot);
+                // 土方公式的按钮打开公式计算，确定后写回土方工程量：(0.8×0.8×1.9)×每基4坑×2基
+                frmCost_GsJs gs = new frmCost_GsJs();
+                gs.Tag = slot; gs.GsMc = "电杆坑"; gs.xmid = "1"; gs.gcid = "1"; gs.strID = id; gs.tname = "gcl杆塔土方";
+                gs.ReturnGclValue += (ReturnsGclValue)Delegate.CreateDelegate(typeof(ReturnsGclValue), lf, "GetGcl");
+                gs.Show();
+                Call(gs, "btnOK_Click", null, EventArgs.Empty);
+                Assert.Equal("电杆坑|9.728", Common.m_getsqlblz("select 土方公式||'|'||土方工程量 from gcl杆塔土方 where id=" + id, slot));
+                // 土质比例：合计不超过100的比例存入本坑
+                frmCost_TzBl tz = new frmCost_TzBl();
+                tz.Tag = slot; tz.xmid = "1"; tz.gcid = "1"; tz.strID = id; tz.tname = "gcl杆塔土方";
+                string back = null;
+                tz.ReturnTzblValue += v => back = v;
+                tz.Show();
+                C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)tz.Controls.Find("gridList", true)[0];
+                g.SetData(3, g.Cols["sl"].Index, "70");
+                g.SetData(4, g.Cols["sl"].Index, "30");
+                Call(tz, "btnOK_Click", null, EventArgs.Empty);
+                Assert.Equal("普通土:70,坚土:30", back);
+                Assert.Equal("30", Common.m_getsqlblz("select sl from tbl土质比例 where stid=" + id + " and mc='坚土'", slot));
+            }
+        }
+
         private static Control FindAttri(Control c)
         {
             while (!(c is attriControl))
