@@ -296,3 +296,5 @@ insert into tbl组件目录(id,xmid,gcid,pid,sortid,mc,mlmc,syid,ico) values(1,1
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (380,'tblModelTsfFormula','-1','参数名称','参数',60,0,1,''),(381,'tblModelTsfFormula','-1','参数说明','说明',120,0,2,''),
 (382,'tblModelTsfFormula','-1','参数值','参数值',80,0,3,''),(383,'tblModelTsfFormula','-1','组件字段','',0,1,4,'');
+insert into tblmodeltsfformula(id,mbid,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid) values
+(1,1,'电杆坑','a','坑长(m)',0.8,'长','(a+2*fy)*(b+2*fy)*h',1),(2,1,'电杆坑','b','坑宽(m)',0.8,'宽','(a+2*fy)*(b+2*fy)*h',2),(3,1,'电杆坑','h','坑深(m)',1.9,'坑深','(a+2*fy)*(b+2*fy)*h',3);

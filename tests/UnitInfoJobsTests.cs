@@ -225,7 +225,7 @@ namespace DLCOST.Tests
                 type.GetMethod("GetXmlData").Invoke(import, new object[] { file, 1 });
                 File.Delete(file);
                 Assert.Equal("示例10kV线路", Common.m_getsqlblz("select gcmc from cost_tj_xmb where xmid=1 and gcid=2", slot));
-                Assert.Equal("杆1|普通土:100", Common.m_getsqlblz("select 组件名称||'|'||土质类型 from gcl杆塔土方 where gcid=2", slot));
+                Assert.Equal("杆1|普通土:100|1.216", Common.m_getsqlblz("select 组件名称||'|'||土质类型||'|'||土方工程量 from gcl杆塔土方 where gcid=2", slot));
             }
         }
     }
