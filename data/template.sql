@@ -4,9 +4,9 @@ insert into cost_tj_set(id,nid,xmid,code,mc,nr) values
 (1,1,1,'mbwj','模板文件','输电线路工程'),(2,2,1,'dekmc','定额库','电力定额'),(3,3,1,'zmjs','子目计算取值','rgfhj rgf,clfhj clf,jxfhj jxf,zcfhj zcf,sbfhj sbf,gcl'),
 (4,4,1,'dehsbj1','换算标记1','换'),(5,5,1,'dehsbj2','换算标记2','*'),(6,6,1,'isygz','工日综合含税单价','0'),(7,7,1,'rgfcjid','人工材机号','R0001'),
 (8,8,1,'path','价格库路径',''),(9,9,1,'softType','软件类型','1'),(10,10,1,'szdw','汇总表小数位数','2'),(11,11,1,'isjs','需要计算','0'),
-(12,12,1,'hzfs','汇总方式','0'),(13,13,1,'hzb','汇总表公式列','qfjs1-jzf;qfjs2-azf;qfjs3-gzf;qfjs4-qtf;qfjs-je'),(14,14,1,'gljmc','工料机名称','人材机'),
+(12,12,1,'hzfs','汇总方式','dehj,schj,nbhj,rgfhj,clfhj,jxfhj,zcfhj,sbfhj,glfhj,qtfhj,jzfhj,azfhj,qfhj'),(13,13,1,'hzb','汇总表公式列','qfjs1-jzf;qfjs2-azf;qfjs3-gzf;qfjs4-qtf;qfjs-je'),(14,14,1,'gljmc','工料机名称','人材机'),
 (15,15,1,'lbmc','类别名称','概算'),(16,16,1,'jldw','计量单位','元'),(17,17,1,'sbfl','设备运杂费率','0.7'),(18,18,1,'whrgdj','危害作业人工单价','0'),
-(19,19,1,'ver','版本','1.0'),(20,20,1,'newrq','建立日期','2024-01-01'),(21,21,1,'islrjs','利润计算','1'),(22,22,1,'zylx','专业类型','架空输电线路工程'),
+(19,19,1,'ver','版本','1.0'),(20,20,1,'newrq','建立日期','2024-01-01'),(21,21,1,'islrjs','利润计算','是'),(22,22,1,'zylx','专业类型','架空输电线路工程'),
 (23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0');
 insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid,tjid,layerid) values
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),
@@ -55,15 +55,15 @@ insert into cost_tj_fyb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,gssm,f
 (1,1,1,1,1,1,'001','dezjf','直接工程费','rgf+clf+jxf','人工费+材料费+机械费',100,100,'0','','元',0,0,'zzj','-1',''),
 (2,2,1,1,1,2,'002','csf1','措施费','rgf','人工费×费率',12,12,'0','','元',0,0,'zzj','-1',''),
 (3,3,1,1,1,3,'003','jjf1','间接费','rgf','人工费×费率',25,25,'0','glf','元',0,0,'zzj','-1',''),
-(4,4,1,1,1,4,'004','lr1','利润','dezjf+csf1+jjf1','(直接工程费+措施费+间接费)×费率',5,5,'0','lr','元',0,0,'zzj','-1',''),
-(5,5,1,1,1,5,'005','sj1','税金','dezjf+csf1+jjf1+lr1+zcf','(以上合计+主材费)×税率',9,9,'0','sj','元',0,0,'zzj','-1',''),
-(6,6,1,1,1,6,'006','hj1','合计','dezjf+csf1+jjf1+lr1+sj1+zcf','以上合计',100,100,'1','qfhj','元',0,0,'zzj','-1',''),
+(4,4,1,1,1,4,'004','lr1','利润','f1+f2+f3','(直接工程费+措施费+间接费)×费率',5,5,'0','lr','元',0,0,'zzj','-1',''),
+(5,5,1,1,1,5,'005','sj1','税金','f1+f2+f3+f4+zcf','(以上合计+主材费)×税率',9,9,'0','sj','元',0,0,'zzj','-1',''),
+(6,6,1,1,1,6,'006','hj1','合计','f1+f2+f3+f4+f5+zcf','以上合计',100,100,'1','qfhj','元',0,0,'zzj','-1',''),
 (7,7,1,1,2,1,'001','dezjf','直接工程费','rgf+clf+jxf','人工费+材料费+机械费',100,100,'0','','元',0,0,'zzj','-1',''),
 (8,8,1,1,2,2,'002','csf1','措施费','rgf','人工费×费率',20,20,'0','','元',0,0,'zzj','-1',''),
 (9,9,1,1,2,3,'003','jjf1','间接费','rgf','人工费×费率',45,45,'0','glf','元',0,0,'zzj','-1',''),
-(10,10,1,1,2,4,'004','lr1','利润','dezjf+csf1+jjf1','(直接工程费+措施费+间接费)×费率',5,5,'0','lr','元',0,0,'zzj','-1',''),
-(11,11,1,1,2,5,'005','sj1','税金','dezjf+csf1+jjf1+lr1+zcf','(以上合计+主材费)×税率',9,9,'0','sj','元',0,0,'zzj','-1',''),
-(12,12,1,1,2,6,'006','hj1','合计','dezjf+csf1+jjf1+lr1+sj1+zcf','以上合计',100,100,'1','qfhj','元',0,0,'zzj','-1',''),
+(10,10,1,1,2,4,'004','lr1','利润','f1+f2+f3','(直接工程费+措施费+间接费)×费率',5,5,'0','lr','元',0,0,'zzj','-1',''),
+(11,11,1,1,2,5,'005','sj1','税金','f1+f2+f3+f4+zcf','(以上合计+主材费)×税率',9,9,'0','sj','元',0,0,'zzj','-1',''),
+(12,12,1,1,2,6,'006','hj1','合计','f1+f2+f3+f4+f5+zcf','以上合计',100,100,'1','qfhj','元',0,0,'zzj','-1',''),
 (13,13,1,1,6,1,'001','qt1','建设场地征用及清理费','','按实计列',100,100,'0','','元',1,0,'csf','6',''),
 (14,14,1,1,6,2,'002','qt2','项目建设管理费','jzgcf+azgcf','(建筑工程费+安装工程费)×费率',2.5,2.5,'0','','元',0,0,'csf','6',''),
 (15,15,1,1,6,3,'003','qt3','项目建设技术服务费','jzgcf+azgcf','(建筑工程费+安装工程费)×费率',3,3,'0','','元',0,0,'csf','6',''),
@@ -75,7 +75,7 @@ insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,
 (3,3,1,1,1,3,'003','hzsb','设备购置费','sbgzf','','','sbgzf','',null,0,'1','元'),
 (4,4,1,1,1,4,'004','hzqt','其他费用','qtfy','','','','qtfy',null,0,'1','元'),
 (5,5,1,1,1,5,'005','hzyb','基本预备费','f1+f2+f3+f4','','','','f1+f2+f3+f4',3,0,'1','元'),
-(6,6,1,1,1,6,'006','hzjt','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
+(6,6,1,1,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
 insert into cost_tj_tjb(id,nid,pid,xmid,gcid,tjid,delb,lb,code,mc,dw,gcl,factor,sortid,fyid,isdy,islocked) values
 (1,1,0,1,1,2,1,'单项','1','架空线路本体工程','',0,1,1,2,1,0),(2,2,1,1,1,2,2,'分部','1.1','基础工程','',0,1,1,2,1,0),
 (3,3,1,1,1,2,2,'分部','1.2','杆塔工程','',0,1,2,2,1,0),(4,4,1,1,1,2,2,'分部','1.3','接地工程','',0,1,3,2,1,0),
@@ -90,8 +90,8 @@ insert into tbl工程线路特征ex(id,xmid,gcid,pid,sortid,characterid,序号,�
 insert into tbl字典表(id,key,value,mc) values(1,'1','单回路','单回路'),(2,'2','双回路','双回路');
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
 insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values
-(1,0,1,'bb','概算报表','0','','',1,'概算','1','',''),(2,1,2,'bb','总概算表','1','\报表模板\总概算表.grf','\报表模板\总概算表.grf',1,'概算','2','',''),
-(3,1,3,'bb','单位工程概算表','1','\报表模板\单位工程概算表.grf','\报表模板\单位工程概算表.grf',2,'概算','2','','');
+(1,0,1,'bb','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
+(3,1,3,'zj','单位工程概算表','1','\报表模板\单位工程概算表.grf','',2,'概算','2','','');
 insert into cost_sd_sf(id,mc,nr,sortid) values(1,'示例省','01',1),(2,'其他省','02',2);
 insert into cost_zy_xmlx(id,pid,code,deh,mc,dw,rgxs,clxs,jxxs,cjxs,sortid,isyc) values
 (1,0,'1','','架空线路本体工程','',1,1,1,1,1,0),(2,1,'1.1','','基础工程','',1,1,1,1,2,0),(3,1,'1.2','','杆塔工程','',1,1,1,1,3,0),(4,1,'1.3','','架线工程','',1,1,1,1,4,0);
@@ -101,7 +101,7 @@ insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values
 (7,6,'Cost_tj_hlb','id','tjbid','',1,1,1),(8,0,'Cost_tj_cjb','nid','','',1,1,1),(9,0,'tbl工程运距设置','id','','',1,1,1),
 (10,0,'tbl工程综合地形增加系数','id','','',1,1,1),(11,0,'tbl工程线路特征Ex','id','','',1,1,1),(12,6,'Cost_tj_zjb','id','pid','',1,1,1),
 (13,6,'Cost_tj_dehlb','id','pid','',1,1,1),(14,0,'Cost_tj_rtf','id','','',1,1,1),(15,0,'Cost_tj_doc','id','','',1,1,1),
-(16,6,'Cost_tj_tjbls','tjbid','tjbid','',2,1,1);
+(16,6,'Cost_tj_tjbls','tjbid','tjbid','',2,1,1),(17,0,'Cost_tj_prj','xmid','','',0,0,0),(18,0,'Cost_tj_xmb_view','nid','','',0,0,0),(19,0,'Cost_tj_xmb','nid','','',1,1,1);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1,'Cost_tj_prj','-1','xmbh','项目编号',80,0,1),
 (2,'Cost_tj_prj','-1','xmmc','项目名称',200,0,2),
@@ -230,6 +230,7 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (125,'Cost_tj_hzb','-2','dw','单位',50,0,8),
 (126,'Cost_tj_hzb','-2','bz','备注',120,0,9),
 (127,'Cost_tj_hzb','-2','nid','序号',0,1,10);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1101,'Cost_tj_ryxx','-1','mc','姓名',200,0,1);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'tjb','tjb','建筑工程','1',1,1,1,''),(2,'tjb','tjb','安装工程','2',2,1,1,'');
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (300,'tbl工程线路特征Ex','-1','CharacterID','特征号',60,0,1,''),
@@ -298,3 +299,14 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) valu
 (382,'tblModelTsfFormula','-1','参数值','参数值',80,0,3,''),(383,'tblModelTsfFormula','-1','组件字段','',0,1,4,'');
 insert into tblmodeltsfformula(id,mbid,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid) values
 (1,1,'电杆坑','a','坑长(m)',0.8,'长','(a+2*fy)*(b+2*fy)*h',1),(2,1,'电杆坑','b','坑宽(m)',0.8,'宽','(a+2*fy)*(b+2*fy)*h',2),(3,1,'电杆坑','h','坑深(m)',1.9,'坑深','(a+2*fy)*(b+2*fy)*h',3);
+insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1401,0,'Cost_tj_JsRate','id','','',1,1,1);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
+(1401,'Cost_tj_JsRate','-1','dkTime','年度',80,0,1),(1402,'Cost_tj_JsRate','-1','DKbl','贷款比例(%)',80,0,2),
+(1403,'Cost_tj_JsRate','-1','DkYear','月数',60,0,3),(1404,'Cost_tj_JsRate','-1','dkcost','当期贷款(元)',100,0,4),
+(1405,'Cost_tj_JsRate','-1','beforerate','年初本息累计(元)',100,0,5),(1406,'Cost_tj_JsRate','-1','afterrate','本年利息(元)',100,0,6),
+(1407,'Cost_tj_JsRate','-1','dkgs','计算式',200,0,7),(1408,'Cost_tj_JsRate','-1','id','ID',0,1,8);
+insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
+(7,7,1,1,1,7,'007','hzdk','建设期贷款利息','jsdklx','','','','jsdklx',null,0,'1','元'),
+(8,8,1,1,1,8,'008','hzjc','价差预备费','jcybf','','','','jcybf',null,0,'1','元'),
+(9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+f5+f7+f8',null,0,'1','元');
+insert into cost_tj_gcbl(nid,xmid,gcid,pid,code,mc,nr,dw,type,cjlb,sortid) values(40,1,1,0,'jttz','工程静态投资','0','元','0',0,40);
