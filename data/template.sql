@@ -310,3 +310,4 @@ insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,
 (8,8,1,1,1,8,'008','hzjc','价差预备费','jcybf','','','','jcybf',null,0,'1','元'),
 (9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+f5+f7+f8',null,0,'1','元');
 insert into cost_tj_gcbl(nid,xmid,gcid,pid,code,mc,nr,dw,type,cjlb,sortid) values(40,1,1,0,'jttz','工程静态投资','0','元','0',0,40);
+insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1201,0,'tbl组件目录','id','','',1,1,1),(1202,0,'tbl土质比例','id','','',1,1,1),(1203,0,'tblModelTsfFormula','id','','',1,1,1),(1204,0,'gcl杆塔土方','id','','',1,1,1),(1205,0,'gcl角钢塔','id','','',1,1,1),(1206,0,'gcl组件含量表','id','','',1,1,1),(1207,0,'tbl工程线路导线Ex','id','','',1,1,1),(1208,0,'tbl工程线路避雷线','id','','',1,1,1),(1209,0,'tbl工程线路光缆','id','','',1,1,1),(1210,0,'tbl工程线路跨越','id','','',1,1,1);

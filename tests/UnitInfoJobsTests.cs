@@ -202,6 +202,62 @@ namespace DLCOST.Tests
             }
         }
 
+        // 回答操作中弹出的提示框，返回提示文字
+        private static string Answer(Action act, DialogResult reply)
+        {
+            string text = null;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name == "frmMessageBox")
+                    {
+                        text = f.Controls.Find("label1", true)[0].Text;
+                        f.DialogResult = reply;
+                        t.Stop();
+                        return;
+                    }
+            };
+            t.Start();
+            act();
+            t.Dispose();
+            return text;
+        }
+
+        [Fact]
+        public void J20_TerrainSharesOver100AndDetailsWithoutACharacteristicAreRefused()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                Assert.Equal("提示!比例不能超过100%,超出[10%]", Answer(() => Edit(lf, "dxTable", 3, "丘陵比例", "90"), DialogResult.OK));
+                Assert.Equal("60|20", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Row = 0;
+                Assert.Equal("请先添加特征", Answer(() => Call(lf, "insertZm_Click", null, EventArgs.Empty), DialogResult.OK));
+                Assert.Equal("0", Common.m_getsqlblz("select count(*) from tbl工程线路导线ex", slot));
+            }
+        }
+
+        [Fact]
+        public void J22_SoilMixOver100IsRefused()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                OpenUnit(main, out slot);
+                frmCost_TzBl tz = new frmCost_TzBl();
+                tz.Tag = slot; tz.xmid = "1"; tz.gcid = "1"; tz.strID = "1"; tz.tname = "gcl杆塔土方";
+                tz.Show();
+                Assert.Equal("设置土质比例已超过100%请重新设置！", Answer(() => Edit(tz, "gridList", 4, "sl", "30"), DialogResult.OK));
+                C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)tz.Controls.Find("gridList", true)[0];
+                Assert.Equal("0", g.GetData(4, g.Cols["sl"].Index).ToString());
+                tz.Close();
+            }
+        }
+
         private static Control FindAttri(Control c)
         {
             while (!(c is attriControl))
@@ -210,22 +266,28 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J23_InterfaceFileAddsADesignStageWithItsPits()
+        public void J23_InterfaceFileAddsADesignStageAndAsksBeforeOverwritingIt()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
                 OpenUnit(main, out slot);
                 string file = Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crhh");
-                File.WriteAllText(file, "<projects jsmc=\"示例输电线路项目\" sjjd=\"1-初设\" jsxz=\"新建\" gcmc=\"示例10kV线路\"><project><GT><DG><DG102>平地</DG102>"
+                File.WriteAllText(file, "<projects jsmc=\"示例输电线路项目\" sjjd=\"1-初设\" jsxz=\"初设\" gcmc=\"示例10kV线路\"><project><GT><DG><DG102>平地</DG102>"
                     + "<DG104>杆1</DG104><DG103>普通土</DG103><DG106>电杆坑</DG106><DG108>0.8</DG108><DG109>0.8</DG109><DG107>1.9</DG107><JS>1</JS></DG></GT></project></projects>");
                 Type type = typeof(frmCost_tj).Assembly.GetType("NorlaLin.ImportZjXml");
-                object import = Activator.CreateInstance(type, true);
-                type.GetField("m_bytDbIndex").SetValue(import, slot);
-                type.GetMethod("GetXmlData").Invoke(import, new object[] { file, 1 });
-                File.Delete(file);
+                Action import = () =>
+                {
+                    object o = Activator.CreateInstance(type, true);
+                    type.GetField("m_bytDbIndex").SetValue(o, slot);
+                    type.GetMethod("GetXmlData").Invoke(o, new object[] { file, 1 });
+                };
+                import();
                 Assert.Equal("示例10kV线路", Common.m_getsqlblz("select gcmc from cost_tj_xmb where xmid=1 and gcid=2", slot));
                 Assert.Equal("杆1|普通土:100|1.216", Common.m_getsqlblz("select 组件名称||'|'||土质类型||'|'||土方工程量 from gcl杆塔土方 where gcid=2", slot));
+                Assert.Equal("工程《示例输电线路项目》设计阶段《初设》位置上已经存在，是否覆盖？", Answer(import, DialogResult.OK));
+                File.Delete(file);
+                Assert.Equal("1|1", Common.m_getsqlblz("select (select count(*) from cost_tj_xmb where jjlb='初设')||'|'||(select count(*) from gcl杆塔土方 where gcid=2)", slot));
             }
         }
     }
