@@ -99,6 +99,9 @@ namespace DLCOST.Tests
                 grid.SetData(grid.Rows.Fixed + 1, 2, null); // 空白按1计，不写
                 typeof(frmCost_FybKdxs).GetMethod("btnOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(kdxs, new object[] { null, EventArgs.Empty });
                 Assert.Equal("103|100", Common.m_getsqlblz("select group_concat(fl,'|') from (select fl from cost_tj_fyb where xmid=1 and gcid=1 and code='DEZJF' order by fyid)", slot));
+                // 扩大系数一栏改动时所有取费表一起改
+                ((C1.Win.C1List.C1Combo)tj.Controls.Find("ishw", true)[0]).Text = "102";
+                Assert.Equal("102|102", Common.m_getsqlblz("select group_concat(fl,'|') from (select fl from cost_tj_fyb where xmid=1 and gcid=1 and code='DEZJF' order by fyid)", slot));
             }
         }
 

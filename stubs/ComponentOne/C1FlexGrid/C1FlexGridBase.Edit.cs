@@ -65,6 +65,9 @@ namespace C1.Win.C1FlexGrid
                 if (typed == null) tb.SelectAll();
                 else tb.SelectionStart = tb.TextLength;
             }
+            ComboBox cb = editor as ComboBox;
+            if (cb != null && typed != null && cb.DropDownStyle == ComboBoxStyle.DropDown)
+                cb.Select(cb.Text.Length, 0); // typing goes on after the first key
             return true;
         }
 
