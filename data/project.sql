@@ -67,7 +67,7 @@ create table stbgset(combolist text,datafield text,mc text,tname text,zhlb text,
 create table stxmsy(gcid integer,glfid text,id integer,id1 integer,idel integer,isfz integer,onlyid text,syid text,tname text);
 create table tblmodelfield(id integer);
 create table tblmodelfieldself(fieldid text,sql text,列表 text,表格名称 text);
-create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 numeric default 0,公式名称 text,参数值 numeric default 0,参数名称 text,参数说明 text,土质类型 text,坑深 numeric default 0,挖土方式 text,操作裕度 numeric default 0,符号 text,组件字段 numeric default 0,边坡系数 numeric default 0);
+create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 text,公式名称 text,参数值 numeric default 0,参数名称 text,参数说明 text,土质类型 text,坑深 numeric default 0,挖土方式 text,操作裕度 numeric default 0,符号 text,组件字段 text,边坡系数 numeric default 0);
 create table tbl土质比例(gcid integer,glid text,id integer,layerid integer,mbid integer,mc text,sl numeric default 0,sortid integer,stid text,tname text,xmid integer,公式 numeric default 0,参数值 numeric default 0,参数名称 text,参数说明 text,组件字段 numeric default 0);
 create table tbl字典表(value text,id integer,key text,mc text);
 create table tbl工程操作裕度(gcid integer,土质 text);
@@ -80,7 +80,7 @@ create table tbl工程综合地形增加系数(gcid integer,id integer,pid integ
 create table tbl工程边坡系数(gcid integer,土质 text,挖土 text);
 create table tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text);
 create table tbl线路类型(id integer,mc text,zyid integer,sortid integer);
-create table tbl组件目录(id integer,xmid integer,gcid integer,pid integer,sortid integer,mc text);
+create table tbl组件目录(id integer,xmid integer,gcid integer,pid integer,sortid integer,mc text,mlmc text,syid text,ico text);
 create table tbl统计类型(field text,id integer,mc text,sql text,sql1 text,syid text,zjmc text);
 create table cost_sd_sf(id integer,mc text,nr text,sortid integer);
 create table cost_sd_tzgs(id integer,code text,mc text,mc1 text);
