@@ -5,7 +5,7 @@ create table cost_hz_fyb(bl text,code text,fl numeric,fl1 numeric,fyid integer,g
 create table cost_hz_gcxx(b1 text,code text,flmc text,gcid integer,id integer,isyc integer,nr text,sortid integer,tname text,type text,xmid integer,mc text,fyid integer,datasource text,zyid integer,mbid integer,nid integer,edit integer);
 create table cost_hz_tjb(nid integer,id integer,xmid integer,pid integer,code text,deh text,mc text,dw text,rgxs numeric default 0,clxs numeric default 0,jxxs numeric default 0,cjxs numeric default 0,sortid integer,edit integer);
 create table cost_tj_bb(bz text,ico text,id integer,jjlb text,mc text,nid integer,note text,nr text,path text,pid integer,sortid integer,tname text,type text,gcid integer,xmid integer);
-create table cost_tj_bbsz(alignment text,b1 text,bmyou text,bmzhong text,bmzuo text,bwyou text,bwzhong text,bwzuo text,code text,imge blob,nr text,xmid integer);
+create table cost_tj_bbsz(alignment text,b1 text,bmyou text,bmzhong text,bmzuo text,bwyou text,bwzhong text,bwzuo text,code text,imge blob,nr text,xmid integer,borderwidth text,iskongh text,istzym text,ishz text,issmdy text);
 create table cost_tj_blcode(id integer,mc text);
 create table cost_tj_cjb(bz text,cd text,cj text,cjid text,cjlb integer,dedj numeric default 0,dw text,gcid integer,ggftype text,iszc text,materid text,mc text,nbdj numeric default 0,nbhs numeric default 0,nbsl text,nid integer,qt text,sc integer,scbh text,scdj numeric default 0,schs numeric default 0,scsl numeric default 0,scxs text,sortid integer,xhgg text,xmid integer,iszdj text,type text,sl numeric default 0,weight numeric default 0,sccj text);
 create table cost_tj_dehlb(bz text,dedj numeric default 0,deh text,dehj numeric default 0,delb integer,dw text,gcid integer,gcl numeric default 0,gs text,id integer,lb text,mc text,pid integer,scdj numeric default 0,schj numeric default 0,schs numeric default 0,schshj numeric default 0,sortid integer,syid text,xmid integer,xz text,zykid text);
@@ -67,7 +67,7 @@ create table stbgset(combolist text,datafield text,mc text,tname text,zhlb text,
 create table stxmsy(gcid integer,glfid text,id integer,id1 integer,idel integer,isfz integer,onlyid text,syid text,tname text);
 create table tblmodelfield(id integer);
 create table tblmodelfieldself(fieldid text,sql text,列表 text,表格名称 text);
-create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 numeric default 0,公式名称 text,参数值 numeric default 0,参数名称 text,参数说明 text,土质类型 text,坑深 numeric default 0,挖土方式 text,操作裕度 numeric default 0,符号 text,组件字段 numeric default 0,边坡系数 numeric default 0);
+create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 text,公式名称 text,参数值 numeric default 0,参数名称 text,参数说明 text,土质类型 text,坑深 numeric default 0,挖土方式 text,操作裕度 numeric default 0,符号 text,组件字段 text,边坡系数 numeric default 0);
 create table tbl土质比例(gcid integer,glid text,id integer,layerid integer,mbid integer,mc text,sl numeric default 0,sortid integer,stid text,tname text,xmid integer,公式 numeric default 0,参数值 numeric default 0,参数名称 text,参数说明 text,组件字段 numeric default 0);
 create table tbl字典表(value text,id integer,key text,mc text);
 create table tbl工程操作裕度(gcid integer,土质 text);
@@ -80,7 +80,7 @@ create table tbl工程综合地形增加系数(gcid integer,id integer,pid integ
 create table tbl工程边坡系数(gcid integer,土质 text,挖土 text);
 create table tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text);
 create table tbl线路类型(id integer,mc text,zyid integer,sortid integer);
-create table tbl组件目录(id integer,xmid integer,gcid integer,pid integer,sortid integer,mc text);
+create table tbl组件目录(id integer,xmid integer,gcid integer,pid integer,sortid integer,mc text,mlmc text,syid text,ico text);
 create table tbl统计类型(field text,id integer,mc text,sql text,sql1 text,syid text,zjmc text);
 create table cost_sd_sf(id integer,mc text,nr text,sortid integer);
 create table cost_sd_tzgs(id integer,code text,mc text,mc1 text);
