@@ -65,6 +65,26 @@ insert into tblmateriallist(id,zykid,code,materid,name,spec1,unit,type,subtype,m
 (5,'1','Z0005','Z0005','接地圆钢','Φ12','t','主材','接地',4300,4300,4300,4300,1000,5),(6,'1','Z0006','Z0006','复合绝缘子','FXBW-110/100','支','主材','绝缘子',350,350,350,350,5,6);
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1,'Cost_zy_cjphb','-1','Cost_zy_cjphb.scsl','0',80,0,1);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
+(300,'tbl工程线路导线Ex','-1','subtype','类别',70,0,1,'|导线|跳线'),
+(301,'tbl工程线路导线Ex','-1','型号','型号',120,0,2,''),
+(302,'tbl工程线路导线Ex','-1','架线方式','架线方式',80,0,3,'|一般架线|张力架线'),
+(303,'tbl工程线路导线Ex','-1','分裂数','分裂数',60,0,4,''),
+(304,'tbl工程线路导线Ex','-1','相数','相数',50,0,5,''),
+(305,'tbl工程线路导线Ex','-1','长度','长度(km)',70,0,6,''),
+(306,'tbl工程线路避雷线','-1','subtype','类别',70,0,1,'|地线|'),
+(307,'tbl工程线路避雷线','-1','型号','型号',120,0,2,''),
+(308,'tbl工程线路避雷线','-1','架线方式','架线方式',80,0,3,'|一般架线|张力架线'),
+(309,'tbl工程线路避雷线','-1','线材类型','线材类型',90,0,4,'|钢绞线|铝包钢绞线'),
+(310,'tbl工程线路避雷线','-1','根数','根数',50,0,5,''),
+(311,'tbl工程线路避雷线','-1','长度','长度(km)',70,0,6,''),
+(312,'tbl工程线路光缆','-1','subtype','类别',70,0,1,'|OPGW|ADSS'),
+(313,'tbl工程线路光缆','-1','型号','型号',120,0,2,''),
+(314,'tbl工程线路光缆','-1','芯数','芯数',50,0,3,''),
+(315,'tbl工程线路光缆','-1','长度','长度(km)',70,0,4,'');
+insert into tbl土质比例(id,mbid,mc,sl,sortid,layerid,glid) values(1,1,'普通土',100,1,1,'1'),(2,1,'坚土',0,2,2,'2'),(3,1,'松砂石',0,3,3,'3'),(4,1,'岩石',0,4,4,'4');
+insert into tblmodeltsfformula(id,mbid,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid) values
+(1,1,'电杆坑','a','坑长(m)',0.8,'长','(a+2*fy)*(b+2*fy)*h',1),(2,1,'电杆坑','b','坑宽(m)',0.8,'宽','(a+2*fy)*(b+2*fy)*h',2),(3,1,'电杆坑','h','坑深(m)',1.9,'坑深','(a+2*fy)*(b+2*fy)*h',3);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'zjf','tjb','建筑工程','1',1,1,1,''),(2,'zjf','tjb','安装工程','2',2,1,1,'');
 insert into cost_tj_kcfzcd(id,编号,复杂程度,因素分类,因素,分值,电力类型,因素名称) values(1,'01','I','地形','平地',1,'1','地形地貌'),(2,'02','I','地质','简单',1,'1','地质条件'),(3,'01','II','地形','丘陵',3,'1','地形地貌'),(4,'02','II','地质','较复杂',3,'1','地质条件');
 insert into cost_tj_kcjj(id,复杂程度分值,收费基价,电力类型,等级,说明) values(1,'2','10000','1','I','110kV单回路'),(2,'6','15000','1','II','110kV单回路');
@@ -75,3 +95,13 @@ insert into cost_zy_dqspeed(rescode,style,speed,sortid) values('CB01','自航',1
 insert into cost_zy_boat(rescode,firstcost,sortid) values('CB01',8000,1),('CB02',5000,2);
 insert into cost_zy_starend(rescode,area,qty,sortid) values('CB01','沿海地区',2,1),('CB02','沿海地区',2,2);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1401,'Cost_zy_DQTable','-1','rescode','编号',60,0,1),(1402,'Cost_zy_DQTable','-1','resname','名称',120,0,2),(1403,'Cost_zy_DQTable','-1','spec','规格',80,0,3),(1404,'Cost_zy_DQTable','-1','dqsbbaseprice','调遣基价',80,0,4);
+insert into tblmaterialcatalog(id,layerid,zykid,name) values(1,'001','3','主要材料'),(2,'001001','3','线路材料');
+update tblmateriallist set zykid='3',category=2;
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(101,'TBLMATERIALCATALOG','-1','name','分类',160,0,1),
+(102,'TBLMATERIALLIST','-2','code','编码',70,0,1),(103,'TBLMATERIALLIST','-2','name','名称',120,0,2),(104,'TBLMATERIALLIST','-2','spec1','规格型号',100,0,3),(105,'TBLMATERIALLIST','-2','unit','单位',50,0,4),
+(106,'TBLMATERIALLIST','-2','type','类别',60,0,5),(107,'TBLMATERIALLIST','-2','subtype','材料类型',80,0,6),(108,'TBLMATERIALLIST','-2','mktprice','市场价',70,0,7),
+(109,'TBLGROUPWARELIST','-1','code','编号',80,0,1),(110,'TBLGROUPWARELIST','-1','name','名称',140,0,2),(111,'TBLGROUPWARELIST','-1','unit','单位',50,0,3),(112,'TBLGROUPWARELIST','-1','amount','数量',60,0,4),(113,'TBLGROUPWARELIST','-1','item','定额库',100,0,5);
+update cost_zy_xmlx set tjid=1;
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(121,'Cost_zy_xmlx','-2','code','序号',60,0,1),(122,'Cost_zy_xmlx','-2','mc','名称',160,0,2),
+(123,'Cost_zy_xmlx','-2','rgxs','人工系数',70,0,3),(124,'Cost_zy_xmlx','-2','clxs','材料系数',70,0,4),(125,'Cost_zy_xmlx','-2','jxxs','机械系数',70,0,5),
+(126,'Cost_tj_fyb','-1','sortid','序号',50,0,1),(127,'Cost_tj_fyb','-1','mc','名称',160,0,2),(128,'Cost_tj_fyb','-1','fl','费率',60,0,3),(129,'Cost_tj_fyb','-1','fl1','费率1',60,0,4);

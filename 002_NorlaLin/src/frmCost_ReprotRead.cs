@@ -51,7 +51,7 @@ namespace NorlaLin
             this.ResumeLayout(false);
         }
         //总报表
-        protected grproLib.GridppReport Report;
+        protected grproLib.GridppReport Report = new grproLib.GridppReportClass();
         private System.ComponentModel.IContainer components;
         private AxgrproLib.AxGRPrintViewer axGRPrintViewer1;
         //报表表名
@@ -117,13 +117,14 @@ namespace NorlaLin
                 }
                 // When neither location holds the file, nothing is shown and the form stays open
                 // with no message; only a missing table row closes it.
-                if (File.Exists(path))
+                //报表设计把模板内容存入 nr：不是文件时按模板内容载入
+                if (File.Exists(path) ? this.Report.LoadFromFile(path) : path2 != "" && path2 == dt.Rows[0]["nr"].ToString() && this.Report.LoadFromVariant(path2))
                 {
                     // Styling must run after LoadFromFile and before the report is handed to the
                     // viewer, or the loaded template and the preview would not carry the settings.
-                    this.Report.LoadFromFile(path);
                     //报表样式设定
                     Stylemz(this.Report);
+                    ReportFetchRecord();
                     this.axGRPrintViewer1.Report = this.Report;
                     this.axGRPrintViewer1.Start();
                 }
@@ -355,8 +356,8 @@ namespace NorlaLin
             GridppReportDemo.Utility.FillRecordToReport(this.Report, dt2);
 
         }
-        private string[] Params;
-        private string[] ParamsValue;
+        private string[] Params = { "@xmid", "@gcid" };
+        private string[] ParamsValue = new string[2];
         private void frmCost_ReprotRead_Load(object sender, EventArgs e)
         {
             //报表对应工程表SQL语句显示

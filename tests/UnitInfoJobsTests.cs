@@ -1,0 +1,297 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1Command;
+using LibComputeTJB;
+using NorlaLin;
+using Xunit;
+
+// 窗体测试共用 CommonRef 等静态量：测试依次运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DLCOST.Tests
+{
+    public class UnitInfoJobsTests
+    {
+        // 在主窗体中打开模板工程的副本的单位工程 1/1，返回其数据库序号
+        private static frmCost_tj OpenUnit(frmCost_Mainform main, out byte slot)
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            main.Show();
+            frmCost_prj prj = main.m_mthOpenPrj(StartTests.Bin + "\\ZYK\\gkgc.crjj", Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crjj"));
+            slot = Convert.ToByte(prj.Tag);
+            prj.openXm(Common.strDBPath[slot], false, 1, 1);
+            prj.Dispose();
+            Application.DoEvents();
+            return (frmCost_tj)main.ActiveMdiChild;
+        }
+
+        private static void Select(Control form, string tabs, string title)
+        {
+            C1DockingTab tab = (C1DockingTab)form.Controls.Find(tabs, true)[0];
+            foreach (C1DockingTabPage page in tab.TabPages)
+                if (page.Text == title || title.Equals(page.Tag))
+                    tab.SelectedTab = page;
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void J19_NotesTabSavesTheNotesWithTheirVariablesReplaced()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Select(tj, "gcxxTabs", "编制说明");
+                Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
+                rtfControl rtf = (rtfControl)tj.Controls.Find("rtfControl", true)[0];
+                ((RichTextBox)rtf.Controls.Find("richTextBox1", true)[0]).Text = "工程：[#gcmc#]";
+                rtf.ReplaceVar();
+                rtf.SaveRtf();
+                Assert.Contains("110kV", Common.m_getsqlblz("select ole from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
+            }
+        }
+
+        [Fact]
+        public void J17_ParameterTabListsTheParametersAndAFieldEditIsStored()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Select(tj, "gcxxTabs", "工程参数");
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)tj.Controls.Find("c1FlexGrid1", true)[0];
+                Assert.Equal(2, grid.Rows.Count - grid.Rows.Fixed);
+                C1.Win.C1Input.C1TextBox tb = (C1.Win.C1Input.C1TextBox)tj.Controls.Find("rgsgs", true)[0];
+                tb.Text = "1.05";
+                typeof(attriControl).GetMethod("ct_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(FindAttri(tb), new object[] { tb, EventArgs.Empty });
+                Assert.Equal("1.05", Common.m_getsqlblz("select nr from cost_tj_gcxx where xmid=1 and gcid=1 and b1='rgsgs'", slot));
+                // 取费相关的工程性质改动后，利润费率随费率库
+                ((C1.Win.C1List.C1Combo)tj.Controls.Find("gcxz", true)[0]).Text = "扩建";
+                Assert.Equal("扩建", Common.m_getsqlblz("select nr from cost_tj_gcxx where xmid=1 and gcid=1 and b1='gcxz'", slot));
+                Assert.Equal("5.5|5.5", Common.m_getsqlblz("select group_concat(fl,'|') from cost_tj_fyb where xmid=1 and gcid=1 and code='lr1'", slot));
+            }
+        }
+
+        [Fact]
+        public void J18_PerTableCoefficientIsStoredAsTheDirectCostRate()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xx");
+                Control attri = FindAttri(tj.Controls.Find("ishw", true)[0]);
+                bool dots = false; // 扩大系数旁的"..."按钮打开本窗
+                foreach (Control c in tj.Controls.Find("ishw", true)[0].Parent.Controls)
+                    dots |= c is C1.Win.C1Input.C1Button && c.Text == "...";
+                Assert.True(dots);
+                frmCost_FybKdxs kdxs = new frmCost_FybKdxs();
+                kdxs.Tag = slot; kdxs.xmid = "1"; kdxs.gcid = "1";
+                kdxs.OnSetKdxs += (SetKdxs)Delegate.CreateDelegate(typeof(SetKdxs), attri, "frmkdxs_OnSetKdxs");
+                kdxs.Show();
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)kdxs.Controls.Find("gridKdxs", true)[0];
+                Assert.Equal(2, grid.Rows.Count - grid.Rows.Fixed);
+                grid.SetData(grid.Rows.Fixed, 2, 1.03);
+                grid.SetData(grid.Rows.Fixed + 1, 2, null); // 空白按1计，不写
+                typeof(frmCost_FybKdxs).GetMethod("btnOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(kdxs, new object[] { null, EventArgs.Empty });
+                Assert.Equal("103|100", Common.m_getsqlblz("select group_concat(fl,'|') from (select fl from cost_tj_fyb where xmid=1 and gcid=1 and code='DEZJF' order by fyid)", slot));
+                // 扩大系数一栏改动时所有取费表一起改
+                ((C1.Win.C1List.C1Combo)tj.Controls.Find("ishw", true)[0]).Text = "102";
+                Assert.Equal("102|102", Common.m_getsqlblz("select group_concat(fl,'|') from (select fl from cost_tj_fyb where xmid=1 and gcid=1 and code='DEZJF' order by fyid)", slot));
+            }
+        }
+
+        // 像表格那样编辑：StartEdit、改值、AfterEdit
+        private static void Edit(Form form, string grid, int row, string col, object value)
+        {
+            C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)form.Controls.Find(grid, true)[0];
+            C1.Win.C1FlexGrid.RowColEventArgs e = new C1.Win.C1FlexGrid.RowColEventArgs(row, g.Cols[col].Index);
+            g.Select(row, e.Col);
+            Call(form, grid + "_StartEdit", g, e);
+            g.SetData(row, e.Col, value);
+            Call(form, grid + "_AfterEdit", g, e);
+        }
+
+        private static void Call(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        [Fact]
+        public void J20_WireRowGoesUnderTheCharacteristicAndFlatGroundTakesTheRest()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Select(3, 1);
+                Call(lf, "insertZm_Click", null, EventArgs.Empty);
+                Assert.Equal("1|导线|一般架线|1", Common.m_getsqlblz("select characterid||'|'||subtype||'|'||架线方式||'|'||线长系数 from tbl工程线路导线ex where xmid=1 and gcid=1", slot));
+                Edit(lf, "dxTable", 3, "丘陵比例", "70");
+                Assert.Equal("10|70", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
+            }
+        }
+
+        [Fact]
+        public void J21_ComponentEnteredInTheProjectIsSavedToTheLibrary()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(4, 1); // 角钢塔
+                Call(lf, "zjCatalog_Click", null, EventArgs.Empty);
+                Call(lf, "insertZj_Click", null, EventArgs.Empty);
+                Edit(lf, "zjData", 3, "组件名称", "ZM1");
+                string zjbh = Common.m_getsqlblz("select 组件编号 from gcl角钢塔 where xmid=1 and gcid=1 and 组件名称='ZM1'", slot);
+                Assert.Equal(36, zjbh.Length);
+                // 保存对话框（确定前）按本工程的库列出组件并记下勾选的
+                frmCost_SaveZj save = new frmCost_SaveZj();
+                save.CataNames = new System.Collections.Generic.List<string> { "角钢塔" };
+                save.xmid = "1"; save.gcid = "1"; save.m_bytDB = slot;
+                save.Show();
+                C1.Win.C1FlexGrid.C1FlexGrid zjml = (C1.Win.C1FlexGrid.C1FlexGrid)save.Controls.Find("zjml", true)[0];
+                zjml.SetCellCheck(1, 0, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                Call(save, "zjml_CellChecked", zjml, new C1.Win.C1FlexGrid.RowColEventArgs(1, 0));
+                Assert.Equal(new[] { zjbh }, save.dicList["角钢塔"]);
+                save.Close();
+                Call(lf, "InsertIntoZjDB", save.dicList["角钢塔"], "角钢塔", slot, (byte)21, 0, save.zykid);
+                Assert.Equal("ZM1", Common.m_getsqlblz("select 组件名称 from gcl角钢塔 where 组件编号='" + zjbh + "'", 21));
+            }
+        }
+
+        [Fact]
+        public void J22_PitFormulaGivesTheEarthworkAndTheSoilMixIsStored()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(5, 1); // 杆塔土方
+                Call(lf, "zjCatalog_Click", null, EventArgs.Empty);
+                Call(lf, "insertZj_Click", null, EventArgs.Empty);
+                foreach (string[] v in new[] { new[] { "基数", "2" }, new[] { "每基坑数", "4" }, new[] { "长", "0.8" }, new[] { "宽", "0.8" }, new[] { "坑深", "1.9" } })
+                    Edit(lf, "zjData", 3, v[0], v[1]);
+                string id = Common.m_getsqlblz("select id from gcl杆塔土方 where xmid=1 and gcid=1", slot);
+                // 土方公式的按钮打开公式计算，确定后写回土方工程量：(0.8×0.8×1.9)×每基4坑×2基
+                frmCost_GsJs gs = new frmCost_GsJs();
+                gs.Tag = slot; gs.GsMc = "电杆坑"; gs.xmid = "1"; gs.gcid = "1"; gs.strID = id; gs.tname = "gcl杆塔土方";
+                gs.ReturnGclValue += (ReturnsGclValue)Delegate.CreateDelegate(typeof(ReturnsGclValue), lf, "GetGcl");
+                gs.Show();
+                Call(gs, "btnOK_Click", null, EventArgs.Empty);
+                Assert.Equal("电杆坑|9.728", Common.m_getsqlblz("select 土方公式||'|'||土方工程量 from gcl杆塔土方 where id=" + id, slot));
+                // 土质比例：合计不超过100的比例存入本坑
+                frmCost_TzBl tz = new frmCost_TzBl();
+                tz.Tag = slot; tz.xmid = "1"; tz.gcid = "1"; tz.strID = id; tz.tname = "gcl杆塔土方";
+                string back = null;
+                tz.ReturnTzblValue += v => back = v;
+                tz.Show();
+                C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)tz.Controls.Find("gridList", true)[0];
+                g.SetData(3, g.Cols["sl"].Index, "70");
+                g.SetData(4, g.Cols["sl"].Index, "30");
+                Call(tz, "btnOK_Click", null, EventArgs.Empty);
+                Assert.Equal("普通土:70,坚土:30", back);
+                Assert.Equal("30", Common.m_getsqlblz("select sl from tbl土质比例 where stid=" + id + " and mc='坚土'", slot));
+            }
+        }
+
+        // 回答操作中弹出的提示框，返回提示文字
+        private static string Answer(Action act, DialogResult reply)
+        {
+            string text = null;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name == "frmMessageBox")
+                    {
+                        text = f.Controls.Find("label1", true)[0].Text;
+                        f.DialogResult = reply;
+                        t.Stop();
+                        return;
+                    }
+            };
+            t.Start();
+            act();
+            t.Dispose();
+            return text;
+        }
+
+        [Fact]
+        public void J20_TerrainSharesOver100AndDetailsWithoutACharacteristicAreRefused()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = OpenUnit(main, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                Assert.Equal("提示!比例不能超过100%,超出[10%]", Answer(() => Edit(lf, "dxTable", 3, "丘陵比例", "90"), DialogResult.OK));
+                Assert.Equal("60|20", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Row = 0;
+                Assert.Equal("请先添加特征", Answer(() => Call(lf, "insertZm_Click", null, EventArgs.Empty), DialogResult.OK));
+                Assert.Equal("0", Common.m_getsqlblz("select count(*) from tbl工程线路导线ex", slot));
+            }
+        }
+
+        [Fact]
+        public void J22_SoilMixOver100IsRefused()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                OpenUnit(main, out slot);
+                frmCost_TzBl tz = new frmCost_TzBl();
+                tz.Tag = slot; tz.xmid = "1"; tz.gcid = "1"; tz.strID = "1"; tz.tname = "gcl杆塔土方";
+                tz.Show();
+                Assert.Equal("设置土质比例已超过100%请重新设置！", Answer(() => Edit(tz, "gridList", 4, "sl", "30"), DialogResult.OK));
+                C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)tz.Controls.Find("gridList", true)[0];
+                Assert.Equal("0", g.GetData(4, g.Cols["sl"].Index).ToString());
+                tz.Close();
+            }
+        }
+
+        private static Control FindAttri(Control c)
+        {
+            while (!(c is attriControl))
+                c = c.Parent;
+            return c;
+        }
+
+        [Fact]
+        public void J23_InterfaceFileAddsADesignStageAndAsksBeforeOverwritingIt()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                OpenUnit(main, out slot);
+                string file = Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crhh");
+                File.WriteAllText(file, "<projects jsmc=\"示例输电线路项目\" sjjd=\"1-初设\" jsxz=\"初设\" gcmc=\"示例10kV线路\"><project><GT><DG><DG102>平地</DG102>"
+                    + "<DG104>杆1</DG104><DG103>普通土</DG103><DG106>电杆坑</DG106><DG108>0.8</DG108><DG109>0.8</DG109><DG107>1.9</DG107><JS>1</JS></DG></GT></project></projects>");
+                Type type = typeof(frmCost_tj).Assembly.GetType("NorlaLin.ImportZjXml");
+                Action import = () =>
+                {
+                    object o = Activator.CreateInstance(type, true);
+                    type.GetField("m_bytDbIndex").SetValue(o, slot);
+                    type.GetMethod("GetXmlData").Invoke(o, new object[] { file, 1 });
+                };
+                import();
+                Assert.Equal("示例10kV线路", Common.m_getsqlblz("select gcmc from cost_tj_xmb where xmid=1 and gcid=2", slot));
+                Assert.Equal("杆1|普通土:100|1.216", Common.m_getsqlblz("select 组件名称||'|'||土质类型||'|'||土方工程量 from gcl杆塔土方 where gcid=2", slot));
+                Assert.Equal("工程《示例输电线路项目》设计阶段《初设》位置上已经存在，是否覆盖？", Answer(import, DialogResult.OK));
+                File.Delete(file);
+                Assert.Equal("1|1", Common.m_getsqlblz("select (select count(*) from cost_tj_xmb where jjlb='初设')||'|'||(select count(*) from gcl杆塔土方 where gcid=2)", slot));
+            }
+        }
+    }
+}
