@@ -15,7 +15,7 @@ insert into cost_fl_flset(mbid,tname,zhlb,strcz) values(1,'lr1','-1','xmlx=''@gc
 insert into cost_fl_flbtm(code,mbid,mc) values('lr1',1,'利润');
 insert into cost_fl_flxx(mbid,code,xmlx,qflb,rate) values(1,'lr1','新建','','5'),(1,'lr1','扩建','','5.5'),(1,'lr1','改造','','6');
 insert into cost_fl_flbtm(code,mbid,mc) values('csf1',1,'措施费'),('jjf1',1,'间接费'),('sj1',1,'税金');
-insert into cost_fl_flset(mbid,tname,zhlb,strcz,code) values(1,'csf1','-1','',''),(1,'jjf1','-1','',''),(1,'sj1','-1','','');
+insert into cost_fl_flset(mbid,tname,zhlb,strcz) values(1,'csf1','-1',''),(1,'jjf1','-1',''),(1,'sj1','-1','');
 insert into cost_fl_flxx(id,mbid,code,xmlx,qflb,rate,defaultrate) values(1,1,'csf1','建筑工程','措施费','12',12),(2,1,'csf1','安装工程','措施费','20',20),(3,1,'jjf1','建筑工程','间接费','25',25),(4,1,'jjf1','安装工程','间接费','45',45),
 (7,1,'sj1','一般计税','税金','9',9),(8,1,'sj1','简易计税','税金','3',3);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1401,'Cost_fl_flbtm','-1','code','代码',60,0,1),(1402,'Cost_fl_flbtm','-1','mc','费用名称',120,0,2),

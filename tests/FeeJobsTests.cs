@@ -1,0 +1,312 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1Command;
+using C1.Win.C1FlexGrid;
+using LibComputeTJB;
+using NorlaLin;
+using Xunit;
+
+namespace DLCOST.Tests
+{
+    /// <summary>
+    /// 费用与汇总表（J34-J43）：单位工程窗打开模板工程的副本，按功能区/右键菜单的方式创建窗体并调用其处理方法
+    /// </summary>
+    public class FeeJobsTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        const string NormItem = "insert into cost_tj_tjb(id,nid,pid,xmid,gcid,tjid,delb,lb,code,deh,mc,dw,gcl,factor,sortid,isdy,islocked,usefl1) values(100,100,2,1,1,2,5,'定额','1.1.1','X1','测试定额','基',1,1,1,1,0,'0')";
+        const string NormRes = "insert into cost_tj_hlb(id,tjbid,xmid,gcid,cjid,mc,cjlb,sl,xs,dedj,scdj,nbdj,iszdj) values(100,100,1,1,'R1','人工',1,1,1,100,100,100,0),(101,100,1,1,'C1','材料',2,1,1,50,50,50,0),(102,100,1,1,'J1','机械',3,1,1,30,30,30,0)";
+
+        static object Get(object o, string f) { return o.GetType().GetField(f, Any).GetValue(o); }
+        static object Call(object o, string m, params object[] a) { return o.GetType().GetMethod(m, Any).Invoke(o, a.Length == 0 ? new object[] { null, EventArgs.Empty } : a); }
+        static string Sql(byte slot, string sql) { return Common.m_getsqlblz(sql, slot); }
+        static string Hzb(byte slot, int nid) { return Sql(slot, "select je from cost_tj_hzb where gcid=1 and nid=" + nid); }
+
+        // 主窗体打开模板工程副本的单位工程（xmid 1, gcid 1），选中 tab 页；pre 为打开前写入工程的行
+        static frmCost_tj Open(frmCost_Mainform main, string tab, out byte slot, params string[] pre)
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            main.Show();
+            frmCost_prj prj = main.m_mthOpenPrj(Bin("模板文件", "输电线路工程.crjj"), Path.Combine(Path.GetTempPath(), "dlcost-j14-" + Guid.NewGuid().ToString("N") + ".crjj"));
+            slot = Convert.ToByte(prj.Tag);
+            foreach (string s in pre) Common.m_lngEditDataBySQL(slot, s);
+            prj.openXm(Common.strDBPath[slot], false, 1, 1);
+            prj.Dispose();
+            frmCost_tj tj = (frmCost_tj)main.ActiveMdiChild;
+            C1DockingTab tabs = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+            foreach (C1DockingTabPage page in tabs.TabPages)
+                if (tab.Equals(page.Tag)) tabs.SelectedTab = page;
+            Application.DoEvents();
+            return tj;
+        }
+
+        static string Bin(params string[] p) { return Path.Combine(StartTests.Bin, Path.Combine(p)); }
+
+        // 工具窗确定后主窗体的刷新：单位工程窗标记全部重算并重算当前页
+        static void Refresh(frmCost_tj tj) { typeof(frmCost_Mainform).GetMethod("m_mthRefresh", Any).Invoke(null, new object[] { tj }); }
+
+        static T Page<T>(frmCost_tj tj) where T : Control
+        {
+            C1DockingTab tabs = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+            return (T)tabs.SelectedTab.Controls[0];
+        }
+
+        [Fact]
+        public void J34FeeBaseDialogComputesTheNormItemsFeesIntoTheSummary()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = Open(main, "zzj", out slot, NormItem, NormRes);
+                using (frmCost_tj_fybjs fyjs = new frmCost_tj_fybjs { bytDB = slot, Tag = tj, xmid = 1, gcid = 1 })
+                {
+                    fyjs.Show();
+                    Call(fyjs, "btn_all_Click");
+                    Call(fyjs, "btn_ok_Click");
+                }
+                Assert.Equal("1", Sql(slot, "select fyid from cost_tj_tjb where id=100"));
+                // 直接工程费 180，措施费 100×12%，间接费 100×25%，利润 (180+12+25)×5%，税金 (…)×9%
+                Assert.Equal("248.36", Sql(slot, "select je from cost_tj_fyb where fyid=1 and code='hj1'"));
+                Assert.Equal("248.36", Hzb(slot, 2));
+                Assert.Equal("255.81", Hzb(slot, 6));
+            }
+        }
+
+        [Fact]
+        public void J34RatePickerWritesTheChosenRateAndRefusesAnotherCategory()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = Open(main, "zzj", out slot);
+                bool refreshed = false;
+                using (frmCost_tj_fybfl fl = new frmCost_tj_fybfl { Tag = slot, m_bytDbIndex = 13, xmid = "1", gcid = "1", MC = "csf1", MC1 = "csf1", MC2 = "措施费", LbMc = "12", nid = 2 })
+                {
+                    fl.reflash = delegate { refreshed = true; };
+                    fl.Show();
+                    C1FlexGrid rates = (C1FlexGrid)Get(fl, "c1FlexGrid2");
+                    Assert.Equal(new[] { "12", "20" }, new[] { rates[3, "Rate"].ToString(), rates[4, "Rate"].ToString() });
+                    rates.Select(4, 1);
+                    Call(fl, "c1FlexGrid2_DoubleClick");
+                }
+                Assert.True(refreshed);
+                Assert.Equal("20", Sql(slot, "select fl from cost_tj_fyb where id=2"));
+            }
+        }
+
+        [Fact]
+        public void J35EditingTheSummaryRecomputesItsRowsAndAddsRows()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_hzb hzb = Page<frmCost_hzb>(tj);
+                C1FlexGrid edit = hzb.c1FlexGrid2;
+                edit.Select(3 + 3, edit.Cols["qfjs"].Index);
+                Call(hzb, "m_mthEditHzb", edit, "1000");
+                Assert.Equal("1000", Sql(slot, "select qfjs from cost_tj_hzb where nid=4"));
+                // 基本预备费 3% × (f1..f4)，静态投资 f1..f5
+                Assert.Equal(new[] { "1000", "30", "1030" }, new[] { Hzb(slot, 4), Hzb(slot, 5), Hzb(slot, 6) });
+                Assert.Equal("1030", hzb.c1FlexGrid1[3 + 5, "je"].ToString());
+                Call(hzb, "tsmiAddRow_Click");
+                Assert.Equal("10", Sql(slot, "select count(*) from cost_tj_hzb where gcid=1"));
+            }
+        }
+
+        [Fact]
+        public void J36ASavedSummaryTemplateLoadsBackWithRowKeys()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                Open(main, "hzb", out slot);
+                string file = Path.Combine(Path.GetTempPath(), "dlcost-j14-" + Guid.NewGuid().ToString("N") + ".hzwj");
+                MethodInfo save = typeof(Common).GetMethod("SaveRowsToFile", Any), load = typeof(Common).GetMethod("LoadRowsFromFile", Any);
+                Assert.True((bool)save.Invoke(null, new object[] { slot, file, "xmid = 1 and gcid = 1", "cost_tj_hzb" }));
+                Common.m_lngEditDataBySQL(slot, "delete from cost_tj_hzb where gcid=1 and nid>4");
+                // 另存/加载汇总表按钮传入的参数
+                Assert.True((bool)load.Invoke(null, new object[] { slot, file, " xmid = 1 and gcid = 1", "cost_tj_hzb", "xmid =1|gcid =1", "id" }));
+                Assert.Equal("9", Sql(slot, "select count(nid) from cost_tj_hzb where gcid=1"));
+                Assert.Equal("工程静态投资", Sql(slot, "select mc from cost_tj_hzb where gcid=1 and code='jttz'"));
+            }
+        }
+
+        [Fact]
+        public void J37AnAttachmentIsStoredOnTheRowAndWrittenBack()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_hzb hzb = Page<frmCost_hzb>(tj);
+                string src = Path.Combine(Path.GetTempPath(), "dlcost-j14-att.txt"), dir = Path.Combine(Path.GetTempPath(), "dlcost-j14-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+                File.WriteAllText(src, "附件内容");
+                Directory.CreateDirectory(dir);
+                hzb.c1FlexGrid1.Select(3 + 1, 1);
+                Call(hzb, "GetFileInfo", src);
+                Call(hzb, "InsertFileData", Common.strDBPath[slot], src, false);
+                Assert.Equal("dlcost-j14-att.txt", Sql(slot, "select title from cost_tj_doc where id=2 and nrlb=5"));
+                Call(hzb, "SaveFile", dir);
+                Assert.Equal("附件内容", File.ReadAllText(dir + "dlcost-j14-att.txt"));
+            }
+        }
+
+        [Fact]
+        public void J38LoanInterestFromTheDialogReachesTheSummary()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = Open(main, "hzb", out slot);
+                Assert.Equal("是", Sql(slot, "select nr from cost_tj_set where code='islrjs'"));
+                frmCost_hzb hzb = Page<frmCost_hzb>(tj);
+                using (frmCost_JsRate rate = new frmCost_JsRate { Tag = slot, xmid = "1", gcid = "1" })
+                {
+                    rate.ReturnFyb1 += delegate { hzb.GetType().GetMethod("m_mthRefresh1", Any).Invoke(hzb, null); };
+                    rate.Show();
+                    ((Control)Get(rate, "txt_dknx")).Text = "2";
+                    ((Control)Get(rate, "txt_nll")).Text = "6";
+                    ((Control)Get(rate, "txt_dkje")).Text = "1000";
+                    ((Control)Get(rate, "txt_dkbl")).Text = "100";
+                    C1FlexGrid years = (C1FlexGrid)Get(rate, "c1FlexGrid1");
+                    Assert.Equal(5, years.Rows.Count);
+                    years.SetData(3, years.Cols["DKbl"].Index, "50");
+                    years.SetData(4, years.Cols["DKbl"].Index, "50");
+                    Call(rate, "btn_ok_Click");
+                }
+                Assert.Equal("60.9", Sql(slot, "select nr from cost_tj_gcbl where code='jsdklx'"));
+                Assert.Equal("60.9", Hzb(slot, 7));
+                Assert.Equal("60.9", hzb.c1FlexGrid1[3 + 6, "je"].ToString());
+            }
+        }
+
+        [Fact]
+        public void J39PriceDifferenceReserveReachesTheSummary()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_hzb hzb = Page<frmCost_hzb>(tj);
+                using (frmCost_JcJs jc = new frmCost_JcJs { Tag = slot, xmid = "1", gcid = "1" })
+                {
+                    jc.ReturnFyb += delegate { hzb.GetType().GetMethod("m_mthRefresh1", Any).Invoke(hzb, null); };
+                    jc.Show();
+                    ((Control)Get(jc, "txt_jttz")).Text = "1000";
+                    ((Control)Get(jc, "txt_zjzs")).Text = "5";
+                    ((Control)Get(jc, "txt_jsgq")).Text = "2";
+                    C1FlexGrid years = (C1FlexGrid)Get(jc, "c1FlexGrid1");
+                    years.SetData(1, 1, "50");
+                    years.SetData(2, 1, "50");
+                    Call(jc, "btn_ok_Click");
+                }
+                // 500×(1.05-1) + 500×(1.05²-1)
+                Assert.Equal("76.25", Sql(slot, "select nr from cost_tj_gcbl where code='jcybf'"));
+                Assert.Equal("76.25", Hzb(slot, 8));
+            }
+        }
+
+        [Fact]
+        public void J40ALumpSumDesignFeeIsStoredAndReachesTheSummary()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = Open(main, "hzb", out slot);
+                using (frmCost_DesignFee sjf = new frmCost_DesignFee { Tag = slot, xmid = "1", gcid = "1", ctb = new ComputeTJB() })
+                {
+                    sjf.OnReturnComputeDesignFee += delegate { Refresh(tj); };
+                    sjf.Show();
+                    Assert.False(((Control)Get(sjf, "pwPanel")).Visible);
+                    Assert.True(((RadioButton)Get(sjf, "rbByHand")).Checked);
+                    ((Control)Get(sjf, "txtybfy")).Text = "5000";
+                    Call(sjf, "btnOK_Click");
+                }
+                Assert.Equal("5000", Sql(slot, "select nr from cost_tj_gcbl where code='sjf'"));
+                Assert.Equal(new[] { "5000", "150", "5150" }, new[] { Hzb(slot, 4), Hzb(slot, 5), Hzb(slot, 6) });
+            }
+        }
+
+        [Fact]
+        public void J41SurveyFeeByComplexityAndAsLumpSum()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = Open(main, "hzb", out slot);
+                using (frmCost_KcFee kc = new frmCost_KcFee { Tag = slot, xmid = "1", gcid = "1" })
+                {
+                    kc.OnReturnComputeKcFee += delegate { Refresh(tj); };
+                    kc.Show();
+                    Assert.Equal("2", ((C1FlexGrid)Get(kc, "gridfzcd"))[5, 4].ToString());
+                    ((RadioButton)Get(kc, "rdocd2")).Checked = true;
+                    // 基价 10000 × (初设 5 + 施工图 5)，加作业准备费 15%
+                    Assert.Equal("115000", ((Control)Get(kc, "txt_hj1")).Text);
+                    ((RadioButton)Get(kc, "rdocd1")).Checked = true;
+                    ((Control)Get(kc, "txtybfy")).Text = "3000";
+                    Call(kc, "btnOK_Click");
+                }
+                Assert.Equal("3000", Sql(slot, "select nr from cost_tj_gcbl where code='kcf'"));
+                Assert.Equal("方法一", Sql(slot, "select 名称 from cost_tj_kclx where type='选择方法'"));
+                Assert.Equal("3000", Hzb(slot, 4));
+            }
+        }
+
+        [Fact]
+        public void J42AVesselAddsItsDispatchRecordAndTotal()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                Open(main, "hzb", out slot);
+                using (frmCost_DQF dqf = new frmCost_DQF { Tag = slot, xmid = "1", gcid = "1" })
+                {
+                    dqf.Show();
+                    ((C1FlexGrid)Get(dqf, "c1FlexGrid2")).Select(3, 1);
+                    Call(dqf, "c1FlexGrid2_DoubleClick");
+                    // 100 海里 / 10 节 / 8 = 1.25 台班；(5000×1.25 + 3000×2 始末) × 2 艘次
+                    Assert.Equal("1.25", Sql(slot, "select zs from cost_tj_sjjs where cjid='CB01'"));
+                    Assert.Equal("24500", ((Control)Get(dqf, "txtTotal")).Text);
+                }
+            }
+        }
+
+        [Fact]
+        public void J43PriceAdjustmentScalesTheMarketPricesOfOneCategory()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                Open(main, "hzb", out slot, "insert into cost_tj_cjb(nid,xmid,gcid,cjid,mc,cjlb,dedj,scdj) values(100,1,1,'R1','人工',1,100,100),(101,1,1,'C1','材料',2,50,50)", NormRes);
+                using (frmCost_Adjust adj = new frmCost_Adjust { Tag = slot, xmid = "1", gcid = "1" })
+                {
+                    adj.Show();
+                    ((ComboBox)Get(adj, "cboLb")).SelectedIndex = 1;
+                    ((Control)Get(adj, "txt_xs")).Text = "1.1";
+                    Call(adj, "btnApply_Click");
+                    Call(adj, "btnOK_Click");
+                }
+                Assert.Equal(new[] { "110", "50", "110" }, new[] { Sql(slot, "select scdj from cost_tj_cjb where cjid='R1'"), Sql(slot, "select scdj from cost_tj_cjb where cjid='C1'"), Sql(slot, "select scdj from cost_tj_hlb where id=100") });
+            }
+        }
+
+        [Fact]
+        public void SummaryFormulasAddProjectVariablesAsNumbers()
+        {
+            using (TestDb file = new TestDb(
+                "create table cost_tj_gcbl (xmid int, gcid int, code text, nr text, sortid int)",
+                "insert into cost_tj_gcbl values (1,1,'qtfy','0',1),(1,1,'kcf','300',2)"))
+            {
+                Common.strDBPath[33] = file.Path;
+                Calc calc = new Calc();
+                calc.m_mthGetGcbl(new[] { "1" }, "1", 33);
+                calc.bl_edit("f5", "7.45");
+                Assert.Equal("307.45", calc.GetJsblz("qtfy+kcf+f5"));
+                Assert.Equal("607.45", calc.GetJsblz("f5+kcf*2"));
+            }
+        }
+    }
+}
