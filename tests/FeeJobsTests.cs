@@ -275,21 +275,34 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J43PriceAdjustmentScalesTheMarketPricesOfOneCategory()
+        public void J43MarketPriceFactorAndPriceAdjustmentScaleOneCategory()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
                 Open(main, "hzb", out slot, "insert into cost_tj_cjb(nid,xmid,gcid,cjid,mc,cjlb,dedj,scdj) values(100,1,1,'R1','人工',1,100,100),(101,1,1,'C1','材料',2,50,50)", NormRes);
+                using (frmCost_ScXs scxs = new frmCost_ScXs { Tag = slot, xmid = "1", gcid = "1" })
+                {
+                    scxs.Show();
+                    ((RadioButton)Get(scxs, "rdo_rg")).Checked = true;
+                    ((Control)Get(scxs, "txt_xs")).Text = "1.1";
+                    // 确认框"是否对所有工料机的市场价格进行调整？"答"是"
+                    Timer yes = new Timer { Interval = 50 };
+                    yes.Tick += delegate { foreach (Form f in Application.OpenForms) if (f.GetType().Name.Contains("MessageBox")) { yes.Stop(); f.DialogResult = DialogResult.Yes; return; } };
+                    yes.Start();
+                    Call(scxs, "btn_ok_Click");
+                    yes.Stop();
+                }
+                Assert.Equal(new[] { "110", "50", "110" }, new[] { Sql(slot, "select scdj from cost_tj_cjb where cjid='R1'"), Sql(slot, "select scdj from cost_tj_cjb where cjid='C1'"), Sql(slot, "select scdj from cost_tj_hlb where id=100") });
                 using (frmCost_Adjust adj = new frmCost_Adjust { Tag = slot, xmid = "1", gcid = "1" })
                 {
                     adj.Show();
-                    ((ComboBox)Get(adj, "cboLb")).SelectedIndex = 1;
-                    ((Control)Get(adj, "txt_xs")).Text = "1.1";
+                    ((ComboBox)Get(adj, "cboLb")).SelectedIndex = 2;
+                    ((Control)Get(adj, "txt_xs")).Text = "1.2";
                     Call(adj, "btnApply_Click");
                     Call(adj, "btnOK_Click");
                 }
-                Assert.Equal(new[] { "110", "50", "110" }, new[] { Sql(slot, "select scdj from cost_tj_cjb where cjid='R1'"), Sql(slot, "select scdj from cost_tj_cjb where cjid='C1'"), Sql(slot, "select scdj from cost_tj_hlb where id=100") });
+                Assert.Equal(new[] { "110", "60" }, new[] { Sql(slot, "select scdj from cost_tj_cjb where cjid='R1'"), Sql(slot, "select scdj from cost_tj_cjb where cjid='C1'") });
             }
         }
 
