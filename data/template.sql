@@ -329,8 +329,8 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) valu
 (365,'gcl组件含量表','-1','unit','单位',50,0,4,''),
 (366,'gcl组件含量表','-1','sl','数量',60,0,5,''),
 (367,'gcl组件含量表','-1','weight','单重',60,0,6,''),
-(368,'gcl组件含量表','-1','statType','统计类型',90,0,7,''),
-(369,'gcl组件含量表','-1','subtype','子类型',80,0,8,'');
+(368,'gcl组件含量表','-1','statType','统计类型',90,0,7,'|'),
+(369,'gcl组件含量表','-1','subtype','子类型',80,0,8,'|');
 insert into tbl组件目录(id,xmid,gcid,pid,sortid,mc,mlmc,syid,ico) values(1,1,1,0,1,'杆塔','杆塔','','0'),(2,1,1,1,2,'角钢塔','角钢塔','1','0'),(3,1,1,0,3,'杆塔土方','杆塔土方','2','0');
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (380,'tblModelTsfFormula','-1','参数名称','参数',60,0,1,''),(381,'tblModelTsfFormula','-1','参数说明','说明',120,0,2,''),

@@ -153,6 +153,11 @@ namespace DLCOST.Tests
                 Edit(lf, "zjData", 3, "组件名称", "ZM1");
                 string zjbh = Common.m_getsqlblz("select 组件编号 from gcl角钢塔 where xmid=1 and gcid=1 and 组件名称='ZM1'", slot);
                 Assert.Equal(36, zjbh.Length);
+                // 添加装材：选材窗（主材库页）交回的材料成为组件的含量行
+                frmSelect fs = (frmSelect)lf.GetType().GetField("fs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lf);
+                fs.m_intQueryType = 4;
+                Call(lf, "fs_ReturnValue", new string[,] { { "Z0001", "角钢塔材", "Q345", "t", "塔材", "主材", "6500", "6500", "6500", "1000", "", "", "", "Z0001" } }, 4);
+                Assert.Equal("角钢塔材|t|6500", Common.m_getsqlblz("select name||'|'||unit||'|'||mktprice from gcl组件含量表 where zjid='" + zjbh + "'", slot));
                 // 保存对话框（确定前）按本工程的库列出组件并记下勾选的
                 frmCost_SaveZj save = new frmCost_SaveZj();
                 save.CataNames = new System.Collections.Generic.List<string> { "角钢塔" };
