@@ -135,6 +135,9 @@ namespace DLCOST.Tests
                 Assert.Equal("1|导线|一般架线|1", Common.m_getsqlblz("select characterid||'|'||subtype||'|'||架线方式||'|'||线长系数 from tbl工程线路导线ex where xmid=1 and gcid=1", slot));
                 Edit(lf, "dxTable", 3, "丘陵比例", "70");
                 Assert.Equal("10|70", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
+                // 土方比例：普通土取其余的比例
+                Edit(lf, "tfTable", 4, "sl", "30");
+                Assert.Equal("普通土70,坚土30", Common.m_getsqlblz("select group_concat(mc||sl,',') from (select mc,sl from tbl土质比例 where xmid=1 and gcid=1 and stid='' and sl>0 order by sortid)", slot));
             }
         }
 
