@@ -135,6 +135,9 @@ namespace DLCOST.Tests
                 Assert.Equal("1|导线|一般架线|1", Common.m_getsqlblz("select characterid||'|'||subtype||'|'||架线方式||'|'||线长系数 from tbl工程线路导线ex where xmid=1 and gcid=1", slot));
                 Edit(lf, "dxTable", 3, "丘陵比例", "70");
                 Assert.Equal("10|70", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
+                // 土方比例：普通土取其余的比例
+                Edit(lf, "tfTable", 4, "sl", "30");
+                Assert.Equal("普通土70,坚土30", Common.m_getsqlblz("select group_concat(mc||sl,',') from (select mc,sl from tbl土质比例 where xmid=1 and gcid=1 and stid='' and sl>0 order by sortid)", slot));
             }
         }
 
@@ -153,6 +156,11 @@ namespace DLCOST.Tests
                 Edit(lf, "zjData", 3, "组件名称", "ZM1");
                 string zjbh = Common.m_getsqlblz("select 组件编号 from gcl角钢塔 where xmid=1 and gcid=1 and 组件名称='ZM1'", slot);
                 Assert.Equal(36, zjbh.Length);
+                // 添加装材：选材窗（主材库页）交回的材料成为组件的含量行
+                frmSelect fs = (frmSelect)lf.GetType().GetField("fs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lf);
+                fs.m_intQueryType = 4;
+                Call(lf, "fs_ReturnValue", new string[,] { { "Z0001", "角钢塔材", "Q345", "t", "塔材", "主材", "6500", "6500", "6500", "1000", "", "", "", "Z0001" } }, 4);
+                Assert.Equal("角钢塔材|t|6500", Common.m_getsqlblz("select name||'|'||unit||'|'||mktprice from gcl组件含量表 where zjid='" + zjbh + "'", slot));
                 // 保存对话框（确定前）按本工程的库列出组件并记下勾选的
                 frmCost_SaveZj save = new frmCost_SaveZj();
                 save.CataNames = new System.Collections.Generic.List<string> { "角钢塔" };
