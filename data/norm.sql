@@ -7,7 +7,7 @@ create table cost_tj_sjdj(名称 text,电力类型 text);
 create table cost_zy_bcpspecoption(bcptype text,sno text,specname text,specoption text);
 create table cost_zy_bcpspecstr(bcpcode text,bcptype text,spec text);
 create table cost_zy_bcptype(sno text);
-create table cost_zy_boat(sortid integer);
+create table cost_zy_boat(rescode text,firstcost numeric default 0,sortid integer);
 create table cost_zy_cjb(bz text,cj text,cjid text,cjlb integer,dedj numeric default 0,dw text,iszdj text,jslb text,materialid text,mc text,mcjx text,nbdj numeric default 0,nbhs numeric default 0,nbsl text,sc integer,scbh text,sccj text,scdj numeric default 0,schs numeric default 0,scsl numeric default 0,scxs text,sl numeric default 0,sortid integer,syid text,xhgg text,xs numeric default 0,zykid text,id integer,flmc text,ggftype text,iszc text);
 create table cost_zy_cjphb(cjid text,phid text,sl numeric default 0,sortid integer,zykid text,id integer);
 create table cost_zy_cjsyb(nid integer,pid integer,sybid text,id integer,syid text,mc text,layer text,nodeid text,sortid integer,zykid text);
@@ -18,11 +18,11 @@ create table cost_zy_decjb(cjid text,cjlb integer,deh text,id integer,nid intege
 create table cost_zy_depag(fz text,kwnr text,nr text,nrid text,zmid text,zykid text);
 create table cost_zy_desyb(id integer,nid integer,pid integer,syid text,mc text,layer text,nodeid text,sortid integer,zykid text,note text);
 create table cost_zy_dqspeed(rescode text,sortid integer,speed text,style text);
-create table cost_zy_dqtable(sortid integer);
+create table cost_zy_dqtable(rescode text,resname text,spec text,spell text,rgqtypersb numeric default 0,rlqtypersb numeric default 0,dqsbbaseprice numeric default 0,tzsbbaseprice numeric default 0,rlqtypertzsb numeric default 0,dqtypertzsb numeric default 0,sortid integer);
 create table cost_zy_hsde(人工系数 numeric default 0,基价系数 numeric default 0,机械系数 numeric default 0,材料系数 numeric default 0,表格名称 text);
 create table cost_zy_hsxx(fzh text,hslb text,hsnr text,tsxx numeric default 0,type text,zmid text,zykid text,id integer);
 create table cost_zy_hsxxmc(id integer,jx text,nr text);
-create table cost_zy_starend(sortid integer);
+create table cost_zy_starend(rescode text,area text,qty numeric default 0,sortid integer);
 create table cost_zy_xmlx(code text,deh text,dw text,id integer,isyc integer,mc text,pid integer,sortid integer,xmid integer,rgxs numeric default 0,cjxs numeric default 0,clxs numeric default 0,jxxs numeric default 0,tjid integer);
 create table tblgroupwarelist(amount numeric default 0,"check" text,code text,groupwareid text,id integer,item text,name text,parentid text,restype text,sortid integer,type text,unit text,zykid text,resbookinfo text);
 create table tblmaterialcatalog(id integer,layerid text,zykid text,name text);
@@ -33,7 +33,7 @@ create table cost_tj_settab(bz text,ico text,id integer,isyc integer,jssortid in
 create table cost_tj_settjb(bz text,ico text,id integer,isyc integer,mbid integer,sortid integer,title text,tname text,pname text);
 create table auto(id integer,item text,mbid integer,zykid text,修改 numeric,判断16 text,判断18 text,判断19 text,判断20 text,土质 text,定额号1 text,工程量 text,工程量1 text,工程量2 text,类别 text,统计类型 text,范围 text,表格名称 text);
 create table auto_sql(characterid integer,id integer,item text,lb text,mbid integer,sql text,subtype text,一般山地比例 numeric,丘陵比例 numeric,关联表格 text,制造长度 text,单重 text,回路 text,土质 text,土质类型 text,型号 text,定额号1 text,峻岭比例 numeric,工程量 text,工程量1 text,工程量2 text,平地比例 numeric,换算关联 text,是否带电 text,最大相数 text,河网比例 numeric,泥沼比例 numeric,统计类型 text,表格名称 text,预算价 text,高山大岭比例 numeric);
-create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 numeric,公式名称 text,参数值 numeric,参数名称 text,参数说明 text,土质类型 text,坑深 numeric,挖土方式 text,操作裕度 numeric,符号 text,组件字段 numeric,边坡系数 numeric);
+create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 text,公式名称 text,参数值 numeric,参数名称 text,参数说明 text,土质类型 text,坑深 numeric,挖土方式 text,操作裕度 numeric,符号 text,组件字段 text,边坡系数 numeric);
 create table tbl土质比例(gcid integer,glid text,id integer,layerid integer,mbid integer,mc text,sl numeric,sortid integer,stid text,tname text,xmid integer,公式 numeric,参数值 numeric,参数名称 text,参数说明 text,组件字段 numeric);
 create table tbl统计类型(field text,id integer,mc text,sql text,sql1 text,syid text,zjmc text);
 create table cost_tj_kcfzcd(gcid integer,id integer,xmid integer,分值 numeric,因素 text,因素分类 text,因素名称 text,复杂程度 text,电力类型 text,编号 text);
@@ -49,3 +49,5 @@ create table tbl工程线路避雷线(characterid integer,gcid integer,id intege
 create table tbl工程线路光缆(characterid integer,gcid integer,id integer,pid integer,sortid integer,xmid integer,全程测量 text,单盘测量 text,单重 text,型号 text,截面积 text,架线方式 text,根数 text,芯数 text,长度 text,防震锤个数 text,防震锤型号 text,防震锤预绞丝 text);
 create table cost_zy_list(id integer,nid integer,zykid integer,zykmc text,code text,type text,path text,sortid integer);
 create view tblgroupwarelist_view as select g.id,g.parentid pid,g.code,g.name,g.unit,g.amount,g.resbookinfo,g.item,g.sortid,g.zykid,g.type lb,g.groupwareid from tblgroupwarelist g;
+create table gcl角钢塔(characterid integer,gcid integer,id integer,pid integer,sortid integer,xmid integer,侧根开 text,基数 numeric default 0,塔高 text,所属塔型 text,正根开 text,立柱宽 text,紧凑型塔 text,组件名称 text,组件编号 text,zykid text);
+create table gcl组件含量表(materid text,bgtprice numeric default 0,characterid integer,code text,gcid integer,id integer,layerid integer,mktprice numeric default 0,name text,orgprice numeric default 0,pid integer,sl numeric default 0,sortid integer,spec1 text,stattype text,subtype text,type text,unit text,weight numeric default 0,xmid integer,zjid text,土质类型 text,基数 numeric default 0,基础类型 text,接地体长度 text,接地极根数 text,接地极长度 text,槽宽 text,槽深 text,每基坑数 numeric default 0,组件名称 text,组件编号 text,长 text);

@@ -83,7 +83,18 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) valu
 (314,'tbl工程线路光缆','-1','芯数','芯数',50,0,3,''),
 (315,'tbl工程线路光缆','-1','长度','长度(km)',70,0,4,'');
 insert into tbl土质比例(id,mbid,mc,sl,sortid,layerid,glid) values(1,1,'普通土',100,1,1,'1'),(2,1,'坚土',0,2,2,'2'),(3,1,'松砂石',0,3,3,'3'),(4,1,'岩石',0,4,4,'4');
+insert into tblmodeltsfformula(id,mbid,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid) values
+(1,1,'电杆坑','a','坑长(m)',0.8,'长','(a+2*fy)*(b+2*fy)*h',1),(2,1,'电杆坑','b','坑宽(m)',0.8,'宽','(a+2*fy)*(b+2*fy)*h',2),(3,1,'电杆坑','h','坑深(m)',1.9,'坑深','(a+2*fy)*(b+2*fy)*h',3);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'zjf','tjb','建筑工程','1',1,1,1,''),(2,'zjf','tjb','安装工程','2',2,1,1,'');
+insert into cost_tj_kcfzcd(id,编号,复杂程度,因素分类,因素,分值,电力类型,因素名称) values(1,'01','I','地形','平地',1,'1','地形地貌'),(2,'02','I','地质','简单',1,'1','地质条件'),(3,'01','II','地形','丘陵',3,'1','地形地貌'),(4,'02','II','地质','较复杂',3,'1','地质条件');
+insert into cost_tj_kcjj(id,复杂程度分值,收费基价,电力类型,等级,说明) values(1,'2','10000','1','I','110kV单回路'),(2,'6','15000','1','II','110kV单回路');
+insert into cost_tj_kctzxs(id,序号,电力类型,工作内容,系数,备注,全局,初设,施工图,独立计算,计算基础,选用) values(1,'1','1','高海拔地区','1.1','','0','0','0','0','','0');
+insert into cost_tj_kcbl(infoname,infocost,电力类型) values('作业准备费(%)','15','1');
+insert into cost_zy_dqtable(rescode,resname,spec,spell,rgqtypersb,rlqtypersb,dqsbbaseprice,tzsbbaseprice,rlqtypertzsb,dqtypertzsb,sortid) values('CB01','拖轮','1000kW','tl',10,2,5000,3000,1,0,1),('CB02','驳船','500t','bc',6,1,3000,2000,1,0,2);
+insert into cost_zy_dqspeed(rescode,style,speed,sortid) values('CB01','自航',10,1),('CB02','拖航',5,2);
+insert into cost_zy_boat(rescode,firstcost,sortid) values('CB01',8000,1),('CB02',5000,2);
+insert into cost_zy_starend(rescode,area,qty,sortid) values('CB01','沿海地区',2,1),('CB02','沿海地区',2,2);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1401,'Cost_zy_DQTable','-1','rescode','编号',60,0,1),(1402,'Cost_zy_DQTable','-1','resname','名称',120,0,2),(1403,'Cost_zy_DQTable','-1','spec','规格',80,0,3),(1404,'Cost_zy_DQTable','-1','dqsbbaseprice','调遣基价',80,0,4);
 insert into tblmaterialcatalog(id,layerid,zykid,name) values(1,'001','3','主要材料'),(2,'001001','3','线路材料');
 update tblmateriallist set zykid='3',category=2;
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(101,'TBLMATERIALCATALOG','-1','name','分类',160,0,1),

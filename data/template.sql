@@ -6,13 +6,13 @@ insert into cost_tj_set(id,nid,xmid,code,mc,nr) values
 (8,8,1,'path','价格库路径',''),(9,9,1,'softType','软件类型','1'),(10,10,1,'szdw','汇总表小数位数','2'),(11,11,1,'isjs','需要计算','0'),
 (12,12,1,'hzfs','汇总方式','dehj,schj,nbhj,rgfhj,clfhj,jxfhj,zcfhj,sbfhj,glfhj,qtfhj,jzfhj,azfhj,qfhj'),(13,13,1,'hzb','汇总表公式列','qfjs1-jzf;qfjs2-azf;qfjs3-gzf;qfjs4-qtf;qfjs-je'),(14,14,1,'gljmc','工料机名称','人材机'),
 (15,15,1,'lbmc','类别名称','概算'),(16,16,1,'jldw','计量单位','元'),(17,17,1,'sbfl','设备运杂费率','0.7'),(18,18,1,'whrgdj','危害作业人工单价','0'),
-(19,19,1,'ver','版本','1.0'),(20,20,1,'newrq','建立日期','2024-01-01'),(21,21,1,'islrjs','利润计算','是'),(22,22,1,'zylx','专业类型','架空输电线路工程'),
+(19,19,1,'ver','版本','1.0'),(20,20,1,'newrq','建立日期','2024-01-01'),(21,21,1,'islrjs','利润计算','是'),(22,22,1,'zylx','专业类型','1'),
 (23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0');
 insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid,tjid,layerid) values
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),
 (3,0,'xx','编制说明','3','rtfControl','','bzsm','',3,0,'003'),(4,0,'xx','文件附件','4','gcfjControl','','','',4,0,'004'),
 (5,0,'xmb','项目说明','1','rtfControl','','xmsm','',1,0,'001'),
-(6,0,'rcj','主材','5','','','','',1,0,'001'),(7,0,'rcj','设备','6','','','','',2,0,'002');
+(6,0,'rcj','主材','5','','cjlb=5','','',1,0,'001'),(7,0,'rcj','设备','6','','cjlb=6','','',2,0,'002');
 insert into cost_tj_gcxx(id,nid,xmid,gcid,tname,flmc,b1,mc,nr,fyid,type,isyc,sortid,code,datasource,zyid,mbid) values
 (1,1,1,1,'基本信息','工程概况','gcmc','工程名称','110kV架空线路本体工程',2,'0',0,1,'','',1,1),
 (2,2,1,1,'基本信息','工程概况','gcbh','工程编号','001',2,'0',0,2,'','',1,1),
@@ -73,9 +73,16 @@ insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,
 (1,1,1,1,1,1,'001','hzjz','建筑工程费','jzgcf','jzgcf','','','',null,0,'1','元'),
 (2,2,1,1,1,2,'002','hzaz','安装工程费','azgcf','','azgcf','','',null,0,'1','元'),
 (3,3,1,1,1,3,'003','hzsb','设备购置费','sbgzf','','','sbgzf','',null,0,'1','元'),
-(4,4,1,1,1,4,'004','hzqt','其他费用','qtfy','','','','qtfy',null,0,'1','元'),
+(4,4,1,1,1,4,'004','hzqt','其他费用','qtfy+kcf+sjf','','','','qtfy+kcf+sjf',null,0,'1','元'),
 (5,5,1,1,1,5,'005','hzyb','基本预备费','f1+f2+f3+f4','','','','f1+f2+f3+f4',3,0,'1','元'),
-(6,6,1,1,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
+(6,6,1,1,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+kcf+sjf+f5',null,1,'1','元');
+insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
+(101,101,1,0,1,1,'001','hzjz','建筑工程费','jzgcf','jzgcf','','','',null,0,'1','元'),
+(102,102,1,0,1,2,'002','hzaz','安装工程费','azgcf','','azgcf','','',null,0,'1','元'),
+(103,103,1,0,1,3,'003','hzsb','设备购置费','sbgzf','','','sbgzf','',null,0,'1','元'),
+(104,104,1,0,1,4,'004','hzqt','其他费用','qtfy','','','','qtfy',null,0,'1','元'),
+(105,105,1,0,1,5,'005','hzyb','基本预备费','f1+f2+f3+f4','','','','f1+f2+f3+f4',3,0,'1','元'),
+(106,106,1,0,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
 insert into cost_tj_tjb(id,nid,pid,xmid,gcid,tjid,delb,lb,code,mc,dw,gcl,factor,sortid,fyid,isdy,islocked) values
 (1,1,0,1,1,2,1,'单项','1','架空线路本体工程','',0,1,1,2,1,0),(2,2,1,1,1,2,2,'分部','1.1','基础工程','',0,1,1,2,1,0),
 (3,3,1,1,1,2,2,'分部','1.2','杆塔工程','',0,1,2,2,1,0),(4,4,1,1,1,2,2,'分部','1.3','接地工程','',0,1,3,2,1,0),
@@ -230,7 +237,38 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (125,'Cost_tj_hzb','-2','dw','单位',50,0,8),
 (126,'Cost_tj_hzb','-2','bz','备注',120,0,9),
 (127,'Cost_tj_hzb','-2','nid','序号',0,1,10);
-insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1101,'Cost_tj_ryxx','-1','mc','姓名',200,0,1);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1101,'Cost_tj_ryxx','-1','mc','姓名',200,0,1),
+(1102,'Hz_tbl工程综合地形增加系数','-1','项目类型 as 名称','名称',100,0,1),
+(1103,'Hz_tbl工程综合地形增加系数','-1','平地比例','平地比例(%)',80,0,2),
+(1104,'Hz_tbl工程综合地形增加系数','-1','丘陵比例','丘陵比例(%)',80,0,3),
+(1105,'Hz_tbl工程综合地形增加系数','-1','一般山地比例','一般山地比例(%)',80,0,4),
+(1106,'Hz_tbl工程综合地形增加系数','-1','高山大岭比例','高山大岭比例(%)',80,0,5),
+(1107,'Hz_tbl工程综合地形增加系数','-1','峻岭比例','峻岭比例(%)',80,0,6),
+(1108,'Hz_tbl工程综合地形增加系数','-1','泥沼比例','泥沼比例(%)',80,0,7),
+(1109,'Hz_tbl工程综合地形增加系数','-1','河网比例','河网比例(%)',80,0,8),
+(1110,'Hz_tbl工程综合地形增加系数','-1','沙漠比例','沙漠比例(%)',80,0,9),
+(1111,'Hz_tbl工程运距设置','-1','材料类型','材料类型',80,0,1),
+(1112,'Hz_tbl工程运距设置','-1','人力','人力',80,0,2),
+(1113,'Hz_tbl工程运距设置','-1','汽车','汽车',80,0,3),
+(1114,'Hz_tbl工程运距设置','-1','拖拉机','拖拉机',80,0,4),
+(1115,'Hz_tbl工程运距设置','-1','损耗率','损耗率',80,0,5),
+(1116,'Hz_tbl工程运距设置','-1','毛重','毛重',80,0,6),
+(1117,'Cost_hz_cjb','-3','cjid','编码',80,0,1),
+(1118,'Cost_hz_cjb','-3','mc','名称',200,0,2),
+(1119,'Cost_hz_cjb','-3','xhgg','型号规格',80,0,3),
+(1120,'Cost_hz_cjb','-3','dw','单位',80,0,4),
+(1121,'Cost_hz_cjb','-3','dedj','预算价',80,0,5),
+(1122,'Cost_hz_cjb','-3','scdj','市场价',80,0,6),
+(1123,'Cost_hz_cjb','-3','subtype','材料类型',80,0,7),
+(1124,'Cost_hz_cjb','-3','weight','单重',80,0,8),
+(1125,'Cost_hz_cjb','-3','sh','损耗率',80,0,9),
+(1126,'Cost_hz_cjb','-4','cjid','编码',80,0,1),
+(1127,'Cost_hz_cjb','-4','mc','名称',200,0,2),
+(1128,'Cost_hz_cjb','-4','xhgg','型号规格',80,0,3),
+(1129,'Cost_hz_cjb','-4','dw','单位',80,0,4),
+(1130,'Cost_hz_cjb','-4','dedj','预算价',80,0,5),
+(1131,'Cost_hz_cjb','-4','scdj','市场价',80,0,6),
+(1132,'Cost_hz_cjb','-4','sbfl','运杂费率',80,0,7);
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'tjb','tjb','建筑工程','1',1,1,1,''),(2,'tjb','tjb','安装工程','2',2,1,1,'');
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (300,'tbl工程线路特征Ex','-1','CharacterID','特征号',60,0,1,''),
@@ -262,6 +300,43 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) valu
 (326,'tbl工程线路跨越','-1','回路','回路',60,0,4,''),
 (327,'tbl工程线路跨越','-1','是否带电','是否带电',70,0,5,'');
 insert into tbl土质比例(id,xmid,gcid,stid,mc,sl,sortid,mbid) values(1,1,1,'','普通土',100,1,1),(2,1,1,'','坚土',0,2,1),(3,1,1,'','松砂石',0,3,1),(4,1,1,'','岩石',0,4,1);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
+(340,'tbl组件目录','-1','mlmc','组件目录',160,0,1,''),
+(341,'tbl组件目录','-1','syid','',0,1,2,''),
+(342,'gcl角钢塔','-1','CharacterID','特征段',70,0,1,''),
+(343,'gcl角钢塔','-1','组件名称','组件名称',120,0,2,''),
+(344,'gcl角钢塔','-1','基数','基数',60,0,3,''),
+(345,'gcl角钢塔','-1','塔高','塔高(m)',70,0,4,''),
+(346,'gcl角钢塔','-1','正根开','正根开',70,0,5,''),
+(347,'gcl角钢塔','-1','侧根开','侧根开',70,0,6,''),
+(348,'gcl角钢塔','-1','组件编号','',0,1,7,''),
+(349,'gcl杆塔土方','-1','CharacterID','特征段',70,0,1,''),
+(350,'gcl杆塔土方','-1','组件名称','组件名称',120,0,2,''),
+(351,'gcl杆塔土方','-1','基数','基数',60,0,3,''),
+(352,'gcl杆塔土方','-1','每基坑数','每基坑数',70,0,4,''),
+(353,'gcl杆塔土方','-1','基础坑类别','基础坑类别',90,0,5,''),
+(354,'gcl杆塔土方','-1','土质类型','土质类型',120,0,6,'|普通土|坚土|松砂石|岩石|设置土质比例...'),
+(355,'gcl杆塔土方','-1','长','长(m)',60,0,7,''),
+(356,'gcl杆塔土方','-1','宽','宽(m)',60,0,8,''),
+(357,'gcl杆塔土方','-1','坑深','坑深(m)',60,0,9,''),
+(358,'gcl杆塔土方','-1','马道','马道',60,0,10,''),
+(359,'gcl杆塔土方','-1','土方公式','土方公式',90,0,11,'...'),
+(360,'gcl杆塔土方','-1','土方工程量','土方工程量(m3)',100,0,12,''),
+(361,'gcl杆塔土方','-1','组件编号','',0,1,13,''),
+(362,'gcl组件含量表','-1','code','编码',80,0,1,''),
+(363,'gcl组件含量表','-1','name','名称',120,0,2,''),
+(364,'gcl组件含量表','-1','spec1','规格',100,0,3,''),
+(365,'gcl组件含量表','-1','unit','单位',50,0,4,''),
+(366,'gcl组件含量表','-1','sl','数量',60,0,5,''),
+(367,'gcl组件含量表','-1','weight','单重',60,0,6,''),
+(368,'gcl组件含量表','-1','statType','统计类型',90,0,7,'|'),
+(369,'gcl组件含量表','-1','subtype','子类型',80,0,8,'|');
+insert into tbl组件目录(id,xmid,gcid,pid,sortid,mc,mlmc,syid,ico) values(1,1,1,0,1,'杆塔','杆塔','','0'),(2,1,1,1,2,'角钢塔','角钢塔','1','0'),(3,1,1,0,3,'杆塔土方','杆塔土方','2','0');
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
+(380,'tblModelTsfFormula','-1','参数名称','参数',60,0,1,''),(381,'tblModelTsfFormula','-1','参数说明','说明',120,0,2,''),
+(382,'tblModelTsfFormula','-1','参数值','参数值',80,0,3,''),(383,'tblModelTsfFormula','-1','组件字段','',0,1,4,'');
+insert into tblmodeltsfformula(id,mbid,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid) values
+(1,1,'电杆坑','a','坑长(m)',0.8,'长','(a+2*fy)*(b+2*fy)*h',1),(2,1,'电杆坑','b','坑宽(m)',0.8,'宽','(a+2*fy)*(b+2*fy)*h',2),(3,1,'电杆坑','h','坑深(m)',1.9,'坑深','(a+2*fy)*(b+2*fy)*h',3);
 insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1401,0,'Cost_tj_JsRate','id','','',1,1,1);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1401,'Cost_tj_JsRate','-1','dkTime','年度',80,0,1),(1402,'Cost_tj_JsRate','-1','DKbl','贷款比例(%)',80,0,2),
@@ -271,8 +346,18 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
 (7,7,1,1,1,7,'007','hzdk','建设期贷款利息','jsdklx','','','','jsdklx',null,0,'1','元'),
 (8,8,1,1,1,8,'008','hzjc','价差预备费','jcybf','','','','jcybf',null,0,'1','元'),
-(9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+f5+f7+f8',null,0,'1','元');
-insert into cost_tj_gcbl(nid,xmid,gcid,pid,code,mc,nr,dw,type,cjlb,sortid) values(40,1,1,0,'jttz','工程静态投资','0','元','0',0,40);
+(9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+kcf+sjf+f5+f7+f8',null,0,'1','元');
+insert into cost_tj_gcbl(nid,xmid,gcid,pid,code,mc,nr,dw,type,cjlb,sortid) values(52,1,1,0,'jttz','工程静态投资','0','元','0',0,52),(53,1,1,0,'sjf','设计费','0','元','3',0,53),(54,1,1,0,'kcf','勘察费','0','元','3',0,54);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,geshi) values
+(1411,'cost_tj_kcfzcd','-1','因素分类','因素分类',80,0,1,''),(1412,'cost_tj_kcfzcd','-1','因素名称','因素名称',120,0,2,''),(1413,'cost_tj_kcfzcd','-1','因素','因素',200,0,3,''),
+(1414,'cost_tj_kcfzcd','-1','分值','分值',60,0,4,''),(1415,'cost_tj_kcfzcd','-1','复杂程度','复杂程度',60,0,5,''),
+(1416,'Cost_tj_Kctzxs','-1','序号','序号',40,0,1,''),(1417,'Cost_tj_Kctzxs','-1','工作内容','工作内容',200,0,2,''),(1418,'Cost_tj_Kctzxs','-1','系数','系数',60,0,3,''),
+(1419,'Cost_tj_Kctzxs','-1','初设','初设',50,0,4,''),(1420,'Cost_tj_Kctzxs','-1','施工图','施工图',50,0,5,'');
+insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1402,0,'Cost_tj_sjjs','sortid','','',1,1,1);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
+(1421,'Cost_tj_sjjs','-1','cjid','编号',60,0,1),(1422,'Cost_tj_sjjs','-1','mc','名称',120,0,2),(1423,'Cost_tj_sjjs','-1','fs','方式',60,0,3),(1424,'Cost_tj_sjjs','-1','jl','距离',60,0,4),
+(1425,'Cost_tj_sjjs','-1','sl','艘次',50,0,5),(1426,'Cost_tj_sjjs','-1','zs','航行台班',70,0,6),(1427,'Cost_tj_sjjs','-1','zb','始末台班',70,0,7),(1428,'Cost_tj_sjjs','-1','ylf','首艘费用',70,0,8);
+insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1201,0,'tbl组件目录','id','','',1,1,1),(1202,0,'tbl土质比例','id','','',1,1,1),(1203,0,'tblModelTsfFormula','id','','',1,1,1),(1204,0,'gcl杆塔土方','id','','',1,1,1),(1205,0,'gcl角钢塔','id','','',1,1,1),(1206,0,'gcl组件含量表','id','','',1,1,1),(1207,0,'tbl工程线路导线Ex','id','','',1,1,1),(1208,0,'tbl工程线路避雷线','id','','',1,1,1),(1209,0,'tbl工程线路光缆','id','','',1,1,1),(1210,0,'tbl工程线路跨越','id','','',1,1,1);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1501,'Cost_tj_tjb','-1','delb','类别',0,1,13),(1502,'Cost_tj_tjb','-1','jbdw','基本单位',0,1,14),(1503,'Cost_tj_tjb','-1','subtype','运输类型',0,1,15),
 (1504,'Cost_tj_tjb','-1','tzid','特征段',0,1,16),(1505,'Cost_tj_tjb','-1','islocked','锁定',0,1,17),(1506,'Cost_tj_tjb','-1','isdy','打印',0,1,18),

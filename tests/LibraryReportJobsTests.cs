@@ -23,15 +23,35 @@ namespace DLCOST.Tests
         }
 
         static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
+        // runs act, answering Yes to the message window it opens; returns the message shown (the program's own window)
+        static string Message(Action act)
+        {
+            string shown = null;
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name.Contains("MessageBox"))
+                    {
+                        Control[] label = f.Controls.Find("label1", true);
+                        shown = label.Length > 0 ? label[0].Text : f.Text;
+                        t.Stop();
+                        f.DialogResult = DialogResult.Yes;
+                        return;
+                    }
+            };
+            t.Start();
+            act();
+            t.Stop();
+            return shown;
+        }
+
         static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
 
         [Fact]
         public void J44ACoefficientEditedInARateFileIsAppliedToTheProject()
         {
             byte slot = Project();
-            string fee = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".db");
-            File.Copy(Common.strDBPath[13].Replace('\\', Path.DirectorySeparatorChar), fee);
-            Common.strDBPath[13] = fee;
             try
             {
                 using (frmCost_xs xs = new frmCost_xs { Tag = slot })
@@ -40,6 +60,8 @@ namespace DLCOST.Tests
                     Application.DoEvents();
                     TreeView tree = Get<TreeView>(xs, "tree");
                     tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
+                    Assert.Equal("12", fees[fees.FindRow("2", 3, fees.Cols["sortid"].Index, true), "fl"]);  // 建筑工程取费表, not 安装's 20
                     C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid1");
                     int row = grid.FindRow("1.1", 3, grid.Cols["code"].Index, true), col = grid.Cols["clxs"].Index;
                     grid.Select(row, col);
@@ -54,8 +76,22 @@ namespace DLCOST.Tests
             }
             finally
             {
-                Program.m_mthSetGlobals(StartTests.Bin);
+                Common.m_lngEditDataBySQL(13, "delete from cost_fl_xs where tblmc='套价表'");
             }
+        }
+
+        [Fact]
+        public void J44ARateFileThatExistsIsRefused()
+        {
+            Program.m_mthSetGlobals(StartTests.Bin);
+            using (frmCost_flwj f = new frmCost_flwj())
+            {
+                f.Show();
+                Get<Control>(f, "cboSf").Text = "示例省";
+                Get<Control>(f, "txtWjmc").Text = "示例省输变电工程费率(2024)";
+                Assert.Equal("费率文件已存在", Message(() => Call(f, "btnOK_Click")));
+            }
+            Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_fl_ml", 13));
         }
 
         [Fact]
@@ -98,9 +134,6 @@ namespace DLCOST.Tests
         public void J46AMaterialIsLinkedToItselfAsItsMainMaterial()
         {
             Program.m_mthSetGlobals(StartTests.Bin);
-            string norm = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N") + ".crdb");
-            File.Copy(Common.strDBPath[21].Replace('\\', Path.DirectorySeparatorChar), norm);
-            Common.strDBPath[21] = norm;
             try
             {
                 using (frmCost_zcwh zcwh = new frmCost_zcwh())
@@ -112,12 +145,15 @@ namespace DLCOST.Tests
                     Call(zcwh, "autoAdd_Click");
                     C1.Win.C1FlexGrid.C1FlexGrid linked = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid3");
                     Assert.Equal("Z0001", linked[3, "code"]);
+                    Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid1").Select(4, 1);
+                    Call(zcwh, "mlAdd_Click");  // a category beside 001001, in the same library
+                    Assert.Equal("001002|3", Common.m_getsqlblz("select layerid||'|'||zykid from tblmaterialcatalog where id=3", 21));
                 }
                 Assert.Equal("角钢塔材|1|3", Common.m_getsqlblz("select name||'|'||groupwareid||'|'||zykid from tblgroupwarelist", 21));
             }
             finally
             {
-                Program.m_mthSetGlobals(StartTests.Bin);
+                Common.m_lngEditDataBySQLArr(21, new[] { "delete from tblgroupwarelist", "delete from tblmaterialcatalog where id>2" });
             }
         }
 
@@ -140,6 +176,20 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J47ADuplicatePlanNameIsRefused()
+        {
+            byte slot = Project();
+            using (frmCost_tj_ProjectPlan plan = new frmCost_tj_ProjectPlan("1") { Tag = slot })
+            {
+                plan.Show();
+                MethodInfo add = plan.GetType().GetMethod("frmEdit_ReturnRename", Any);
+                add.Invoke(plan, new object[] { "方案一" });
+                Assert.Equal("方案名称已存在！", Message(() => add.Invoke(plan, new object[] { "方案一" })));
+            }
+            Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_tj_plan", slot));
+        }
+
+        [Fact]
         public void J48ReportPreviewIsFilledFromTheProject()
         {
             byte slot = Project();
@@ -152,6 +202,23 @@ namespace DLCOST.Tests
                 Assert.Equal(Common.m_getsqlblz("select count(*) from cost_tj_hzb where xmid=1 and gcid=1", slot), rows.Rows.Count.ToString());
                 Assert.Equal("建筑工程费", rows.Rows[0]["mc"]);
                 Assert.Equal("概算", report.ParameterByName("jjlb").AsString);
+            }
+        }
+
+        [Fact]
+        public void J48ThePrintSettingsOfTheProjectStyleThePreview()
+        {
+            byte slot = Project();
+            Common.m_lngEditDataBySQL(slot, "insert into cost_tj_bbsz(xmid,bmzuo,alignment,borderwidth,iskongh,istzym,ishz,issmdy) values(1,'某设计院','0','1','1','1','1','1')");
+            using (frmCost_ReprotRead read = new frmCost_ReprotRead { Tag = slot, Tname = "hzb", xmid = "1", gcid = "1" })
+            {
+                read.Show();
+                grproLib.GridppReport report = Get<AxgrproLib.AxGRPrintViewer>(read, "axGRPrintViewer1").Report;
+                Assert.Equal("某设计院", report.ControlByName("表眉左").AsMemoBox.Text);
+                Assert.Equal(grproLib.GRTextAlign.grtaMiddleLeft, report.ControlByName("表眉左").AsMemoBox.TextAlign);
+                Assert.Equal(2, report.DetailGrid.BorderWidth);
+                Assert.True(report.DetailGrid.AppendBlankRow);
+                Assert.Equal(grproLib.GRPaperOrientation.grpoLandscape, report.Printer.PaperOrientation);
             }
         }
 
@@ -182,14 +249,35 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J49ClosingTheDesignerSavesTheTemplateToNr()
+        {
+            byte slot = Project();
+            bool refreshed = false;
+            using (frmCost_DisplayViewer dv = new frmCost_DisplayViewer(Common.strDBPath[slot]) { Tag = slot })
+            {
+                dv.reflash = delegate { refreshed = true; };
+                dv.AttachReport(null, "\\报表模板\\总概算表.grf", 2, "");
+                dv.Show();
+                Get<AxgrdesLib.AxGRDesigner>(dv, "axGRDesigner1").Dirty = true;  // edited in the designer
+                Message(dv.Close);
+            }
+            Assert.True(refreshed);
+            Assert.Equal(File.ReadAllText(Path.Combine(StartTests.Bin, "报表模板", "总概算表.grf")), Common.m_getsqlblz("select nr from cost_tj_bb where nid=2", slot));
+            using (frmCost_ReprotRead read = new frmCost_ReprotRead { Tag = slot, Tname = "hzb", xmid = "1", gcid = "1" })
+            {
+                read.Show();  // previewed from the saved template
+                Assert.Equal(Common.m_getsqlblz("select count(*) from cost_tj_hzb where xmid=1 and gcid=1", slot), Get<AxgrproLib.AxGRPrintViewer>(read, "axGRPrintViewer1").Report.DetailGrid.Recordset.Records.Rows.Count.ToString());
+            }
+        }
+
+        [Fact]
         public void J50MaintenanceSqlRunsOnTheProjectAndShowsItsResult()
         {
             byte slot = Project();
             using (frmRunCommand run = new frmRunCommand { Tag = slot })
             {
                 Get<Control>(run, "txtSQL").Text = "update cost_tj_prj set xmmc='维护后' where xmid=1;update cost_tj_xmb set gcmc='维护后' where gcid=1";
-                Call(run, "c1Button1_Click");
-                Assert.Equal("维护 - 执行成功", run.Text);
+                Assert.Equal("执行成功", Message(() => Call(run, "c1Button1_Click")));
                 Assert.Equal("维护后", Common.m_getsqlblz("select gcmc from cost_tj_xmb where gcid=1", slot));
             }
         }
@@ -201,8 +289,7 @@ namespace DLCOST.Tests
             using (frmRunCommand run = new frmRunCommand { Tag = slot })
             {
                 Get<Control>(run, "txtSQL").Text = "update cost_tj_prj set xmmc='X' where xmid=1;update no_such_table set a=1";
-                Call(run, "c1Button1_Click");
-                Assert.Equal("维护 - 执行失败", run.Text);
+                Assert.Equal("执行失败", Message(() => Call(run, "c1Button1_Click")));
                 Assert.Equal("示例输电线路项目", Common.m_getsqlblz("select xmmc from cost_tj_prj where xmid=1", slot));
             }
         }
