@@ -380,4 +380,3 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1574,'Cost_tj_dehlb','-1','gs','计算式',100,0,4),(1575,'Cost_tj_dehlb','-1','gcl','工程量',70,0,5),(1576,'Cost_tj_dehlb','-1','dedj','预算价',70,0,6),
 (1577,'Cost_tj_dehlb','-1','dehj','预算合价',80,0,7),(1578,'Cost_tj_dehlb','-1','scdj','单价',70,0,8),(1579,'Cost_tj_dehlb','-1','schj','合价',80,0,9),
 (1580,'Cost_tj_dehlb','-1','schs','含税价',70,0,10),(1581,'Cost_tj_dehlb','-1','schshj','含税合价',80,0,11),(1582,'Cost_tj_dehlb','-1','bz','备注',80,0,12),(1583,'Cost_tj_dehlb','-1','id','ID',0,1,13);
-insert into cost_tj_zjb(id,pid,xmid,gcid,delb,lb,code,mc,sortid) values(1,0,1,1,0,'工程','1','主材及设备',1);

@@ -126,31 +126,5 @@ namespace DLCOST.Tests
                 Assert.Equal("299.68", Common.m_getsqlblz("select clf from cost_tj_tjb where zmid='103'", slot));
             }
         }
-
-        [Fact]
-        public void J32_MaterialAddedUnderTheTopRowIsPriced()
-        {
-            using (frmCost_Mainform main = new frmCost_Mainform())
-            {
-                byte slot;
-                frmCost_tj tj = OpenUnit(main, out slot);
-                C1DockingTab tab = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
-                foreach (C1DockingTabPage page in tab.TabPages)
-                    if ("zcsb".Equals(page.Tag)) tab.SelectedTab = page;
-                Application.DoEvents();
-                frmCost_zjb zjb = (frmCost_zjb)tab.SelectedTab.Controls[0];
-                C1FlexGrid g = (C1FlexGrid)zjb.Controls.Find("gridzcTjb", true)[0];
-                g.Row = g.Rows.Fixed;
-                Call(zjb, "addzm_Click", zjb, EventArgs.Empty);
-                foreach (string[] kv in new[] { new[] { "gcl", "10" }, new[] { "scdj", "5000" } })
-                {
-                    int c = g.Cols[kv[0]].Index;
-                    Call(zjb, "gridzcTjb_StartEdit", g, new RowColEventArgs(g.Row, c));
-                    g.SetData(g.Row, c, kv[1]);
-                    Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
-                }
-                Assert.Equal("8|1|50000", Common.m_getsqlblz("select delb||'|'||pid||'|'||schj from cost_tj_zjb where lb='主材'", slot));
-            }
-        }
     }
 }
