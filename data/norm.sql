@@ -5,8 +5,8 @@ create table cost_tj_kcjj(id integer,复杂程度分值 text,收费基价 text,�
 create table cost_tj_sjck(basefee numeric default 0,dydj text,sortid integer,totalfee numeric default 0,type text);
 create table cost_tj_sjdj(名称 text,电力类型 text);
 create table cost_zy_bcpspecoption(bcptype text,sno text,specname text,specoption text);
-create table cost_zy_bcpspecstr(bcpcode text,bcptype text,spec text);
-create table cost_zy_bcptype(sno text);
+create table cost_zy_bcpspecstr(bcpcode text,bcptype text,spec text,name text);
+create table cost_zy_bcptype(sno text,bcptype text);
 create table cost_zy_boat(rescode text,firstcost numeric default 0,sortid integer);
 create table cost_zy_cjb(bz text,cj text,cjid text,cjlb integer,dedj numeric default 0,dw text,iszdj text,jslb text,materialid text,mc text,mcjx text,nbdj numeric default 0,nbhs numeric default 0,nbsl text,sc integer,scbh text,sccj text,scdj numeric default 0,schs numeric default 0,scsl numeric default 0,scxs text,sl numeric default 0,sortid integer,syid text,xhgg text,xs numeric default 0,zykid text,id integer,flmc text,ggftype text,iszc text);
 create table cost_zy_cjphb(cjid text,phid text,sl numeric default 0,sortid integer,zykid text,id integer);

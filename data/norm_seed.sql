@@ -105,3 +105,7 @@ update cost_zy_xmlx set tjid=1;
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(121,'Cost_zy_xmlx','-2','code','序号',60,0,1),(122,'Cost_zy_xmlx','-2','mc','名称',160,0,2),
 (123,'Cost_zy_xmlx','-2','rgxs','人工系数',70,0,3),(124,'Cost_zy_xmlx','-2','clxs','材料系数',70,0,4),(125,'Cost_zy_xmlx','-2','jxxs','机械系数',70,0,5),
 (126,'Cost_tj_fyb','-1','sortid','序号',50,0,1),(127,'Cost_tj_fyb','-1','mc','名称',160,0,2),(128,'Cost_tj_fyb','-1','fl','费率',60,0,3),(129,'Cost_tj_fyb','-1','fl1','费率1',60,0,4);
+insert into cost_zy_bcptype(sno,bcptype) values('1','C20砼');
+insert into cost_zy_bcpspecoption(bcptype,sno,specname,specoption) values('C20砼','1','拌制方式','现场'),('C20砼','2','拌制方式','商品');
+insert into cost_zy_bcpspecstr(bcpcode,bcptype,name,spec) values('P0001','C20砼','C20碎石砼（现场）','C20 碎石40'),('Z0004','C20砼','C20碎石砼（商品）','C20 碎石40');
+insert into cost_zy_hsxx(id,zykid,zmid,hslb,hsnr) values(1,'1','0','8','J0001');

@@ -17,6 +17,29 @@ namespace DLCOST.Tests
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
         }
 
+        // 模态窗口出现时应答：提示框记下内容后按确定/是，其余窗口依次交给 acts
+        private static Timer Answer(System.Collections.Generic.List<string> msgs, params Action<Form>[] acts)
+        {
+            System.Collections.Generic.Queue<Action<Form>> q = new System.Collections.Generic.Queue<Action<Form>>(acts);
+            System.Collections.Generic.HashSet<Form> seen = new System.Collections.Generic.HashSet<Form>();
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (!f.Visible || !f.Modal || !seen.Add(f)) continue;
+                    if (f is NorlaLin.PublicTools.frmMessageBox) msgs.Add(((NorlaLin.PublicTools.frmMessageBox)f).label1.Text);
+                    else if (f.GetType().Name == "MessageBoxForm") msgs.Add(Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)));
+                    else if (q.Count > 0) { f.BeginInvoke(q.Dequeue(), f); return; }
+                    else continue;
+                    f.BeginInvoke((Action)delegate { f.DialogResult = f is NorlaLin.PublicTools.frmMessageBox ? DialogResult.OK : DialogResult.Yes; });
+                    return;
+                }
+            };
+            t.Start();
+            return t;
+        }
+
         private static readonly string[] XL1_2 = { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3", "36.5", "36", "0.5", "0", "102" };
         private static readonly string[] XL1_3 = { "XL1-3", "现浇基础 混凝土C20", "m3", "642.4", "336", "287.5", "18.9", "103" };
 
@@ -124,6 +147,28 @@ namespace DLCOST.Tests
                 // 水泥 0.32→0.35 t × 400：现浇混凝土 243.4→255.4，每m3定额用 1.015 m3：材料费 287.5→299.68
                 Assert.Equal("P0001-001|255.4", Common.m_getsqlblz("select cjid||'|'||dedj from cost_tj_hlb where cjlb=4", slot));
                 Assert.Equal("299.68", Common.m_getsqlblz("select clf from cost_tj_tjb where zmid='103'", slot));
+            }
+        }
+
+        [Fact]
+        public void J30_ReadyMixedConcreteRecodesTheMixAndZeroesTheMixer()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                PriceOneNorm(main, out slot, XL1_3);
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                using (Answer(msgs, f =>
+                {
+                    Control lx = f.Controls.Find("gb_lx", true)[0], fs = f.Controls.Find("gb_bzfs", true)[0];
+                    Call(f, "rbo_lx_CheckedChanged", lx.Controls[0], EventArgs.Empty);
+                    Call(f, "rbo_bzfs_CheckedChanged", fs.Controls[1], EventArgs.Empty);
+                    ((CheckBox)f.Controls.Find("cbo_cy", true)[0]).Checked = true;
+                    Call(f, "btn_Ok_Click", f, EventArgs.Empty);
+                }))
+                    Call(main, "m_mthRunCommand", "sphnt");
+                Assert.Equal("Z0004|C20碎石砼（商品）|换", Common.m_getsqlblz("select cjid||'|'||mc||'|'||bz from cost_tj_hlb where cjlb=4", slot));
+                Assert.Equal("0|0.08", Common.m_getsqlblz("select sl||'|'||sl1 from cost_tj_hlb where cjid='J0001'", slot));
             }
         }
     }

@@ -160,7 +160,7 @@ namespace NorlaLin
                     LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(this.Tag), sqls2 + upjbj);
                     // After the first swap the method returns without closing the dialog. Close is
                     // reached only when no row matched.
-                    return;
+                    break;
                 }
                 
                 else
