@@ -89,6 +89,6 @@ create table cost_zy_dbxx(dh text,nr text,zykid text);
 create view cost_tj_xmb_view as select gcbh,gcmc,zymc,jjlb,bzrq,xmid,gcid,zyid,sortid,nid from cost_tj_xmb;
 create view cost_tj_cjb_view as select v.*,round(sl*dedj,2) dehj,round(sl*scdj,2) schj,round(sl*nbdj,2) nbhj,scdj-dedj scjc,nbdj-dedj nbjc,round((scdj-dedj)*sl,2) scjchj from (select c.xmid,c.gcid,h.tjid,c.cjid,c.cjid code,c.cjlb,c.mc,c.xhgg,c.dw,c.dedj,c.scdj,c.nbdj,c.schs,c.sc,c.scbh,c.cj,'' bjcj,c.iszc,c.ggftype,c.materid,c.weight,round(sum(h.sl*ifnull(h.xs,1)*ifnull(t.gcl,0)),4) sl from cost_tj_hlb h join cost_tj_tjb t on t.id=h.tjbid and t.xmid=h.xmid and t.gcid=h.gcid join cost_tj_cjb c on c.cjid=h.cjid and c.xmid=h.xmid and c.gcid=h.gcid group by c.xmid,c.gcid,h.tjid,c.cjid) v;
 create view cost_tj_fyb_view as select l.xmid,t.gcid,t.tjbid,l.id fyid,t.fybbl sortid,t.dej,t.scj,t.nbj from cost_tj_tjbls t join cost_tj_fylist l on l.tid=t.fybid and l.gcid=t.gcid;
-create view cost_tj_hlb_view as select h.*,t.deh tjdeh,t.mc tjmc,t.gcl tjgcl from cost_tj_hlb h left join cost_tj_tjb t on t.id=h.tjbid and t.gcid=h.gcid;
+create view cost_tj_hlb_view as select t.deh,t.mc,t.gcl,t.dw,t.ggftype,t.delb,t.xmid,t.gcid,t.sortid,case when exists(select 1 from cost_tj_hlb h where h.tjbid=t.id and h.cjlb=4) then 1 else 0 end lb,t.id from cost_tj_tjb t;
 create view cost_tj_tjbls_v as select * from cost_tj_tjbls;
 create view bl工程运距设置 as select * from tbl工程运距设置;

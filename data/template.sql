@@ -380,3 +380,5 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1574,'Cost_tj_dehlb','-1','gs','计算式',100,0,4),(1575,'Cost_tj_dehlb','-1','gcl','工程量',70,0,5),(1576,'Cost_tj_dehlb','-1','dedj','预算价',70,0,6),
 (1577,'Cost_tj_dehlb','-1','dehj','预算合价',80,0,7),(1578,'Cost_tj_dehlb','-1','scdj','单价',70,0,8),(1579,'Cost_tj_dehlb','-1','schj','合价',80,0,9),
 (1580,'Cost_tj_dehlb','-1','schs','含税价',70,0,10),(1581,'Cost_tj_dehlb','-1','schshj','含税合价',80,0,11),(1582,'Cost_tj_dehlb','-1','bz','备注',80,0,12),(1583,'Cost_tj_dehlb','-1','id','ID',0,1,13);
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1601,'Cost_tj_Hlb_view','-7','deh','定额号',70,0,1),(1602,'Cost_tj_Hlb_view','-7','mc','名称',420,0,2),
+(1603,'Cost_tj_Hlb_view','-7','gcl','工程量',0,0,3),(1604,'Cost_tj_Hlb_view','-7','dw','坍落度',80,0,4),(1605,'Cost_tj_Hlb_view','-7','ggftype','类型',78,0,5),(1606,'Cost_tj_Hlb_view','-7','id','id',0,1,6);

@@ -171,5 +171,29 @@ namespace DLCOST.Tests
                 Assert.Equal("0|0.08", Common.m_getsqlblz("select sl||'|'||sl1 from cost_tj_hlb where cjid='J0001'", slot));
             }
         }
+
+        [Fact]
+        public void J29_SlumpIsWrittenIntoTheConcreteNormItemsName()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                PriceOneNorm(main, out slot, XL1_3);
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                int rows = 0;
+                using (Answer(msgs, f =>
+                {
+                    C1FlexGrid g = (C1FlexGrid)f.Controls.Find("c1FlexGrid1", true)[0];
+                    rows = g.Rows.Count - g.Rows.Fixed;
+                    g.Row = g.Rows.Fixed;
+                    g.Rows[g.Row].Selected = true;
+                    Call(f, "btn_tld_Click", f, EventArgs.Empty);
+                    Call(f, "btn_Ok_Click", f, EventArgs.Empty);
+                }, f => { f.Controls.Find("cboTld", true)[0].Text = "50"; Call(f, "btnOK_Click", f, EventArgs.Empty); }))
+                    Call(main, "m_mthRunCommand", "tld");
+                Assert.Equal(1, rows);
+                Assert.Equal("现浇基础 混凝土C20(砼坍落度50mm)", Common.m_getsqlblz("select mc from cost_tj_tjb where zmid='103'", slot));
+            }
+        }
     }
 }
