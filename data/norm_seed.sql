@@ -109,3 +109,4 @@ insert into cost_zy_bcptype(sno,bcptype) values('1','C20砼');
 insert into cost_zy_bcpspecoption(bcptype,sno,specname,specoption) values('C20砼','1','拌制方式','现场'),('C20砼','2','拌制方式','商品');
 insert into cost_zy_bcpspecstr(bcpcode,bcptype,name,spec) values('P0001','C20砼','C20碎石砼（现场）','C20 碎石40'),('Z0004','C20砼','C20碎石砼（商品）','C20 碎石40');
 insert into cost_zy_hsxx(id,zykid,zmid,hslb,hsnr) values(1,'1','0','8','J0001');
+insert into cost_zy_hsxx(id,zykid,zmid,hslb,fzh,tsxx,hsnr) values(2,'1','101','6','1','复测距离每增加1km','sl=2;bj=1|R0002,0.1');

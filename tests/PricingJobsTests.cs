@@ -195,5 +195,28 @@ namespace DLCOST.Tests
                 Assert.Equal("现浇基础 混凝土C20(砼坍落度50mm)", Common.m_getsqlblz("select mc from cost_tj_tjb where zmid='103'", slot));
             }
         }
+
+        [Fact]
+        public void J26_DistanceConversionAddsLabourToTheNormItem()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                using (Answer(msgs, f => ((IButtonControl)f.Controls.Find("btnCancel", true)[0]).PerformClick(), f =>
+                {
+                    C1FlexGrid g = (C1FlexGrid)f.Controls.Find("gridBuju1", true)[0];
+                    g.SetData(g.Rows.Fixed, 3, "4");
+                    Call(f, "gridBuju_AfterEdit", g, new RowColEventArgs(g.Rows.Fixed, 3));
+                    ((IButtonControl)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                }))
+                {
+                    PriceOneNorm(main, out slot, new[] { "XL1-1", "线路复测及分坑", "基", "154", "140", "5", "9", "101" });
+                    ((frmCost_tj)main.ActiveMdiChild).zmhs();
+                }
+                // 距离 2→4 km，每增加 1 km 普通工 +0.1 工日：加一行 R0002 0.2
+                Assert.Equal("1|0.2", Common.m_getsqlblz("select group_concat(sl,'|') from (select sl from cost_tj_hlb where cjid='R0002' order by sortid)", slot));
+            }
+        }
     }
 }

@@ -87,13 +87,13 @@ namespace NorlaLin
         private void m_mthSetDe(string strId, string strDeh, byte bytDb)
         {
             DataTable dt = null;
-            Common.m_lngGetDataBySQL(21, "select mc,dw,zmid,zjid,fywj,sllb,zmlb from cost_zy_deb where deh = '" + m_strSqlText(strDeh.Split(' ')[0].Split('+')[0].Split('*')[0]) + "'", out dt);
+            Common.m_lngGetDataBySQL(21, "select mc,dw,zmid,zjid,fywj,sllb,zmlb,zykid from cost_zy_deb where deh = '" + m_strSqlText(strDeh.Split(' ')[0].Split('+')[0].Split('*')[0]) + "'", out dt);
             if (dt == null || dt.Rows.Count == 0) return;
             DataRow dr = dt.Rows[0];
             string strFywj = dr["fywj"].ToString();
             Common.m_lngEditDataBySQL(bytDb, "update cost_tj_tjb set mc = case when ifnull(mc,'') = '' then '" + m_strSqlText(dr["mc"]) + "' else mc end,dw = '" + m_strSqlText(dr["dw"])
                 + "',jbdw = '" + m_strSqlText(dr["dw"]) + "',zmid = '" + m_strSqlText(dr["zmid"]) + "',zjid = '" + m_strSqlText(dr["zjid"]) + "',sllb = '" + m_strSqlText(dr["sllb"])
-                + "',hzlb1 = '" + m_strSqlText(dr["zmlb"]) + "'" + (strFywj.Length > 0 && strFywj != "0" ? ",fyid = '" + m_strSqlText(strFywj) + "'" : "") + " where id = '" + m_strSqlText(strId) + "'");
+                + "',hzlb1 = '" + m_strSqlText(dr["zmlb"]) + "',zykid = '" + m_strSqlText(dr["zykid"]) + "'" + (strFywj.Length > 0 && strFywj != "0" ? ",fyid = '" + m_strSqlText(strFywj) + "'" : "") + " where id = '" + m_strSqlText(strId) + "'");
             ct.UpdateRCJXS(strDeh, strId, bytDb);
         }
 

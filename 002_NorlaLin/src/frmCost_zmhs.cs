@@ -345,6 +345,7 @@ namespace NorlaLin
 
         private void frmCost_zmhs_Load(object sender, EventArgs e)
         {
+            InitialBJForm1();
         }
 
     }
