@@ -110,3 +110,4 @@ insert into cost_zy_bcpspecoption(bcptype,sno,specname,specoption) values('C20�
 insert into cost_zy_bcpspecstr(bcpcode,bcptype,name,spec) values('P0001','C20砼','C20碎石砼（现场）','C20 碎石40'),('Z0004','C20砼','C20碎石砼（商品）','C20 碎石40');
 insert into cost_zy_hsxx(id,zykid,zmid,hslb,hsnr) values(1,'1','0','8','J0001');
 insert into cost_zy_hsxx(id,zykid,zmid,hslb,fzh,tsxx,hsnr) values(2,'1','101','6','1','复测距离每增加1km','sl=2;bj=1|R0002,0.1');
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1701,'Cost_zy_desyb','-1','syid||'' ''||mc BTM','定额目录',335,0,1);

@@ -218,5 +218,41 @@ namespace DLCOST.Tests
                 Assert.Equal("1|0.2", Common.m_getsqlblz("select group_concat(sl,'|') from (select sl from cost_tj_hlb where cjid='R0002' order by sortid)", slot));
             }
         }
+
+        [Fact]
+        public void J28_NormSavedAsSupplementaryOnceThenRefusedAsExisting()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_fbfx fb = PriceOneNorm(main, out slot);
+                C1FlexGrid g = fb.gridArr[0];
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                try
+                {
+                    using (Answer(msgs))
+                    using (frmCost_SaveDe frm = new frmCost_SaveDe())
+                    {
+                        frm.Tag = fb.Tag;
+                        frm.xmid = "1";
+                        frm.zmid = Convert.ToString(g[g.Row, g.Cols.Count - 1]);
+                        // 试用状态下没有注册的补充库可选：按选库后的做法载入定额目录（cbo_dek_TextChanged）
+                        Call(frm, "LoadDeHeader", 21);
+                        Call(frm, "LoadDeData", 21);
+                        C1FlexGrid tree = (C1FlexGrid)frm.Controls.Find("c1FlexGrid1", true)[0];
+                        for (int r = tree.Rows.Fixed; r < tree.Rows.Count; r++)
+                            if (Convert.ToString(tree[r, tree.Cols.Count - 1]) == "2") tree.Row = r;
+                        Call(frm, "btn_Save_Click", frm, EventArgs.Empty);
+                        Call(frm, "btn_Save_Click", frm, EventArgs.Empty);
+                    }
+                    Assert.Equal("保存成功！|补充定额库已存在【XL1-2-01】这个定额！", string.Join("|", msgs));
+                    Assert.Equal("0101|R0002:0.45,C0008:0.5", Common.m_getsqlblz("select syid||'|'||(select group_concat(cjid||':'||sl) from cost_zy_decjb j where j.zmid=d.zmid and j.deh=d.deh) from cost_zy_deb d where deh='XL1-2-01'", 21));
+                }
+                finally
+                {
+                    Common.m_lngEditDataBySQL(21, "delete from cost_zy_decjb where deh='XL1-2-01';delete from cost_zy_deb where deh='XL1-2-01'");
+                }
+            }
+        }
     }
 }
