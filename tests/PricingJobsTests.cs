@@ -17,6 +17,29 @@ namespace DLCOST.Tests
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
         }
 
+        // 模态窗口出现时应答：提示框记下内容后按确定/是，其余窗口依次交给 acts
+        private static Timer Answer(System.Collections.Generic.List<string> msgs, params Action<Form>[] acts)
+        {
+            System.Collections.Generic.Queue<Action<Form>> q = new System.Collections.Generic.Queue<Action<Form>>(acts);
+            System.Collections.Generic.HashSet<Form> seen = new System.Collections.Generic.HashSet<Form>();
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (!f.Visible || !f.Modal || !seen.Add(f)) continue;
+                    if (f is NorlaLin.PublicTools.frmMessageBox) msgs.Add(((NorlaLin.PublicTools.frmMessageBox)f).label1.Text);
+                    else if (f.GetType().Name == "MessageBoxForm") msgs.Add(Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)));
+                    else if (q.Count > 0) { f.BeginInvoke(q.Dequeue(), f); return; }
+                    else continue;
+                    f.BeginInvoke((Action)delegate { f.DialogResult = f is NorlaLin.PublicTools.frmMessageBox ? DialogResult.OK : DialogResult.Yes; });
+                    return;
+                }
+            };
+            t.Start();
+            return t;
+        }
+
         private static readonly string[] XL1_2 = { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3", "36.5", "36", "0.5", "0", "102" };
         private static readonly string[] XL1_3 = { "XL1-3", "现浇基础 混凝土C20", "m3", "642.4", "336", "287.5", "18.9", "103" };
 
@@ -124,6 +147,111 @@ namespace DLCOST.Tests
                 // 水泥 0.32→0.35 t × 400：现浇混凝土 243.4→255.4，每m3定额用 1.015 m3：材料费 287.5→299.68
                 Assert.Equal("P0001-001|255.4", Common.m_getsqlblz("select cjid||'|'||dedj from cost_tj_hlb where cjlb=4", slot));
                 Assert.Equal("299.68", Common.m_getsqlblz("select clf from cost_tj_tjb where zmid='103'", slot));
+            }
+        }
+
+        [Fact]
+        public void J30_ReadyMixedConcreteRecodesTheMixAndZeroesTheMixer()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                PriceOneNorm(main, out slot, XL1_3);
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                using (Answer(msgs, f =>
+                {
+                    Control lx = f.Controls.Find("gb_lx", true)[0], fs = f.Controls.Find("gb_bzfs", true)[0];
+                    Call(f, "rbo_lx_CheckedChanged", lx.Controls[0], EventArgs.Empty);
+                    Call(f, "rbo_bzfs_CheckedChanged", fs.Controls[1], EventArgs.Empty);
+                    ((CheckBox)f.Controls.Find("cbo_cy", true)[0]).Checked = true;
+                    Call(f, "btn_Ok_Click", f, EventArgs.Empty);
+                }))
+                    Call(main, "m_mthRunCommand", "sphnt");
+                Assert.Equal("Z0004|C20碎石砼（商品）|换", Common.m_getsqlblz("select cjid||'|'||mc||'|'||bz from cost_tj_hlb where cjlb=4", slot));
+                Assert.Equal("0|0.08", Common.m_getsqlblz("select sl||'|'||sl1 from cost_tj_hlb where cjid='J0001'", slot));
+            }
+        }
+
+        [Fact]
+        public void J29_SlumpIsWrittenIntoTheConcreteNormItemsName()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                PriceOneNorm(main, out slot, XL1_3);
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                int rows = 0;
+                using (Answer(msgs, f =>
+                {
+                    C1FlexGrid g = (C1FlexGrid)f.Controls.Find("c1FlexGrid1", true)[0];
+                    rows = g.Rows.Count - g.Rows.Fixed;
+                    g.Row = g.Rows.Fixed;
+                    g.Rows[g.Row].Selected = true;
+                    Call(f, "btn_tld_Click", f, EventArgs.Empty);
+                    Call(f, "btn_Ok_Click", f, EventArgs.Empty);
+                }, f => { f.Controls.Find("cboTld", true)[0].Text = "50"; Call(f, "btnOK_Click", f, EventArgs.Empty); }))
+                    Call(main, "m_mthRunCommand", "tld");
+                Assert.Equal(1, rows);
+                Assert.Equal("现浇基础 混凝土C20(砼坍落度50mm)", Common.m_getsqlblz("select mc from cost_tj_tjb where zmid='103'", slot));
+            }
+        }
+
+        [Fact]
+        public void J26_DistanceConversionAddsLabourToTheNormItem()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                using (Answer(msgs, f => ((IButtonControl)f.Controls.Find("btnCancel", true)[0]).PerformClick(), f =>
+                {
+                    C1FlexGrid g = (C1FlexGrid)f.Controls.Find("gridBuju1", true)[0];
+                    g.SetData(g.Rows.Fixed, 3, "4");
+                    Call(f, "gridBuju_AfterEdit", g, new RowColEventArgs(g.Rows.Fixed, 3));
+                    ((IButtonControl)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                }))
+                {
+                    PriceOneNorm(main, out slot, new[] { "XL1-1", "线路复测及分坑", "基", "154", "140", "5", "9", "101" });
+                    ((frmCost_tj)main.ActiveMdiChild).zmhs();
+                }
+                // 距离 2→4 km，每增加 1 km 普通工 +0.1 工日：加一行 R0002 0.2
+                Assert.Equal("1|0.2", Common.m_getsqlblz("select group_concat(sl,'|') from (select sl from cost_tj_hlb where cjid='R0002' order by sortid)", slot));
+            }
+        }
+
+        [Fact]
+        public void J28_NormSavedAsSupplementaryOnceThenRefusedAsExisting()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_fbfx fb = PriceOneNorm(main, out slot);
+                C1FlexGrid g = fb.gridArr[0];
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                try
+                {
+                    using (Answer(msgs))
+                    using (frmCost_SaveDe frm = new frmCost_SaveDe())
+                    {
+                        frm.Tag = fb.Tag;
+                        frm.xmid = "1";
+                        frm.zmid = Convert.ToString(g[g.Row, g.Cols.Count - 1]);
+                        // 试用状态下没有注册的补充库可选：按选库后的做法载入定额目录（cbo_dek_TextChanged）
+                        Call(frm, "LoadDeHeader", 21);
+                        Call(frm, "LoadDeData", 21);
+                        C1FlexGrid tree = (C1FlexGrid)frm.Controls.Find("c1FlexGrid1", true)[0];
+                        for (int r = tree.Rows.Fixed; r < tree.Rows.Count; r++)
+                            if (Convert.ToString(tree[r, tree.Cols.Count - 1]) == "2") tree.Row = r;
+                        Call(frm, "btn_Save_Click", frm, EventArgs.Empty);
+                        Call(frm, "btn_Save_Click", frm, EventArgs.Empty);
+                    }
+                    Assert.Equal("保存成功！|补充定额库已存在【XL1-2-01】这个定额！", string.Join("|", msgs));
+                    Assert.Equal("0101|R0002:0.45,C0008:0.5", Common.m_getsqlblz("select syid||'|'||(select group_concat(cjid||':'||sl) from cost_zy_decjb j where j.zmid=d.zmid and j.deh=d.deh) from cost_zy_deb d where deh='XL1-2-01'", 21));
+                }
+                finally
+                {
+                    Common.m_lngEditDataBySQL(21, "delete from cost_zy_decjb where deh='XL1-2-01';delete from cost_zy_deb where deh='XL1-2-01'");
+                }
             }
         }
     }
