@@ -24,24 +24,6 @@ namespace DLCOST.Tests
         static string Sql(byte slot, string sql) { return Common.m_getsqlblz(sql, slot); }
         static string Hzb(byte slot, int nid) { return Sql(slot, "select je from cost_tj_hzb where gcid=1 and nid=" + nid); }
 
-        // 主窗体打开模板工程副本的单位工程（xmid 1, gcid 1），选中 tab 页；pre 为打开前写入工程的行
-        static frmCost_tj Open(frmCost_Mainform main, string tab, out byte slot, params string[] pre)
-        {
-            Program.m_mthSetGlobals(StartTests.Bin);
-            main.Show();
-            frmCost_prj prj = main.m_mthOpenPrj(Bin("模板文件", "输电线路工程.crjj"), Path.Combine(Path.GetTempPath(), "dlcost-j14-" + Guid.NewGuid().ToString("N") + ".crjj"));
-            slot = Convert.ToByte(prj.Tag);
-            foreach (string s in pre) Common.m_lngEditDataBySQL(slot, s);
-            prj.openXm(Common.strDBPath[slot], false, 1, 1);
-            prj.Dispose();
-            frmCost_tj tj = (frmCost_tj)main.ActiveMdiChild;
-            C1DockingTab tabs = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
-            foreach (C1DockingTabPage page in tabs.TabPages)
-                if (tab.Equals(page.Tag)) tabs.SelectedTab = page;
-            Application.DoEvents();
-            return tj;
-        }
-
         static string Bin(params string[] p) { return Path.Combine(StartTests.Bin, Path.Combine(p)); }
 
         // 工具窗确定后主窗体的刷新：单位工程窗标记全部重算并重算当前页
@@ -59,7 +41,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = Open(main, "zzj", out slot, NormItem, NormRes);
+                frmCost_tj tj = StartTests.OpenUnit(main, "zzj", out slot, NormItem, NormRes);
                 using (frmCost_tj_fybjs fyjs = new frmCost_tj_fybjs { bytDB = slot, Tag = tj, xmid = 1, gcid = 1 })
                 {
                     fyjs.Show();
@@ -80,7 +62,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = Open(main, "zzj", out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, "zzj", out slot);
                 bool refreshed = false;
                 using (frmCost_tj_fybfl fl = new frmCost_tj_fybfl { Tag = slot, m_bytDbIndex = 13, xmid = "1", gcid = "1", MC = "csf1", MC1 = "csf1", MC2 = "措施费", LbMc = "12", nid = 2 })
                 {
@@ -102,7 +84,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
                 frmCost_hzb hzb = Page<frmCost_hzb>(tj);
                 C1FlexGrid edit = hzb.c1FlexGrid2;
                 edit.Select(3 + 3, edit.Cols["qfjs"].Index);
@@ -122,7 +104,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                Open(main, "hzb", out slot);
+                StartTests.OpenUnit(main, "hzb", out slot);
                 string file = Path.Combine(Path.GetTempPath(), "dlcost-j14-" + Guid.NewGuid().ToString("N") + ".hzwj");
                 MethodInfo save = typeof(Common).GetMethod("SaveRowsToFile", Any), load = typeof(Common).GetMethod("LoadRowsFromFile", Any);
                 Assert.True((bool)save.Invoke(null, new object[] { slot, file, "xmid = 1 and gcid = 1", "cost_tj_hzb" }));
@@ -140,7 +122,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
                 frmCost_hzb hzb = Page<frmCost_hzb>(tj);
                 string src = Path.Combine(Path.GetTempPath(), "dlcost-j14-att.txt"), dir = Path.Combine(Path.GetTempPath(), "dlcost-j14-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
                 File.WriteAllText(src, "附件内容");
@@ -160,7 +142,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
                 Assert.Equal("是", Sql(slot, "select nr from cost_tj_set where code='islrjs'"));
                 frmCost_hzb hzb = Page<frmCost_hzb>(tj);
                 using (frmCost_JsRate rate = new frmCost_JsRate { Tag = slot, xmid = "1", gcid = "1" })
@@ -189,7 +171,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
                 frmCost_hzb hzb = Page<frmCost_hzb>(tj);
                 using (frmCost_JcJs jc = new frmCost_JcJs { Tag = slot, xmid = "1", gcid = "1" })
                 {
@@ -215,7 +197,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
                 using (frmCost_DesignFee sjf = new frmCost_DesignFee { Tag = slot, xmid = "1", gcid = "1", ctb = new ComputeTJB() })
                 {
                     sjf.OnReturnComputeDesignFee += delegate { Refresh(tj); };
@@ -236,7 +218,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = Open(main, "hzb", out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
                 using (frmCost_KcFee kc = new frmCost_KcFee { Tag = slot, xmid = "1", gcid = "1" })
                 {
                     kc.OnReturnComputeKcFee += delegate { Refresh(tj); };
@@ -261,7 +243,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                Open(main, "hzb", out slot);
+                StartTests.OpenUnit(main, "hzb", out slot);
                 using (frmCost_DQF dqf = new frmCost_DQF { Tag = slot, xmid = "1", gcid = "1" })
                 {
                     dqf.Show();
@@ -280,7 +262,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                Open(main, "hzb", out slot, "insert into cost_tj_cjb(nid,xmid,gcid,cjid,mc,cjlb,dedj,scdj) values(100,1,1,'R1','人工',1,100,100),(101,1,1,'C1','材料',2,50,50)", NormRes);
+                StartTests.OpenUnit(main, "hzb", out slot, "insert into cost_tj_cjb(nid,xmid,gcid,cjid,mc,cjlb,dedj,scdj) values(100,1,1,'R1','人工',1,100,100),(101,1,1,'C1','材料',2,50,50)", NormRes);
                 using (frmCost_ScXs scxs = new frmCost_ScXs { Tag = slot, xmid = "1", gcid = "1" })
                 {
                     scxs.Show();

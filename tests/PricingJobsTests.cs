@@ -43,26 +43,10 @@ namespace DLCOST.Tests
         private static readonly string[] XL1_2 = { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3", "36.5", "36", "0.5", "0", "102" };
         private static readonly string[] XL1_3 = { "XL1-3", "现浇基础 混凝土C20", "m3", "642.4", "336", "287.5", "18.9", "103" };
 
-        private static frmCost_tj OpenUnit(frmCost_Mainform main, out byte slot)
-        {
-            Program.m_mthSetGlobals(StartTests.Bin);
-            main.Show();
-            frmCost_prj prj = main.m_mthOpenPrj(StartTests.Bin + "\\ZYK\\gkgc.crjj", Path.Combine(Path.GetTempPath(), "dlcost-j13-" + Guid.NewGuid().ToString("N") + ".crjj"));
-            slot = Convert.ToByte(prj.Tag);
-            prj.openXm(Common.strDBPath[slot], false, 1, 1);
-            prj.Dispose();
-            frmCost_tj tj = (frmCost_tj)main.ActiveMdiChild;
-            C1DockingTab tab = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
-            foreach (C1DockingTabPage page in tab.TabPages)
-                if ("zjf".Equals(page.Tag)) tab.SelectedTab = page;
-            Application.DoEvents();
-            return tj;
-        }
-
         // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选一条定额（XL1-2：0.45工日×80 + 0.5×1），工程量填 12
         private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null)
         {
-            frmCost_fbfx fb = OpenUnit(main, out slot).fbfx;
+            frmCost_fbfx fb = StartTests.OpenUnit(main, "zjf", out slot).fbfx;
             fb.AddRow1();
             Call(fb, "tsmQd_Click", fb, EventArgs.Empty);
             frmSelect fs = (frmSelect)typeof(frmCost_fbfx).GetField("fs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fb);

@@ -14,19 +14,6 @@ namespace DLCOST.Tests
 {
     public class UnitInfoJobsTests
     {
-        // 在主窗体中打开模板工程的副本的单位工程 1/1，返回其数据库序号
-        private static frmCost_tj OpenUnit(frmCost_Mainform main, out byte slot)
-        {
-            Program.m_mthSetGlobals(StartTests.Bin);
-            main.Show();
-            frmCost_prj prj = main.m_mthOpenPrj(StartTests.Bin + "\\ZYK\\gkgc.crjj", Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crjj"));
-            slot = Convert.ToByte(prj.Tag);
-            prj.openXm(Common.strDBPath[slot], false, 1, 1);
-            prj.Dispose();
-            Application.DoEvents();
-            return (frmCost_tj)main.ActiveMdiChild;
-        }
-
         private static void Select(Control form, string tabs, string title)
         {
             C1DockingTab tab = (C1DockingTab)form.Controls.Find(tabs, true)[0];
@@ -42,7 +29,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = OpenUnit(main, out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xx");
                 Select(tj, "gcxxTabs", "编制说明");
                 Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
@@ -60,7 +47,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = OpenUnit(main, out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xx");
                 Select(tj, "gcxxTabs", "工程参数");
                 C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)tj.Controls.Find("c1FlexGrid1", true)[0];
@@ -82,7 +69,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = OpenUnit(main, out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xx");
                 Control attri = FindAttri(tj.Controls.Find("ishw", true)[0]);
                 bool dots = false; // 扩大系数旁的"..."按钮打开本窗
@@ -127,7 +114,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = OpenUnit(main, out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xlxx");
                 Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
                 ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Select(3, 1);
@@ -147,7 +134,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = OpenUnit(main, out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xlxx");
                 Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
                 ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(4, 1); // 角钢塔
@@ -182,7 +169,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = OpenUnit(main, out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xlxx");
                 Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
                 ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(5, 1); // 杆塔土方
@@ -241,7 +228,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = OpenUnit(main, out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xlxx");
                 Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
                 Assert.Equal("提示!比例不能超过100%,超出[10%]", Answer(() => Edit(lf, "dxTable", 3, "丘陵比例", "90"), DialogResult.OK));
@@ -258,7 +245,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                OpenUnit(main, out slot);
+                StartTests.OpenUnit(main, null, out slot);
                 frmCost_TzBl tz = new frmCost_TzBl();
                 tz.Tag = slot; tz.xmid = "1"; tz.gcid = "1"; tz.strID = "1"; tz.tname = "gcl杆塔土方";
                 tz.Show();
@@ -282,7 +269,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                OpenUnit(main, out slot);
+                StartTests.OpenUnit(main, null, out slot);
                 string file = Path.Combine(Path.GetTempPath(), "dlcost-j12-" + Guid.NewGuid().ToString("N") + ".crhh");
                 File.WriteAllText(file, "<projects jsmc=\"示例输电线路项目\" sjjd=\"1-初设\" jsxz=\"初设\" gcmc=\"示例10kV线路\"><project><GT><DG><DG102>平地</DG102>"
                     + "<DG104>杆1</DG104><DG103>普通土</DG103><DG106>电杆坑</DG106><DG108>0.8</DG108><DG109>0.8</DG109><DG107>1.9</DG107><JS>1</JS></DG></GT></project></projects>");
