@@ -83,9 +83,13 @@ namespace DLCOST.Tests
             {
                 byte slot;
                 frmCost_fbfx fb = PriceOneNorm(main, out slot);
+                // 在别处改过的工程量：重算后表格与状态栏的合计跟着变
+                Common.m_lngEditDataBySQL(slot, "update cost_tj_tjb set gcl=10 where zmid='102'");
                 ((frmCost_tj)main.ActiveMdiChild).ComputeTotal(true);
-                Assert.Equal("432|6|438", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
-                Assert.Equal("684.23", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
+                Assert.Equal("360|5|365", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
+                Assert.Equal("570.19", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
+                Assert.Equal("365", Convert.ToString(fb.gridArr[0].GetData(fb.gridArr[0].Row, "dehj")));
+                Assert.Equal("合计：365", main.rl1.Text);
             }
         }
     

@@ -129,6 +129,24 @@ namespace NorlaLin
             go.m_mthRefreshColsValue("tjid = '" + strTjid + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "'", m_bytDbIndex, gridArr[i]);
             frmCost_tj tj = this.ParentForm as frmCost_tj;
             if (tj != null && this.Parent != null && this.Parent.Tag != null) tj.m_mthSetWhetherCompute(this.Parent.Tag.ToString());
+            m_mthShowTotal();
+        }
+
+        /// <summary>
+        /// 分部分项合计: the top rows of all tables, shown in the main window's status bar.
+        /// </summary>
+        private void m_mthShowTotal()
+        {
+            decimal dcmTotal = 0, dcmValue;
+            foreach (C1FlexGrid g in gridArr)
+            {
+                if (!g.Cols.Contains("dehj")) continue;
+                for (int r = g.Rows.Fixed; r < g.Rows.Count; r++)
+                {
+                    if (g.Rows[r].IsNode && g.Rows[r].Node.Level == 0 && decimal.TryParse(Convert.ToString(g[r, "dehj"]), out dcmValue)) dcmTotal += dcmValue;
+                }
+            }
+            CommonRef.m_dcmTotalValue = dcmTotal;
         }
 
         /// <summary>
@@ -171,6 +189,7 @@ namespace NorlaLin
             {
                 go.m_mthRefreshColsValue("tjid = '" + (i + 1) + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "'", m_bytDbIndex, gridArr[i]);
             }
+            m_mthShowTotal();
             C1FlexGrid g = gridArr[intGridFocused];
             if (g.Row >= g.Rows.Fixed) m_mthSelectChange(g);
         }

@@ -407,7 +407,7 @@ namespace NorlaLin
                         blnSelf = false;
                     }
                 }
-                if (ct.m_lngComputeAll(m_bytDbIndex, this.Parent.Tag.ToString(), ref tj.m_hstNeedCompute, blnSelf) > 0 && blnSelf)
+                if (ct.m_lngComputeAll(m_bytDbIndex, this.Parent.Tag.ToString(), ref tj.m_hstNeedCompute, blnSelf) > 0 && (blnSelf || this.Parent.Tag.ToString() == "zjf"))
                 {
                     m_mthRefreshGrid();
                     C1.Win.C1FlexGrid.C1FlexGrid g = gridArr[intGridFocused];
