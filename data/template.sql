@@ -7,7 +7,7 @@ insert into cost_tj_set(id,nid,xmid,code,mc,nr) values
 (12,12,1,'hzfs','汇总方式','dehj,schj,nbhj,rgfhj,clfhj,jxfhj,zcfhj,sbfhj,glfhj,qtfhj,jzfhj,azfhj,qfhj'),(13,13,1,'hzb','汇总表公式列','qfjs1-jzf;qfjs2-azf;qfjs3-gzf;qfjs4-qtf;qfjs-je'),(14,14,1,'gljmc','工料机名称','人材机'),
 (15,15,1,'lbmc','类别名称','概算'),(16,16,1,'jldw','计量单位','元'),(17,17,1,'sbfl','设备运杂费率','0.7'),(18,18,1,'whrgdj','危害作业人工单价','0'),
 (19,19,1,'ver','版本','1.0'),(20,20,1,'newrq','建立日期','2024-01-01'),(21,21,1,'islrjs','利润计算','是'),(22,22,1,'zylx','专业类型','1'),
-(23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0');
+(23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0'),(27,27,1,'sjfgs','设计费计费额','gcsjf');
 insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid,tjid,layerid) values
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),
 (3,0,'xx','编制说明','3','rtfControl','','bzsm','',3,0,'003'),(4,0,'xx','文件附件','4','gcfjControl','','','',4,0,'004'),
@@ -347,7 +347,8 @@ insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,
 (7,7,1,1,1,7,'007','hzdk','建设期贷款利息','jsdklx','','','','jsdklx',null,0,'1','元'),
 (8,8,1,1,1,8,'008','hzjc','价差预备费','jcybf','','','','jcybf',null,0,'1','元'),
 (9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+kcf+sjf+f5+f7+f8',null,0,'1','元');
-insert into cost_tj_gcbl(nid,xmid,gcid,pid,code,mc,nr,dw,type,cjlb,sortid) values(52,1,1,0,'jttz','工程静态投资','0','元','0',0,52),(53,1,1,0,'sjf','设计费','0','元','3',0,53),(54,1,1,0,'kcf','勘察费','0','元','3',0,54);
+insert into cost_tj_gcbl(nid,xmid,gcid,pid,code,mc,nr,dw,type,cjlb,sortid) values(52,1,1,0,'jttz','工程静态投资','0','元','0',0,52),(53,1,1,0,'sjf','设计费','0','元','3',0,53),(54,1,1,0,'kcf','勘察费','0','元','3',0,54),
+(55,1,1,0,'gcsjf','工程设计收费计费额','0','元','1',0,55);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,geshi) values
 (1411,'cost_tj_kcfzcd','-1','因素分类','因素分类',80,0,1,''),(1412,'cost_tj_kcfzcd','-1','因素名称','因素名称',120,0,2,''),(1413,'cost_tj_kcfzcd','-1','因素','因素',200,0,3,''),
 (1414,'cost_tj_kcfzcd','-1','分值','分值',60,0,4,''),(1415,'cost_tj_kcfzcd','-1','复杂程度','复杂程度',60,0,5,''),
