@@ -114,3 +114,4 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1701,'C
 insert into cost_tj_sjck(type,dydj,sortid,totalfee,basefee) values('1','',1,200000,9000),('1','',2,500000,20900),('1','',3,1000000,38800);
 insert into cost_tj_sjgz(id,type,sortid,xh,mc,jssortid,code,jsgs,je) values(1,'1',1,'1','工程设计收费计费额',1,'gcsjf','gcsjf',0),(2,'1',2,'2','工程设计收费基准价',2,'sfjj','sfjj',0),
 (3,'1',3,'3','专业调整系数',3,'','',1.2),(4,'1',4,'4','工程设计费',4,'sjfhj','F2*F3',0);
+insert into tbl主材价差(id,stid,类型,bh,mc,dw,dj1) values(1,'1','1','1','钢芯铝绞线','t','15000'),(2,'2','1','2','角钢塔材','t','6000');

@@ -68,6 +68,7 @@ create table stxmsy(gcid integer,glfid text,id integer,id1 integer,idel integer,
 create table tblmodelfield(id integer);
 create table tblmodelfieldself(fieldid text,sql text,列表 text,表格名称 text);
 create table tblmodeltsfformula(gcid integer,id integer,mbid integer,pid integer,sortid integer,tname text,xmid integer,公式 text,公式名称 text,参数值 numeric default 0,参数名称 text,参数说明 text,土质类型 text,坑深 numeric default 0,挖土方式 text,操作裕度 numeric default 0,符号 text,组件字段 text,边坡系数 numeric default 0);
+create table tbl主材价差(bh text,dj1 text,dj2 text,dw text,gcid integer,id integer,jc numeric default 0,mc text,sl numeric default 0,stid text,xmid integer,类型 text);
 create table tbl土质比例(gcid integer,glid text,id integer,layerid integer,mbid integer,mc text,sl numeric default 0,sortid integer,stid text,tname text,xmid integer,公式 numeric default 0,参数值 numeric default 0,参数名称 text,参数说明 text,组件字段 numeric default 0);
 create table tbl字典表(value text,id integer,key text,mc text);
 create table tbl工程操作裕度(gcid integer,土质 text);
