@@ -213,6 +213,29 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J40TheStandardDesignFeeInterpolatesTheBandsAndReachesTheSummary()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot, "update cost_tj_gcbl set nr='300000' where code='gcsjf'");
+                using (frmCost_DesignFee sjf = new frmCost_DesignFee { Tag = slot, xmid = "1", gcid = "1", ctb = new ComputeTJB() })
+                {
+                    sjf.OnReturnComputeDesignFee += delegate { Refresh(tj); };
+                    sjf.Show();
+                    ((RadioButton)Get(sjf, "rbAuto")).Checked = true;
+                    // 计费额 300000 在 200000→9000 与 500000→20900 之间：基准价 12966.67，× 调整系数 1.2
+                    Assert.Equal("12966.67", ((Control)Get(sjf, "txtDesignFee")).Text);
+                    Assert.Equal("15560.00", ((Control)Get(sjf, "txtSum")).Text);
+                    Call(sjf, "btnOK_Click");
+                }
+                Assert.Equal("15560", Sql(slot, "select nr from cost_tj_gcbl where code='sjf'"));
+                Assert.Equal("2", Sql(slot, "select 值 from cost_tj_kclx where type='设计费选择方法'"));
+                Assert.Equal("15560", Hzb(slot, 4));
+            }
+        }
+
+        [Fact]
         public void J41SurveyFeeByComplexityAndAsLumpSum()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
