@@ -353,7 +353,7 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,geshi) values
 (1411,'cost_tj_kcfzcd','-1','因素分类','因素分类',80,0,1,''),(1412,'cost_tj_kcfzcd','-1','因素名称','因素名称',120,0,2,''),(1413,'cost_tj_kcfzcd','-1','因素','因素',200,0,3,''),
 (1414,'cost_tj_kcfzcd','-1','分值','分值',60,0,4,''),(1415,'cost_tj_kcfzcd','-1','复杂程度','复杂程度',60,0,5,''),
 (1416,'Cost_tj_Kctzxs','-1','序号','序号',40,0,1,''),(1417,'Cost_tj_Kctzxs','-1','工作内容','工作内容',200,0,2,''),(1418,'Cost_tj_Kctzxs','-1','系数','系数',60,0,3,''),
-(1419,'Cost_tj_Kctzxs','-1','初设','初设',50,0,4,''),(1420,'Cost_tj_Kctzxs','-1','施工图','施工图',50,0,5,'');
+(1419,'Cost_tj_Kctzxs','-1','初设','初设',50,0,4,'bool'),(1420,'Cost_tj_Kctzxs','-1','施工图','施工图',50,0,5,'bool');
 insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1402,0,'Cost_tj_sjjs','sortid','','',1,1,1);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1421,'Cost_tj_sjjs','-1','cjid','编号',60,0,1),(1422,'Cost_tj_sjjs','-1','mc','名称',120,0,2),(1423,'Cost_tj_sjjs','-1','fs','方式',60,0,3),(1424,'Cost_tj_sjjs','-1','jl','距离',60,0,4),

@@ -241,20 +241,22 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
+                // 已保存的附加系数：高海拔地区 1.1 勾选初设（保存为 '1'）
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot, "insert into cost_tj_kctzxs(id,xmid,gcid,序号,电力类型,工作内容,系数,初设,施工图) values(1,1,1,'1','1','高海拔地区','1.1','1','0')");
                 using (frmCost_KcFee kc = new frmCost_KcFee { Tag = slot, xmid = "1", gcid = "1" })
                 {
                     kc.OnReturnComputeKcFee += delegate { Refresh(tj); };
                     kc.Show();
                     Assert.Equal("2", ((C1FlexGrid)Get(kc, "gridfzcd"))[5, 4].ToString());
                     ((RadioButton)Get(kc, "rdocd2")).Checked = true;
-                    // 基价 10000 × (初设 5 + 施工图 5)，加作业准备费 15%
-                    Assert.Equal("115000", ((Control)Get(kc, "txt_hj1")).Text);
+                    // 基价 10000 × (初设 5 × 1.1 + 施工图 5)，加作业准备费 15%
+                    Assert.Equal("120750", ((Control)Get(kc, "txt_hj1")).Text);
                     ((RadioButton)Get(kc, "rdocd1")).Checked = true;
                     ((Control)Get(kc, "txtybfy")).Text = "3000";
                     Call(kc, "btnOK_Click");
                 }
                 Assert.Equal("3000", Sql(slot, "select nr from cost_tj_gcbl where code='kcf'"));
+                Assert.Equal("1", Sql(slot, "select 初设 from cost_tj_kctzxs where id=1"));
                 Assert.Equal("方法一", Sql(slot, "select 名称 from cost_tj_kclx where type='选择方法'"));
                 Assert.Equal("3000", Hzb(slot, 4));
             }

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 namespace NorlaLin
 {
     /// <summary>
-    /// 表格操作：表头来自stbgset（tname、zhlb、datafield、mc，可选sortid、width、isyc、isedit、format、combolist），
+    /// 表格操作：表头来自stbgset（tname、zhlb、datafield、mc，可选sortid、width、isyc、isedit、geshi（格式，bool 为勾选列）、combolist），
     /// 主键来自stxmsy.onlyid（可选fidto）。表格前3行固定：0标题、1名称、2字段；0列为序号，末列为主键（隐藏）
     /// </summary>
     public partial class GridOperation
@@ -64,7 +64,7 @@ namespace NorlaLin
                 for (int i = 0; i < drs.Length; i++)
                 {
                     Column col = grid.Cols[i + 1];
-                    string strField = drs[i]["datafield"].ToString().Trim(), strFormat = m_strOpt(drs[i], "format");
+                    string strField = drs[i]["datafield"].ToString().Trim(), strFormat = m_strOpt(drs[i], "geshi");
                     col.Name = m_strFieldName(strField);
                     grid.SetData(0, i + 1, drs[i]["mc"].ToString());
                     grid.SetData(1, i + 1, drs[i]["mc"].ToString());
