@@ -22,7 +22,7 @@ create table cost_tj_hsxx(tjbid integer);
 create table cost_tj_hzb(azf numeric default 0,code text,fyid integer,gcid integer,gzf numeric default 0,ico text,id integer,ishj numeric default 0,je numeric default 0,jzf numeric default 0,layerid text,qfjs5 text,qfjs7 text,qtf numeric default 0,qtf1 numeric default 0,xmid integer,nid integer primary key,mc text,fl numeric,qfjs text,qfjs1 text,qfjs2 text,qfjs3 text,qfjs4 text,sortid integer,scje numeric default 0,nbje numeric default 0,dw text,bz text,isdy integer,tname text);
 create table cost_tj_hzbdet(id1 integer);
 create table cost_tj_jcjs(gcid integer,id integer,je numeric default 0,pargs text,parid text,parname text,partype text,parvalue numeric default 0,xmid integer);
-create table cost_tj_jsrate(afterrate text,beforerate text,dbtype text,dkbl numeric default 0,dkcost text,dkgs text,dktime text,dkyear numeric default 0,gcid integer,id integer,xmid integer);
+create table cost_tj_jsrate(afterrate text,beforerate text,dbtype text,dkbl text,dkcost text,dkgs text,dktime text,dkyear numeric default 0,gcid integer,id integer,xmid integer);
 create table cost_tj_kcfzcd(gcid integer,id integer,xmid integer,分值 numeric default 0,因素 text,因素分类 text,因素名称 text,复杂程度 text,电力类型 text,编号 text);
 create table cost_tj_kclx(gcid integer,id integer,type text,type1 text,xmid integer,值 text,名称 text,类型 text);
 create table cost_tj_kctzxs(gcid integer,id integer,xmid integer,全局 text,初设 text,备注 text,工作内容 text,序号 text,施工图 text,独立计算 text,电力类型 text,系数 text,计算基础 text,选用 text);

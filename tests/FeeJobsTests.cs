@@ -152,7 +152,8 @@ namespace DLCOST.Tests
                     ((Control)Get(rate, "txt_dknx")).Text = "2";
                     ((Control)Get(rate, "txt_nll")).Text = "6";
                     ((Control)Get(rate, "txt_dkje")).Text = "1000";
-                    ((Control)Get(rate, "txt_dkbl")).Text = "100";
+                    // 贷款比例留空：按全部贷款金额计息
+                    ((Control)Get(rate, "txt_dkbl")).Text = "";
                     C1FlexGrid years = (C1FlexGrid)Get(rate, "c1FlexGrid1");
                     Assert.Equal(5, years.Rows.Count);
                     years.SetData(3, years.Cols["DKbl"].Index, "50");
