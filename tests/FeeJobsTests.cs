@@ -152,7 +152,8 @@ namespace DLCOST.Tests
                     ((Control)Get(rate, "txt_dknx")).Text = "2";
                     ((Control)Get(rate, "txt_nll")).Text = "6";
                     ((Control)Get(rate, "txt_dkje")).Text = "1000";
-                    ((Control)Get(rate, "txt_dkbl")).Text = "100";
+                    // 贷款比例留空：按全部贷款金额计息
+                    ((Control)Get(rate, "txt_dkbl")).Text = "";
                     C1FlexGrid years = (C1FlexGrid)Get(rate, "c1FlexGrid1");
                     Assert.Equal(5, years.Rows.Count);
                     years.SetData(3, years.Cols["DKbl"].Index, "50");
@@ -213,25 +214,50 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J40TheStandardDesignFeeInterpolatesTheBandsAndReachesTheSummary()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot, "update cost_tj_gcbl set nr='300000' where code='gcsjf'");
+                using (frmCost_DesignFee sjf = new frmCost_DesignFee { Tag = slot, xmid = "1", gcid = "1", ctb = new ComputeTJB() })
+                {
+                    sjf.OnReturnComputeDesignFee += delegate { Refresh(tj); };
+                    sjf.Show();
+                    ((RadioButton)Get(sjf, "rbAuto")).Checked = true;
+                    // 计费额 300000 在 200000→9000 与 500000→20900 之间：基准价 12966.67，× 调整系数 1.2
+                    Assert.Equal("12966.67", ((Control)Get(sjf, "txtDesignFee")).Text);
+                    Assert.Equal("15560.00", ((Control)Get(sjf, "txtSum")).Text);
+                    Call(sjf, "btnOK_Click");
+                }
+                Assert.Equal("15560", Sql(slot, "select nr from cost_tj_gcbl where code='sjf'"));
+                Assert.Equal("2", Sql(slot, "select 值 from cost_tj_kclx where type='设计费选择方法'"));
+                Assert.Equal("15560", Hzb(slot, 4));
+            }
+        }
+
+        [Fact]
         public void J41SurveyFeeByComplexityAndAsLumpSum()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
+                // 已保存的附加系数：高海拔地区 1.1 勾选初设（保存为 '1'）
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot, "insert into cost_tj_kctzxs(id,xmid,gcid,序号,电力类型,工作内容,系数,初设,施工图) values(1,1,1,'1','1','高海拔地区','1.1','1','0')");
                 using (frmCost_KcFee kc = new frmCost_KcFee { Tag = slot, xmid = "1", gcid = "1" })
                 {
                     kc.OnReturnComputeKcFee += delegate { Refresh(tj); };
                     kc.Show();
                     Assert.Equal("2", ((C1FlexGrid)Get(kc, "gridfzcd"))[5, 4].ToString());
                     ((RadioButton)Get(kc, "rdocd2")).Checked = true;
-                    // 基价 10000 × (初设 5 + 施工图 5)，加作业准备费 15%
-                    Assert.Equal("115000", ((Control)Get(kc, "txt_hj1")).Text);
+                    // 基价 10000 × (初设 5 × 1.1 + 施工图 5)，加作业准备费 15%
+                    Assert.Equal("120750", ((Control)Get(kc, "txt_hj1")).Text);
                     ((RadioButton)Get(kc, "rdocd1")).Checked = true;
                     ((Control)Get(kc, "txtybfy")).Text = "3000";
                     Call(kc, "btnOK_Click");
                 }
                 Assert.Equal("3000", Sql(slot, "select nr from cost_tj_gcbl where code='kcf'"));
+                Assert.Equal("1", Sql(slot, "select 初设 from cost_tj_kctzxs where id=1"));
                 Assert.Equal("方法一", Sql(slot, "select 名称 from cost_tj_kclx where type='选择方法'"));
                 Assert.Equal("3000", Hzb(slot, 4));
             }
