@@ -3,7 +3,6 @@ create table cost_sd_glzyk(glzykid integer,orzykid text);
 create table cost_tj_kcbl(infocost text,infoname text,电力类型 text);
 create table cost_tj_kcjj(id integer,复杂程度分值 text,收费基价 text,电力类型 text,等级 text,说明 text);
 create table cost_tj_sjck(basefee numeric default 0,dydj text,sortid integer,totalfee numeric default 0,type text);
-create table cost_tj_sjdj(名称 text,电力类型 text);
 create table cost_zy_bcpspecoption(bcptype text,sno text,specname text,specoption text);
 create table cost_zy_bcpspecstr(bcpcode text,bcptype text,spec text,name text);
 create table cost_zy_bcptype(sno text,bcptype text);

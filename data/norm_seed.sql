@@ -111,7 +111,9 @@ insert into cost_zy_bcpspecstr(bcpcode,bcptype,name,spec) values('P0001','C20砼
 insert into cost_zy_hsxx(id,zykid,zmid,hslb,hsnr) values(1,'1','0','8','J0001');
 insert into cost_zy_hsxx(id,zykid,zmid,hslb,fzh,tsxx,hsnr) values(2,'1','101','6','1','复测距离每增加1km','sl=2;bj=1|R0002,0.1');
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1701,'Cost_zy_desyb','-1','syid||'' ''||mc BTM','定额目录',335,0,1);
-insert into cost_tj_sjck(type,dydj,sortid,totalfee,basefee) values('1','',1,200000,9000),('1','',2,500000,20900),('1','',3,1000000,38800);
+insert into cost_tj_sjck(type,dydj,sortid,totalfee,basefee) values('1','',1,200000,9000),('1','',2,500000,20900),('1','',3,1000000,38800),
+('2','110kV',4,100,3),('2','110kV',5,500,2),('2','110kV',6,1000,1);
 insert into cost_tj_sjgz(id,type,sortid,xh,mc,jssortid,code,jsgs,je) values(1,'1',1,'1','工程设计收费计费额',1,'gcsjf','gcsjf',0),(2,'1',2,'2','工程设计收费基准价',2,'sfjj','sfjj',0),
-(3,'1',3,'3','专业调整系数',3,'','',1.2),(4,'1',4,'4','工程设计费',4,'sjfhj','F2*F3',0);
+(3,'1',3,'3','专业调整系数',3,'','',1.2),(4,'1',4,'4','工程设计费',4,'sjfhj','F2*F3',0),
+(5,'2',1,'1','工程设计收费计费额',1,'gcsjf','gcsjf',0),(6,'2',2,'2','工程设计收费基准价',2,'sfjj','sfjj',0),(7,'2',3,'3','工程设计费',3,'sjfhj','F2',0);
 insert into tbl主材价差(id,stid,类型,bh,mc,dw,dj1) values(1,'1','1','1','钢芯铝绞线','t','15000'),(2,'2','1','2','角钢塔材','t','6000');

@@ -237,6 +237,28 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J40TheStateGridDesignFeeChargesEachBandAtItsRate()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot, "update cost_tj_gcbl set nr='3000000' where code='gcsjf'");
+                using (frmCost_DesignFee sjf = new frmCost_DesignFee { Tag = slot, xmid = "1", gcid = "1", ctb = new ComputeTJB() })
+                {
+                    sjf.OnReturnComputeDesignFee += delegate { Refresh(tj); };
+                    sjf.Show();
+                    ((RadioButton)Get(sjf, "rdogw")).Checked = true;
+                    // 架空输电线路 110kV：100万元以内 3%，100-500万元 2%：300万元 → 30000 + 40000
+                    Assert.Equal("70000", ((Control)Get(sjf, "txtDesignFee")).Text);
+                    Call(sjf, "btnOK_Click");
+                }
+                Assert.Equal("70000", Sql(slot, "select nr from cost_tj_gcbl where code='sjf'"));
+                Assert.Equal("3|110kV", Sql(slot, "select (select 值 from cost_tj_kclx where type='设计费选择方法')||'|'||(select 值 from cost_tj_kclx where type='工程类型')"));
+                Assert.Equal("70000", Hzb(slot, 4));
+            }
+        }
+
+        [Fact]
         public void J41SurveyFeeByComplexityAndAsLumpSum()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
