@@ -238,5 +238,37 @@ namespace DLCOST.Tests
                 }
             }
         }
+
+        [Fact]
+        public void J31_EstimateSheetTakesASubitemAndAPricedNormButNoSubitemBelowTheNorm()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "zj", out slot);
+                frmCost_tjb tb = (frmCost_tjb)typeof(frmCost_tj).GetField("tjb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tj);
+                C1FlexGrid g = tb.gridJzTjb;
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                using (Answer(msgs))
+                {
+                    // 辅助设施工程下插入子项，从定额页选 XL1-2 到子项下，工程量填 12
+                    Call(tb, "tsmZx_Click", tb, EventArgs.Empty);
+                    frmSelect fs = (frmSelect)typeof(frmCost_tjb).GetField("fs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tb);
+                    fs.m_intQueryType = (int)E_Query.E_分部分项定额选择;
+                    string[,] arr = new string[1, 8];
+                    for (int i = 0; i < 8; i++) arr[0, i] = XL1_2[i];
+                    tb.fs_ReturnValue(arr, 1);
+                    int c = g.Cols["gcl"].Index;
+                    g.SetData(g.Row, c, "12");
+                    Call(tb, "m_mthAfterEdit", g, new RowColEventArgs(g.Row, c));
+                    Call(tb, "tsmZx_Click", tb, EventArgs.Empty);
+                    for (int i = 0; i < 20 && msgs.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                }
+                tj.ComputeTotal(true);
+                Assert.Equal("当前行不能添加[子项]行！", string.Join("|", msgs));
+                // 子目 0.45工日×80 + 0.5×1 = 36.5 ×12 = 438；取费后 684.23 汇到子项和工程行
+                Assert.Equal("1:0:684.23|2:0:684.23|6:12:438", Common.m_getsqlblz("select group_concat(delb||':'||gcl||':'||dehj,'|') from (select * from cost_tj_tjb where tjid=1 order by delb)", slot));
+            }
+        }
     }
 }
