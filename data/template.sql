@@ -106,8 +106,8 @@ insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values
 (1,0,'Cost_tj_gcxx','id','','',1,1,1),(2,0,'Cost_tj_gcbl','nid','','',1,1,1),(3,0,'Cost_tj_fylist','id','','',1,1,1),
 (4,3,'Cost_tj_fyb','nid','fyid','',1,1,1),(5,0,'Cost_tj_hzb','nid','','',1,1,1),(6,0,'Cost_tj_tjb','id','pid','',1,1,1),
 (7,6,'Cost_tj_hlb','id','tjbid','',1,1,1),(8,0,'Cost_tj_cjb','nid','','',1,1,1),(9,0,'tbl工程运距设置','id','','',1,1,1),
-(10,0,'tbl工程综合地形增加系数','id','','',1,1,1),(11,0,'tbl工程线路特征Ex','id','','',1,1,1),(12,6,'Cost_tj_zjb','id','pid','',1,1,1),
-(13,6,'Cost_tj_dehlb','id','pid','',1,1,1),(14,0,'Cost_tj_rtf','id','','',1,1,1),(15,0,'Cost_tj_doc','id','','',1,1,1),
+(10,0,'tbl工程综合地形增加系数','id','','',1,1,1),(11,0,'tbl工程线路特征Ex','id','','',1,1,1),(12,0,'Cost_tj_zjb','id','','pid',1,1,1),
+(13,12,'Cost_tj_dehlb','id','syid','',1,1,1),(14,0,'Cost_tj_rtf','id','','',1,1,1),(15,0,'Cost_tj_doc','id','','',1,1,1),
 (16,6,'Cost_tj_tjbls','tjbid','tjbid','',2,1,1),(17,0,'Cost_tj_prj','xmid','','',0,0,0),(18,0,'Cost_tj_xmb_view','nid','','',0,0,0),(19,0,'Cost_tj_xmb','nid','','',1,1,1);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1,'Cost_tj_prj','-1','xmbh','项目编号',80,0,1),
@@ -382,3 +382,4 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1580,'Cost_tj_dehlb','-1','schs','含税价',70,0,10),(1581,'Cost_tj_dehlb','-1','schshj','含税合价',80,0,11),(1582,'Cost_tj_dehlb','-1','bz','备注',80,0,12),(1583,'Cost_tj_dehlb','-1','id','ID',0,1,13);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1601,'Cost_tj_Hlb_view','-7','deh','定额号',70,0,1),(1602,'Cost_tj_Hlb_view','-7','mc','名称',420,0,2),
 (1603,'Cost_tj_Hlb_view','-7','gcl','工程量',0,0,3),(1604,'Cost_tj_Hlb_view','-7','dw','坍落度',80,0,4),(1605,'Cost_tj_Hlb_view','-7','ggftype','类型',78,0,5),(1606,'Cost_tj_Hlb_view','-7','id','id',0,1,6);
+insert into cost_tj_zjb(id,pid,syid,xmid,gcid,delb,lb,code,mc,sortid) values(1,0,1,1,1,0,'工程','1','主材及设备',1);

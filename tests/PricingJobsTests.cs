@@ -270,5 +270,57 @@ namespace DLCOST.Tests
                 Assert.Equal("1:0:684.23|2:0:684.23|6:12:438", Common.m_getsqlblz("select group_concat(delb||':'||gcl||':'||dehj,'|') from (select * from cost_tj_tjb where tjid=1 order by delb)", slot));
             }
         }
+
+        [Fact]
+        public void J32_MaterialAddedUnderTheTopRowIsPricedAndTheTopRowStays()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "zcsb", out slot);
+                C1DockingTab tab = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+                frmCost_zjb zjb = (frmCost_zjb)tab.SelectedTab.Controls[0];
+                C1FlexGrid g = zjb.gridzcTjb;
+                g.Row = g.Rows.Fixed;
+                Call(zjb, "addzm_Click", zjb, EventArgs.Empty);
+                foreach (string[] kv in new[] { new[] { "gcl", "10" }, new[] { "scdj", "5000" } })
+                {
+                    int c = g.Cols[kv[0]].Index;
+                    Call(zjb, "gridzcTjb_StartEdit", g, new RowColEventArgs(g.Row, c));
+                    g.SetData(g.Row, c, kv[1]);
+                    Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
+                }
+                Assert.Equal("8|1|10|5000|50000", Common.m_getsqlblz("select delb||'|'||pid||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where lb='主材'", slot));
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                g.Row = g.Rows.Fixed;
+                g.Select(g.Row, 1);
+                using (Answer(msgs))
+                {
+                    Call(zjb, "zjDel_Click", zjb, EventArgs.Empty);
+                    for (int i = 0; i < 20 && msgs.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                }
+                Assert.Equal("不能删除顶层！", string.Join("|", msgs));
+                Assert.Equal("2", Common.m_getsqlblz("select count(*) from cost_tj_zjb", slot));
+            }
+        }
+
+        [Fact]
+        public void J32_TrialVersionRefusesALibraryItemBeyondThirty()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "zcsb", out slot,
+                    "with recursive n(i) as (select 2 union all select i+1 from n where i<32) insert into cost_tj_zjb(id,pid,syid,xmid,gcid,delb,lb,mc) select i,1,i,1,1,8,'主材','材料'||i from n");
+                C1DockingTab tab = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+                frmCost_zjb zjb = (frmCost_zjb)tab.SelectedTab.Controls[0];
+                zjb.gridzcTjb.Row = zjb.gridzcTjb.Rows.Fixed;
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                using (Answer(msgs))
+                    zjb.fs_ReturnIds(new System.Collections.Generic.List<string> { "1" }, "1");
+                Assert.Equal("提示！试用版不允许添加超过30条子目！", string.Join("|", msgs));
+                Assert.Equal("32", Common.m_getsqlblz("select count(*) from cost_tj_zjb", slot));
+            }
+        }
     }
 }
