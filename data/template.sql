@@ -105,7 +105,7 @@ insert into cost_zy_xmlx(id,pid,code,deh,mc,dw,rgxs,clxs,jxxs,cjxs,sortid,isyc) 
 (1,0,'1','','架空线路本体工程','',1,1,1,1,1,0),(2,1,'1.1','','基础工程','',1,1,1,1,2,0),(3,1,'1.2','','杆塔工程','',1,1,1,1,3,0),(4,1,'1.3','','架线工程','',1,1,1,1,4,0);
 insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values
 (1,0,'Cost_tj_gcxx','id','','',1,1,1),(2,0,'Cost_tj_gcbl','nid','','',1,1,1),(3,0,'Cost_tj_fylist','id','','',1,1,1),
-(4,3,'Cost_tj_fyb','nid','fyid','',1,1,1),(5,0,'Cost_tj_hzb','nid','','',1,1,1),(6,0,'Cost_tj_tjb','id','pid','',1,1,1),
+(4,3,'Cost_tj_fyb','nid','fyid','',1,1,1),(5,0,'Cost_tj_hzb','nid','','',1,1,1),(6,0,'Cost_tj_tjb','id','pid','pid',1,1,1),
 (7,6,'Cost_tj_hlb','id','tjbid','',1,1,1),(8,0,'Cost_tj_cjb','nid','','',1,1,1),(9,0,'tbl工程运距设置','id','','',1,1,1),
 (10,0,'tbl工程综合地形增加系数','id','','',1,1,1),(11,0,'tbl工程线路特征Ex','id','','',1,1,1),(12,0,'Cost_tj_zjb','id','','pid',1,1,1),
 (13,12,'Cost_tj_dehlb','id','syid','',1,1,1),(14,0,'Cost_tj_rtf','id','','',1,1,1),(15,0,'Cost_tj_doc','id','','',1,1,1),

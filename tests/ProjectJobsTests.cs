@@ -149,6 +149,8 @@ namespace DLCOST.Tests
             Run(prj, "PasteGc_Click", null, null);
             Assert.Equal("110kV架空线路本体工程", Sql("select gcmc from cost_tj_xmb where gcid=2"));
             Assert.Equal(Sql("select count(*) from cost_tj_tjb where gcid=1"), Sql("select count(*) from cost_tj_tjb where gcid=2"));
+            // 粘贴的分部挂在粘贴的单项下，不挂回原工程的行
+            Assert.Equal("0", Sql("select count(*) from cost_tj_tjb c where gcid=2 and pid<>0 and not exists(select 1 from cost_tj_tjb p where p.id=c.pid and p.gcid=2)"));
             Assert.Equal(5, prj.c1FlexGrid2.Rows.Count);
         }
 
