@@ -374,7 +374,7 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1541,'C
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1551,'Cost_tj_zjb','-2','code','编号',80,0,1),(1552,'Cost_tj_zjb','-2','mc','名称',200,0,2),(1553,'Cost_tj_zjb','-2','xhgg','规格型号',80,0,3),
 (1554,'Cost_tj_zjb','-2','dw','单位',50,0,4),(1555,'Cost_tj_zjb','-2','gcl','数量',70,0,5),(1556,'Cost_tj_zjb','-2','dedj','预算价',70,0,6),
-(1557,'Cost_tj_zjb','-2','scdj','单价',70,0,7),(1558,'Cost_tj_zjb','-2','schj','合价',80,0,8),(1559,'Cost_tj_zjb','-2','schs','含税价',70,0,9),
+(1557,'Cost_tj_zjb','-2','scdj','单价',70,0,7),(1558,'Cost_tj_zjb','-2','schj','合价',80,0,8),(1559,'Cost_tj_zjb','-2','schs','含税价',70,0,9),(1569,'Cost_tj_zjb','-2','schshj','含税合价',80,0,9),
 (1560,'Cost_tj_zjb','-2','subtype','运输类型',70,0,10),(1561,'Cost_tj_zjb','-2','delb','类别',0,1,11),(1562,'Cost_tj_zjb','-2','syid','syid',0,1,12),
 (1563,'Cost_tj_zjb','-2','pid','pid',0,1,13),(1564,'Cost_tj_zjb','-2','materid','materid',0,1,14),(1565,'Cost_tj_zjb','-2','lb','lb',0,1,15),
 (1566,'Cost_tj_zjb','-2','item','item',0,1,16),(1567,'Cost_tj_zjb','-2','isps','isps',0,1,17),(1568,'Cost_tj_zjb','-2','id','ID',0,1,18),

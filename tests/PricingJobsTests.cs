@@ -326,5 +326,36 @@ namespace DLCOST.Tests
                 Assert.Equal("32", Common.m_getsqlblz("select count(*) from cost_tj_zjb", slot));
             }
         }
+
+        [Fact]
+        public void J32_MaterialPickedFromTheLibraryIsPricedUnderTheTopRow()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "zcsb", out slot);
+                C1DockingTab tab = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+                frmCost_zjb zjb = (frmCost_zjb)tab.SelectedTab.Controls[0];
+                C1FlexGrid g = zjb.gridzcTjb;
+                g.Row = g.Rows.Fixed;
+                Call(zjb, "addsb_Click", zjb, EventArgs.Empty);
+                frmSelect fs = (frmSelect)typeof(frmCost_zjb).GetField("fs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(zjb);
+                // 选材窗：主材库页，目录“线路材料”，双击钢芯铝绞线
+                ((Button)fs.Controls.Find("btnZck", true)[0]).PerformClick();
+                C1FlexGrid ml = (C1FlexGrid)fs.Controls.Find("gridZcml", true)[0], lb = (C1FlexGrid)fs.Controls.Find("gridZclb", true)[0];
+                ml.Select(ml.Rows.Fixed + 1, 1);
+                lb.Select(lb.Rows.Fixed + 1, 1);
+                System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                using (Answer(msgs))
+                    Call(fs, "grid_DoubleClick", lb, EventArgs.Empty);
+                fs.Visible = false;
+                Assert.Empty(msgs);
+                int c = g.Cols["gcl"].Index;
+                Call(zjb, "gridzcTjb_StartEdit", g, new RowColEventArgs(g.Row, c));
+                g.SetData(g.Row, c, "3");
+                Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
+                Assert.Equal("8|1|钢芯铝绞线|t|3|18000|54000", Common.m_getsqlblz("select delb||'|'||pid||'|'||mc||'|'||dw||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where materid='2'", slot));
+            }
+        }
     }
 }
