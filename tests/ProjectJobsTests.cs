@@ -232,6 +232,23 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J11_BatchFeeRateGoesToTheChosenUnitWorks()
+        {
+            TreeView tree = (TreeView)prj.Controls.Find("tree", true)[0];
+            foreach (TreeNode n in tree.Nodes) if (n.Text == "费用表") tree.SelectedNode = n.Nodes[0];
+            Run(prj, "tree_AfterSelect", tree, new TreeViewEventArgs(tree.SelectedNode));
+            C1FlexGrid g = (C1FlexGrid)prj.Controls.Find("gridHz", true)[0];
+            int r = g.FindRow("措施费", g.Rows.Fixed, g.Cols["mc"].Index, false), c = g.Cols["fl"].Index;
+            g.Select(r, c);
+            Run(prj, "gridHz_StartEdit", g, new RowColEventArgs(r, c));
+            g.SetData(r, c, "15");
+            Run(prj, "gridHz_AfterEdit", g, new RowColEventArgs(r, c));
+            using (Answer(f => { ((C1FlexGrid)f.Controls.Find("gridGc", true)[0]).SetCellCheck(1, 0, CheckEnum.Checked); Press(f, "btnOK"); }))
+                Run(prj, "BatUpdate_Click", null, null);
+            Assert.Equal("15", Sql("select fl from cost_tj_fyb where fyid=1 and code='csf1' and gcid=1"));
+        }
+
+        [Fact]
         public void J11_TerrainSharesOver100AreRefused()
         {
             C1FlexGrid g;

@@ -282,6 +282,9 @@ namespace NorlaLin
                     case "建筑工程":
                     case "安装工程":
                     case "其他费用":
+                    default:
+                        // The fee nodes are named after the fee tables (Cost_tj_fylist.title).
+                        if (!listFy.Contains(tree.SelectedNode.Text)) break;
                         go.m_intSaveEdit(gridHz.GetData(gridHz.Row, gridHz.Cols.Count - 1).ToString(), Convert.ToByte(Tag), gridHz, e.Col.ToString(), e.Row, content);
                         // fyName records which of the three fee nodes the row was last edited
                         // under.
