@@ -431,28 +431,7 @@ namespace NorlaLin
         #region 接口
         private void m_mthShowSelect(int intType)
         {
-            try
-            {
-                fs.txtQuery.Clear();
-                fs.m_intQueryType = intType;
-                fs.m_mthSetTabVisible();
-                fs.BringToFront();
-                fs.VisualStyle = this.VisualStyle;
-                if (fs.m_blnLoaded)
-                {
-                    fs.Visible = false;
-                    fs.Show(this);
-                }
-                else
-                {
-                    fs.ShowDialog(this);
-                }
-            }
-            catch (Exception ex)
-            {
-                fs.Visible = false;
-                if (Debugger.IsAttached) MessageBox.Show(ex.StackTrace, ex.Message);
-            }
+            fs.m_mthShowFor(this, intType);
         }
 
         public void Cut()
@@ -553,35 +532,7 @@ namespace NorlaLin
 
         public void Read()
         {
-            try
-            {
-                string code = "";
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from cost_tj_gcxx where b1='jjlb' and xmid=" + this.xmid + " and gcid=" + gcid, ref code);
-                DataTable dt = null;
-                Common.m_lngGetDataBySQL(m_bytDbIndex, "select id from cost_tj_bb where tname='" + m_strSqlText(m_strFilter) + "' and (jjlb='" + m_strSqlText(code) + "' or jjlb='通用')", out dt);
-                if (dt.Rows.Count > 0)
-                {
-                    frmCost_Reprot frm = new frmCost_Reprot(Convert.ToInt32(Tag));
-                    frm.xmid = this.xmid;
-                    frm.gcid = this.gcid;
-                    frm.jjlb = code;
-                    frm.top = false;
-                    frm.zlist = false;
-                    frm.cd = false;
-                    frm.FormTop = true;
-                    frm.Tname = this.m_strFilter;
-                    frm.FormLoad();
-                    frm.ShowDialog();
-                }
-                else
-                {
-                    MessageBox.Show("没有找到相关报表，请在报表输出选择相关报表！", Common.productName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-            }
-            catch (Exception ex)
-            {
-                if (Debugger.IsAttached) MessageBox.Show(ex.StackTrace, ex.Message);
-            }
+            frmCost_Reprot.m_mthReadReport(this.Tag, xmid, gcid, m_strFilter);
         }
 
         public void View_bg()

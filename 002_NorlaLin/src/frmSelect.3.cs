@@ -674,6 +674,35 @@ namespace NorlaLin
         /// <summary>
         /// 主材库中定位到目录 clkid（目录网格末列为 id）
         /// </summary>
+        /// <summary>
+        /// Shows the picker for query type intType over owner: modal the first time (Load), then modeless.
+        /// </summary>
+        public void m_mthShowFor(C1.Win.C1Ribbon.C1RibbonForm owner, int intType)
+        {
+            try
+            {
+                txtQuery.Clear();
+                m_intQueryType = intType;
+                m_mthSetTabVisible();
+                BringToFront();
+                VisualStyle = owner.VisualStyle;
+                if (m_blnLoaded)
+                {
+                    Visible = false;
+                    Show(owner);
+                }
+                else
+                {
+                    ShowDialog(owner);
+                }
+            }
+            catch (Exception ex)
+            {
+                Visible = false;
+                if (Debugger.IsAttached) MessageBox.Show(ex.StackTrace, ex.Message);
+            }
+        }
+
         public void m_mtSbhLocate(string clkid)
         {
             if (string.IsNullOrEmpty(clkid) || !m_blnLoaded) return;
