@@ -73,6 +73,15 @@ namespace DLCOST.Tests
                 Assert.Equal("36|0.5|432|6|438|2", Common.m_getsqlblz("select rgf||'|'||clf||'|'||rgfhj||'|'||clfhj||'|'||dehj||'|'||(select count(*) from cost_tj_hlb h where h.tjbid=t.id) from cost_tj_tjb t where zmid='102' and tjid=1 and delb=6", slot));
                 C1FlexGrid g = fb.gridArr[0];
                 Assert.Equal("438", Convert.ToString(g.GetData(g.Row, "dehj")));
+                // 插入子目的选择窗：第一次（模态）和再次打开时都用 ✕ 关掉，之后主窗口仍可用
+                frmSelect fs = (frmSelect)typeof(frmCost_fbfx).GetField("fs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fb);
+                using (Answer(new System.Collections.Generic.List<string>(), f => f.Close()))
+                    Call(main, "m_mthRunCommand", "InsertItem");
+                Assert.True(main.Enabled);
+                Call(main, "m_mthRunCommand", "InsertItem");
+                Assert.True(fs.Visible);
+                fs.Close();
+                Assert.True(main.Enabled && !fs.Visible && !fs.IsDisposed);
             }
         }
 

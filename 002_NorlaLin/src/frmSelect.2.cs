@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -750,10 +750,12 @@ namespace NorlaLin
 
         /// <summary>
         /// Closing is cancelled and the form is only hidden, so the same instance and its loaded
-        /// trees can be shown again.
+        /// trees can be shown again. The first (modal) showing closes as a dialog does, which hides
+        /// it too: a modal form that only hides itself leaves its owner disabled under Mono.
         /// </summary>
         private void frmSelect_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (Modal) return;
             Visible = false;
             e.Cancel = true;
         }

@@ -460,7 +460,7 @@ namespace NorlaLin
             {
                 m_blnReplace = false;
             }
-            this.Visible = false;
+            Close();
         }
 
         /// <summary>
