@@ -19,7 +19,7 @@ create table cost_zy_desyb(id integer,nid integer,pid integer,syid text,mc text,
 create table cost_zy_dqspeed(rescode text,sortid integer,speed text,style text);
 create table cost_zy_dqtable(rescode text,resname text,spec text,spell text,rgqtypersb numeric default 0,rlqtypersb numeric default 0,dqsbbaseprice numeric default 0,tzsbbaseprice numeric default 0,rlqtypertzsb numeric default 0,dqtypertzsb numeric default 0,sortid integer);
 create table cost_zy_hsde(人工系数 numeric default 0,基价系数 numeric default 0,机械系数 numeric default 0,材料系数 numeric default 0,表格名称 text);
-create table cost_zy_hsxx(fzh text,hslb text,hsnr text,tsxx numeric default 0,type text,zmid text,zykid text,id integer);
+create table cost_zy_hsxx(fzh text,hslb text,hsnr text,tsxx text,type text,zmid text,zykid text,id integer);
 create table cost_zy_hsxxmc(id integer,jx text,nr text);
 create table cost_zy_starend(rescode text,area text,qty numeric default 0,sortid integer);
 create table cost_zy_xmlx(code text,deh text,dw text,id integer,isyc integer,mc text,pid integer,sortid integer,xmid integer,rgxs numeric default 0,cjxs numeric default 0,clxs numeric default 0,jxxs numeric default 0,tjid integer);

@@ -56,7 +56,7 @@ update cost_zy_deb set jj=rgf+clf+jxf;
 insert into cost_zy_depag(nrid,nr,fz,kwnr) values('1','工作内容：复测、分坑、钉桩。','',''),('2','工作内容：挖方、修整、排水。','',''),
 ('3','工作内容：模板、浇制、养护、拆模。','',''),('4','工作内容：组装、立塔、紧固螺栓。','',''),('5','工作内容：挖槽、敷设、焊接、回填。','',''),
 ('6','工作内容：展放、紧线、附件安装、弧垂观测。','',''),('7','工作内容：组装、挂线、调整。','','');
-insert into cost_zy_hsxxmc(id,nr,jx) values(1,'坑深(m)','ks');
+insert into cost_zy_hsxxmc(id,nr,jx) values(1,'|a=复测距离|b=换算内容|c=基本距离(km)|d=步距(km)|e=实际距离(km)|','jl');
 insert into cost_zy_xmlx(id,xmid,pid,code,deh,mc,dw,rgxs,clxs,jxxs,cjxs,sortid,isyc) values
 (1,0,0,'1','','架空线路本体工程','',1,1,1,1,1,0),(2,0,1,'1.1','','基础工程','',1,1,1,1,2,0),(3,0,1,'1.2','','杆塔工程','',1,1,1,1,3,0),(4,0,1,'1.3','','架线工程','',1,1,1,1,4,0);
 insert into tblmateriallist(id,zykid,code,materid,name,spec1,unit,type,subtype,mktprice,bgtprice,orgprice,orgbgtprice,weight,sortid) values

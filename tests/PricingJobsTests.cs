@@ -194,25 +194,40 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J26_DistanceConversionAddsLabourToTheNormItem()
+        public void J26_DistanceConversionAddsLabourToATypedNormItem()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
+                frmCost_fbfx fb = StartTests.OpenUnit(main, "zjf", out slot).fbfx;
+                fb.AddRow1();
+                Call(fb, "tsmQd_Click", fb, EventArgs.Empty);
+                fb.AddRow2();
+                C1FlexGrid g = fb.gridArr[0];
                 System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
+                string head = "";
                 using (Answer(msgs, f => ((IButtonControl)f.Controls.Find("btnCancel", true)[0]).PerformClick(), f =>
                 {
-                    C1FlexGrid g = (C1FlexGrid)f.Controls.Find("gridBuju1", true)[0];
-                    g.SetData(g.Rows.Fixed, 3, "4");
-                    Call(f, "gridBuju_AfterEdit", g, new RowColEventArgs(g.Rows.Fixed, 3));
+                    C1FlexGrid b = (C1FlexGrid)f.Controls.Find("gridBuju1", true)[0];
+                    head = b.Parent.Text + "|" + b[0, 0] + "|" + b[b.Rows.Fixed, 0];
+                    b.SetData(b.Rows.Fixed, 3, "4.5");
+                    Call(f, "gridBuju_AfterEdit", b, new RowColEventArgs(b.Rows.Fixed, 3));
                     ((IButtonControl)f.Controls.Find("btnOK", true)[0]).PerformClick();
                 }))
                 {
-                    PriceOneNorm(main, out slot, new[] { "XL1-1", "线路复测及分坑", "基", "154", "140", "5", "9", "101" });
+                    // 定额号直接键入 XL1-1（不经选择窗），工程量 1.5
+                    foreach (string[] kv in new[] { new[] { "deh", "XL1-1" }, new[] { "gcl", "1.5" } })
+                    {
+                        int c = g.Cols[kv[0]].Index;
+                        g.SetData(g.Row, c, kv[1]);
+                        Call(fb, "gridJzTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
+                    }
                     ((frmCost_tj)main.ActiveMdiChild).zmhs();
                 }
-                // 距离 2→4 km，每增加 1 km 普通工 +0.1 工日：加一行 R0002 0.2
-                Assert.Equal("1|0.2", Common.m_getsqlblz("select group_concat(sl,'|') from (select sl from cost_tj_hlb where cjid='R0002' order by sortid)", slot));
+                Assert.Equal("复测距离|换算内容|复测距离每增加1km", head);
+                // 距离 2→4.5 km，每增加 1 km 普通工 +0.1 工日：加一行 R0002 0.25，人工费 140 + 0.25×80 = 160
+                Assert.Equal("1|0.25", Common.m_getsqlblz("select group_concat(sl,'|') from (select sl from cost_tj_hlb where cjid='R0002' order by sortid)", slot));
+                Assert.Equal("160", Common.m_getsqlblz("select rgf from cost_tj_tjb where zmid='101'", slot));
             }
         }
 

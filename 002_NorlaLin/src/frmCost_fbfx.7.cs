@@ -626,7 +626,7 @@ namespace NorlaLin
                                     // Only the code before the first "+" and then before the first
                                     // "*" is looked up. "AB12+CD3" searches for "AB12". The lookup
                                     // runs against database index 21, not m_bytDbIndex.
-                                    string str = "select mc,dw,zmid,factor,jbdw,fywj,zjid,sllb,zmlb from cost_zy_deb where deh = '" + strvalue.Split('+')[0].Split('*')[0].Replace("'", "''") + "'";
+                                    string str = "select mc,dw,zmid,factor,jbdw,fywj,zjid,sllb,zmlb,zykid from cost_zy_deb where deh = '" + strvalue.Split('+')[0].Split('*')[0].Replace("'", "''") + "'";
                                     LibComputeTJB.Common.m_lngGetDataBySQL((byte)iLb, str, out dtb);
                                     if ((dtb != null) && (dtb.Rows.Count > 0))
                                     {
@@ -665,6 +665,7 @@ namespace NorlaLin
                                          + @"',delb = '" + "6" + "',lb='" + LibComputeTJB.Common.getLbName(6)
                                          + @"',sllb = '" + dtb.Rows[0]["sllb"].ToString().Replace("'", "''")
                                          + @"',hzlb1='" + dtb.Rows[0]["zmlb"].ToString().Replace("'", "''")
+                                         + @"',zykid='" + dtb.Rows[0]["zykid"].ToString().Replace("'", "''")
                                          + @"',yslb=0  where id = '" + strcltid + @"'");
                                         //插入市场价
                                         m_blnAddHLB(((C1.Win.C1FlexGrid.C1FlexGridBase)flb)[e.Row, flb.Cols.Count - 1].ToString(), false, out intNewRowIndex);
