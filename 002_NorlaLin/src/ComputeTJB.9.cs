@@ -328,7 +328,7 @@ namespace NorlaLin
                             {
                                 string strt1 = strright.Substring(0, startp);
                                 string strt2 = strright.Substring(startp + 1, strright.Length - startp - 1);
-                                sql = "select top 1 " + strt2 + " from " + strt1 + " where CharacterID=" + CharacterID;
+                                sql = "select " + strt2 + " from " + strt1 + " where CharacterID=" + CharacterID + " limit 1";
                                 string strtj11 = getdaoxx(m_bytDbIndex, sql);
                                 if (ssft == "")
                                     strright = "'" + strtj11 + "'";

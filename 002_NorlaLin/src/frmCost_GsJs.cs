@@ -148,7 +148,7 @@ namespace NorlaLin
             if (table.Rows.Count <= 0)
             {
                 this.go.m_mthLoadGridData(21, this.gridList, " 公式名称='" + SqlEscape(this.cboGs.Text) + "' and mbid=" + Common.strMBID, 0, 1, false);
-                strSQL = "select top 1 公式 from tblModelTsfFormula where 公式名称='" + SqlEscape(this.cboGs.Text) + "' and mbid=" + Common.strMBID;
+                strSQL = "select 公式 from tblModelTsfFormula where 公式名称='" + SqlEscape(this.cboGs.Text) + "' and mbid=" + Common.strMBID + " limit 1";
                 string strGs = "";
                 Common.m_lngGetStringBySQL(21, strSQL, ref strGs);
                 this.txtGs.Text = strGs;

@@ -281,7 +281,7 @@ namespace NorlaLin
                     //填充相关的数据列
                     if (grid.Cols[e.Col].Name == "复杂程度")
                     {
-                        LibComputeTJB.Common.m_lngGetDataBySQL(21, "select top 1 因素,分值 from Cost_tj_Kcfzcd where 复杂程度='" + SqlText(value) + "' and 电力类型=" + zytype + " and 因素名称='" + SqlText((grid.Rows[e.Row]["因素名称"]).ToString()) + "'", out dtvlue);
+                        LibComputeTJB.Common.m_lngGetDataBySQL(21, "select 因素,分值 from Cost_tj_Kcfzcd where 复杂程度='" + SqlText(value) + "' and 电力类型=" + zytype + " and 因素名称='" + SqlText((grid.Rows[e.Row]["因素名称"]).ToString()) + "' limit 1", out dtvlue);
                         if (dtvlue.Rows.Count > 0)
                         {
                             grid.SetData(e.Row, grid.Cols["因素"].Index, dtvlue.Rows[0][0].ToString());
@@ -291,7 +291,7 @@ namespace NorlaLin
                     //点击因素列的值
                     if (grid.Cols[e.Col].Name == "因素")
                     {
-                        LibComputeTJB.Common.m_lngGetDataBySQL(21, "select top 1 复杂程度,分值 from Cost_tj_Kcfzcd where 因素='" + SqlText(value) + "' and 电力类型=" + zytype + " and 因素名称='" + SqlText((grid.Rows[e.Row]["因素名称"]).ToString()) + "'", out dtvlue);
+                        LibComputeTJB.Common.m_lngGetDataBySQL(21, "select 复杂程度,分值 from Cost_tj_Kcfzcd where 因素='" + SqlText(value) + "' and 电力类型=" + zytype + " and 因素名称='" + SqlText((grid.Rows[e.Row]["因素名称"]).ToString()) + "' limit 1", out dtvlue);
                         if (dtvlue.Rows.Count > 0)
                         {
                             grid.SetData(e.Row, grid.Cols["复杂程度"].Index, dtvlue.Rows[0][0].ToString());

@@ -198,7 +198,7 @@ namespace NorlaLin
                     // The list starts with a bare "|", which gives the combo an empty first
                     // choice.
                     string combohtml = "|";
-                    Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select '特征'+convert(varchar,CharacterID)  特征段号 from tbl工程线路特征Ex  where  xmid=" + xmid + " and gcid=" + gcid + "  ORDER BY SortID", out rs);
+                    Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select '特征'||CharacterID  特征段号 from tbl工程线路特征Ex  where  xmid=" + xmid + " and gcid=" + gcid + "  ORDER BY SortID", out rs);
                     if (rs.Rows.Count > 0)
                     {
                         foreach (DataRow drTemp in rs.Rows)

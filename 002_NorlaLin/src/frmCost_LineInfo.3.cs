@@ -32,7 +32,7 @@ namespace NorlaLin
                     // one, starting at 1 when none exist. The voltage level read from the project
                     // info is copied onto the new characteristic, with single quotes doubled for
                     // the SQL literal.
-                    string strMaxCharaderid = "update  tbl工程线路特征Ex set CharacterID=(select isnull(max(CharacterID),0)+1 from tbl工程线路特征Ex  where xmid=" + xmid + " and gcid=" + gcid + "),电压等级='" + dydj.Replace("'", "''") + "' where id=" + strID + "";
+                    string strMaxCharaderid = "update  tbl工程线路特征Ex set CharacterID=(select ifnull(max(CharacterID),0)+1 from tbl工程线路特征Ex  where xmid=" + xmid + " and gcid=" + gcid + "),电压等级='" + dydj.Replace("'", "''") + "' where id=" + strID + "";
                     Common.m_lngEditDataBySQL(Convert.ToByte(this.Tag), strMaxCharaderid);
                     // The row is reloaded from the database so the grid shows the CharacterID just
                     // assigned, which the following line parses.

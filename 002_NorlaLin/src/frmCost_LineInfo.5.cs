@@ -297,9 +297,9 @@ namespace NorlaLin {
             string newzjid = zjData.GetData(int.Parse(row), zjData.Cols["组件编号"].SafeIndex).ToString();
             string oldzjid = zjData.GetData(prRow, zjData.Cols["组件编号"].SafeIndex).ToString();
             string id = "";
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull(max(id),0)+1 from gcl组件含量表 ", ref id);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull(max(id),0)+1 from gcl组件含量表 ", ref id);
             string sortid = "";
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull(max(sortid),0)+1 from gcl组件含量表 ", ref sortid);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull(max(sortid),0)+1 from gcl组件含量表 ", ref sortid);
             int iid = 0;
             int isortid = 0;
             int.TryParse(id, out iid);

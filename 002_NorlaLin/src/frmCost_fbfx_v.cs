@@ -272,7 +272,7 @@ namespace NorlaLin
         {
             DataTable dt = null;
             string tz = "|";
-            Common.m_lngGetDataBySQL(m_bytDbIndex, "select '特征'+convert(varchar,CharacterID)  特征段号 from tbl工程线路特征Ex  where  xmid=" + xmid + " and gcid=" + gcid + "  ORDER BY SortID", out dt);
+            Common.m_lngGetDataBySQL(m_bytDbIndex, "select '特征'||CharacterID  特征段号 from tbl工程线路特征Ex  where  xmid=" + xmid + " and gcid=" + gcid + "  ORDER BY SortID", out dt);
             foreach (DataRow dr in dt.Rows)
             {
                 tz = tz + dr["特征段号"] + "|";

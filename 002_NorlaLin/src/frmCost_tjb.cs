@@ -144,8 +144,8 @@ namespace NorlaLin
 
                                 string id = "", id1 = "";
 
-                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_gcf", ref id);
-                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_gcf", ref id1);
+                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_gcf", ref id);
+                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_gcf", ref id1);
 
                                 strSql = "insert into Cost_tj_gcf (id,tjbid,zj,lb,mc,tz,js,xs,rgxs,clxs,jxxs,id1,xmid,gcid,sortid) select '" + EscapeSqlText(id1) + "','" + EscapeSqlText(dtb1.Rows[i][0]) + "','" + EscapeSqlText(dr["zjid"]) + "','" + EscapeSqlText(dr["HzPage"]) + "','" + EscapeSqlText(dr["LBMC"]) + "','" + EscapeSqlText(dr["QFMC"]) + "','" + EscapeSqlText(dr["QFJS"]) + "','" + xs + "','" + EscapeSqlText(dr["rgfl"]) + "','" + EscapeSqlText(dr["clfl"]) + "','" + EscapeSqlText(dr["jxfl"])
                                 + "','" + EscapeSqlText(dtb1.Rows[i][5]) + "'," + xmid + "," + gcid + "," + id;
@@ -251,8 +251,8 @@ namespace NorlaLin
                 for (int i = 0; i < dtb.Rows.Count; i++)
                 {
                     DataRow dr = dtb.Rows[i];
-                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1 tjbid from Cost_tj_gcf where mc='" + EscapeSqlText(dr["mc"]) + "' and xmid='" + xmid + "' and gcid='" + gcid + "' and id1='" + EscapeSqlText(dr["id1"]) + "'", ref strpid);
-                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1 xs from Cost_tj_gcf where mc='" + EscapeSqlText(dr["mc"]) + "' and xmid='" + xmid + "' and gcid='" + gcid + "'", ref strxs);
+                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select tjbid from Cost_tj_gcf where mc='" + EscapeSqlText(dr["mc"]) + "' and xmid='" + xmid + "' and gcid='" + gcid + "' and id1='" + EscapeSqlText(dr["id1"]) + "' limit 1", ref strpid);
+                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select xs from Cost_tj_gcf where mc='" + EscapeSqlText(dr["mc"]) + "' and xmid='" + xmid + "' and gcid='" + gcid + "' limit 1", ref strxs);
                     double.TryParse(strxs, out xs);
                     xs = xs / 100;
 
@@ -261,8 +261,8 @@ namespace NorlaLin
 
                     if (dtbChild.Rows.Count > 0)
                     {
-                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_tjb", ref strMaxSortid);
-                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", ref strMaxID);
+                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_tjb", ref strMaxSortid);
+                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_tjb", ref strMaxID);
                         strSql = "insert into Cost_tj_tjb(id,pid,lb,mc,dw,delb,yslb,tjid,zjid,code,jbdw,factor,xmid,gcid,sortid,gcl) select '" + EscapeSqlText(strMaxID) + "','" + EscapeSqlText(dtbChild.Rows[0][2]) + "','费用','" + EscapeSqlText(dr["mc"]) + "','%',12,-15,1,'" + EscapeSqlText(dtbChild.Rows[0][0]) + "','" + Common.m_intCode + "','%',1,'"
                         + xmid + "','" + gcid + "','" + strMaxSortid + "'," + xs;
                         Common.m_lngEditDataBySQL(m_bytDbIndex, strSql);
@@ -369,8 +369,8 @@ namespace NorlaLin
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from Cost_tj_hlb where id=-1", out hlb);
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from Cost_tj_cjb where nid=-1", out cjb);
             tjbsorid = "1";
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", ref tjbid);
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", ref hlbid);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_tjb", ref tjbid);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_hlb", ref hlbid);
             tjb.Columns.Add("CharacterID", Type.GetType("System.String"));//将特征ID保存到表中，以备替换使用
             tjb.Columns.Add("zjbid", Type.GetType("System.String"));
             tjb.Columns.Add("ITEM", Type.GetType("System.String"));
@@ -556,13 +556,13 @@ namespace NorlaLin
 
                                         if (strAutoItem.Contains("型号"))
                                         {
-                                            Common.m_lngGetDataBySQL((byte)DEDataBase.rgmacmd, "select top 1 * from TBLMATERIALLIST where SPEC1='" + EscapeSqlText(dtb2.Rows[m][strAutoItem].ToString().Trim()) + "'", out dtb4);
+                                            Common.m_lngGetDataBySQL((byte)DEDataBase.rgmacmd, "select * from TBLMATERIALLIST where SPEC1='" + EscapeSqlText(dtb2.Rows[m][strAutoItem].ToString().Trim()) + "' limit 1", out dtb4);
                                             dEdit = "";
                                         }
                                         else
                                         {
                                             string zjxhstr = dtb2.Rows[m]["型号"].ToString();
-                                            Common.m_lngGetDataBySQL((byte)DEDataBase.rgmacmd, "select top 1 * from TBLMATERIALLIST where spec1='" + EscapeSqlText(zjxhstr) + "'", out dtb4);
+                                            Common.m_lngGetDataBySQL((byte)DEDataBase.rgmacmd, "select * from TBLMATERIALLIST where spec1='" + EscapeSqlText(zjxhstr) + "' limit 1", out dtb4);
                                         }
 
                                         if (strGclValue.Trim() != "" && strGclValue != "0")
@@ -613,13 +613,13 @@ namespace NorlaLin
                 string stOldid = "", stOldPid = "", stqtOldid = "", stqtOldPid = "", stOldCjbNID = "";
                 int jzoldid = 0, jz2oldid = 0;
 
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", ref stOldid);
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_tjb", ref stOldPid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_tjb", ref stOldid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_tjb", ref stOldPid);
 
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", ref stqtOldid);
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_hlb", ref stqtOldPid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_hlb", ref stqtOldid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_hlb", ref stqtOldPid);
 
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_cjb", ref stOldCjbNID);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_cjb", ref stOldCjbNID);
                 jzoldid = System.Math.Abs(Int32.Parse(stOldid) - Int32.Parse(tjbid)) + 100;
                 jz2oldid = System.Math.Abs(Int32.Parse(stqtOldid) - Int32.Parse(hlbid)) + 100;
 

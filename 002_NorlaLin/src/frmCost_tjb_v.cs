@@ -490,7 +490,7 @@ namespace NorlaLin
             string tz = "|";
             // Each segment is shown as "特征" followed by its CharacterID, so id 3 becomes "特征3".
             // The list begins with an empty choice, as the unit list does.
-            LibComputeTJB.Common.m_lngGetDataBySQL(m_bytDbIndex, "select '特征'+convert(varchar,CharacterID)  特征段号 from tbl工程线路特征Ex  where  xmid=" + xmid + " and gcid=" + gcid + "  ORDER BY SortID", out dt);
+            LibComputeTJB.Common.m_lngGetDataBySQL(m_bytDbIndex, "select '特征'||CharacterID  特征段号 from tbl工程线路特征Ex  where  xmid=" + xmid + " and gcid=" + gcid + "  ORDER BY SortID", out dt);
             if (dt.Rows.Count > 0)
             {
                 foreach (DataRow drstr in dt.Rows)

@@ -873,7 +873,7 @@ namespace NorlaLin
 		{
 			string flToAdd = "zyid=" + Common.zyid + ",mbid=2";
 			string fileid = "";
-			Common.m_lngGetStringBySQL(this.m_bytDbIndex, "select isnull(max(fileid),0)+1 from Cost_fl_ml", ref fileid);
+			Common.m_lngGetStringBySQL(this.m_bytDbIndex, "select ifnull(max(fileid),0)+1 from Cost_fl_ml", ref fileid);
 			flToAdd = flToAdd + ",fileid=" + fileid;
 		}
 

@@ -193,7 +193,7 @@ namespace NorlaLin
                         string sortid = "";
                         // The appended quota row goes after the last existing item of this
                         // material, using the per-material maximum sortid plus one.
-                        Common.m_lngGetStringBySQL(21, "select isnull(max(sortid),0)+1 from TBLGROUPWARELIST where zykid='" + zykid + "' and groupwareid='" + gwid + "'", ref sortid);
+                        Common.m_lngGetStringBySQL(21, "select ifnull(max(sortid),0)+1 from TBLGROUPWARELIST where zykid='" + zykid + "' and groupwareid='" + gwid + "'", ref sortid);
                         sql = " insert into TBLGROUPWARELIST" +
                             "(id,groupwareid,parentid,sortid,restype,code,name,amount,unit,resbookinfo,item,[check],type,zykid)" +
                             "values(" + layerid + "," + gwid + "" + ",0," + "'" + sortid + "'" + "," + 0 + ",'" + EscapeSql(strArr[0, 0]) + "','" + EscapeSql(strArr[0, 1]) + "',1,'" + EscapeSql(strArr[0, 2]) + "','" + EscapeSql(Item) + "','',0,1,'" + zykid + "')";

@@ -12,7 +12,7 @@ namespace LibComputeTJB
     public static partial class Common
     {
         /// <summary>
-        /// 代码中部分SQL用 SQL Server 的 len，在SQLite中以同名函数提供（isnull 在SQLite中是关键字，无法提供）
+        /// 代码中部分SQL用 SQL Server 的 len，在SQLite中以同名函数提供
         /// </summary>
         static Common()
         {

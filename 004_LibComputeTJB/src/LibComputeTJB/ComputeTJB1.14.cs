@@ -60,7 +60,7 @@ namespace LibComputeTJB
             int intSortid;
             decimal rgyls, rgylm, qcyls, qcylm, qczxl, tlyls, tlylm, tlzxl, cbyls, cbylm, cbzxl, sdyls, sdylm, sdazyls;
 
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1  人力 from tbl工程运距设置 where xmid="+xmid+" and gcid="+gcid ,ref yhh );
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select 人力 from tbl工程运距设置 where xmid="+xmid+" and gcid="+gcid+" limit 1" ,ref yhh );
             strtablesql = "select id,表格名称,范围,工程量 from auto where 范围 is not null and 范围<>'' and 修改=1 and 类别=0 and " + yhh + ">运距1 and " + yhh + "<=运距2  and mbid=" + Common.strMBID;
             Common.m_lngGetDataBySQL(21, strtablesql, out czyls);
 

@@ -22,7 +22,7 @@ namespace LibComputeTJB
             if (dt.Rows.Count > 0)
             {
                 string strid = "";
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", ref strid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_hlb", ref strid);
                 StringBuilder strM_CjId = new StringBuilder();
                 strM_CjId.Append(",");
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -244,7 +244,7 @@ namespace LibComputeTJB
                             {
                                 string str4 = str2.Substring(0, m_iczj);
                                 string str5 = str2.Substring(m_iczj + 1, str2.Length - m_iczj - 1);
-                                sql = "select top 1 " + str5 + " from " + str4 + " where CharacterID=" + CharacterID;
+                                sql = "select " + str5 + " from " + str4 + " where CharacterID=" + CharacterID + " limit 1";
                                 string str6 = getdaoxx(m_bytDbIndex, sql);
                                 if (str3 == "")
                                 {
@@ -509,7 +509,7 @@ namespace LibComputeTJB
             {
                 string strsql = "";
                 System.Data.DataTable dt1 = null;
-                strsql = "select top 1 平地比例,丘陵比例, 一般山地比例,峻岭比例,高山大岭比例 from tbl工程综合地形增加系数  where len(layerid)=3 and xmid=" + xmid + " and gcid=" + gcid;
+                strsql = "select 平地比例,丘陵比例, 一般山地比例,峻岭比例,高山大岭比例 from tbl工程综合地形增加系数  where len(layerid)=3 and xmid=" + xmid + " and gcid=" + gcid + " limit 1";
                 Common.m_lngGetDataBySQL(m_bytDbIndex, strsql, out dt1);
                 if (dt1.Rows.Count > 0)
                 {

@@ -168,7 +168,7 @@ namespace LibComputeTJB
             DataTable dt1 = null;
             String gs = "";
 
-            String bltxt = "select top 1 * from gcl土方量公式 where 组件表='" + tname + "'";
+            String bltxt = "select * from gcl土方量公式 where 组件表='" + tname + "' limit 1";
             Common.m_lngGetDataBySQL(m_bytDbIndex, bltxt, out dt1);
             if (dt1.Rows.Count > 0)
             {
@@ -215,8 +215,8 @@ namespace LibComputeTJB
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from Cost_tj_hlb where id=-1", out hlb);
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from Cost_tj_cjb where nid=-1", out cjb);
             tjbsorid = "1";
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", ref tjbid);
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", ref hlbid);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_tjb", ref tjbid);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_hlb", ref hlbid);
             tjb.Columns.Add("CharacterID", System.Type.GetType("System.String"));
             tjb.Columns.Add("zjbid", System.Type.GetType("System.String"));
             tjb.Columns.Add("ITEM", System.Type.GetType("System.String"));
@@ -430,14 +430,14 @@ namespace LibComputeTJB
                                         Common.m_lngGetStringBySQL(m_bytDbIndex, cljxsv, ref bjxsv);
                                         if (condsql.Contains("型号"))
                                         {
-                                            sql = "select top 1 * from TBLMATERIALLIST where SPEC1='" + dtzj.Rows[i1][condsql].ToString().Trim() + "'";
+                                            sql = "select * from TBLMATERIALLIST where SPEC1='" + dtzj.Rows[i1][condsql].ToString().Trim() + "' limit 1";
                                             Common.m_lngGetDataBySQL(21, sql, out dtzc1);
                                             ddbh = "";
                                         }
                                         else
                                         {
                                             sql = dtzj.Rows[i1]["型号"].ToString();
-                                            sql = "select top 1 * from TBLMATERIALLIST where spec1='" + sql + "'";
+                                            sql = "select * from TBLMATERIALLIST where spec1='" + sql + "' limit 1";
                                             Common.m_lngGetDataBySQL(21, sql, out dtzc1);
                                         }
                                         //数量
@@ -748,7 +748,7 @@ namespace LibComputeTJB
                             tzlxs = strs2[1].Split('.');
                             tixt = tzlxs[0];
                             zd = tzlxs[1];
-                            sql = "select top 1 " + zd + " from " + tixt + " where CharacterID='" + CharacterID + "'";
+                            sql = "select " + zd + " from " + tixt + " where CharacterID='" + CharacterID + "' limit 1";
 
                             Common.m_lngGetDataBySQL(m_bytDbIndex, sql, out dt1);
 

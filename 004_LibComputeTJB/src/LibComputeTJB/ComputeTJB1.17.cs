@@ -292,8 +292,8 @@ namespace LibComputeTJB
                 
 
 
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_hlb", ref sortid);//Sortid
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0) from Cost_tj_hlb", ref id);//ID
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_hlb", ref sortid);//Sortid
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0) from Cost_tj_hlb", ref id);//ID
                 
                 // Query ordered by cjlb and then by the quota's own sortid. The adjustment rows
                 // below are inserted by position, so this order must keep all labour rows first,
@@ -637,7 +637,7 @@ namespace LibComputeTJB
                 }
                 // New phb ids and sortids continue from the current maximum plus 1. Example: max
                 // id 40 gives rows 41, 42, and so on.
-                strsql = "select isnull(max(id),0)+1 as id,isnull(max(sortid),0)+1 as sortid from Cost_tj_phb  ";
+                strsql = "select ifnull(max(id),0)+1 as id,ifnull(max(sortid),0)+1 as sortid from Cost_tj_phb  ";
                 Common.m_lngGetDataBySQL(m_bytDbIndex, strsql, out dt0);
                 int id1 = int.Parse(dt0.Rows[0][0].ToString());
                 int sortid1 = int.Parse(dt0.Rows[0][1].ToString());
@@ -731,7 +731,7 @@ namespace LibComputeTJB
                 {
                     dt12.Clear();
                 }
-                strsql = "select isnull(max(sortid),0)+1 as sortid from Cost_tj_cjb  ";
+                strsql = "select ifnull(max(sortid),0)+1 as sortid from Cost_tj_cjb  ";
                 Common.m_lngGetDataBySQL(m_bytDbIndex, strsql, out dt0);
                 // Component sortids continue after the current maximum in Cost_tj_cjb.
                 sortid1 = int.Parse(dt0.Rows[0][0].ToString());

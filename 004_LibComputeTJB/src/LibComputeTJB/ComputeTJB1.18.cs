@@ -347,8 +347,8 @@ namespace LibComputeTJB
                 tjbsorid = "1";
                 // These starting ids are only local keys for linking hlb to tjb. The ids actually
                 // saved come from m_lngDoProcedureGetID below.
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_tjb", ref tjbid);
-                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(id),0)+1 from Cost_tj_hlb", ref hlbid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_tjb", ref tjbid);
+                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_hlb", ref hlbid);
                 // These helper columns are used only for matching rows in memory. They are removed
                 // again before saving.
                 tjb.Columns.Add("CharacterID", System.Type.GetType("System.String"));
@@ -644,7 +644,7 @@ namespace LibComputeTJB
                             
                                 // sortid takes the current maximum plus one, read just before the
                                 // insert.
-                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_gcf", ref uuid);
+                                Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_gcf", ref uuid);
                                 Common.m_lngDoProcedureGetID(m_bytDbIndex, "Cost_tj_gcf", "id", ref uuid1, 0);
                                 str = "insert into Cost_tj_gcf (id,tjbid,zj,lb,mc,tz,js,xs,rgxs,clxs,jxxs,id1,xmid,gcid,sortid) select '" + EscapeSqlLiteral(uuid1) + "','" + EscapeSqlLiteral(dt.Rows[introw][0].ToString()) + "','" + EscapeSqlLiteral(dr["zjid"].ToString()) + "','" + EscapeSqlLiteral(dr["HzPage"].ToString()) + "','" + EscapeSqlLiteral(dr["LBMC"].ToString()) + "','" + EscapeSqlLiteral(dr["QFMC"].ToString()) + "','"
                                     + EscapeSqlLiteral(dr["QFJS"].ToString()) + "','" + xs + "','" + EscapeSqlLiteral(dr["rgfl"].ToString()) + "','" + EscapeSqlLiteral(dr["clfl"].ToString()) + "','" + EscapeSqlLiteral(dr["jxfl"].ToString()) + "','" + EscapeSqlLiteral(dt.Rows[introw][5].ToString())+ "'," + xmid + "," + gcid + "," + uuid;

@@ -144,8 +144,8 @@ namespace LibComputeTJB
                 for (int j = 0; j < dt.Rows.Count; j++)
                 {
                     DataRow tr = dt.Rows[j];
-                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1 tjbid from Cost_tj_gcf where mc='" + tr["mc"] + "' and xmid='" + xmid + "' and gcid='" + gcid + "' and id1='" + tr["id1"] + "'", ref dxzjfid);
-                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select top 1 xs from Cost_tj_gcf where mc='" + tr["mc"] + "' and xmid='" + xmid + "' and gcid='" + gcid + "'", ref fyxs);
+                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select tjbid from Cost_tj_gcf where mc='" + tr["mc"] + "' and xmid='" + xmid + "' and gcid='" + gcid + "' and id1='" + tr["id1"] + "' limit 1", ref dxzjfid);
+                    Common.m_lngGetStringBySQL(m_bytDbIndex, "select xs from Cost_tj_gcf where mc='" + tr["mc"] + "' and xmid='" + xmid + "' and gcid='" + gcid + "' limit 1", ref fyxs);
                     double.TryParse(fyxs, out dfyxs);
                     dfyxs = dfyxs / 100;
                     strSQL = "select zjid,tjid,pid from Cost_tj_tjb where id='" + dxzjfid + "' and xmid='" + xmid + "' and gcid='" + gcid + "' ";
@@ -153,7 +153,7 @@ namespace LibComputeTJB
                     if (dta.Rows.Count > 0)
                     {
                         string yslb = "1";
-                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select isnull( max(sortid),0)+1 from Cost_tj_tjb", ref sortid);
+                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_tjb", ref sortid);
                         Common.m_lngDoProcedureGetID(m_bytDbIndex, "Cost_tj_tjb", "id", ref id, 0);
                         if (dta.Rows[0]["tjid"].ToString() == "2")
                         {
