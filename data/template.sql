@@ -363,7 +363,10 @@ insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1201,0,
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1501,'Cost_tj_tjb','-1','delb','类别',0,1,13),(1502,'Cost_tj_tjb','-1','jbdw','基本单位',0,1,14),(1503,'Cost_tj_tjb','-1','subtype','运输类型',0,1,15),
 (1504,'Cost_tj_tjb','-1','tzid','特征段',0,1,16),(1505,'Cost_tj_tjb','-1','islocked','锁定',0,1,17),(1506,'Cost_tj_tjb','-1','isdy','打印',0,1,18),
-(1507,'Cost_tj_tjb','-1','jsgs','计算式',0,1,19),(1508,'Cost_tj_tjb','-1','dehbz','换算',0,1,20),(1509,'Cost_tj_tjb','-1','pid','pid',0,1,21),
+(1507,'Cost_tj_tjb','-1','jsgs','计算式',0,1,19),(1508,'Cost_tj_tjb','-1','dehbz','换算',0,1,20),(1509,'Cost_tj_tjb','-1','pid','pid',0,1,21),(1510,'Cost_tj_tjb','-1','fyid','费用类别',0,1,22),
+(1511,'Cost_tj_tjbls_v','-1','fybbl','序号',50,0,1),(1512,'Cost_tj_tjbls_v','-1','mc','费用名称',160,0,2),(1513,'Cost_tj_tjbls_v','-1','qfjs','计算基础',120,0,3),
+(1514,'Cost_tj_tjbls_v','-1','gssm','说明',160,0,4),(1515,'Cost_tj_tjbls_v','-1','fl','费率(%)',60,0,5),(1516,'Cost_tj_tjbls_v','-1','dej','定额价',80,0,6),
+(1517,'Cost_tj_tjbls_v','-1','scj','市场价',80,0,7),(1518,'Cost_tj_tjbls_v','-1','nbj','内部价',0,1,8),(1519,'Cost_tj_tjbls_v','-1','code','代码',0,1,9),(1520,'Cost_tj_tjbls_v','-1','layerid','层次',0,1,10),
 (1521,'Cost_tj_hlb','-1','cjid','编号',80,0,1),(1522,'Cost_tj_hlb','-1','mc','名称',200,0,2),(1523,'Cost_tj_hlb','-1','dw','单位',60,0,3),
 (1524,'Cost_tj_hlb','-1','dedj','定额价',80,0,4),(1525,'Cost_tj_hlb','-1','scdj','市场价',80,0,5),(1526,'Cost_tj_hlb','-1','sl','消耗量',80,0,6),
 (1527,'Cost_tj_hlb','-1','xs','系数',60,0,7),(1528,'Cost_tj_hlb','-1','cjlb','类别',80,0,8),(1529,'Cost_tj_hlb','-1','flag','标志',40,0,9),(1530,'Cost_tj_hlb','-1','id','ID',0,1,10);

@@ -225,9 +225,9 @@ namespace DLCOST.Tests
                     ((frmCost_tj)main.ActiveMdiChild).zmhs();
                 }
                 Assert.Equal("复测距离|换算内容|复测距离每增加1km", head);
-                // 距离 2→4.5 km，每增加 1 km 普通工 +0.1 工日：加一行 R0002 0.25，人工费 140 + 0.25×80 = 160
+                // 距离 2→4.5 km，每增加 1 km 普通工 +0.1 工日：加一行 R0002 0.25，人工费 140 + 0.25×80 = 160，合价 (160+5+9)×1.5 = 261
                 Assert.Equal("1|0.25", Common.m_getsqlblz("select group_concat(sl,'|') from (select sl from cost_tj_hlb where cjid='R0002' order by sortid)", slot));
-                Assert.Equal("160", Common.m_getsqlblz("select rgf from cost_tj_tjb where zmid='101'", slot));
+                Assert.Equal("160|261", Common.m_getsqlblz("select rgf||'|'||dehj from cost_tj_tjb where zmid='101'", slot));
             }
         }
 
