@@ -11,7 +11,7 @@ create table cost_zy_cjb(bz text,cj text,cjid text,cjlb integer,dedj numeric def
 create table cost_zy_cjphb(cjid text,phid text,sl numeric default 0,sortid integer,zykid text,id integer);
 create table cost_zy_cjsyb(nid integer,pid integer,sybid text,id integer,syid text,mc text,layer text,nodeid text,sortid integer,zykid text);
 create table cost_zy_dbxx(dh text,nr text,zykid text);
-create table cost_zy_deazjjfb(lbmc text,mbid integer,qfmc text,zjid text);
+create table cost_zy_deazjjfb(lbmc text,mbid integer,qfmc text,zjid text,hzpage text,qfjs text,rgfl numeric default 0,clfl numeric default 0,jxfl numeric default 0);
 create table cost_zy_deb(clf numeric default 0,deh text,dw text,factor text,fywj text,hsxxmc text,id integer,jbdw text,jxf numeric default 0,mc text,rgf numeric default 0,sllb text,sortid integer,sybh text,syid text,zj text,zjid text,zmid text,zmlb text,zykid text,nrid text,pid integer,jj numeric default 0);
 create table cost_zy_decjb(cjid text,cjlb integer,deh text,id integer,nid integer,sl numeric default 0,sortid integer,zmid text,zykid text);
 create table cost_zy_depag(fz text,kwnr text,nr text,nrid text,zmid text,zykid text);

@@ -53,6 +53,8 @@ update cost_zy_deb set rgf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost
 clf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=2),
 jxf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=3);
 update cost_zy_deb set jj=rgf+clf+jxf;
+update cost_zy_deb set zj=substr(syid,1,2);
+insert into cost_zy_deazjjfb(zjid,mbid,hzpage,lbmc,qfmc,qfjs,rgfl,clfl,jxfl) select substr(syid,1,2),1,'子目费用','地形增加费','地形增加费','rgfhj+jxfhj',100,0,100 from cost_zy_desyb where pid=0;
 insert into cost_zy_depag(nrid,nr,fz,kwnr) values('1','工作内容：复测、分坑、钉桩。','',''),('2','工作内容：挖方、修整、排水。','',''),
 ('3','工作内容：模板、浇制、养护、拆模。','',''),('4','工作内容：组装、立塔、紧固螺栓。','',''),('5','工作内容：挖槽、敷设、焊接、回填。','',''),
 ('6','工作内容：展放、紧线、附件安装、弧垂观测。','',''),('7','工作内容：组装、挂线、调整。','','');

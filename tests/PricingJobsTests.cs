@@ -300,6 +300,36 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J31_TerrainSharesMakeTheTerrainFeeRowOnRecalculation()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                PriceOneNorm(main, out slot);
+                frmCost_tj tj = (frmCost_tj)main.ActiveMdiChild;
+                C1DockingTab tab = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+                // 定额计价页的 XL1-2 × 12（人工费 432），线路信息的地形比例：丘陵 30.5%，一般山地 10%
+                foreach (C1DockingTabPage page in tab.TabPages) if ("xlxx".Equals(page.Tag)) tab.SelectedTab = page;
+                Application.DoEvents();
+                C1FlexGrid dx = (C1FlexGrid)tj.Controls.Find("dxTable", true)[0];
+                foreach (string[] kv in new[] { new[] { "丘陵比例", "30.5" }, new[] { "一般山地比例", "10" } })
+                {
+                    RowColEventArgs e = new RowColEventArgs(dx.Rows.Fixed, dx.Cols[kv[0]].Index);
+                    dx.Select(e.Row, e.Col);
+                    Call(dx.FindForm(), "dxTable_StartEdit", dx, e);
+                    dx.SetData(e.Row, e.Col, kv[1]);
+                    Call(dx.FindForm(), "dxTable_AfterEdit", dx, e);
+                }
+                // 主材设备页的计算全部
+                foreach (C1DockingTabPage page in tab.TabPages) if ("zcsb".Equals(page.Tag)) tab.SelectedTab = page;
+                Application.DoEvents();
+                Call(main, "m_mthRunCommand", "ComputeTotal");
+                // 综合增加系数 30.5×20% + 10×50% = 11.1%：清单下一行地形增加费，人工费 432×11.1% = 47.95
+                Assert.Equal("9|地形增加费|0.111|47.95|47.95", Common.m_getsqlblz("select group_concat(pid||'|'||mc||'|'||gcl||'|'||rgfhj||'|'||dehj) from cost_tj_tjb where delb=12", slot));
+            }
+        }
+
+        [Fact]
         public void J32_MaterialAddedUnderTheTopRowIsPricedAndTheTopRowStays()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
