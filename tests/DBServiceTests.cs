@@ -42,7 +42,7 @@ namespace DLCOST.Tests
                 Assert.ThrowsAny<SQLiteException>(() => db.DoExcuteArrWithParam("insert into t values (@id,@je)", rows));
                 DataTable dt = new DataTable();
                 db.lngGetDataTableWithoutParameters("select count(*) from t", ref dt);
-                Assert.Equal(0L, dt.Rows[0][0]);
+                Assert.Equal(0L, System.Convert.ToInt64(dt.Rows[0][0]));
 
                 rows.RemoveAt(1);
                 db.DoExcuteArrWithParam("insert into t values (@id,@je)", rows);

@@ -43,8 +43,8 @@ namespace DLCOST.Tests
         private static readonly string[] XL1_2 = { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3", "36.5", "36", "0.5", "0", "102" };
         private static readonly string[] XL1_3 = { "XL1-3", "现浇基础 混凝土C20", "m3", "642.4", "336", "287.5", "18.9", "103" };
 
-        // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选一条定额（XL1-2：0.45工日×80 + 0.5×1），工程量填 12
-        private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null)
+        // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选一条定额（XL1-2：0.45工日×80 + 0.5×1），工程量填 gcl
+        private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null, string gcl = "12")
         {
             frmCost_fbfx fb = StartTests.OpenUnit(main, "zjf", out slot).fbfx;
             fb.AddRow1();
@@ -57,7 +57,7 @@ namespace DLCOST.Tests
             fb.fs_ReturnValue(arr, 1);
             C1FlexGrid g = fb.gridArr[0];
             int c = g.Cols["gcl"].Index;
-            g.SetData(g.Row, c, "12");
+            g.SetData(g.Row, c, gcl);
             Call(fb, "gridJzTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
             Call(fb, "gridTjb_RowColChange", g, EventArgs.Empty);
             return fb;
@@ -69,10 +69,13 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_fbfx fb = PriceOneNorm(main, out slot);
-                Assert.Equal("36|0.5|432|6|438|2", Common.m_getsqlblz("select rgf||'|'||clf||'|'||rgfhj||'|'||clfhj||'|'||dehj||'|'||(select count(*) from cost_tj_hlb h where h.tjbid=t.id) from cost_tj_tjb t where zmid='102' and tjid=1 and delb=6", slot));
+                frmCost_fbfx fb = PriceOneNorm(main, out slot, XL1_2, "7");
+                Assert.Equal("36|0.5|252|3.5|255.5|2", Common.m_getsqlblz("select rgf||'|'||clf||'|'||rgfhj||'|'||clfhj||'|'||dehj||'|'||(select count(*) from cost_tj_hlb h where h.tjbid=t.id) from cost_tj_tjb t where zmid='102' and tjid=1 and delb=6", slot));
                 C1FlexGrid g = fb.gridArr[0];
-                Assert.Equal("438", Convert.ToString(g.GetData(g.Row, "dehj")));
+                Assert.Equal("255.5", Convert.ToString(g.GetData(g.Row, "dehj")));
+                // 取费后的小数合计 399.14 汇到清单、上级行和状态栏
+                Assert.Equal("4:399.14|2:399.14|1:399.14", Common.m_getsqlblz("select group_concat(delb||':'||dehj,'|') from (select * from cost_tj_tjb where tjid=1 and delb<6 order by delb desc)", slot));
+                Assert.Equal("合计：399.14", main.rl1.Text);
             }
         }
 

@@ -52,6 +52,36 @@ namespace NorlaLin.DBHelper
             return strSQL;
         }
 
+        /// <summary>
+        /// Reads the first result set of objCmd into a new table as SQLiteDataAdapter.Fill does, except for a column
+        /// without a declared type (an expression such as sum(dehj)): System.Data.SQLite types it from its first row,
+        /// so where that row holds an integer, later decimals were cut (456.15 became 456) and none could be stored
+        /// in it; such a column is decimal, like the numeric columns it sums.
+        /// </summary>
+        private static DataTable m_dtlFill(SQLiteCommand objCmd)
+        {
+            DataTable dtlData = new DataTable();
+            using (SQLiteDataReader objReader = objCmd.ExecuteReader())
+            {
+                for (int i = 0; i < objReader.FieldCount; i++)
+                {
+                    string strName = objReader.GetName(i);
+                    for (int k = 1; dtlData.Columns.Contains(strName); k++) strName = objReader.GetName(i) + k;
+                    Type objType = objReader.GetFieldType(i);
+                    dtlData.Columns.Add(strName, objType == typeof(long) && objReader.GetDataTypeName(i) == "" ? typeof(decimal) : objType);
+                }
+                object[] arrValues = new object[objReader.FieldCount];
+                dtlData.BeginLoadData();
+                while (objReader.Read())
+                {
+                    objReader.GetValues(arrValues);
+                    dtlData.LoadDataRow(arrValues, true);
+                }
+                dtlData.EndLoadData();
+            }
+            return dtlData;
+        }
+
         public long lngGetDataTableWithParameters(string strSQL, string strDSN, bool blnReadOnly, ref DataTable dtlData, params IDataParameter[] Params)
         {
             long hr = 1;
@@ -88,10 +118,7 @@ namespace NorlaLin.DBHelper
 
 
 
-                SQLiteDataAdapter dada = new SQLiteDataAdapter();
-                dada.SelectCommand = objCmd;
-                dtlData = new DataTable();
-                dada.Fill(dtlData);
+                dtlData = m_dtlFill(objCmd);
             }
             catch (Exception ex)
             {
@@ -394,10 +421,7 @@ namespace NorlaLin.DBHelper
                 objCmd = new SQLiteCommand(strSQL, objCnn);
                 objCmd.CommandTimeout = 3000;
 
-                SQLiteDataAdapter dada = new SQLiteDataAdapter();
-                dada.SelectCommand = objCmd;
-                dtlData = new DataTable();
-                dada.Fill(dtlData);
+                dtlData = m_dtlFill(objCmd);
             }
             catch (SQLiteException ex)
             {
