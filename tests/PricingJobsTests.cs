@@ -85,14 +85,16 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_fbfx fb = PriceOneNorm(main, out slot);
-                // 在别处改过的工程量：重算后表格与状态栏的合计跟着变
-                Common.m_lngEditDataBySQL(slot, "update cost_tj_tjb set gcl=10 where zmid='102'");
+                frmCost_fbfx fb = PriceOneNorm(main, out slot, XL1_2, "7");
+                // 在别处改过的工程量：重算后表格与状态栏的合计、取费表和汇总表跟着变
+                Common.m_lngEditDataBySQL(slot, "update cost_tj_tjb set gcl=2.5 where zmid='102'");
                 ((frmCost_tj)main.ActiveMdiChild).ComputeTotal(true);
-                Assert.Equal("360|5|365", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
-                Assert.Equal("570.19", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
-                Assert.Equal("365", Convert.ToString(fb.gridArr[0].GetData(fb.gridArr[0].Row, "dehj")));
-                Assert.Equal("合计：365", main.rl1.Text);
+                Assert.Equal("90|1.25|91.25", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
+                Assert.Equal("142.55", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
+                // 建筑取费表合计 = 汇总表建筑工程费；静态投资加基本预备费 3%
+                Assert.Equal("142.55|142.55|146.83", Common.m_getsqlblz("select (select je from cost_tj_fyb where fyid=1 and code='hj1')||'|'||group_concat(je,'|') from (select je from cost_tj_hzb where gcid=1 and nid in (1,6) order by nid)", slot));
+                Assert.Equal("91.25", Convert.ToString(fb.gridArr[0].GetData(fb.gridArr[0].Row, "dehj")));
+                Assert.Equal("合计：91.25", main.rl1.Text);
             }
         }
     
