@@ -97,6 +97,10 @@ insert into cost_zy_starend(rescode,area,qty,sortid) values('CB01','沿海地区
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1401,'Cost_zy_DQTable','-1','rescode','编号',60,0,1),(1402,'Cost_zy_DQTable','-1','resname','名称',120,0,2),(1403,'Cost_zy_DQTable','-1','spec','规格',80,0,3),(1404,'Cost_zy_DQTable','-1','dqsbbaseprice','调遣基价',80,0,4);
 insert into tblmaterialcatalog(id,layerid,zykid,name) values(1,'001','3','主要材料'),(2,'001001','3','线路材料');
 update tblmateriallist set zykid='3',category=2;
+insert into tblgroupwarelist(id,groupwareid,type,restype,parentid,code,name,unit,amount,item,sortid,"check",zykid) values
+(1,'2','1','0','0','XL4-1','导线张力架设 240mm2以内 单回路','km',0.5,'架空线路本体工程.架线工程.架线工程',1,'1','3'),
+(2,'2','1','1','1','Z0002','钢芯铝绞线','t',1,'架空线路本体工程.架线工程.架线工程',2,'1','3');
+insert into cost_sd_glzyk(glzykid,orzykid) values(1,'3');
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(101,'TBLMATERIALCATALOG','-1','name','分类',160,0,1),
 (102,'TBLMATERIALLIST','-2','code','编码',70,0,1),(103,'TBLMATERIALLIST','-2','name','名称',120,0,2),(104,'TBLMATERIALLIST','-2','spec1','规格型号',100,0,3),(105,'TBLMATERIALLIST','-2','unit','单位',50,0,4),
 (106,'TBLMATERIALLIST','-2','type','类别',60,0,5),(107,'TBLMATERIALLIST','-2','subtype','材料类型',80,0,6),(108,'TBLMATERIALLIST','-2','mktprice','市场价',70,0,7),

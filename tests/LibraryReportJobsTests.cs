@@ -149,11 +149,11 @@ namespace DLCOST.Tests
                     Call(zcwh, "mlAdd_Click");  // a category beside 001001, in the same library
                     Assert.Equal("001002|3", Common.m_getsqlblz("select layerid||'|'||zykid from tblmaterialcatalog where id=3", 21));
                 }
-                Assert.Equal("角钢塔材|1|3", Common.m_getsqlblz("select name||'|'||groupwareid||'|'||zykid from tblgroupwarelist", 21));
+                Assert.Equal("角钢塔材|1|3", Common.m_getsqlblz("select name||'|'||groupwareid||'|'||zykid from tblgroupwarelist where groupwareid='1'", 21));
             }
             finally
             {
-                Common.m_lngEditDataBySQLArr(21, new[] { "delete from tblgroupwarelist", "delete from tblmaterialcatalog where id>2" });
+                Common.m_lngEditDataBySQLArr(21, new[] { "delete from tblgroupwarelist where groupwareid='1'", "delete from tblmaterialcatalog where id>2" });
             }
         }
 

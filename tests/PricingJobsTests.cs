@@ -357,9 +357,13 @@ namespace DLCOST.Tests
                 Assert.Empty(msgs);
                 int c = g.Cols["gcl"].Index;
                 Call(zjb, "gridzcTjb_StartEdit", g, new RowColEventArgs(g.Row, c));
-                g.SetData(g.Row, c, "3");
+                g.SetData(g.Row, c, "2.5");
                 Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
-                Assert.Equal("8|1|钢芯铝绞线|t|3|18000|54000", Common.m_getsqlblz("select delb||'|'||pid||'|'||mc||'|'||dw||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where materid='2'", slot));
+                Assert.Equal("8|1|钢芯铝绞线|t|2.5|18000|45000", Common.m_getsqlblz("select delb||'|'||pid||'|'||mc||'|'||dw||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where materid='2'", slot));
+                // 计算全部：组件的定额（每t 0.5km）和主材按数量进概算表“架线工程”下，主材费汇到顶行，安装工程费到汇总表
+                tj.ComputeTotal(true);
+                Assert.Equal("XL4-1:1.25|Z0002:2.5", Common.m_getsqlblz("select group_concat(deh||':'||gcl,'|') from (select * from cost_tj_tjb where pid=5 order by delb)", slot));
+                Assert.Equal("45000|68968.59|68968.59", Common.m_getsqlblz("select zcfhj||'|'||qfhj||'|'||(select je from cost_tj_hzb where gcid=1 and nid=2) from cost_tj_tjb where id=1", slot));
             }
         }
     }

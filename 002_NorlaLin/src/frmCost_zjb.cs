@@ -922,9 +922,6 @@ namespace NorlaLin
             DataTable dt = null;
             decimal dehj2 = 0;
             string sql = "";
-  
-            sqls.Add(sql);
-            Common.m_lngEditDataBySQL(m_bytDbIndex, sql);
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,gcl,gs from Cost_tj_dehlb where syid=" + syid + " and xmid=" + xmid + " and gcid=" + gcid, out dt);
             foreach (DataRow dr in dt.Rows)
             {
