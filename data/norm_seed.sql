@@ -48,6 +48,10 @@ insert into cost_zy_decjb(zykid,zmid,cjid,sl) values
 ('1','402','R0001',8),('1','402','R0002',12),('1','402','C0008',30),('1','402','J0002',0.8),('1','402','J0003',0.2),
 ('1','501','R0001',0.3),('1','501','R0002',0.4),('1','501','C0008',2),
 ('1','502','R0001',0.8),('1','502','R0002',1.0),('1','502','C0008',4),('1','502','J0002',0.05);
+insert into cost_zy_desyb(id,nid,pid,syid,mc,layer,nodeid,sortid,zykid) values(12,12,0,'06','第六章 工地运输','0','06',12,'1');
+insert into cost_zy_deb(id,zykid,zmid,syid,sybh,deh,mc,dw,jbdw,factor,sllb,zmlb,fywj,zj,zjid,sortid,nrid,hsxxmc) values(12,'1','601','06','06','XL6-1','人力运输 线材','t·km','t·km','1','','0','0','','0',12,'',''),(13,'1','602','06','06','XL6-2','汽车运输 线材','t·km','t·km','1','','0','0','','0',13,'','');
+insert into cost_zy_decjb(zykid,zmid,cjid,sl) values('1','601','R0002',0.5),('1','602','J0003',0.01);
+insert into auto(id,mbid,zykid,修改,类别,表格名称,范围,工程量,定额号1,运距1,运距2) values(1,1,'1',0,'0','导线','0','=人力重量','XL6-1',0,9999),(2,1,'1',0,'0','导线','0','=汽车重量','XL6-2',0,9999);
 update cost_zy_decjb set id=rowid,nid=rowid,sortid=rowid,deh=(select deh from cost_zy_deb d where d.zmid=cost_zy_decjb.zmid);
 update cost_zy_deb set rgf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=1),
 clf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=2),

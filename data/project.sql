@@ -63,7 +63,7 @@ create table gcl角钢塔(characterid integer,gcid integer,id integer,pid intege
 create table gcl跳线串(characterid integer,gcid integer,id integer,pid integer,sortid integer,xmid integer,串数 text,单双串选择 text,均压环 text,组件名称 text,组件编号 text,跳线类型 text);
 create table gcl钢管塔(bgtprice numeric default 0,characterid integer,code text,gcid integer,id integer,mktprice numeric default 0,name text,orgprice numeric default 0,pid integer,sl numeric default 0,sortid integer,spec1 text,stattype text,subtype text,type text,unit text,weight numeric default 0,xmid integer,zjid text,侧根开 text,基数 numeric default 0,塔高 text,所属塔型 text,正根开 text,立柱宽 text,紧凑型塔 text,组件名称 text,组件编号 text);
 create table hz_tbl工程综合地形增加系数(gcid integer,id integer,pid integer,stid text,xmid integer,一般山地比例 numeric default 0,丘陵比例 numeric default 0,合计 text,峻岭比例 numeric default 0,平地比例 numeric default 0,沙漠比例 text,河网比例 numeric default 0,泥沼比例 numeric default 0,项目类型 text,高山大岭比例 numeric default 0,layerid text,edit integer);
-create table hz_tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text,edit integer);
+create table hz_tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text,edit integer,人力运量 numeric default 0,汽车运量 numeric default 0,汽车装卸量 numeric default 0,拖拉机运量 numeric default 0,拖拉机装卸量 numeric default 0,船舶运量 numeric default 0,船舶装卸量 numeric default 0,索道运量 numeric default 0);
 create table stbgset(combolist text,datafield text,mc text,tname text,zhlb text,id integer,width integer,isyc integer,sortid integer,geshi text);
 create table stxmsy(gcid integer,glfid text,id integer,id1 integer,idel integer,isfz integer,onlyid text,syid text,tname text);
 create table tblmodelfield(id integer);
@@ -80,8 +80,8 @@ create table tbl工程线路跨越(characterid integer,tzbid integer,deh text,gc
 create table tbl工程线路避雷线(characterid integer,线长系数 numeric default 0,tzbid integer,subtype text,gcid integer,id integer,pid integer,sortid integer,xmid integer,单重 text,型号 text,截面积 text,架线方式 text,根数 text,线材类型 text,长度 text,防震锤个数 text,防震锤型号 text,防震锤预绞丝 text);
 create table tbl工程综合地形增加系数(gcid integer,id integer,pid integer,stid text,xmid integer,一般山地比例 numeric default 0,丘陵比例 numeric default 0,合计 text,峻岭比例 numeric default 0,平地比例 numeric default 0,沙漠比例 text,河网比例 numeric default 0,泥沼比例 numeric default 0,项目类型 text,高山大岭比例 numeric default 0,layerid text);
 create table tbl工程边坡系数(gcid integer,土质 text,挖土 text);
-create table tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text);
-create table tbl线路类型(id integer,mc text,zyid integer,sortid integer);
+create table tbl工程运距设置(gcid integer,id integer,lb text,mbid integer,pid integer,sortid integer,xmid integer,人力 numeric default 0,拖拉机 numeric default 0,损耗率 text,材料类型 text,毛重 text,汽车 numeric default 0,索道 numeric default 0,索道安装 numeric default 0,船舶 numeric default 0,超运 text,layerid text,yslb text,人力运量 numeric default 0,汽车运量 numeric default 0,汽车装卸量 numeric default 0,拖拉机运量 numeric default 0,拖拉机装卸量 numeric default 0,船舶运量 numeric default 0,船舶装卸量 numeric default 0,索道运量 numeric default 0);
+create table tbl线路类型(id integer,mc text,zyid integer,sortid integer,name text,layerid text,基价系数 numeric,人工系数 numeric,材料系数 numeric,机械系数 numeric);
 create table tbl组件目录(id integer,xmid integer,gcid integer,pid integer,sortid integer,mc text,mlmc text,syid text,ico text);
 create table tbl统计类型(field text,id integer,mc text,sql text,sql1 text,syid text,zjmc text);
 create table cost_sd_sf(id integer,mc text,nr text,sortid integer);
@@ -94,3 +94,6 @@ create view cost_tj_fyb_view as select l.xmid,t.gcid,t.tjbid,l.id fyid,t.fybbl s
 create view cost_tj_hlb_view as select t.deh,t.mc,t.gcl,t.dw,t.ggftype,t.delb,t.xmid,t.gcid,t.sortid,case when exists(select 1 from cost_tj_hlb h where h.tjbid=t.id and h.cjlb=4) then 1 else 0 end lb,t.id from cost_tj_tjb t;
 create view cost_tj_tjbls_v as select * from cost_tj_tjbls;
 create view bl工程运距设置 as select * from tbl工程运距设置;
+alter table tbl工程线路导线ex add column 制造长度 text;alter table tbl工程线路导线ex add column 预算价 text;
+alter table tbl工程线路避雷线 add column 制造长度 text;alter table tbl工程线路避雷线 add column 预算价 text;
+alter table tbl工程线路光缆 add column 制造长度 text;alter table tbl工程线路光缆 add column 预算价 text;

@@ -92,11 +92,15 @@ insert into cost_tj_tjb(id,nid,pid,xmid,gcid,tjid,delb,lb,code,mc,dw,gcl,factor,
 insert into tbl工程运距设置(id,xmid,gcid,pid,sortid,mbid,lb,材料类型,毛重,损耗率,人力,汽车,拖拉机,船舶,索道,索道安装,超运,layerid) values
 (1,1,1,0,1,1,'运距','砂石',1.0,'0',0.3,15,0,0,0,0,'0','001'),(2,1,1,0,2,1,'运距','水泥',1.0,'0',0.3,15,0,0,0,0,'0','002'),
 (3,1,1,0,3,1,'运距','钢材',1.0,'0',0.3,15,0,0,0,0,'0','003'),(4,1,1,0,4,1,'运距','导线',1.0,'0',0.3,15,0,0,0,0,'0','004');
+update tbl工程运距设置 set lb=1,人力运量=100,汽车运量=100;
+update cost_tj_tjb set yslb=1 where delb=2;
+update cost_tj_set set nr=nr||',zlhj' where code='hzfs';
 insert into tbl工程综合地形增加系数(id,xmid,gcid,pid,stid,项目类型,平地比例,丘陵比例,一般山地比例,峻岭比例,高山大岭比例,河网比例,泥沼比例,沙漠比例,合计,layerid) values
 (1,1,1,0,'','地形比例',60,20,20,0,0,0,0,'0','100','001');
 insert into tbl工程线路特征ex(id,xmid,gcid,pid,sortid,characterid,序号,回路类型,架线方式,电压等级,线路长度,特征段号) values(1,1,1,0,1,1,'1','单回路','一般架线','110kV',10,'1');
 insert into tbl字典表(id,key,value,mc) values(1,'1','单回路','单回路'),(2,'2','双回路','双回路');
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
+update tbl线路类型 set name=mc,layerid=substr('00'||id,-3);
 insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values
 (1,0,1,'bb','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
 (3,1,3,'zj','单位工程概算表','1','\报表模板\单位工程概算表.grf','',2,'概算','2','','');
