@@ -329,8 +329,9 @@ namespace DLCOST.Tests
                 foreach (C1DockingTabPage page in tab.TabPages) if ("zcsb".Equals(page.Tag)) tab.SelectedTab = page;
                 Application.DoEvents();
                 Call(main, "m_mthRunCommand", "ComputeTotal");
-                // 综合增加系数 30.5×20% + 10×50% = 11.1%：清单下一行地形增加费，人工费 432×11.1% = 47.95
+                // 综合增加系数 30.5×20% + 10×50% = 11.1%：清单下一行地形增加费，人工费 432×11.1% = 47.95，清单 438 + 47.95
                 Assert.Equal("9|地形增加费|0.111|47.95|47.95", Common.m_getsqlblz("select group_concat(pid||'|'||mc||'|'||gcl||'|'||rgfhj||'|'||dehj) from cost_tj_tjb where delb=12", slot));
+                Assert.Equal("485.95", Common.m_getsqlblz("select dehj from cost_tj_tjb where id=9", slot));
             }
         }
 

@@ -163,7 +163,7 @@ namespace LibComputeTJB
                         {
                             yslb = "3";
                         }
-                        strSQL = @"insert into  Cost_tj_tjb(id,pid,lb,mc,dw,delb,yslb,tjid,zjid,code,jbdw,factor,xmid,gcid,sortid,gcl,fyid,islocked) select '" + id + "','" + dta.Rows[0][2].ToString() + "','费用','" + tr["mc"].ToString() + "','元',12,-15," + dta.Rows[0]["tjid"].ToString() + ",'" + dta.Rows[0][0].ToString() + "','" + Common.m_intCode + "','元',1,'" + xmid + "','" + gcid + "','" + sortid + "'," + dfyxs + "," + yslb + ",0";
+                        strSQL = @"insert into  Cost_tj_tjb(id,pid,lb,mc,dw,delb,yslb,tjid,zjid,code,jbdw,factor,xmid,gcid,sortid,gcl,fyid) select '" + id + "','" + dta.Rows[0][2].ToString() + "','费用','" + tr["mc"].ToString() + "','元',12,-15," + dta.Rows[0]["tjid"].ToString() + ",'" + dta.Rows[0][0].ToString() + "','" + Common.m_intCode + "','元',1,'" + xmid + "','" + gcid + "','" + sortid + "'," + dfyxs + "," + yslb + "";
                         Common.m_lngEditDataBySQL(m_bytDbIndex, strSQL);
                     }
                 }
