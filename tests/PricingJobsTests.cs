@@ -360,9 +360,16 @@ namespace DLCOST.Tests
                 g.SetData(g.Row, c, "2.5");
                 Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
                 Assert.Equal("8|1|钢芯铝绞线|t|2.5|18000|45000", Common.m_getsqlblz("select delb||'|'||pid||'|'||mc||'|'||dw||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where materid='2'", slot));
-                // 计算全部：组件的定额（每t 0.5km）和主材按数量进概算表“架线工程”下，主材费汇到顶行，安装工程费到汇总表
+                // 线路信息的运输设计填运距（人力 0.8、汽车 12.5 km）
+                UnitInfoJobsTests.Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                UnitInfoJobsTests.Edit(lf, "ysTable", 3, "人力", "0.8");
+                UnitInfoJobsTests.Edit(lf, "ysTable", 3, "汽车", "12.5");
+                UnitInfoJobsTests.Select(tj, "c1DockingTab1", "zcsb");
+                // 计算全部：组件的定额（每t 0.5km）和主材按数量进概算表“架线工程”下，主材费汇到顶行，安装工程费到汇总表；
+                // 导线 2.5 t ×1000 kg ×1.01 = 2.525 t 的运输：人力 2.525×0.8 = 2.02 t·km ×40，汽车 2.525×12.5 = 31.562 t·km（Math.Round 的银行家舍入）×4.5
                 tj.ComputeTotal(true);
-                Assert.Equal("XL4-1:1.25|Z0002:2.5", Common.m_getsqlblz("select group_concat(deh||':'||gcl,'|') from (select * from cost_tj_tjb where pid=5 order by delb)", slot));
+                Assert.Equal("XL4-1:1.25|XL6-1:2.02:80.8|XL6-2:31.562:142.03|Z0002:2.5", Common.m_getsqlblz("select group_concat(deh||':'||gcl||case when deh like 'XL6%' then ':'||dehj else '' end,'|') from (select * from cost_tj_tjb where pid=5 order by delb,deh)", slot));
                 Assert.Equal("45000|68968.59|68968.59", Common.m_getsqlblz("select zcfhj||'|'||qfhj||'|'||(select je from cost_tj_hzb where gcid=1 and nid=2) from cost_tj_tjb where id=1", slot));
             }
         }

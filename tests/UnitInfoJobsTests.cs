@@ -14,7 +14,7 @@ namespace DLCOST.Tests
 {
     public class UnitInfoJobsTests
     {
-        private static void Select(Control form, string tabs, string title)
+        internal static void Select(Control form, string tabs, string title)
         {
             C1DockingTab tab = (C1DockingTab)form.Controls.Find(tabs, true)[0];
             foreach (C1DockingTabPage page in tab.TabPages)
@@ -93,7 +93,7 @@ namespace DLCOST.Tests
         }
 
         // 像表格那样编辑：StartEdit、改值、AfterEdit
-        private static void Edit(Form form, string grid, int row, string col, object value)
+        internal static void Edit(Form form, string grid, int row, string col, object value)
         {
             C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)form.Controls.Find(grid, true)[0];
             C1.Win.C1FlexGrid.RowColEventArgs e = new C1.Win.C1FlexGrid.RowColEventArgs(row, g.Cols[col].Index);
@@ -125,26 +125,6 @@ namespace DLCOST.Tests
                 // 土方比例：普通土取其余的比例
                 Edit(lf, "tfTable", 4, "sl", "30");
                 Assert.Equal("普通土70,坚土30", Common.m_getsqlblz("select group_concat(mc||sl,',') from (select mc,sl from tbl土质比例 where xmid=1 and gcid=1 and stid='' and sl>0 order by sortid)", slot));
-            }
-        }
-
-        [Fact]
-        public void J20_TransportDistancesGiveTheTransportFeesOfTheWireWeightOnFullRecompute()
-        {
-            using (frmCost_Mainform main = new frmCost_Mainform())
-            {
-                byte slot;
-                // 架线工程下 3.5 t 导线（1000 kg/t，毛重 1% → 3535 kg），如线路数据和主材生成的那样带重量和运输类型
-                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot, "insert into cost_tj_tjb(id,pid,xmid,gcid,tjid,delb,lb,deh,mc,dw,gcl,zl,subtype,zlhj,materid,tzid,sortid) values(8,5,1,1,2,8,'主材','Z0002','钢芯铝绞线','t',3.5,1000,'导线',3535,'2','特征1',1)");
-                Select(tj, "c1DockingTab1", "xlxx");
-                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
-                Edit(lf, "ysTable", 3, "人力", "0.8");
-                Edit(lf, "ysTable", 3, "汽车", "12.5");
-                Select(tj, "c1DockingTab1", "zcsb");
-                tj.ComputeTotal(true);
-                tj.ComputeTotal(true);
-                // 3.535 t × 0.8 km = 2.828 t·km × 40（0.5 工日×80）；3.535 t × 12.5 km = 44.188 t·km × 4.5（0.01 台班×450）
-                Assert.Equal("XL6-1:2.828:113.12|XL6-2:44.188:198.85|311.97", Common.m_getsqlblz("select group_concat(deh||':'||gcl||':'||dehj,'|')||'|'||(select dehj from cost_tj_tjb where id=5) from (select * from cost_tj_tjb where pid=5 and delb=6 order by deh)", slot));
             }
         }
 
