@@ -138,6 +138,7 @@ namespace NorlaLin
             frmCost_tj tj = this.ParentForm as frmCost_tj;
             if (tj != null)
                 tj.m_mthSetWhetherCompute(m_strFilter);
+            Common.m_blnLoadedFl = false;
             ComputeTotal(true);
         }
 
