@@ -373,6 +373,7 @@ namespace NorlaLin
                 // values, so the refresh shows the new totals.
                 ct.m_mthComputeHzb(m_bytDbIndex, strXmidArr);
                 go.m_mthRefreshColsValue("",m_bytDbIndex,c1FlexGrid1);
+                go.m_mthRefreshColsValue("",m_bytDbIndex,c1FlexGrid2);
                 m_mthRefreshData(Common.m_intHzbType);
             }
             catch (Exception ex)
