@@ -68,15 +68,15 @@ insert into cost_tj_fyb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,gssm,f
 (13,13,1,1,6,1,'001','qt1','建设场地征用及清理费','','按实计列',100,100,'0','','元',1,0,'csf','6',''),
 (14,14,1,1,6,2,'002','qt2','项目建设管理费','jzgcf+azgcf','(建筑工程费+安装工程费)×费率',2.5,2.5,'0','','元',0,0,'csf','6',''),
 (15,15,1,1,6,3,'003','qt3','项目建设技术服务费','jzgcf+azgcf','(建筑工程费+安装工程费)×费率',3,3,'0','','元',0,0,'csf','6',''),
-(16,16,1,1,6,4,'004','qthj','其他费用合计','qt1+qt2+qt3','以上合计',100,100,'1','','元',0,0,'csf','6',''),
+(16,16,1,1,6,4,'004','qthj','其他费用合计','','以上合计',100,100,'1','','元',0,0,'csf','6',''),
 (17,17,1,1,9,1,'001','sbgzf1','设备购置费','sbf','设备原价',100,100,'1','','元',0,0,'zzj','9','');
 insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
 (1,1,1,1,1,1,'001','hzjz','建筑工程费','jzgcf','jzgcf','','','',null,0,'1','元'),
 (2,2,1,1,1,2,'002','hzaz','安装工程费','azgcf','','azgcf','','',null,0,'1','元'),
 (3,3,1,1,1,3,'003','hzsb','设备购置费','sbgzf','','','sbgzf','',null,0,'1','元'),
-(4,4,1,1,1,4,'004','hzqt','其他费用','qtfy+kcf+sjf','','','','qtfy+kcf+sjf',null,0,'1','元'),
+(4,4,1,1,1,4,'004','qtfy','其他费用','qtfy.hj+kcf+sjf','','','','qtfy.hj+kcf+sjf',null,0,'1','元'),
 (5,5,1,1,1,5,'005','hzyb','基本预备费','f1+f2+f3+f4','','','','f1+f2+f3+f4',3,0,'1','元'),
-(6,6,1,1,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+kcf+sjf+f5',null,1,'1','元');
+(6,6,1,1,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
 insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
 (101,101,1,0,1,1,'001','hzjz','建筑工程费','jzgcf','jzgcf','','','',null,0,'1','元'),
 (102,102,1,0,1,2,'002','hzaz','安装工程费','azgcf','','azgcf','','',null,0,'1','元'),
@@ -347,7 +347,7 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
 (7,7,1,1,1,7,'007','hzdk','建设期贷款利息','jsdklx','','','','jsdklx',null,0,'1','元'),
 (8,8,1,1,1,8,'008','hzjc','价差预备费','jcybf','','','','jcybf',null,0,'1','元'),
-(9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+kcf+sjf+f5+f7+f8',null,0,'1','元');
+(9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+f5+f7+f8',null,0,'1','元');
 insert into cost_tj_gcbl(nid,xmid,gcid,pid,code,mc,nr,dw,type,cjlb,sortid) values(52,1,1,0,'jttz','工程静态投资','0','元','0',0,52),(53,1,1,0,'sjf','设计费','0','元','3',0,53),(54,1,1,0,'kcf','勘察费','0','元','3',0,54),
 (55,1,1,0,'gcsjf','工程设计收费计费额','0','元','1',0,55);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,geshi) values
