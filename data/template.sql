@@ -7,7 +7,7 @@ insert into cost_tj_set(id,nid,xmid,code,mc,nr) values
 (12,12,1,'hzfs','汇总方式','dehj,schj,nbhj,rgfhj,clfhj,jxfhj,zcfhj,sbfhj,glfhj,qtfhj,jzfhj,azfhj,qfhj'),(13,13,1,'hzb','汇总表公式列','qfjs1-jzf;qfjs2-azf;qfjs3-gzf;qfjs4-qtf;qfjs-je'),(14,14,1,'gljmc','工料机名称','人材机'),
 (15,15,1,'lbmc','类别名称','概算'),(16,16,1,'jldw','计量单位','元'),(17,17,1,'sbfl','设备运杂费率','0.7'),(18,18,1,'whrgdj','危害作业人工单价','0'),
 (19,19,1,'ver','版本','1.0'),(20,20,1,'newrq','建立日期','2024-01-01'),(21,21,1,'islrjs','利润计算','是'),(22,22,1,'zylx','专业类型','1'),
-(23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0'),(27,27,1,'sjfgs','设计费计费额','gcsjf'),(28,28,1,'sjlx','设计费规则类型','2');
+(23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0'),(27,27,1,'sjfgs','设计费计费额','jzgcf+azgcf+sbgzf'),(28,28,1,'sjlx','设计费规则类型','2');
 insert into cost_tj_sjdj(名称,电力类型) values('架空输电线路','2');
 insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid,tjid,layerid) values
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
+using System.Data.SQLite;
 using System.Windows.Forms;
 using C1.Win.C1List;
 using C1.Win.C1FlexGrid;
@@ -940,6 +942,13 @@ namespace NorlaLin
             }
             
             Common.m_lngEditDataBySQLArr(bytDbIndex,(string [])sqlec.ToArray(typeof(string)));
+            // 方法二、三的计费额是汇总表重算设计费（Calculater.dblGetDesignFee）所用的工程变量 gcsjf
+            if (!rbByHand.Checked)
+            {
+                Common.m_lngEditDataWithParam(bytDbIndex, "update cost_tj_gcbl set nr = @nr where xmid = @xmid and gcid = @gcid and code = 'gcsjf'",
+                    new List<SQLiteParameter[]> { new SQLiteParameter[] { new SQLiteParameter("@nr", txtTotalFee.Text), new SQLiteParameter("@xmid", xmid), new SQLiteParameter("@gcid", gcid) } });
+                NormalFunction.m_mthGetGcbl(new string[] { xmid }, gcid, bytDbIndex);
+            }
              if (Common.softType=="2" && pwrb1.Checked)
               Common.ybsjf=txtybfy.Text;
             // Raised only after the batch has run, so listeners read the saved values.
