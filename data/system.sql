@@ -11,7 +11,7 @@ create table t_setting(setid text,setname text,setvalue text);
 insert into Cost_sd_set(id,code,mc,nr) values(1,'path','工程文件保存路径',''),(2,'ver','版本','1.0');
 insert into Cost_sd_zy(id,zyid,mc,sortid) values(2,1,'电网工程',1);
 insert into Cost_sd_lx(id,zyid,mc,sortid) values(1,2,'架空输电线路工程',1);
-insert into Cost_sd_mb(id,mbmc,lxid,trmc,trzyid,sortid) values(1,'架空输电线路工程','1','输电线路工程','1',1);
+insert into Cost_sd_mb(id,mbmc,lxid,trmc,trzyid,sortid) values(1,'架空输电线路工程','1','输电线路工程','1',1),(2,'港口工程','12','输电线路工程','12',2);
 insert into Cost_sd_sf(id,mc,nr,sortid) values(1,'示例省','01',1),(2,'其他省','02',2);
 insert into Cost_sd_tzgs(id,code,mc,mc1) values(1,'01','国家电网','国网'),(2,'02','地方电力','地方');
 insert into cost_sd_dxlx(id,zyid,mc,sortid) values(1,1,'110kV架空线路工程',1),(2,1,'220kV架空线路工程',2),(3,1,'35kV架空线路工程',3);

@@ -288,6 +288,8 @@ namespace NorlaLin
             {
                 Common.strMBID = Common.zyid.ToString();
             }
+            // strZyid 在此才读出：激活时按它设置的功能区按钮（dqf 等）在 Mono 下已先设置过，此处再设置一次
+            this.frmCost_tj_Activated(sender, e);
         }
 
         /// <summary>
