@@ -19,8 +19,8 @@ namespace DLCOST.Tests
         const string NormItem = "insert into cost_tj_tjb(id,nid,pid,xmid,gcid,tjid,delb,lb,code,deh,mc,dw,gcl,factor,sortid,isdy,islocked,usefl1) values(100,100,2,1,1,2,5,'定额','1.1.1','X1','测试定额','基',1,1,1,1,0,'0')";
         const string NormRes = "insert into cost_tj_hlb(id,tjbid,xmid,gcid,cjid,mc,cjlb,sl,xs,dedj,scdj,nbdj,iszdj) values(100,100,1,1,'R1','人工',1,1,1,100,100,100,0),(101,100,1,1,'C1','材料',2,1,1,50,50,50,0),(102,100,1,1,'J1','机械',3,1,1,30,30,30,0)";
 
-        static object Get(object o, string f) { return o.GetType().GetField(f, Any).GetValue(o); }
-        static object Call(object o, string m, params object[] a) { return o.GetType().GetMethod(m, Any).Invoke(o, a.Length == 0 ? new object[] { null, EventArgs.Empty } : a); }
+        static object Get(object o, string f) { Type t = o.GetType(); while (t.GetField(f, Any) == null) t = t.BaseType; return t.GetField(f, Any).GetValue(o); }
+        static object Call(object o, string m, params object[] a) { Type t = o.GetType(); while (t.GetMethod(m, Any) == null) t = t.BaseType; return t.GetMethod(m, Any).Invoke(o, a.Length == 0 ? new object[] { null, EventArgs.Empty } : a); }
         static string Sql(byte slot, string sql) { return Common.m_getsqlblz(sql, slot); }
         static string Hzb(byte slot, int nid) { return Sql(slot, "select je from cost_tj_hzb where gcid=1 and nid=" + nid); }
 
@@ -33,6 +33,17 @@ namespace DLCOST.Tests
         {
             C1DockingTab tabs = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
             return (T)tabs.SelectedTab.Controls[0];
+        }
+
+        // 费用页表格中代码为 code 的行、名为 col 的列改为 value，经页面的编辑处理保存并重算
+        static void EditFee(frmCost_ProjectFee page, string code, string col, string value)
+        {
+            C1FlexGrid g = (C1FlexGrid)Get(page, "c1FlexGrid1");
+            int row = -1;
+            for (int r = g.Rows.Fixed; r < g.Rows.Count; r++) if (Convert.ToString(g[r, "code"]) == code) row = r;
+            g.Select(row, g.Cols[col].Index);
+            g.SetData(row, g.Cols[col].Index, value);
+            Call(page, "c1FlexGrid1_AfterEdit", g, new RowColEventArgs(row, g.Cols[col].Index));
         }
 
         [Fact]
@@ -52,7 +63,12 @@ namespace DLCOST.Tests
                 // 直接工程费 180，措施费 100×12%，间接费 100×25%，利润 (180+12+25)×5%，税金 (…)×9%
                 Assert.Equal("248.36", Sql(slot, "select je from cost_tj_fyb where fyid=1 and code='hj1'"));
                 Assert.Equal("248.36", Hzb(slot, 2));
-                Assert.Equal("255.81", Hzb(slot, 6));
+                // 其他费用 248.36×(2.5%+3%)，基本预备费 3%
+                Assert.Equal("269.88", Hzb(slot, 6));
+                // 算过一次后在取费表页改费率：措施费 12 → 20.5，(180+20.5+25)×1.05×1.09
+                EditFee(Page<frmCost_ProjectFee>(tj), "csf1", "fl", "20.5");
+                Assert.Equal("20.5", Sql(slot, "select je from cost_tj_fyb where fyid=1 and code='csf1'"));
+                Assert.Equal("258.09", Sql(slot, "select je from cost_tj_fyb where fyid=1 and code='hj1'"));
             }
         }
 
@@ -79,20 +95,44 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J35EditingTheSummaryRecomputesItsRowsAndAddsRows()
+        public void J35OtherFeesReachTheSummaryAndEditingTheSummaryRecomputesItsRows()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
+                frmCost_tj tj = StartTests.OpenUnit(main, "csf", out slot, NormItem, NormRes);
+                using (frmCost_tj_fybjs fyjs = new frmCost_tj_fybjs { bytDB = slot, Tag = tj, xmid = 1, gcid = 1 })
+                {
+                    fyjs.Show();
+                    Call(fyjs, "btn_all_Click");
+                    Call(fyjs, "btn_ok_Click");
+                }
+                frmCost_OtherFee qt = Page<frmCost_OtherFee>(tj);
+                EditFee(qt, "qt1", "dj", "5000");
+                // 其他费用页的添加行：加在建设场地征用及清理费之后
+                C1FlexGrid g = (C1FlexGrid)Get(qt, "c1FlexGrid1");
+                g.Select(g.Rows.Fixed, 1);
+                Call(qt, "tsmiAddRow_Click");
+                Call(qt, "c1FlexGrid1_StartEdit", g, new RowColEventArgs(g.Row, g.Cols["sl"].Index));
+                g.SetData(g.Row, g.Cols["sl"].Index, "1");
+                Call(qt, "c1FlexGrid1_AfterEdit", g, new RowColEventArgs(g.Row, g.Cols["sl"].Index));
+                g.SetData(g.Row, g.Cols["dj"].Index, "100.5");
+                Call(qt, "c1FlexGrid1_AfterEdit", g, new RowColEventArgs(g.Row, g.Cols["dj"].Index));
+                // 5000 + 100.5 + 安装工程费 248.36 × (2.5% + 3%)
+                Assert.Equal("5114.16", Sql(slot, "select je from cost_tj_fyb where code='qthj'"));
+                // 转到汇总表页：其他费用 = 其他费用合计 + 勘察费 + 设计费
+                C1DockingTab tabs = (C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+                foreach (C1DockingTabPage page in tabs.TabPages) if ("hzb".Equals(page.Tag)) tabs.SelectedTab = page;
+                Assert.Equal("5114.16", Hzb(slot, 4));
                 frmCost_hzb hzb = Page<frmCost_hzb>(tj);
                 C1FlexGrid edit = hzb.c1FlexGrid2;
                 edit.Select(3 + 3, edit.Cols["qfjs"].Index);
                 Call(hzb, "m_mthEditHzb", edit, "1000");
                 Assert.Equal("1000", Sql(slot, "select qfjs from cost_tj_hzb where nid=4"));
-                // 基本预备费 3% × (f1..f4)，静态投资 f1..f5
-                Assert.Equal(new[] { "1000", "30", "1030" }, new[] { Hzb(slot, 4), Hzb(slot, 5), Hzb(slot, 6) });
-                Assert.Equal("1030", hzb.c1FlexGrid1[3 + 5, "je"].ToString());
+                // 基本预备费 3% × (f1..f4)，静态投资 f1..f5：两个表格都显示新金额
+                Assert.Equal(new[] { "1000", "37.45", "1285.81" }, new[] { Hzb(slot, 4), Hzb(slot, 5), Hzb(slot, 6) });
+                Assert.Equal("37.45", edit[3 + 4, "je"].ToString());
+                Assert.Equal("1285.81", hzb.c1FlexGrid1[3 + 5, "je"].ToString());
                 Call(hzb, "tsmiAddRow_Click");
                 Assert.Equal("10", Sql(slot, "select count(*) from cost_tj_hzb where gcid=1"));
             }
@@ -219,17 +259,21 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot, "update cost_tj_gcbl set nr='300000' where code='gcsjf'");
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
                 using (frmCost_DesignFee sjf = new frmCost_DesignFee { Tag = slot, xmid = "1", gcid = "1", ctb = new ComputeTJB() })
                 {
                     sjf.OnReturnComputeDesignFee += delegate { Refresh(tj); };
                     sjf.Show();
                     ((RadioButton)Get(sjf, "rbAuto")).Checked = true;
+                    // 设计费计费额由用户输入
+                    ((Control)Get(sjf, "txtJsgs")).Text = "300000";
+                    Call(sjf, "txtJsgs_Leave");
                     // 计费额 300000 在 200000→9000 与 500000→20900 之间：基准价 12966.67，× 调整系数 1.2
                     Assert.Equal("12966.67", ((Control)Get(sjf, "txtDesignFee")).Text);
                     Assert.Equal("15560.00", ((Control)Get(sjf, "txtSum")).Text);
                     Call(sjf, "btnOK_Click");
                 }
+                Assert.Equal("300000", Sql(slot, "select nr from cost_tj_gcbl where code='gcsjf'"));
                 Assert.Equal("15560", Sql(slot, "select nr from cost_tj_gcbl where code='sjf'"));
                 Assert.Equal("2", Sql(slot, "select 值 from cost_tj_kclx where type='设计费选择方法'"));
                 Assert.Equal("15560", Hzb(slot, 4));
@@ -242,12 +286,14 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot, "update cost_tj_gcbl set nr='3000000' where code='gcsjf'");
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
                 using (frmCost_DesignFee sjf = new frmCost_DesignFee { Tag = slot, xmid = "1", gcid = "1", ctb = new ComputeTJB() })
                 {
                     sjf.OnReturnComputeDesignFee += delegate { Refresh(tj); };
                     sjf.Show();
                     ((RadioButton)Get(sjf, "rdogw")).Checked = true;
+                    ((Control)Get(sjf, "txtJsgs")).Text = "3000000";
+                    Call(sjf, "txtJsgs_Leave");
                     // 架空输电线路 110kV：100万元以内 3%，100-500万元 2%：300万元 → 30000 + 40000
                     Assert.Equal("70000", ((Control)Get(sjf, "txtDesignFee")).Text);
                     Call(sjf, "btnOK_Click");
@@ -291,7 +337,9 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                StartTests.OpenUnit(main, "hzb", out slot);
+                // 专业 12（港口工程）的单位工程显示船舶调遣费按钮
+                StartTests.OpenUnit(main, "hzb", out slot, "update cost_tj_xmb set zyid=12 where gcid=1");
+                Assert.True(StartTests.Button(main.c1Ribbon1, "dqf").Visible);
                 using (frmCost_DQF dqf = new frmCost_DQF { Tag = slot, xmid = "1", gcid = "1" })
                 {
                     dqf.Show();
@@ -310,7 +358,7 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                StartTests.OpenUnit(main, "hzb", out slot, "insert into cost_tj_cjb(nid,xmid,gcid,cjid,mc,cjlb,dedj,scdj) values(100,1,1,'R1','人工',1,100,100),(101,1,1,'C1','材料',2,50,50)", NormRes);
+                frmCost_tj tj = StartTests.OpenUnit(main, "zjf", out slot, "insert into cost_tj_cjb(nid,xmid,gcid,cjid,mc,cjlb,dedj,scdj) values(100,1,1,'R1','人工',1,100,100),(101,1,1,'C1','材料',2,50,50)", NormItem, NormRes);
                 using (frmCost_ScXs scxs = new frmCost_ScXs { Tag = slot, xmid = "1", gcid = "1" })
                 {
                     scxs.Show();
@@ -324,15 +372,28 @@ namespace DLCOST.Tests
                     yes.Stop();
                 }
                 Assert.Equal(new[] { "110", "50", "110" }, new[] { Sql(slot, "select scdj from cost_tj_cjb where cjid='R1'"), Sql(slot, "select scdj from cost_tj_cjb where cjid='C1'"), Sql(slot, "select scdj from cost_tj_hlb where id=100") });
-                using (frmCost_Adjust adj = new frmCost_Adjust { Tag = slot, xmid = "1", gcid = "1" })
+                // 调差从定额计价页的人材机右键菜单打开（选中定额行），材料按系数 1.2 调整后确定
+                frmCost_fbfx fb = tj.fbfx;
+                fb.gridArr[1].Select(5, 1);
+                typeof(frmCost_fbfx).GetField("intGridFocused", Any).SetValue(fb, 1);
+                Timer ok = new Timer { Interval = 50 };
+                ok.Tick += delegate
                 {
-                    adj.Show();
-                    ((ComboBox)Get(adj, "cboLb")).SelectedIndex = 2;
-                    ((Control)Get(adj, "txt_xs")).Text = "1.2";
-                    Call(adj, "btnApply_Click");
-                    Call(adj, "btnOK_Click");
-                }
+                    foreach (Form f in Application.OpenForms) if (f is frmCost_Adjust)
+                        {
+                            ok.Stop();
+                            ((ComboBox)Get(f, "cboLb")).SelectedIndex = 2;
+                            ((Control)Get(f, "txt_xs")).Text = "1.2";
+                            Call(f, "btnApply_Click");
+                            Call(f, "btnOK_Click");
+                            return;
+                        }
+                };
+                ok.Start();
+                Call(fb, "tsmiAdjust_Click");
+                ok.Stop();
                 Assert.Equal(new[] { "110", "60" }, new[] { Sql(slot, "select scdj from cost_tj_cjb where cjid='R1'"), Sql(slot, "select scdj from cost_tj_cjb where cjid='C1'") });
+                Assert.Equal("60", Sql(slot, "select sclf from cost_tj_tjb where id=100"));
             }
         }
 

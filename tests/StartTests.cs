@@ -33,7 +33,7 @@ namespace DLCOST.Tests
             return tj;
         }
 
-        private static RibbonButton Button(C1Ribbon ribbon, string name)
+        internal static RibbonButton Button(C1Ribbon ribbon, string name)
         {
             foreach (RibbonTab tab in ribbon.Tabs)
                 foreach (RibbonGroup group in tab.Groups)
