@@ -91,8 +91,8 @@ namespace DLCOST.Tests
                 ((frmCost_tj)main.ActiveMdiChild).ComputeTotal(true);
                 Assert.Equal("90|1.25|91.25", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
                 Assert.Equal("142.55", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
-                // 建筑取费表合计 = 汇总表建筑工程费；静态投资加基本预备费 3%
-                Assert.Equal("142.55|142.55|146.83", Common.m_getsqlblz("select (select je from cost_tj_fyb where fyid=1 and code='hj1')||'|'||group_concat(je,'|') from (select je from cost_tj_hzb where gcid=1 and nid in (1,6) order by nid)", slot));
+                // 建筑取费表合计 = 汇总表建筑工程费；静态投资加其他费用（建安费 × 5.5%）与基本预备费 3%
+                Assert.Equal("142.55|142.55|154.9", Common.m_getsqlblz("select (select je from cost_tj_fyb where fyid=1 and code='hj1')||'|'||group_concat(je,'|') from (select je from cost_tj_hzb where gcid=1 and nid in (1,6) order by nid)", slot));
                 Assert.Equal("91.25", Convert.ToString(fb.gridArr[0].GetData(fb.gridArr[0].Row, "dehj")));
                 Assert.Equal("合计：91.25", main.rl1.Text);
             }
