@@ -320,6 +320,12 @@ namespace DLCOST.Tests
                     ((RadioButton)Get(kc, "rdocd2")).Checked = true;
                     // 基价 10000 × (初设 5 × 1.1 + 施工图 5)，加作业准备费 15%
                     Assert.Equal("120750", ((Control)Get(kc, "txt_hj1")).Text);
+                    // 地形 I → II：丘陵 3 分，小计 4，基价在 I (2 分 10000) 与 II (6 分 15000) 间插值 12500
+                    C1FlexGrid fz = (C1FlexGrid)Get(kc, "gridfzcd");
+                    fz.SetData(3, fz.Cols["复杂程度"].Index, "II");
+                    Call(kc, "gridfzcd_AfterEdit", fz, new RowColEventArgs(3, fz.Cols["复杂程度"].Index));
+                    Assert.Equal("丘陵|3|4", fz[3, "因素"] + "|" + fz[3, "分值"] + "|" + fz[5, 4]);
+                    Assert.Equal("150937.5", ((Control)Get(kc, "txt_hj1")).Text);
                     ((RadioButton)Get(kc, "rdocd1")).Checked = true;
                     ((Control)Get(kc, "txtybfy")).Text = "3000";
                     Call(kc, "btnOK_Click");

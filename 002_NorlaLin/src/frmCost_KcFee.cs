@@ -383,11 +383,12 @@ namespace NorlaLin
             LibComputeTJB.Common.m_lngGetDataBySQL(21, strsql, out dtsd);
             if (dtsd.Rows.Count > 0)
             {
-                // Binding the list and selecting the first entry changes the combo text, which
-                // runs cbo2Data and the rest of the fee chain.
+                // Selecting the first entry runs cbo2Data only when the combo text changes; a new
+                // grade keeps the same 说明 text, so the fee chain is run here for the new grade.
                 c1Combo2.DataSource = dtsd;
                 c1Combo2.SelectedIndex = 0;
                 c1Combo2.ColumnWidth = c1Combo2.Width - 20;
+                cbo2Data();
             }
          
 
