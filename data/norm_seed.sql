@@ -101,10 +101,10 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(101,'TB
 (102,'TBLMATERIALLIST','-2','code','编码',70,0,1),(103,'TBLMATERIALLIST','-2','name','名称',120,0,2),(104,'TBLMATERIALLIST','-2','spec1','规格型号',100,0,3),(105,'TBLMATERIALLIST','-2','unit','单位',50,0,4),
 (106,'TBLMATERIALLIST','-2','type','类别',60,0,5),(107,'TBLMATERIALLIST','-2','subtype','材料类型',80,0,6),(108,'TBLMATERIALLIST','-2','mktprice','市场价',70,0,7),
 (109,'TBLGROUPWARELIST','-1','code','编号',80,0,1),(110,'TBLGROUPWARELIST','-1','name','名称',140,0,2),(111,'TBLGROUPWARELIST','-1','unit','单位',50,0,3),(112,'TBLGROUPWARELIST','-1','amount','数量',60,0,4),(113,'TBLGROUPWARELIST','-1','item','定额库',100,0,5);
-update cost_zy_xmlx set tjid=1;
+update cost_zy_xmlx set tjid=2;
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(121,'Cost_zy_xmlx','-2','code','序号',60,0,1),(122,'Cost_zy_xmlx','-2','mc','名称',160,0,2),
 (123,'Cost_zy_xmlx','-2','rgxs','人工系数',70,0,3),(124,'Cost_zy_xmlx','-2','clxs','材料系数',70,0,4),(125,'Cost_zy_xmlx','-2','jxxs','机械系数',70,0,5),
-(126,'Cost_tj_fyb','-1','sortid','序号',50,0,1),(127,'Cost_tj_fyb','-1','mc','名称',160,0,2),(128,'Cost_tj_fyb','-1','fl','费率',60,0,3),(129,'Cost_tj_fyb','-1','fl1','费率1',60,0,4);
+(126,'Cost_tj_fyb','-1','sortid','序号',50,0,1),(127,'Cost_tj_fyb','-1','mc','名称',160,0,2),(128,'Cost_tj_fyb','-1','fl','费率',60,0,3),(129,'Cost_tj_fyb','-1','fl1','费率1',60,0,4),(130,'Cost_tj_fyb','-1','qfjs','计算基础',120,0,5),(131,'Cost_tj_fyb','-1','bz','备注',80,0,6);
 insert into cost_zy_bcptype(sno,bcptype) values('1','C20砼');
 insert into cost_zy_bcpspecoption(bcptype,sno,specname,specoption) values('C20砼','1','拌制方式','现场'),('C20砼','2','拌制方式','商品');
 insert into cost_zy_bcpspecstr(bcpcode,bcptype,name,spec) values('P0001','C20砼','C20碎石砼（现场）','C20 碎石40'),('Z0004','C20砼','C20碎石砼（商品）','C20 碎石40');

@@ -48,35 +48,106 @@ namespace DLCOST.Tests
 
         static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
 
+        // runs act, handing the first T window it opens to answer
+        static void Answer<T>(Action act, Action<T> answer) where T : Form
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is T && f.Visible)
+                    {
+                        t.Stop();
+                        f.BeginInvoke(answer, f);
+                        return;
+                    }
+            };
+            t.Start();
+            act();
+            t.Stop();
+        }
+
+        // the 导入费率 window: its first rate file (closed when it lists none)
+        static readonly Action<frmCost_tyfl> FirstFile = f =>
+        {
+            ListBox files = Get<ListBox>(f, "lst_fl");
+            if (files.Items.Count == 0) f.Close(); else { files.SelectedIndex = 0; Call(f, "btn_ok_Click"); }
+        };
+
+        static void Run(frmCost_Mainform main, string command) { main.GetType().GetMethod("m_mthRunCommand", Any).Invoke(main, new object[] { command }); }
+
         [Fact]
         public void J44ACoefficientEditedInARateFileIsAppliedToTheProject()
         {
-            byte slot = Project();
-            try
+            Common.zyid = 0;  // as at the start: no unit work opened yet
+            Common.strMBID = "";
+            using (frmCost_Mainform main = new frmCost_Mainform())
             {
-                using (frmCost_xs xs = new frmCost_xs { Tag = slot })
+                Program.m_mthSetGlobals(StartTests.Bin);
+                main.Show();
+                frmCost_prj prj = main.m_mthOpenPrj(Path.Combine(StartTests.Bin, "ZYK", "gkgc.crjj"), Path.Combine(Path.GetTempPath(), "dlcost-j44-" + Guid.NewGuid().ToString("N") + ".crjj"));
+                byte slot = Convert.ToByte(prj.Tag);
+                try
                 {
-                    xs.Show();
-                    Application.DoEvents();
-                    TreeView tree = Get<TreeView>(xs, "tree");
-                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                    C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
-                    Assert.Equal("12", fees[fees.FindRow("2", 3, fees.Cols["sortid"].Index, true), "fl"]);  // 建筑工程取费表, not 安装's 20
-                    C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid1");
-                    int row = grid.FindRow("1.1", 3, grid.Cols["code"].Index, true), col = grid.Cols["clxs"].Index;
-                    grid.Select(row, col);
-                    grid.SetData(row, col, "1.1");
-                    xs.GetType().GetMethod("c1FlexGrid1_AfterEdit", Any).Invoke(xs, new object[] { grid, new C1.Win.C1FlexGrid.RowColEventArgs(row, col) });
+                    using (frmCost_xs xs = new frmCost_xs { Tag = slot })
+                    {
+                        xs.Show();
+                        Application.DoEvents();
+                        TreeView tree = Get<TreeView>(xs, "tree");
+                        tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                        C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
+                        Assert.Equal("12", fees[fees.FindRow("2", 3, fees.Cols["sortid"].Index, true), "fl"]);  // 建筑工程取费表, not 安装's 20
+                        Get<C1.Win.C1List.C1Combo>(xs, "comboTz").SelectedIndex = 1;  // 安装工程, where the template's items 1.x are
+                        C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid1");
+                        int row = grid.FindRow("1.1", 3, grid.Cols["code"].Index, true), col = grid.Cols["clxs"].Index;
+                        grid.Select(row, col);
+                        grid.SetData(row, col, "1.1");
+                        xs.GetType().GetMethod("c1FlexGrid1_AfterEdit", Any).Invoke(xs, new object[] { grid, new C1.Win.C1FlexGrid.RowColEventArgs(row, col) });
+                        xs.GetType().GetMethod("c1FlexGrid1_KeyUp", Any).Invoke(xs, new object[] { grid, new KeyEventArgs(Keys.Enter) });
+                    }
+                    Assert.Equal("套价表|安装工程|clxs=1.1", Common.m_getsqlblz("select tblmc||'|'||partname||'|'||value from cost_fl_xs where code='1.1'", 13));
+                    Common.m_lngEditDataBySQL(slot, "insert into cost_hz_tjb(id,xmid,code,mc,clxs,jxxs) values(1,1,'1.1','基础工程',1,1)");
+                    Answer(prj.drfl, FirstFile);  // 导入费率 in the project manager
+                    Assert.Equal("1.1|1", Common.m_getsqlblz("select clxs||'|'||jxxs from cost_hz_tjb where code='1.1'", slot));
                 }
-                Assert.Equal("套价表|建筑工程|clxs=1.1", Common.m_getsqlblz("select tblmc||'|'||partname||'|'||value from cost_fl_xs where code='1.1'", 13));
-                Common.m_lngEditDataBySQL(slot, "insert into cost_hz_tjb(id,xmid,code,mc,clxs,jxxs) values(1,1,'1.1','基础工程',1,1)");
-                updateXsClass apply = new updateXsClass { m_byDb = slot };
-                apply.updateHzXS("1", "1", "示例省", "示例省输变电工程费率(2024)", "1");
-                Assert.Equal("1.1|1", Common.m_getsqlblz("select clxs||'|'||jxxs from cost_hz_tjb where code='1.1'", slot));
+                finally
+                {
+                    Common.m_lngEditDataBySQL(13, "delete from cost_fl_xs where tblmc='套价表'");
+                }
             }
-            finally
+        }
+
+        [Fact]
+        public void J44AFeeRateEditedInARateFileIsImportedOnTheNormPage()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
             {
-                Common.m_lngEditDataBySQL(13, "delete from cost_fl_xs where tblmc='套价表'");
+                byte slot;
+                frmCost_fbfx fb = StartTests.OpenUnit(main, "zjf", out slot).fbfx;
+                try
+                {
+                    using (frmCost_xs xs = new frmCost_xs { Tag = slot })
+                    {
+                        xs.Show();
+                        Application.DoEvents();
+                        TreeView tree = Get<TreeView>(xs, "tree");
+                        tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                        Get<C1.Win.C1Command.C1DockingTab>(xs, "tab").SelectedIndex = 1;  // 费用表: 建筑工程取费表
+                        C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
+                        int row = fees.FindRow("措施费", 3, fees.Cols["mc"].Index, false), col = fees.Cols["fl"].Index;
+                        fees.Select(row, col);
+                        fees.SetData(row, col, "15");
+                        xs.GetType().GetMethod("c1FlexGrid2_AfterEdit", Any).Invoke(xs, new object[] { fees, new C1.Win.C1FlexGrid.RowColEventArgs(row, col) });
+                    }
+                    Answer(fb.drfl, FirstFile);  // 导入费率 on 定额计价
+                    Assert.Equal("15", Common.m_getsqlblz("select fl from cost_tj_fyb where fyid=1 and sortid=2 and gcid=1", slot));
+                    C1.Win.C1FlexGrid.C1FlexGrid fyb = Get<C1.Win.C1FlexGrid.C1FlexGrid>(fb, "gridFyb");
+                    Assert.Equal("15", Convert.ToString(fyb[fyb.FindRow("措施费", 3, fyb.Cols["mc"].Index, false), "fl"]));
+                }
+                finally
+                {
+                    Common.m_lngEditDataBySQL(13, "update cost_fl_xs set value='fl=12,fl1=12' where id=1");
+                }
             }
         }
 

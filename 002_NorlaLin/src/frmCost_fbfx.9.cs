@@ -656,6 +656,7 @@ namespace NorlaLin
             frm.Dispose();
             ct.m_mthComputeTjbAll(m_bytDbIndex);
             for (int i = 0; i < gridArr.Length; i++) ct.m_mthSetTotal(m_bytDbIndex, (i + 1).ToString());
+            m_mthLoadFyb();
             m_mthRefreshGrid();
             frmCost_tj tj = this.ParentForm as frmCost_tj;
             if (tj != null) tj.m_mthSetWhetherCompute("all");

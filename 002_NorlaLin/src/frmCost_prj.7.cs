@@ -338,9 +338,11 @@ namespace NorlaLin
             string sf = "";
             string fl = "";
             String infom = "";
+            string zyid = "";
+            LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(Tag), "select zyid from Cost_tj_xmb where xmid=" + g_xmid, ref zyid);
             frmCost_tyfl frmpp = new frmCost_tyfl();
-            frmpp.zyid = LibComputeTJB.Common.zyid.ToString();
-            frmpp.mbid = LibComputeTJB.Common.strMBID;
+            frmpp.zyid = zyid;
+            frmpp.mbid = zyid;
             frmpp.ShowDialog();
             if (frmpp.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
@@ -350,7 +352,7 @@ namespace NorlaLin
                 updateXsClass uptXs = new updateXsClass();
                 uptXs.xmid = g_xmid.ToString();
                 uptXs.m_byDb = Convert.ToByte(Tag);
-                uptXs.updateHzXS(LibComputeTJB.Common.strMBID.ToString(), LibComputeTJB.Common.zyid.ToString(), sf, fl, g_xmid.ToString());
+                uptXs.updateHzXS(zyid, zyid, sf, fl, g_xmid.ToString());
                 LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(Tag), "select xmid from Cost_hz_tjb where xmid=" + g_xmid, ref infom);
                 if (infom != "")
                 {

@@ -1616,7 +1616,7 @@ namespace NorlaLin
 		{
 			string copytext = DataFormats.Text;
 			IDataObject ido = Clipboard.GetDataObject();
-			if (ido.GetDataPresent(copytext))
+			if (ido != null && ido.GetDataPresent(copytext))
 			{
 				this.copyFile = (string)ido.GetData(copytext);
 			}
