@@ -98,7 +98,7 @@ insert into tbl工程线路特征ex(id,xmid,gcid,pid,sortid,characterid,序号,�
 insert into tbl字典表(id,key,value,mc) values(1,'1','单回路','单回路'),(2,'2','双回路','双回路');
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
 insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values
-(1,0,1,'bb','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
+(1,0,1,'','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
 (3,1,3,'zj','单位工程概算表','1','\报表模板\单位工程概算表.grf','',2,'概算','2','','');
 insert into cost_sd_sf(id,mc,nr,sortid) values(1,'示例省','01',1),(2,'其他省','02',2);
 insert into cost_zy_xmlx(id,pid,code,deh,mc,dw,rgxs,clxs,jxxs,cjxs,sortid,isyc) values

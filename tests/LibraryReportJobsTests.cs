@@ -34,7 +34,7 @@ namespace DLCOST.Tests
                     if (f.GetType().Name.Contains("MessageBox"))
                     {
                         Control[] label = f.Controls.Find("label1", true);
-                        shown = label.Length > 0 ? label[0].Text : f.Text;
+                        shown = label.Length > 0 ? label[0].Text : Convert.ToString(f.GetType().GetField("msgbox_text", Any).GetValue(f));
                         t.Stop();
                         f.DialogResult = DialogResult.Yes;
                         return;
@@ -290,6 +290,31 @@ namespace DLCOST.Tests
                 Assert.Equal(2, report.DetailGrid.BorderWidth);
                 Assert.True(report.DetailGrid.AppendBlankRow);
                 Assert.Equal(grproLib.GRPaperOrientation.grpoLandscape, report.Printer.PaperOrientation);
+            }
+        }
+
+        [Fact]
+        public void J48ReadingDataAndThePreviewCommandFromTheUnitsPages()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
+                string title = null;
+                DataTable rows = null;
+                Answer<frmCost_Reprot>(() => Run(main, "Read"), f =>  // 读取数据 on 汇总表
+                {
+                    title = f.Text;
+                    grproLib.GridppReport report = Get<grproLib.GridppReport>(f, "Report");
+                    rows = report == null ? null : report.DetailGrid.Recordset.Records;
+                    f.Close();
+                });
+                Assert.Equal("总概算表", title);
+                Assert.Equal(Common.m_getsqlblz("select count(*) from cost_tj_hzb where xmid=1 and gcid=1", slot), rows.Rows.Count.ToString());
+                C1.Win.C1Command.C1DockingTab tabs = (C1.Win.C1Command.C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+                foreach (C1.Win.C1Command.C1DockingTabPage page in tabs.TabPages)
+                    if ("bb".Equals(page.Tag)) tabs.SelectedTab = page;
+                Assert.Equal("没有找到相关报表，请在报表输出选择相关报表！", Message(() => Run(main, "reportread")));  // 报表查看 on 报表
             }
         }
 

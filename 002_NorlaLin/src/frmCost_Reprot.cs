@@ -178,6 +178,9 @@ namespace NorlaLin
             this.tvBb.EndUpdate();
             if (tnSelect != null)
                 this.tvBb.SelectedNode = tnSelect;
+            //目录隐藏时树不建句柄，AfterSelect 不触发：直接预览
+            if (tnSelect != null && !zlist)
+                tvBb_AfterSelect(this.tvBb, new TreeViewEventArgs(tnSelect));
         }
 
         /// <summary>
