@@ -336,12 +336,14 @@ namespace DLCOST.Tests
                 DataTable rows = Get<grproLib.GridppReport>(rep, "Report").DetailGrid.Recordset.Records;
                 Assert.Equal("工程静态投资", rows.Rows[0]["mc"]);
             }
-            using (frmCost_ReprotAdd add = new frmCost_ReprotAdd(Common.strDBPath[slot]) { Tag = slot, lx = "通用", typelx = "1" })
+            using (frmCost_Mainform main = new frmCost_Mainform())
             {
-                add.Initia("", "我的报表", "", -1, 9, 0, "新建文件夹", 9);
-                Call(add, "btn_OK_Click");
+                frmCost_tj tj = StartTests.OpenUnit(main, "bb", out slot);
+                Answer<frmCost_ReprotAdd>(() => Run(main, "reportadd"), f => { Get<Control>(f, "txt_name").Text = "我的报表"; Call(f, "btn_OK_Click"); });  // 新增报表
+                Assert.Equal("我的报表|通用", Common.m_getsqlblz("select mc||'|'||jjlb from cost_tj_bb where id=nid and pid=0 and mc='我的报表'", slot));
+                TreeView tree = Get<TreeView>(Get<frmCost_Reprot>(tj, "bb"), "tvBb");  // the 报表 page keeps the project's 概算 reports
+                Assert.Equal("概算报表|总概算表|我的报表", tree.Nodes[0].Text + "|" + tree.Nodes[0].Nodes[0].Text + "|" + tree.Nodes[1].Text);
             }
-            Assert.Equal("我的报表|通用", Common.m_getsqlblz("select mc||'|'||jjlb from cost_tj_bb where id=9 and nid=9", slot));
         }
 
         [Fact]

@@ -198,7 +198,7 @@ namespace NorlaLin
         /// </summary>
         public void UpdateBB(string strJjlb)
         {
-            this.jjlb = strJjlb;
+            this.jjlb = strJjlb == "" ? m_strGetJjlb(m_bytDbIndex, xmid, gcid) : strJjlb;
             TreeData();
         }
 
