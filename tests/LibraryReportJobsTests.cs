@@ -369,6 +369,20 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void EquipmentAttributesFromTheRibbonReloadTheMainMaterialPage()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "zcsb", out slot);
+                Common.m_lngEditDataBySQL(slot, "update cost_tj_zjb set mc='主材及设备(改)' where xmid=1 and gcid=1");
+                Run(main, "sbsx");  // 设备属性
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)tj.Controls.Find("gridzcTjb", true)[0];
+                Assert.Equal("主材及设备(改)", grid[grid.Rows.Fixed, "mc"]);
+            }
+        }
+
+        [Fact]
         public void J50MaintenanceSqlRunsOnTheProjectAndShowsItsResult()
         {
             byte slot = Project();

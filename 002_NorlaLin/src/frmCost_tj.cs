@@ -13,7 +13,7 @@ namespace NorlaLin
     using System.Windows.Forms;
     using NorlaLin.PublicTools;
 
-    public class frmCost_tj : C1RibbonForm, PublicInterface, PublicInterfaceTjb, PublicInterfaceDkJc, PublicInterfaceDRGC, PublicInterfaceZmqf, PublicInterfaceQdTransGs, PublicZcInterface, InterfaceXsGl, InterfaceDrfl, InterfaceTest
+    public class frmCost_tj : C1RibbonForm, PublicInterface, PublicInterfaceTjb, PublicInterfaceDkJc, PublicInterfaceDRGC, PublicInterfaceZmqf, PublicInterfaceQdTransGs, PublicZcInterface, InterfaceXsGl, InterfaceDrfl, InterfaceTest, Interfacejmsx
     {
         private IContainer components = null;
         public string[] xmidArr = new string[1];
@@ -1358,6 +1358,18 @@ namespace NorlaLin
                 {
                     InterfaceDrfl iTemp = (InterfaceDrfl)cTemp;
                     iTemp.drfl();
+                }
+            }
+        }
+
+        public void sbsx()
+        {
+            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            {
+                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                if (cTemp is Interfacejmsx)
+                {
+                    ((Interfacejmsx)cTemp).sbsx();
                 }
             }
         }
