@@ -216,6 +216,12 @@ namespace DLCOST.Tests
                     Call(zcwh, "autoAdd_Click");
                     C1.Win.C1FlexGrid.C1FlexGrid linked = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid3");
                     Assert.Equal("Z0001", linked[3, "code"]);
+                    materials.Select(4, 1);  // 钢芯铝绞线: two norms picked in 添加定额
+                    Call(zcwh, "addDe_Click");
+                    MethodInfo picked = zcwh.GetType().GetMethod("fs_ReturnValue", Any);
+                    picked.Invoke(zcwh, new object[] { new string[,] { { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3" } }, 1 });
+                    picked.Invoke(zcwh, new object[] { new string[,] { { "XL1-3", "现浇基础 混凝土C20", "m3" } }, 1 });
+                    Assert.Equal("XL1-2|1,Z0002|2,XL1-3|3", Common.m_getsqlblz("select group_concat(code||'|'||sortid) from tblgroupwarelist where groupwareid=2", 21));
                     Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid1").Select(4, 1);
                     Call(zcwh, "mlAdd_Click");  // a category beside 001001, in the same library
                     Assert.Equal("001002|3", Common.m_getsqlblz("select layerid||'|'||zykid from tblmaterialcatalog where id=3", 21));
