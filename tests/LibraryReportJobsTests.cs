@@ -74,6 +74,17 @@ namespace DLCOST.Tests
             if (files.Items.Count == 0) f.Close(); else { files.SelectedIndex = 0; Call(f, "btn_ok_Click"); }
         };
 
+        // 系数管理 on the project in slot, with its rate file chosen
+        static frmCost_xs RateFile(byte slot)
+        {
+            frmCost_xs xs = new frmCost_xs { Tag = slot };
+            xs.Show();
+            Application.DoEvents();
+            TreeView tree = Get<TreeView>(xs, "tree");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            return xs;
+        }
+
         static void Run(frmCost_Mainform main, string command) { main.GetType().GetMethod("m_mthRunCommand", Any).Invoke(main, new object[] { command }); }
 
         [Fact]
@@ -89,12 +100,8 @@ namespace DLCOST.Tests
                 byte slot = Convert.ToByte(prj.Tag);
                 try
                 {
-                    using (frmCost_xs xs = new frmCost_xs { Tag = slot })
+                    using (frmCost_xs xs = RateFile(slot))
                     {
-                        xs.Show();
-                        Application.DoEvents();
-                        TreeView tree = Get<TreeView>(xs, "tree");
-                        tree.SelectedNode = tree.Nodes[0].Nodes[0];
                         C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
                         Assert.Equal("12", fees[fees.FindRow("2", 3, fees.Cols["sortid"].Index, true), "fl"]);  // 建筑工程取费表, not 安装's 20
                         Get<C1.Win.C1List.C1Combo>(xs, "comboTz").SelectedIndex = 1;  // 安装工程, where the template's items 1.x are
@@ -126,12 +133,8 @@ namespace DLCOST.Tests
                 frmCost_fbfx fb = StartTests.OpenUnit(main, "zjf", out slot).fbfx;
                 try
                 {
-                    using (frmCost_xs xs = new frmCost_xs { Tag = slot })
+                    using (frmCost_xs xs = RateFile(slot))
                     {
-                        xs.Show();
-                        Application.DoEvents();
-                        TreeView tree = Get<TreeView>(xs, "tree");
-                        tree.SelectedNode = tree.Nodes[0].Nodes[0];
                         Get<C1.Win.C1Command.C1DockingTab>(xs, "tab").SelectedIndex = 1;  // 费用表: 建筑工程取费表
                         C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
                         int row = fees.FindRow("措施费", 3, fees.Cols["mc"].Index, false), col = fees.Cols["fl"].Index;
