@@ -102,7 +102,7 @@ insert into tbl字典表(id,key,value,mc) values(1,'1','单回路','单回路'),
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
 update tbl线路类型 set name=mc,layerid=substr('00'||id,-3);
 insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values
-(1,0,1,'bb','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
+(1,0,1,'','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
 (3,1,3,'zj','单位工程概算表','1','\报表模板\单位工程概算表.grf','',2,'概算','2','','');
 insert into cost_sd_sf(id,mc,nr,sortid) values(1,'示例省','01',1),(2,'其他省','02',2);
 insert into cost_zy_xmlx(id,pid,code,deh,mc,dw,rgxs,clxs,jxxs,cjxs,sortid,isyc) values
@@ -161,8 +161,9 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (44,'Cost_tj_fyb','-1','gssm','说明',200,0,4),
 (45,'Cost_tj_fyb','-1','fl','费率(%)',80,0,5),
 (46,'Cost_tj_fyb','-1','je','金额',80,0,6),
-(47,'Cost_tj_fyb','-1','code','代码',80,0,7),(1511,'Cost_tj_fyb','-1','scje','市场价金额',80,0,9),
-(48,'Cost_tj_fyb','-1','nid','序号',0,1,8),
+(47,'Cost_tj_fyb','-1','code','代码',80,0,7),
+(1610,'Cost_tj_fyb','-1','scje','市场金额',80,0,8),
+(48,'Cost_tj_fyb','-1','nid','序号',0,1,9),
 (49,'Cost_tj_fyb','-4','sortid','序号',80,0,1),
 (50,'Cost_tj_fyb','-4','mc','费用名称',200,0,2),
 (51,'Cost_tj_fyb','-4','qfjs','计算基础',200,0,3),
