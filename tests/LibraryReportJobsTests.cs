@@ -34,7 +34,7 @@ namespace DLCOST.Tests
                     if (f.GetType().Name.Contains("MessageBox"))
                     {
                         Control[] label = f.Controls.Find("label1", true);
-                        shown = label.Length > 0 ? label[0].Text : f.Text;
+                        shown = label.Length > 0 ? label[0].Text : Convert.ToString(f.GetType().GetField("msgbox_text", Any).GetValue(f));
                         t.Stop();
                         f.DialogResult = DialogResult.Yes;
                         return;
@@ -48,35 +48,109 @@ namespace DLCOST.Tests
 
         static void Call(object o, string method) { o.GetType().GetMethod(method, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
 
+        // runs act, handing the first T window it opens to answer
+        static void Answer<T>(Action act, Action<T> answer) where T : Form
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is T && f.Visible)
+                    {
+                        t.Stop();
+                        f.BeginInvoke(answer, f);
+                        return;
+                    }
+            };
+            t.Start();
+            act();
+            t.Stop();
+        }
+
+        // the 导入费率 window: its first rate file (closed when it lists none)
+        static readonly Action<frmCost_tyfl> FirstFile = f =>
+        {
+            ListBox files = Get<ListBox>(f, "lst_fl");
+            if (files.Items.Count == 0) f.Close(); else { files.SelectedIndex = 0; Call(f, "btn_ok_Click"); }
+        };
+
+        // 系数管理 on the project in slot, with its rate file chosen
+        static frmCost_xs RateFile(byte slot)
+        {
+            frmCost_xs xs = new frmCost_xs { Tag = slot };
+            xs.Show();
+            Application.DoEvents();
+            TreeView tree = Get<TreeView>(xs, "tree");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            return xs;
+        }
+
+        static void Run(frmCost_Mainform main, string command) { main.GetType().GetMethod("m_mthRunCommand", Any).Invoke(main, new object[] { command }); }
+
         [Fact]
         public void J44ACoefficientEditedInARateFileIsAppliedToTheProject()
         {
-            byte slot = Project();
-            try
+            Common.zyid = 0;  // as at the start: no unit work opened yet
+            Common.strMBID = "";
+            using (frmCost_Mainform main = new frmCost_Mainform())
             {
-                using (frmCost_xs xs = new frmCost_xs { Tag = slot })
+                Program.m_mthSetGlobals(StartTests.Bin);
+                main.Show();
+                frmCost_prj prj = main.m_mthOpenPrj(Path.Combine(StartTests.Bin, "ZYK", "gkgc.crjj"), Path.Combine(Path.GetTempPath(), "dlcost-j44-" + Guid.NewGuid().ToString("N") + ".crjj"));
+                byte slot = Convert.ToByte(prj.Tag);
+                try
                 {
-                    xs.Show();
-                    Application.DoEvents();
-                    TreeView tree = Get<TreeView>(xs, "tree");
-                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                    C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
-                    Assert.Equal("12", fees[fees.FindRow("2", 3, fees.Cols["sortid"].Index, true), "fl"]);  // 建筑工程取费表, not 安装's 20
-                    C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid1");
-                    int row = grid.FindRow("1.1", 3, grid.Cols["code"].Index, true), col = grid.Cols["clxs"].Index;
-                    grid.Select(row, col);
-                    grid.SetData(row, col, "1.1");
-                    xs.GetType().GetMethod("c1FlexGrid1_AfterEdit", Any).Invoke(xs, new object[] { grid, new C1.Win.C1FlexGrid.RowColEventArgs(row, col) });
+                    using (frmCost_xs xs = RateFile(slot))
+                    {
+                        C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
+                        Assert.Equal("12", fees[fees.FindRow("2", 3, fees.Cols["sortid"].Index, true), "fl"]);  // 建筑工程取费表, not 安装's 20
+                        Get<C1.Win.C1List.C1Combo>(xs, "comboTz").SelectedIndex = 1;  // 安装工程, where the template's items 1.x are
+                        C1.Win.C1FlexGrid.C1FlexGrid grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid1");
+                        int row = grid.FindRow("1.1", 3, grid.Cols["code"].Index, true), col = grid.Cols["clxs"].Index;
+                        grid.Select(row, col);
+                        grid.SetData(row, col, "1.1");
+                        xs.GetType().GetMethod("c1FlexGrid1_AfterEdit", Any).Invoke(xs, new object[] { grid, new C1.Win.C1FlexGrid.RowColEventArgs(row, col) });
+                        xs.GetType().GetMethod("c1FlexGrid1_KeyUp", Any).Invoke(xs, new object[] { grid, new KeyEventArgs(Keys.Enter) });
+                    }
+                    Assert.Equal("套价表|安装工程|clxs=1.1", Common.m_getsqlblz("select tblmc||'|'||partname||'|'||value from cost_fl_xs where code='1.1'", 13));
+                    Common.m_lngEditDataBySQL(slot, "insert into cost_hz_tjb(id,xmid,code,mc,clxs,jxxs) values(1,1,'1.1','基础工程',1,1)");
+                    Answer(prj.drfl, FirstFile);  // 导入费率 in the project manager
+                    Assert.Equal("1.1|1", Common.m_getsqlblz("select clxs||'|'||jxxs from cost_hz_tjb where code='1.1'", slot));
                 }
-                Assert.Equal("套价表|建筑工程|clxs=1.1", Common.m_getsqlblz("select tblmc||'|'||partname||'|'||value from cost_fl_xs where code='1.1'", 13));
-                Common.m_lngEditDataBySQL(slot, "insert into cost_hz_tjb(id,xmid,code,mc,clxs,jxxs) values(1,1,'1.1','基础工程',1,1)");
-                updateXsClass apply = new updateXsClass { m_byDb = slot };
-                apply.updateHzXS("1", "1", "示例省", "示例省输变电工程费率(2024)", "1");
-                Assert.Equal("1.1|1", Common.m_getsqlblz("select clxs||'|'||jxxs from cost_hz_tjb where code='1.1'", slot));
+                finally
+                {
+                    Common.m_lngEditDataBySQL(13, "delete from cost_fl_xs where tblmc='套价表'");
+                }
             }
-            finally
+        }
+
+        [Fact]
+        public void J44AFeeRateEditedInARateFileIsImportedOnTheNormPage()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
             {
-                Common.m_lngEditDataBySQL(13, "delete from cost_fl_xs where tblmc='套价表'");
+                byte slot;
+                frmCost_fbfx fb = StartTests.OpenUnit(main, "zjf", out slot).fbfx;
+                try
+                {
+                    using (frmCost_xs xs = RateFile(slot))
+                    {
+                        Get<C1.Win.C1Command.C1DockingTab>(xs, "tab").SelectedIndex = 1;  // 费用表: 建筑工程取费表
+                        C1.Win.C1FlexGrid.C1FlexGrid fees = Get<C1.Win.C1FlexGrid.C1FlexGrid>(xs, "c1FlexGrid2");
+                        int row = fees.FindRow("措施费", 3, fees.Cols["mc"].Index, false), col = fees.Cols["fl"].Index;
+                        fees.Select(row, col);
+                        fees.SetData(row, col, "15");
+                        xs.GetType().GetMethod("c1FlexGrid2_AfterEdit", Any).Invoke(xs, new object[] { fees, new C1.Win.C1FlexGrid.RowColEventArgs(row, col) });
+                    }
+                    Answer(fb.drfl, FirstFile);  // 导入费率 on 定额计价
+                    Assert.Equal("15", Common.m_getsqlblz("select fl from cost_tj_fyb where fyid=1 and sortid=2 and gcid=1", slot));
+                    C1.Win.C1FlexGrid.C1FlexGrid fyb = Get<C1.Win.C1FlexGrid.C1FlexGrid>(fb, "gridFyb");
+                    Assert.Equal("15", Convert.ToString(fyb[fyb.FindRow("措施费", 3, fyb.Cols["mc"].Index, false), "fl"]));
+                }
+                finally
+                {
+                    Common.m_lngEditDataBySQL(13, "update cost_fl_xs set value='fl=12,fl1=12' where id=1");
+                }
             }
         }
 
@@ -145,6 +219,12 @@ namespace DLCOST.Tests
                     Call(zcwh, "autoAdd_Click");
                     C1.Win.C1FlexGrid.C1FlexGrid linked = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid3");
                     Assert.Equal("Z0001", linked[3, "code"]);
+                    materials.Select(4, 1);  // 钢芯铝绞线: two norms picked in 添加定额
+                    Call(zcwh, "addDe_Click");
+                    MethodInfo picked = zcwh.GetType().GetMethod("fs_ReturnValue", Any);
+                    picked.Invoke(zcwh, new object[] { new string[,] { { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3" } }, 1 });
+                    picked.Invoke(zcwh, new object[] { new string[,] { { "XL1-3", "现浇基础 混凝土C20", "m3" } }, 1 });
+                    Assert.Equal("XL1-2|1,Z0002|2,XL1-3|3", Common.m_getsqlblz("select group_concat(code||'|'||sortid) from tblgroupwarelist where groupwareid=2", 21));
                     Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid1").Select(4, 1);
                     Call(zcwh, "mlAdd_Click");  // a category beside 001001, in the same library
                     Assert.Equal("001002|3", Common.m_getsqlblz("select layerid||'|'||zykid from tblmaterialcatalog where id=3", 21));
@@ -223,6 +303,31 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J48ReadingDataAndThePreviewCommandFromTheUnitsPages()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "hzb", out slot);
+                string title = null;
+                DataTable rows = null;
+                Answer<frmCost_Reprot>(() => Run(main, "Read"), f =>  // 读取数据 on 汇总表
+                {
+                    title = f.Text;
+                    grproLib.GridppReport report = Get<grproLib.GridppReport>(f, "Report");
+                    rows = report == null ? null : report.DetailGrid.Recordset.Records;
+                    f.Close();
+                });
+                Assert.Equal("总概算表", title);
+                Assert.Equal(Common.m_getsqlblz("select count(*) from cost_tj_hzb where xmid=1 and gcid=1", slot), rows.Rows.Count.ToString());
+                C1.Win.C1Command.C1DockingTab tabs = (C1.Win.C1Command.C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+                foreach (C1.Win.C1Command.C1DockingTabPage page in tabs.TabPages)
+                    if ("bb".Equals(page.Tag)) tabs.SelectedTab = page;
+                Assert.Equal("没有找到相关报表，请在报表输出选择相关报表！", Message(() => Run(main, "reportread")));  // 报表查看 on 报表
+            }
+        }
+
+        [Fact]
         public void J49TemplateKeptInNrIsDesignedAndPreviewedAndAFolderIsAdded()
         {
             byte slot = Project();
@@ -240,12 +345,14 @@ namespace DLCOST.Tests
                 DataTable rows = Get<grproLib.GridppReport>(rep, "Report").DetailGrid.Recordset.Records;
                 Assert.Equal("工程静态投资", rows.Rows[0]["mc"]);
             }
-            using (frmCost_ReprotAdd add = new frmCost_ReprotAdd(Common.strDBPath[slot]) { Tag = slot, lx = "通用", typelx = "1" })
+            using (frmCost_Mainform main = new frmCost_Mainform())
             {
-                add.Initia("", "我的报表", "", -1, 9, 0, "新建文件夹", 9);
-                Call(add, "btn_OK_Click");
+                frmCost_tj tj = StartTests.OpenUnit(main, "bb", out slot);
+                Answer<frmCost_ReprotAdd>(() => Run(main, "reportadd"), f => { Get<Control>(f, "txt_name").Text = "我的报表"; Call(f, "btn_OK_Click"); });  // 新增报表
+                Assert.Equal("我的报表|通用", Common.m_getsqlblz("select mc||'|'||jjlb from cost_tj_bb where id=nid and pid=0 and mc='我的报表'", slot));
+                TreeView tree = Get<TreeView>(Get<frmCost_Reprot>(tj, "bb"), "tvBb");  // the 报表 page keeps the project's 概算 reports
+                Assert.Equal("概算报表|总概算表|我的报表", tree.Nodes[0].Text + "|" + tree.Nodes[0].Nodes[0].Text + "|" + tree.Nodes[1].Text);
             }
-            Assert.Equal("我的报表|通用", Common.m_getsqlblz("select mc||'|'||jjlb from cost_tj_bb where id=9 and nid=9", slot));
         }
 
         [Fact]
@@ -267,6 +374,20 @@ namespace DLCOST.Tests
             {
                 read.Show();  // previewed from the saved template
                 Assert.Equal(Common.m_getsqlblz("select count(*) from cost_tj_hzb where xmid=1 and gcid=1", slot), Get<AxgrproLib.AxGRPrintViewer>(read, "axGRPrintViewer1").Report.DetailGrid.Recordset.Records.Rows.Count.ToString());
+            }
+        }
+
+        [Fact]
+        public void EquipmentAttributesFromTheRibbonReloadTheMainMaterialPage()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, "zcsb", out slot);
+                Common.m_lngEditDataBySQL(slot, "update cost_tj_zjb set mc='主材及设备(改)' where xmid=1 and gcid=1");
+                Run(main, "sbsx");  // 设备属性
+                C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)tj.Controls.Find("gridzcTjb", true)[0];
+                Assert.Equal("主材及设备(改)", grid[grid.Rows.Fixed, "mc"]);
             }
         }
 

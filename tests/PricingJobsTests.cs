@@ -100,8 +100,8 @@ namespace DLCOST.Tests
                 ((frmCost_tj)main.ActiveMdiChild).ComputeTotal(true);
                 Assert.Equal("90|1.25|91.25", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
                 Assert.Equal("142.55", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
-                // 建筑取费表合计 = 汇总表建筑工程费；静态投资加基本预备费 3%
-                Assert.Equal("142.55|142.55|146.83", Common.m_getsqlblz("select (select je from cost_tj_fyb where fyid=1 and code='hj1')||'|'||group_concat(je,'|') from (select je from cost_tj_hzb where gcid=1 and nid in (1,6) order by nid)", slot));
+                // 建筑取费表合计 = 汇总表建筑工程费；静态投资加其他费用（建安费 × 5.5%）与基本预备费 3%
+                Assert.Equal("142.55|142.55|154.9", Common.m_getsqlblz("select (select je from cost_tj_fyb where fyid=1 and code='hj1')||'|'||group_concat(je,'|') from (select je from cost_tj_hzb where gcid=1 and nid in (1,6) order by nid)", slot));
                 Assert.Equal("91.25", Convert.ToString(fb.gridArr[0].GetData(fb.gridArr[0].Row, "dehj")));
                 Assert.Equal("合计：91.25", main.rl1.Text);
             }
@@ -415,9 +415,16 @@ namespace DLCOST.Tests
                 g.SetData(g.Row, c, "2.5");
                 Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
                 Assert.Equal("8|1|钢芯铝绞线|t|2.5|18000|45000", Common.m_getsqlblz("select delb||'|'||pid||'|'||mc||'|'||dw||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where materid='2'", slot));
-                // 计算全部：组件的定额（每t 0.5km）和主材按数量进概算表“架线工程”下，主材费汇到顶行，安装工程费到汇总表
+                // 线路信息的运输设计填运距（人力 0.8、汽车 12.5 km）
+                UnitInfoJobsTests.Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                UnitInfoJobsTests.Edit(lf, "ysTable", 3, "人力", "0.8");
+                UnitInfoJobsTests.Edit(lf, "ysTable", 3, "汽车", "12.5");
+                UnitInfoJobsTests.Select(tj, "c1DockingTab1", "zcsb");
+                // 计算全部：组件的定额（每t 0.5km）和主材按数量进概算表“架线工程”下，主材费汇到顶行，安装工程费到汇总表；
+                // 导线 2.5 t ×1000 kg ×1.01 = 2.525 t 的运输：人力 2.525×0.8 = 2.02 t·km ×40，汽车 2.525×12.5 = 31.562 t·km（Math.Round 的银行家舍入）×4.5
                 tj.ComputeTotal(true);
-                Assert.Equal("XL4-1:1.25|Z0002:2.5", Common.m_getsqlblz("select group_concat(deh||':'||gcl,'|') from (select * from cost_tj_tjb where pid=5 order by delb)", slot));
+                Assert.Equal("XL4-1:1.25|XL6-1:2.02:80.8|XL6-2:31.562:142.03|Z0002:2.5", Common.m_getsqlblz("select group_concat(deh||':'||gcl||case when deh like 'XL6%' then ':'||dehj else '' end,'|') from (select * from cost_tj_tjb where pid=5 order by delb,deh)", slot));
                 Assert.Equal("45000|68968.59|68968.59", Common.m_getsqlblz("select zcfhj||'|'||qfhj||'|'||(select je from cost_tj_hzb where gcid=1 and nid=2) from cost_tj_tjb where id=1", slot));
             }
         }
