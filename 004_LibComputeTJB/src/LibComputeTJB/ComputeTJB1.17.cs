@@ -197,6 +197,7 @@ namespace LibComputeTJB
                     dtrEach["gcl"] = gcl;
                     dtrEach["zykid"] = zykid;
                     dtrEach["usefl1"] = 0;
+                    dtrEach["islocked"] = 0;
                     if (dt1.Rows[0]["fywj"].ToString().Length > 0 && dt1.Rows[0]["fywj"].ToString() != "0")
                     {
                         dtrEach["fyid"] = dt1.Rows[0]["fywj"].ToString();

@@ -138,6 +138,7 @@ namespace LibComputeTJB
                     drNew["sbfl"] = sbfl1;
                     drNew["zykid"] = zykid;
                     drNew["usefl1"] = 0;
+                    drNew["islocked"] = 0;
                     drNew["materid"] = dr["materid"].ToString();
                     drNew["sortid"] = tjbsorid;
                     // tzid is set only for a non-empty CharacterID. The bare CharacterID is still
