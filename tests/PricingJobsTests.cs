@@ -370,7 +370,10 @@ namespace DLCOST.Tests
                 // 导线 2.5 t ×1000 kg ×1.01 = 2.525 t 的运输：人力 2.525×0.8 = 2.02 t·km ×40，汽车 2.525×12.5 = 31.562 t·km（Math.Round 的银行家舍入）×4.5
                 tj.ComputeTotal(true);
                 Assert.Equal("XL4-1:1.25|XL6-1:2.02:80.8|XL6-2:31.562:142.03|Z0002:2.5", Common.m_getsqlblz("select group_concat(deh||':'||gcl||case when deh like 'XL6%' then ':'||dehj else '' end,'|') from (select * from cost_tj_tjb where pid=5 order by delb,deh)", slot));
-                Assert.Equal("45000|68968.59|68968.59", Common.m_getsqlblz("select zcfhj||'|'||qfhj||'|'||(select je from cost_tj_hzb where gcid=1 and nid=2) from cost_tj_tjb where id=1", slot));
+                // 顶行 qfhj 为各行取费之和：XL4-1 19918.59 + Z0002 49050 + XL6-1 152.59 + XL6-2 162.55 = 69283.73；
+                // 安装工程取费表按汇总的基数取费：直接工程费 12073.75+80.8+142.03 = 12296.58，措施费 人工费 8280.8×20% = 1656.16，间接费 ×45% = 3726.36，
+                // 利润 17679.10×5% = 883.96，税金 (17679.10+883.96+主材 45000)×9% = 5720.68（各行分别舍入为 5720.67），合计 69283.74 即安装工程费
+                Assert.Equal("45000|69283.73|69283.74", Common.m_getsqlblz("select zcfhj||'|'||qfhj||'|'||(select je from cost_tj_hzb where gcid=1 and nid=2) from cost_tj_tjb where id=1", slot));
             }
         }
     }

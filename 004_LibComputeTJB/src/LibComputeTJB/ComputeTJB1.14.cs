@@ -377,7 +377,7 @@ namespace LibComputeTJB
 
                                                     zhxzj = rgf + clf + jxf;
 
-                                                    m_StrValue = "INSERT INTO Cost_tj_tjb (id,pid,xmid,gcid,delb,deh,lb,mc,yslb,tjid,sortid,zmid,jbdw,gcl,dj,dehj,scdj,schj,jsgs,tzid,hzlb1,dw,fyid ) VALUES (" +
+                                                    m_StrValue = "INSERT INTO Cost_tj_tjb (id,pid,xmid,gcid,delb,deh,lb,mc,yslb,tjid,sortid,zmid,jbdw,gcl,dj,dehj,scdj,schj,jsgs,tzid,hzlb1,dw,fyid,factor ) VALUES (" +
                                                         intZhid + ",'" +
                                                         weight + "'," +
                                                         xmid + "," +
@@ -398,7 +398,7 @@ namespace LibComputeTJB
                                                         tabgclly + "','" +
                                                         clb.Rows[0]["zmlb"].ToString() + "','" +
                                                         clb.Rows[0]["dw"].ToString() + "'," +
-                                                        ls.Rows[i]["tjid"] + ")";
+                                                        ls.Rows[i]["tjid"] + ",1)";
 
 
 
