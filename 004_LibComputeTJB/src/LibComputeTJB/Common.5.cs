@@ -171,7 +171,7 @@ namespace LibComputeTJB
 
         #region 工程数据复制
         /// <summary>
-        /// 从模板库（bytMBIndex）复制单位工程的构成数据（stxmsy 中 isfz=1 的表）到库 bytDbIndex 的 xmid/gcid 下；
+        /// 从模板库（bytMBIndex）复制其单位工程的构成数据（stxmsy 中 isfz=1 的表中该单位工程的行）到库 bytDbIndex 的 xmid/gcid 下；
         /// 工程和单位工程行（Cost_tj_prj、Cost_tj_xmb）由调用方写，按项目存的表（stxmsy.gcid=0）只给新项目复制
         /// </summary>
         public static long MssqlCopyTbales(int bytDbIndex, int gcid, int xmid)
@@ -191,7 +191,8 @@ namespace LibComputeTJB
             }
             if (lstTables.Count == 0)
                 return 0;
-            return UMssqlCopyTables(bytDbIndex, bytMBIndex, lstTables.ToArray(), xmid, 0, gcid, 0);
+            int mbGcid = int.Parse(m_getsqlblz("select min(gcid) from Cost_tj_xmb", bytMBIndex));
+            return UMssqlCopyTables(bytDbIndex, bytMBIndex, lstTables.ToArray(), xmid, mbGcid, gcid, 1);
         }
 
         /// <summary>
