@@ -100,6 +100,7 @@ insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双
 insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values
 (1,0,1,'bb','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
 (3,1,3,'zj','单位工程概算表','1','\报表模板\单位工程概算表.grf','',2,'概算','2','','');
+insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values(4,0,4,'xmhzb','项目总概算表','2','\报表模板\项目总概算表.grf','',3,'通用','2','','');
 insert into cost_sd_sf(id,mc,nr,sortid) values(1,'示例省','01',1),(2,'其他省','02',2);
 insert into cost_zy_xmlx(id,pid,code,deh,mc,dw,rgxs,clxs,jxxs,cjxs,sortid,isyc) values
 (1,0,'1','','架空线路本体工程','',1,1,1,1,1,0),(2,1,'1.1','','基础工程','',1,1,1,1,2,0),(3,1,'1.2','','杆塔工程','',1,1,1,1,3,0),(4,1,'1.3','','架线工程','',1,1,1,1,4,0);
