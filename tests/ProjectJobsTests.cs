@@ -129,7 +129,12 @@ namespace DLCOST.Tests
             Press(x, "btnOK");
             Assert.Equal("2|2", Sql("select gcid||'|'||nid from cost_tj_xmb where gcmc='新单位工程'"));
             Assert.Equal(Sql("select count(*) from cost_tj_gcxx where gcid=1"), Sql("select count(*) from cost_tj_gcxx where gcid=2"));
+            Assert.Equal(Sql("select count(*) from cost_tj_hzb where gcid=1"), Sql("select count(*) from cost_tj_hzb where gcid=2"));
             Assert.Equal(5, prj.c1FlexGrid2.Rows.Count);
+            // 新单位工程参与项目汇总
+            Common.m_lngEditDataBySQL(slot, "update cost_tj_gcbl set nr = 12.5 where code = 'jzgcf' and gcid = 2");
+            prj.m_mthComputeAllHzb();
+            Assert.Equal("12.5", Sql("select je from cost_tj_hzb where gcid = 0 and code = 'hzjz'"));
         }
 
         [Fact]
@@ -169,6 +174,28 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J7_ReopeningTheOpenFileKeepsItsEditsAndAProjectWithoutUnitWorksOpensNothing()
+        {
+            prj.MainFormSave();
+            Run(prj, "OpenGc_Click", null, null);
+            frmCost_tj tj = (frmCost_tj)main.ActiveMdiChild;
+            C1.Win.C1Command.C1DockingTab tabs = (C1.Win.C1Command.C1DockingTab)tj.Controls.Find("c1DockingTab1", true)[0];
+            foreach (C1.Win.C1Command.C1DockingTabPage page in tabs.TabPages)
+                if ("zjf".Equals(page.Tag)) tabs.SelectedTab = page;
+            Application.DoEvents();
+            Common.m_lngEditDataBySQL(slot, "update cost_tj_prj set xmbh='未保存'");
+            frmCost_prj again = main.m_mthOpenPrj(file, file);
+            Application.DoEvents();
+            Assert.Equal("未保存", Sql("select xmbh from cost_tj_prj where xmid=1"));
+            using (Answer(f => { Set(f, "txtXmmc", "空项目"); Set(f, "txtXmbh", "XM-B2"); Press(f, "btnOK"); }))
+                Run(again, "NewPrj_Click", null, null);
+            again.c1FlexGrid1.Select(4, 1);
+            Run(again, "OpenGc_Click", null, null);
+            Assert.False(again.IsDisposed);
+            Assert.Equal(new Form[] { tj, again }, main.MdiChildren);
+        }
+
+        [Fact]
         public void J8_ImportCopiesTheCheckedUnitWork()
         {
             string src = Path.Combine(Path.GetTempPath(), "dlcost-src-" + Guid.NewGuid().ToString("N") + ".crjj");
@@ -203,6 +230,14 @@ namespace DLCOST.Tests
             Common.m_lngEditDataBySQL(slot, "update cost_tj_gcbl set nr = 100 where code = 'jzgcf'");
             prj.m_mthComputeAllHzb();
             Assert.Equal("100", Sql("select je from cost_tj_hzb where gcid = 0 and code = 'hzjz'"));
+            C1.Win.C1Command.C1DockingTab tabs = (C1.Win.C1Command.C1DockingTab)prj.Controls.Find("c1DockingTab1", true)[0];
+            foreach (C1.Win.C1Command.C1DockingTabPage page in tabs.TabPages)
+                if (page.Text == "项目统计") tabs.SelectedTab = page;
+            TreeView tv = (TreeView)prj.Controls.Find("tvBb", true)[0];
+            Assert.Equal("项目总概算表", tv.Nodes[0].Text);
+            tv.SelectedNode = tv.Nodes[0];
+            grproLib.GridppReport report = ((AxgrproLib.AxGRPrintViewer)prj.Controls.Find("axGRPrintViewer1", true)[0]).Report;
+            Assert.Equal("100", report.DetailGrid.Recordset.Records.Select("code = 'hzjz'")[0]["je"].ToString());
         }
 
         /// <summary>
@@ -334,6 +369,16 @@ namespace DLCOST.Tests
                 Run(prj, "c1Command2_Click", null, null);
             Assert.Equal("两次输入的新密码不一致！", msgs[0]);
             Assert.Equal("900150983CD24FB0D6963F7D28E17F72", Sql("select nr from cost_tj_set where code='pwd' and xmid=0"));
+            prj.MainFormSave();
+            using (frmCost_Mainform other = new frmCost_Mainform())
+            {
+                other.Show();
+                frmCost_prj opened;
+                using (Answer(f => { Set(f, "txt_old", "abd"); Press(f, "btn_ok"); Set(f, "txt_old", "abc"); Press(f, "btn_ok"); }))
+                    opened = other.m_mthOpenPrj(file, file);
+                Assert.Contains("原密码不正确！", msgs);
+                Assert.NotNull(opened);
+            }
         }
     }
 }

@@ -126,13 +126,23 @@ namespace NorlaLin
         }
 
         /// <summary>
-        /// 把 strSource 复制为工作副本，登记其数据库序号，在工程管理窗中打开；保存时写回 strFile
+        /// 把 strSource 复制为工作副本（已有窗口在用该副本时沿用它），登记其数据库序号，文件设有密码时先核对，在工程管理窗中打开；保存时写回 strFile
         /// </summary>
         public frmCost_prj m_mthOpenPrj(string strSource, string strFile)
         {
             string strWork = m_strWorkPath(strFile);
-            File.Copy(strSource, strWork, true);
             int slot = Common.GetIntTag(strWork);
+            if (!Array.Exists(this.MdiChildren, f => Convert.ToString(f.Tag) == slot.ToString()))
+            {
+                File.Copy(strSource, strWork, true);
+                string strPwd = "";
+                Common.m_lngGetStringBySQL(slot, "select nr from cost_tj_set where code='pwd'", ref strPwd);
+                if (strPwd != "" && new frmCost_SetPwd { Tag = slot, m_blnCheck = true, m_strVisualStyle = this.VisualStyle.ToString() }.ShowDialog(this) != DialogResult.OK)
+                {
+                    File.Delete(strWork);
+                    return null;
+                }
+            }
             string strDefault = Path.GetFullPath(Application.StartupPath + "\\我的工程文件\\" + Path.GetFileName(strWork).Substring(2));
             if (Path.GetFullPath(strFile) != strDefault)
                 dicOtherPath[slot] = strFile.Replace(Path.DirectorySeparatorChar, '\\');

@@ -11,11 +11,12 @@ namespace NorlaLin
 {
     /// <summary>
     /// 设置工程文件密码：密码的 MD5 摘要（32 位大写十六进制）存于 cost_tj_set 的 code='pwd' 行（xmid=0），
-    /// 新密码留空即取消密码。Tag 为工程数据库序号。
+    /// 新密码留空即取消密码。Tag 为工程数据库序号。m_blnCheck 为 true 时（打开设有密码的工程文件）只核对密码。
     /// </summary>
     public partial class frmCost_SetPwd : C1.Win.C1Ribbon.C1RibbonForm
     {
         public string m_strVisualStyle = "";
+        public bool m_blnCheck = false;
         private string m_strOldPwd = "";
 
         public frmCost_SetPwd()
@@ -42,6 +43,12 @@ namespace NorlaLin
             CommonFunction.m_mthSetVisualStyle(this, m_strVisualStyle);
             Common.m_lngGetStringBySQL(m_bytDbIndex, "select nr from cost_tj_set where code='pwd'", ref m_strOldPwd);
             this.txt_old.Enabled = m_strOldPwd != "";
+            if (m_blnCheck)
+            {
+                this.Text = "输入密码";
+                this.label1.Text = "密码：";
+                this.label2.Visible = this.txt_new.Visible = this.label3.Visible = this.txt_confirm.Visible = false;
+            }
         }
 
         private void btn_ok_Click(object sender, EventArgs e)
@@ -49,6 +56,11 @@ namespace NorlaLin
             if (m_strOldPwd != "" && m_strPwdHash(this.txt_old.Text) != m_strOldPwd)
             {
                 CommonFunction.m_mthShowMsgBox("原密码不正确！", this.VisualStyle);
+                return;
+            }
+            if (m_blnCheck)
+            {
+                this.DialogResult = DialogResult.OK;
                 return;
             }
             if (this.txt_new.Text != this.txt_confirm.Text)

@@ -468,11 +468,10 @@ namespace NorlaLin
                 if (gridJz.Tree.Column != -1)
                 {
                     // The tree column fills the panel width, minus the first two columns and a
-                    // fixed 58-pixel margin. The tree column index from gridJz is used for all
-                    // three grids, which assumes they share the same column layout.
+                    // fixed 58-pixel margin; each grid sizes its own tree column.
                     gridJz.Cols[gridJz.Tree.Column].Width = c1SplitContainer1.Panels[0].Size.Width - gridJz.Cols[0].Width - gridJz.Cols[1].Width - 58;
-                    gridAz.Cols[gridJz.Tree.Column].Width = c1SplitContainer1.Panels[0].Size.Width - gridAz.Cols[0].Width - gridAz.Cols[1].Width - 58;
-                    gridQt.Cols[gridJz.Tree.Column].Width = c1SplitContainer1.Panels[0].Size.Width - gridQt.Cols[0].Width - gridQt.Cols[1].Width - 58;
+                    gridAz.Cols[gridAz.Tree.Column].Width = c1SplitContainer1.Panels[0].Size.Width - gridAz.Cols[0].Width - gridAz.Cols[1].Width - 58;
+                    gridQt.Cols[gridQt.Tree.Column].Width = c1SplitContainer1.Panels[0].Size.Width - gridQt.Cols[0].Width - gridQt.Cols[1].Width - 58;
                 }
             }
         }

@@ -734,6 +734,8 @@ namespace NorlaLin
         /// </summary>
         private void OpenGc_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
         {
+            // As 删除工程: with no unit work row there is nothing to open.
+            if (this.c1FlexGrid2.Rows.Count <= 3) return;
             if (Common.intDbType == 0)
             {
                 // For SQLite, opening goes ahead only when the chosen file exists. For the server
