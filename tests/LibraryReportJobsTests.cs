@@ -224,7 +224,7 @@ namespace DLCOST.Tests
                     MethodInfo picked = zcwh.GetType().GetMethod("fs_ReturnValue", Any);
                     picked.Invoke(zcwh, new object[] { new string[,] { { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3" } }, 1 });
                     picked.Invoke(zcwh, new object[] { new string[,] { { "XL1-3", "现浇基础 混凝土C20", "m3" } }, 1 });
-                    Assert.Equal("XL1-2|1,Z0002|2,XL1-3|3", Common.m_getsqlblz("select group_concat(code||'|'||sortid) from tblgroupwarelist where groupwareid=2", 21));
+                    Assert.Equal("XL4-1|1,Z0002|2,XL1-2|3,XL1-3|4", Common.m_getsqlblz("select group_concat(code||'|'||sortid) from tblgroupwarelist where groupwareid=2", 21));
                     Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid1").Select(4, 1);
                     Call(zcwh, "mlAdd_Click");  // a category beside 001001, in the same library
                     Assert.Equal("001002|3", Common.m_getsqlblz("select layerid||'|'||zykid from tblmaterialcatalog where id=3", 21));
@@ -233,7 +233,7 @@ namespace DLCOST.Tests
             }
             finally
             {
-                Common.m_lngEditDataBySQLArr(21, new[] { "delete from tblgroupwarelist where groupwareid='1'", "delete from tblmaterialcatalog where id>2" });
+                Common.m_lngEditDataBySQLArr(21, new[] { "delete from tblgroupwarelist where groupwareid='1' or code in ('XL1-2','XL1-3')", "delete from tblmaterialcatalog where id>2" });
             }
         }
 
