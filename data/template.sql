@@ -11,7 +11,7 @@ insert into cost_tj_set(id,nid,xmid,code,mc,nr) values
 insert into cost_tj_sjdj(名称,电力类型) values('架空输电线路','2');
 insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid,tjid,layerid) values
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),
-(3,0,'xx','编制说明','3','rtfControl','','bzsm','',3,0,'003'),(4,0,'xx','文件附件','4','gcfjControl','','','',4,0,'004'),
+(3,0,'xx','编制说明','3','rtfControl','','bzsm','/模板文件/编制说明.rtf',3,0,'003'),(4,0,'xx','文件附件','4','gcfjControl','','','',4,0,'004'),
 (5,0,'xmb','项目说明','1','rtfControl','','xmsm','',1,0,'001'),
 (6,0,'rcj','主材','5','','cjlb=5','','',1,0,'001'),(7,0,'rcj','设备','6','','cjlb=6','','',2,0,'002');
 insert into cost_tj_gcxx(id,nid,xmid,gcid,tname,flmc,b1,mc,nr,fyid,type,isyc,sortid,code,datasource,zyid,mbid) values
