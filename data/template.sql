@@ -274,7 +274,7 @@ insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (300,'tbl工程线路特征Ex','-1','CharacterID','特征号',60,0,1,''),
 (301,'tbl工程线路特征Ex','-1','特征段号','特征段',80,0,2,''),
-(302,'tbl工程线路特征Ex','-1','回路类型','回路类型',80,0,3,''),
+(302,'tbl工程线路特征Ex','-1','回路类型','回路类型',80,0,3,'...'),
 (303,'tbl工程线路特征Ex','-1','架线方式','架线方式',80,0,4,''),
 (304,'tbl工程线路特征Ex','-1','电压等级','电压等级',70,0,5,''),
 (305,'tbl工程线路特征Ex','-1','线路长度','线路长度(km)',90,0,6,''),

@@ -56,8 +56,14 @@ namespace NorlaLin
 
         private void deleteItem_Click(object sender, System.EventArgs e)
         {
+            System.Collections.Generic.List<System.Data.SQLite.SQLiteParameter[]> lstId = new System.Collections.Generic.List<System.Data.SQLite.SQLiteParameter[]>();
+            for (int i = Math.Max(xltzTable.Selection.r1, xltzTable.Rows.Fixed); i <= xltzTable.Selection.r2; i++)
+                lstId.Add(new[] { new System.Data.SQLite.SQLiteParameter("@id", xltzTable.Rows[i][xltzTable.Cols["CharacterID"].SafeIndex]) });
             if (go.m_intDelRow(this.xltzTable, Convert.ToByte(this.Tag), "", 4) == 1)
             {
+                // The characteristic's wire, earth-wire, cable and crossing rows go with it.
+                foreach (C1FlexGrid grid in new C1FlexGrid[] { dxxxTable, blxTable, glTable, kyTable })
+                    Common.m_lngEditDataWithParam(m_bytDbIndex, "delete from " + grid.Tag + " where CharacterID=@id and xmid=" + xmid + " and gcid=" + gcid, lstId);
                 // When only the fixed header rows remain, no characteristic is selected any more,
                 // so the detail grids are reloaded with a CharacterID filter of '' to clear them.
                 if (this.xltzTable.Rows.Count == this.xltzTable.Rows.Fixed)
