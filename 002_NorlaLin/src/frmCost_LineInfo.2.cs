@@ -443,8 +443,12 @@ namespace NorlaLin
                                 string info = MessageBox.Show("组件" + drrr[0]["组件名称"].ToString() + "已存在,是否覆盖", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question).ToString();
                                 if (info.ToLower() == "no")
                                 {
+                                    dr.Delete();
                                     continue;
                                 }
+                                // Overwriting: the library's component and its content rows go first.
+                                foreach (string t in new string[] { name + " where 组件编号", "gcl组件含量表 where zjid" })
+                                    Common.m_lngEditDataWithParam(tDb, "delete from " + t + "=@bh", new List<System.Data.SQLite.SQLiteParameter[]> { new[] { new System.Data.SQLite.SQLiteParameter("@bh", dr["组件编号"].ToString()) } });
                             }
                         }
                         // The content rows are read with the original component number. This has

@@ -315,7 +315,7 @@ namespace NorlaLin {
                 iid++;
                 isortid++;
             }
-            Common.m_lngMSSQLEditDataByDataTable(m_bytDbIndex, dt, "gcl组件含量表 ");
+            Common.m_lngMSSQLEditDataByDataTable(m_bytDbIndex, dt, "gcl组件含量表");
         }
         //删除函数
         public void Delete()
