@@ -85,6 +85,9 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) valu
 insert into tbl土质比例(id,mbid,mc,sl,sortid,layerid,glid) values(1,1,'普通土',100,1,1,'1'),(2,1,'坚土',0,2,2,'2'),(3,1,'松砂石',0,3,3,'3'),(4,1,'岩石',0,4,4,'4');
 insert into tblmodeltsfformula(id,mbid,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid) values
 (1,1,'电杆坑','a','坑长(m)',0.8,'长','(a+2*fy)*(b+2*fy)*h',1),(2,1,'电杆坑','b','坑宽(m)',0.8,'宽','(a+2*fy)*(b+2*fy)*h',2),(3,1,'电杆坑','h','坑深(m)',1.9,'坑深','(a+2*fy)*(b+2*fy)*h',3);
+-- 导入时的模板号（ImportZjXml 为 2，OperateXml.GetXmlDataTest 为 4）同样有公式和土质
+insert into tblmodeltsfformula(id,mbid,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid) select id+10*m,m,公式名称,参数名称,参数说明,参数值,组件字段,公式,sortid from tblmodeltsfformula,(select 2 m union select 4) where mbid=1;
+insert into tbl土质比例(id,mbid,mc,sl,sortid,layerid,glid) select id+10*m,m,mc,sl,sortid,layerid,glid from tbl土质比例,(select 2 m union select 4) where mbid=1;
 insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(1,'zjf','tjb','建筑工程','1',1,1,1,''),(2,'zjf','tjb','安装工程','2',2,1,1,'');
 insert into cost_tj_kcfzcd(id,编号,复杂程度,因素分类,因素,分值,电力类型,因素名称) values(1,'01','I','地形','平地',1,'1','地形地貌'),(2,'02','I','地质','简单',1,'1','地质条件'),(3,'01','II','地形','丘陵',3,'1','地形地貌'),(4,'02','II','地质','较复杂',3,'1','地质条件');
 insert into cost_tj_kcjj(id,复杂程度分值,收费基价,电力类型,等级,说明) values(1,'2','10000','1','I','110kV单回路'),(2,'6','15000','1','II','110kV单回路');

@@ -606,6 +606,10 @@ namespace NorlaLin {
             {
                 loadXltzData();
             }
+            else if (text == "杆塔土方")
+            {
+                go.m_mthLoadGridData(m_bytDbIndex, gtgrid, " xmid=" + xmid + " and gcid=" + gcid, 0, 1, false);
+            }
         }
     }
 }

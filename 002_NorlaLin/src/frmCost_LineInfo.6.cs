@@ -92,11 +92,6 @@ namespace NorlaLin
         {
             try
             {
-                if (this.gtgrid.Row < this.gtgrid.Rows.Fixed)
-                {
-                    return;
-                }
-                
                 int result = 0;
                 //添加工程概况title行到表格
                 result = go.m_intAddRow(gtgrid, this.gtgrid.Rows.Count - 1, 0, Convert.ToByte(this.Tag), " xmid = '" + xmid + "',gcid = '" + gcid + "',组件编号='" + GetOnlyID() + "',pid=0,土方公式1='每基坑数*(土方工程量+马道)',CharacterID=1");
