@@ -277,7 +277,8 @@ namespace NorlaLin
             {
                 tz = tz + dr["特征段号"] + "|";
             }
-            this.gridJzTjb.Cols["tzid"].ComboList = tz;
+            // Before the page has loaded its columns there is no tzid column; loading calls SetTz.
+            if (this.gridJzTjb.Cols.Contains("tzid")) this.gridJzTjb.Cols["tzid"].ComboList = tz;
         }
 
         /// <summary>
