@@ -32,8 +32,9 @@ namespace DLCOST.Tests
                 frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xx");
                 Select(tj, "gcxxTabs", "编制说明");
-                Assert.Equal("1", Common.m_getsqlblz("select count(*) from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
+                Assert.Contains("110kV", Common.m_getsqlblz("select ole from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
                 rtfControl rtf = (rtfControl)tj.Controls.Find("rtfControl", true)[0];
+                Assert.StartsWith("工程名称：110kV架空线路本体工程", ((RichTextBox)rtf.Controls.Find("richTextBox1", true)[0]).Text);
                 ((RichTextBox)rtf.Controls.Find("richTextBox1", true)[0]).Text = "工程：[#gcmc#]";
                 rtf.ReplaceVar();
                 rtf.SaveRtf();
@@ -117,9 +118,16 @@ namespace DLCOST.Tests
                 frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
                 Select(tj, "c1DockingTab1", "xlxx");
                 Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
-                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Select(3, 1);
+                C1.Win.C1FlexGrid.C1FlexGrid tz = (C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0];
+                tz.Select(3, 1);
                 Call(lf, "insertZm_Click", null, EventArgs.Empty);
                 Assert.Equal("1|导线|一般架线|1", Common.m_getsqlblz("select characterid||'|'||subtype||'|'||架线方式||'|'||线长系数 from tbl工程线路导线ex where xmid=1 and gcid=1", slot));
+                // 删除特征：其导线随之删除；添加特征两次得特征号1、2，电压等级取自工程信息
+                Answer(() => Call(lf, "deleteItem_Click", null, EventArgs.Empty), DialogResult.OK);
+                Assert.Equal("0|0", Common.m_getsqlblz("select (select count(*) from tbl工程线路特征ex)||'|'||(select count(*) from tbl工程线路导线ex)", slot));
+                Call(lf, "addItem_Click", null, EventArgs.Empty);
+                Call(lf, "addItem_Click", null, EventArgs.Empty);
+                Assert.Equal("1110kV,2110kV", Common.m_getsqlblz("select group_concat(characterid||电压等级) from (select * from tbl工程线路特征ex where xmid=1 and gcid=1 order by characterid)", slot));
                 Edit(lf, "dxTable", 3, "丘陵比例", "70");
                 Assert.Equal("10|70", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
                 // 土方比例：普通土取其余的比例
@@ -160,6 +168,17 @@ namespace DLCOST.Tests
                 save.Close();
                 Call(lf, "InsertIntoZjDB", save.dicList["角钢塔"], "角钢塔", slot, (byte)21, 0, save.zykid);
                 Assert.Equal("ZM1", Common.m_getsqlblz("select 组件名称 from gcl角钢塔 where 组件编号='" + zjbh + "'", 21));
+                // 再存：不覆盖则库不变，覆盖则换掉库中的组件和含量行
+                string lib = "select count(*)||'|'||(select count(*) from gcl组件含量表 where zjid='" + zjbh + "') from gcl角钢塔 where 组件编号='" + zjbh + "'";
+                foreach (DialogResult reply in new[] { DialogResult.No, DialogResult.Yes })
+                {
+                    Assert.Equal("组件ZM1已存在,是否覆盖", Answer(() => Call(lf, "InsertIntoZjDB", save.dicList["角钢塔"], "角钢塔", slot, (byte)21, 0, save.zykid), reply));
+                    Assert.Equal("1|1", Common.m_getsqlblz(lib, 21));
+                }
+                // 复制、粘贴组件：含量行随之复制
+                Call(lf, "Copy");
+                Call(lf, "Paste");
+                Assert.Equal("2", Common.m_getsqlblz("select count(*) from gcl组件含量表 where xmid=1 and gcid=1 and name='角钢塔材'", slot));
             }
         }
 
@@ -170,6 +189,14 @@ namespace DLCOST.Tests
             {
                 byte slot;
                 frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
+                // 先导入一个接口文件（导入把模板号设为2）
+                string file = Path.Combine(Path.GetTempPath(), "dlcost-j22-" + Guid.NewGuid().ToString("N") + ".crhh");
+                File.WriteAllText(file, "<projects jsmc=\"示例输电线路项目\" sjjd=\"1-初设\" jsxz=\"初设\" gcmc=\"示例10kV线路\"><project></project></projects>");
+                Type type = typeof(frmCost_tj).Assembly.GetType("NorlaLin.ImportZjXml");
+                object o = Activator.CreateInstance(type, true);
+                type.GetField("m_bytDbIndex").SetValue(o, slot);
+                type.GetMethod("GetXmlData").Invoke(o, new object[] { file, 0 });
+                File.Delete(file);
                 Select(tj, "c1DockingTab1", "xlxx");
                 Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
                 ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(5, 1); // 杆塔土方
@@ -178,11 +205,16 @@ namespace DLCOST.Tests
                 foreach (string[] v in new[] { new[] { "基数", "2" }, new[] { "每基坑数", "4" }, new[] { "长", "0.8" }, new[] { "宽", "0.8" }, new[] { "坑深", "1.9" } })
                     Edit(lf, "zjData", 3, v[0], v[1]);
                 string id = Common.m_getsqlblz("select id from gcl杆塔土方 where xmid=1 and gcid=1", slot);
+                // 杆塔土方页列出组件录入中加的坑
+                Select(lf, "xltzTab", "杆塔土方");
+                C1.Win.C1FlexGrid.C1FlexGrid gt = (C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("gtgrid", true)[0];
+                Assert.Equal(id, Convert.ToString(gt[gt.Rows.Count - 1, gt.Cols.Count - 1]));
                 // 土方公式的按钮打开公式计算，确定后写回土方工程量：(0.8×0.8×1.9)×每基4坑×2基
                 frmCost_GsJs gs = new frmCost_GsJs();
                 gs.Tag = slot; gs.GsMc = "电杆坑"; gs.xmid = "1"; gs.gcid = "1"; gs.strID = id; gs.tname = "gcl杆塔土方";
                 gs.ReturnGclValue += (ReturnsGclValue)Delegate.CreateDelegate(typeof(ReturnsGclValue), lf, "GetGcl");
                 gs.Show();
+                Assert.Equal("(a+2*fy)*(b+2*fy)*h", gs.Controls.Find("txtGs", true)[0].Text);
                 Call(gs, "btnOK_Click", null, EventArgs.Empty);
                 Assert.Equal("电杆坑|9.728", Common.m_getsqlblz("select 土方公式||'|'||土方工程量 from gcl杆塔土方 where id=" + id, slot));
                 // 土质比例：合计不超过100的比例存入本坑
@@ -208,9 +240,9 @@ namespace DLCOST.Tests
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
-                    if (f.GetType().Name == "frmMessageBox")
+                    if (f.GetType().Name == "frmMessageBox" || f.GetType().Name == "MessageBoxForm")
                     {
-                        text = f.Controls.Find("label1", true)[0].Text;
+                        text = f.GetType().Name == "MessageBoxForm" ? Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)) : f.Controls.Find("label1", true)[0].Text;
                         f.DialogResult = reply;
                         t.Stop();
                         return;
