@@ -48,6 +48,10 @@ insert into cost_zy_decjb(zykid,zmid,cjid,sl) values
 ('1','402','R0001',8),('1','402','R0002',12),('1','402','C0008',30),('1','402','J0002',0.8),('1','402','J0003',0.2),
 ('1','501','R0001',0.3),('1','501','R0002',0.4),('1','501','C0008',2),
 ('1','502','R0001',0.8),('1','502','R0002',1.0),('1','502','C0008',4),('1','502','J0002',0.05);
+insert into cost_zy_desyb(id,nid,pid,syid,mc,layer,nodeid,sortid,zykid) values(12,12,0,'06','第六章 工地运输','0','06',12,'1');
+insert into cost_zy_deb(id,zykid,zmid,syid,sybh,deh,mc,dw,jbdw,factor,sllb,zmlb,fywj,zj,zjid,sortid,nrid,hsxxmc) values(12,'1','601','06','06','XL6-1','人力运输 线材','t·km','t·km','1','','0','0','','0',12,'',''),(13,'1','602','06','06','XL6-2','汽车运输 线材','t·km','t·km','1','','0','0','','0',13,'','');
+insert into cost_zy_decjb(zykid,zmid,cjid,sl) values('1','601','R0002',0.5),('1','602','J0003',0.01);
+insert into auto(id,mbid,zykid,修改,类别,表格名称,范围,工程量,定额号1,运距1,运距2) values(1,1,'1',0,'0','导线','0','=人力重量','XL6-1',0,9999),(2,1,'1',0,'0','导线','0','=汽车重量','XL6-2',0,9999);
 update cost_zy_decjb set id=rowid,nid=rowid,sortid=rowid,deh=(select deh from cost_zy_deb d where d.zmid=cost_zy_decjb.zmid);
 update cost_zy_deb set rgf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=1),
 clf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=2),
@@ -100,14 +104,18 @@ insert into cost_zy_starend(rescode,area,qty,sortid) values('CB01','沿海地区
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(1401,'Cost_zy_DQTable','-1','rescode','编号',60,0,1),(1402,'Cost_zy_DQTable','-1','resname','名称',120,0,2),(1403,'Cost_zy_DQTable','-1','spec','规格',80,0,3),(1404,'Cost_zy_DQTable','-1','dqsbbaseprice','调遣基价',80,0,4);
 insert into tblmaterialcatalog(id,layerid,zykid,name) values(1,'001','3','主要材料'),(2,'001001','3','线路材料');
 update tblmateriallist set zykid='3',category=2;
+insert into tblgroupwarelist(id,groupwareid,type,restype,parentid,code,name,unit,amount,item,sortid,"check",zykid) values
+(1,'2','1','0','0','XL4-1','导线张力架设 240mm2以内 单回路','km',0.5,'架空线路本体工程.架线工程.架线工程',1,'1','3'),
+(2,'2','1','1','1','Z0002','钢芯铝绞线','t',1,'架空线路本体工程.架线工程.架线工程',2,'1','3');
+insert into cost_sd_glzyk(glzykid,orzykid) values(1,'3');
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(101,'TBLMATERIALCATALOG','-1','name','分类',160,0,1),
 (102,'TBLMATERIALLIST','-2','code','编码',70,0,1),(103,'TBLMATERIALLIST','-2','name','名称',120,0,2),(104,'TBLMATERIALLIST','-2','spec1','规格型号',100,0,3),(105,'TBLMATERIALLIST','-2','unit','单位',50,0,4),
 (106,'TBLMATERIALLIST','-2','type','类别',60,0,5),(107,'TBLMATERIALLIST','-2','subtype','材料类型',80,0,6),(108,'TBLMATERIALLIST','-2','mktprice','市场价',70,0,7),
 (109,'TBLGROUPWARELIST','-1','code','编号',80,0,1),(110,'TBLGROUPWARELIST','-1','name','名称',140,0,2),(111,'TBLGROUPWARELIST','-1','unit','单位',50,0,3),(112,'TBLGROUPWARELIST','-1','amount','数量',60,0,4),(113,'TBLGROUPWARELIST','-1','item','定额库',100,0,5);
-update cost_zy_xmlx set tjid=1;
+update cost_zy_xmlx set tjid=2;
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values(121,'Cost_zy_xmlx','-2','code','序号',60,0,1),(122,'Cost_zy_xmlx','-2','mc','名称',160,0,2),
 (123,'Cost_zy_xmlx','-2','rgxs','人工系数',70,0,3),(124,'Cost_zy_xmlx','-2','clxs','材料系数',70,0,4),(125,'Cost_zy_xmlx','-2','jxxs','机械系数',70,0,5),
-(126,'Cost_tj_fyb','-1','sortid','序号',50,0,1),(127,'Cost_tj_fyb','-1','mc','名称',160,0,2),(128,'Cost_tj_fyb','-1','fl','费率',60,0,3),(129,'Cost_tj_fyb','-1','fl1','费率1',60,0,4);
+(126,'Cost_tj_fyb','-1','sortid','序号',50,0,1),(127,'Cost_tj_fyb','-1','mc','名称',160,0,2),(128,'Cost_tj_fyb','-1','fl','费率',60,0,3),(129,'Cost_tj_fyb','-1','fl1','费率1',60,0,4),(130,'Cost_tj_fyb','-1','qfjs','计算基础',120,0,5),(131,'Cost_tj_fyb','-1','bz','备注',80,0,6);
 insert into cost_zy_bcptype(sno,bcptype) values('1','C20砼');
 insert into cost_zy_bcpspecoption(bcptype,sno,specname,specoption) values('C20砼','1','拌制方式','现场'),('C20砼','2','拌制方式','商品');
 insert into cost_zy_bcpspecstr(bcpcode,bcptype,name,spec) values('P0001','C20砼','C20碎石砼（现场）','C20 碎石40'),('Z0004','C20砼','C20碎石砼（商品）','C20 碎石40');

@@ -7,7 +7,7 @@ insert into cost_tj_set(id,nid,xmid,code,mc,nr) values
 (12,12,1,'hzfs','汇总方式','dehj,schj,nbhj,rgfhj,clfhj,jxfhj,zcfhj,sbfhj,glfhj,qtfhj,jzfhj,azfhj,qfhj'),(13,13,1,'hzb','汇总表公式列','qfjs1-jzf;qfjs2-azf;qfjs3-gzf;qfjs4-qtf;qfjs-je'),(14,14,1,'gljmc','工料机名称','人材机'),
 (15,15,1,'lbmc','类别名称','概算'),(16,16,1,'jldw','计量单位','元'),(17,17,1,'sbfl','设备运杂费率','0.7'),(18,18,1,'whrgdj','危害作业人工单价','0'),
 (19,19,1,'ver','版本','1.0'),(20,20,1,'newrq','建立日期','2024-01-01'),(21,21,1,'islrjs','利润计算','是'),(22,22,1,'zylx','专业类型','1'),
-(23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0'),(27,27,1,'sjfgs','设计费计费额','gcsjf'),(28,28,1,'sjlx','设计费规则类型','2');
+(23,23,1,'isyzfy','安装试运转费','0'),(24,24,1,'zyid','专业','1'),(25,25,1,'jysf','建设期贷款','0'),(26,26,1,'zdsj','自动组价','0'),(27,27,1,'sjfgs','设计费计费额','jzgcf+azgcf+sbgzf'),(28,28,1,'sjlx','设计费规则类型','2');
 insert into cost_tj_sjdj(名称,电力类型) values('架空输电线路','2');
 insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid,tjid,layerid) values
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),
@@ -68,15 +68,15 @@ insert into cost_tj_fyb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,gssm,f
 (13,13,1,1,6,1,'001','qt1','建设场地征用及清理费','','按实计列',100,100,'0','','元',1,0,'csf','6',''),
 (14,14,1,1,6,2,'002','qt2','项目建设管理费','jzgcf+azgcf','(建筑工程费+安装工程费)×费率',2.5,2.5,'0','','元',0,0,'csf','6',''),
 (15,15,1,1,6,3,'003','qt3','项目建设技术服务费','jzgcf+azgcf','(建筑工程费+安装工程费)×费率',3,3,'0','','元',0,0,'csf','6',''),
-(16,16,1,1,6,4,'004','qthj','其他费用合计','qt1+qt2+qt3','以上合计',100,100,'1','','元',0,0,'csf','6',''),
+(16,16,1,1,6,4,'004','qthj','其他费用合计','','以上合计',100,100,'1','','元',0,0,'csf','6',''),
 (17,17,1,1,9,1,'001','sbgzf1','设备购置费','sbf','设备原价',100,100,'1','','元',0,0,'zzj','9','');
 insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
 (1,1,1,1,1,1,'001','hzjz','建筑工程费','jzgcf','jzgcf','','','',null,0,'1','元'),
 (2,2,1,1,1,2,'002','hzaz','安装工程费','azgcf','','azgcf','','',null,0,'1','元'),
 (3,3,1,1,1,3,'003','hzsb','设备购置费','sbgzf','','','sbgzf','',null,0,'1','元'),
-(4,4,1,1,1,4,'004','hzqt','其他费用','qtfy+kcf+sjf','','','','qtfy+kcf+sjf',null,0,'1','元'),
+(4,4,1,1,1,4,'004','qtfy','其他费用','qtfy.hj+kcf+sjf','','','','qtfy.hj+kcf+sjf',null,0,'1','元'),
 (5,5,1,1,1,5,'005','hzyb','基本预备费','f1+f2+f3+f4','','','','f1+f2+f3+f4',3,0,'1','元'),
-(6,6,1,1,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+kcf+sjf+f5',null,1,'1','元');
+(6,6,1,1,1,6,'006','jttz','工程静态投资','f1+f2+f3+f4+f5','jzgcf','azgcf','sbgzf','qtfy+f5',null,1,'1','元');
 insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
 (101,101,1,0,1,1,'001','hzjz','建筑工程费','jzgcf','jzgcf','','','',null,0,'1','元'),
 (102,102,1,0,1,2,'002','hzaz','安装工程费','azgcf','','azgcf','','',null,0,'1','元'),
@@ -92,14 +92,19 @@ insert into cost_tj_tjb(id,nid,pid,xmid,gcid,tjid,delb,lb,code,mc,dw,gcl,factor,
 insert into tbl工程运距设置(id,xmid,gcid,pid,sortid,mbid,lb,材料类型,毛重,损耗率,人力,汽车,拖拉机,船舶,索道,索道安装,超运,layerid) values
 (1,1,1,0,1,1,'运距','砂石',1.0,'0',0.3,15,0,0,0,0,'0','001'),(2,1,1,0,2,1,'运距','水泥',1.0,'0',0.3,15,0,0,0,0,'0','002'),
 (3,1,1,0,3,1,'运距','钢材',1.0,'0',0.3,15,0,0,0,0,'0','003'),(4,1,1,0,4,1,'运距','导线',1.0,'0',0.3,15,0,0,0,0,'0','004');
+update tbl工程运距设置 set lb=1,人力运量=100,汽车运量=100;
+update cost_tj_tjb set yslb=1 where delb=2;
+update cost_tj_set set nr=nr||',zlhj' where code='hzfs';
 insert into tbl工程综合地形增加系数(id,xmid,gcid,pid,stid,项目类型,平地比例,丘陵比例,一般山地比例,峻岭比例,高山大岭比例,河网比例,泥沼比例,沙漠比例,合计,layerid) values
 (1,1,1,0,'','地形比例',60,20,20,0,0,0,0,'0','100','001');
 insert into tbl工程线路特征ex(id,xmid,gcid,pid,sortid,characterid,序号,回路类型,架线方式,电压等级,线路长度,特征段号) values(1,1,1,0,1,1,'1','单回路','一般架线','110kV',10,'1');
 insert into tbl字典表(id,key,value,mc) values(1,'1','单回路','单回路'),(2,'2','双回路','双回路');
 insert into tbl线路类型(id,mc,zyid,sortid) values(1,'单回路',1,1),(2,'双回路',1,2);
+update tbl线路类型 set name=mc,layerid=substr('00'||id,-3);
 insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values
-(1,0,1,'bb','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
+(1,0,1,'','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
 (3,1,3,'zj','单位工程概算表','1','\报表模板\单位工程概算表.grf','',2,'概算','2','','');
+insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values(4,0,4,'xmhzb','项目总概算表','2','\报表模板\项目总概算表.grf','',3,'通用','2','','');
 insert into cost_sd_sf(id,mc,nr,sortid) values(1,'示例省','01',1),(2,'其他省','02',2);
 insert into cost_zy_xmlx(id,pid,code,deh,mc,dw,rgxs,clxs,jxxs,cjxs,sortid,isyc) values
 (1,0,'1','','架空线路本体工程','',1,1,1,1,1,0),(2,1,'1.1','','基础工程','',1,1,1,1,2,0),(3,1,'1.2','','杆塔工程','',1,1,1,1,3,0),(4,1,'1.3','','架线工程','',1,1,1,1,4,0);
@@ -158,7 +163,8 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (45,'Cost_tj_fyb','-1','fl','费率(%)',80,0,5),
 (46,'Cost_tj_fyb','-1','je','金额',80,0,6),
 (47,'Cost_tj_fyb','-1','code','代码',80,0,7),
-(48,'Cost_tj_fyb','-1','nid','序号',0,1,8),
+(1610,'Cost_tj_fyb','-1','scje','市场金额',80,0,8),
+(48,'Cost_tj_fyb','-1','nid','序号',0,1,9),
 (49,'Cost_tj_fyb','-4','sortid','序号',80,0,1),
 (50,'Cost_tj_fyb','-4','mc','费用名称',200,0,2),
 (51,'Cost_tj_fyb','-4','qfjs','计算基础',200,0,3),
@@ -347,7 +353,7 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 insert into cost_tj_hzb(id,nid,xmid,gcid,fyid,sortid,layerid,code,mc,qfjs,qfjs1,qfjs2,qfjs3,qfjs4,fl,ishj,ico,dw) values
 (7,7,1,1,1,7,'007','hzdk','建设期贷款利息','jsdklx','','','','jsdklx',null,0,'1','元'),
 (8,8,1,1,1,8,'008','hzjc','价差预备费','jcybf','','','','jcybf',null,0,'1','元'),
-(9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+kcf+sjf+f5+f7+f8',null,0,'1','元');
+(9,9,1,1,1,9,'009','hzdt','工程动态投资','f6+f7+f8','jzgcf','azgcf','sbgzf','qtfy+f5+f7+f8',null,0,'1','元');
 insert into cost_tj_gcbl(nid,xmid,gcid,pid,code,mc,nr,dw,type,cjlb,sortid) values(52,1,1,0,'jttz','工程静态投资','0','元','0',0,52),(53,1,1,0,'sjf','设计费','0','元','3',0,53),(54,1,1,0,'kcf','勘察费','0','元','3',0,54),
 (55,1,1,0,'gcsjf','工程设计收费计费额','0','元','1',0,55);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,geshi) values
@@ -363,7 +369,11 @@ insert into stxmsy(id,id1,tname,onlyid,glfid,syid,isfz,idel,gcid) values(1201,0,
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid) values
 (1501,'Cost_tj_tjb','-1','delb','类别',0,1,13),(1502,'Cost_tj_tjb','-1','jbdw','基本单位',0,1,14),(1503,'Cost_tj_tjb','-1','subtype','运输类型',0,1,15),
 (1504,'Cost_tj_tjb','-1','tzid','特征段',0,1,16),(1505,'Cost_tj_tjb','-1','islocked','锁定',0,1,17),(1506,'Cost_tj_tjb','-1','isdy','打印',0,1,18),
-(1507,'Cost_tj_tjb','-1','jsgs','计算式',0,1,19),(1508,'Cost_tj_tjb','-1','dehbz','换算',0,1,20),(1509,'Cost_tj_tjb','-1','pid','pid',0,1,21),
+(1507,'Cost_tj_tjb','-1','jsgs','计算式',0,1,19),(1508,'Cost_tj_tjb','-1','dehbz','换算',0,1,20),(1509,'Cost_tj_tjb','-1','pid','pid',0,1,21),(1510,'Cost_tj_tjb','-1','fyid','取费表',0,1,22),
+(1512,'Cost_tj_tjbls_v','-1','fybbl','变量',60,0,1),(1513,'Cost_tj_tjbls_v','-1','mc','费用名称',120,0,2),(1514,'Cost_tj_tjbls_v','-1','qfjs','计算基础',120,0,3),
+(1515,'Cost_tj_tjbls_v','-1','gssm','说明',120,0,4),(1516,'Cost_tj_tjbls_v','-1','fl','费率(%)',60,0,5),(1517,'Cost_tj_tjbls_v','-1','dej','定额价',70,0,6),
+(1518,'Cost_tj_tjbls_v','-1','scj','市场价',70,0,7),(1519,'Cost_tj_tjbls_v','-1','nbj','内部价',70,0,8),(1520,'Cost_tj_tjbls_v','-1','layerid','层次',0,1,9),
+(1531,'Cost_tj_tjbls_v','-1','code','代码',60,0,10),
 (1521,'Cost_tj_hlb','-1','cjid','编号',80,0,1),(1522,'Cost_tj_hlb','-1','mc','名称',200,0,2),(1523,'Cost_tj_hlb','-1','dw','单位',60,0,3),
 (1524,'Cost_tj_hlb','-1','dedj','定额价',80,0,4),(1525,'Cost_tj_hlb','-1','scdj','市场价',80,0,5),(1526,'Cost_tj_hlb','-1','sl','消耗量',80,0,6),
 (1527,'Cost_tj_hlb','-1','xs','系数',60,0,7),(1528,'Cost_tj_hlb','-1','cjlb','类别',80,0,8),(1529,'Cost_tj_hlb','-1','flag','标志',40,0,9),(1530,'Cost_tj_hlb','-1','id','ID',0,1,10);

@@ -43,8 +43,8 @@ namespace DLCOST.Tests
         private static readonly string[] XL1_2 = { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3", "36.5", "36", "0.5", "0", "102" };
         private static readonly string[] XL1_3 = { "XL1-3", "现浇基础 混凝土C20", "m3", "642.4", "336", "287.5", "18.9", "103" };
 
-        // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选一条定额（XL1-2：0.45工日×80 + 0.5×1），工程量填 12
-        private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null)
+        // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选一条定额（XL1-2：0.45工日×80 + 0.5×1），工程量填 gcl
+        private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null, string gcl = "12")
         {
             frmCost_fbfx fb = StartTests.OpenUnit(main, "zjf", out slot).fbfx;
             fb.AddRow1();
@@ -57,7 +57,7 @@ namespace DLCOST.Tests
             fb.fs_ReturnValue(arr, 1);
             C1FlexGrid g = fb.gridArr[0];
             int c = g.Cols["gcl"].Index;
-            g.SetData(g.Row, c, "12");
+            g.SetData(g.Row, c, gcl);
             Call(fb, "gridJzTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
             Call(fb, "gridTjb_RowColChange", g, EventArgs.Empty);
             return fb;
@@ -69,10 +69,13 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_fbfx fb = PriceOneNorm(main, out slot);
-                Assert.Equal("36|0.5|432|6|438|2", Common.m_getsqlblz("select rgf||'|'||clf||'|'||rgfhj||'|'||clfhj||'|'||dehj||'|'||(select count(*) from cost_tj_hlb h where h.tjbid=t.id) from cost_tj_tjb t where zmid='102' and tjid=1 and delb=6", slot));
+                frmCost_fbfx fb = PriceOneNorm(main, out slot, XL1_2, "7");
+                Assert.Equal("36|0.5|252|3.5|255.5|2", Common.m_getsqlblz("select rgf||'|'||clf||'|'||rgfhj||'|'||clfhj||'|'||dehj||'|'||(select count(*) from cost_tj_hlb h where h.tjbid=t.id) from cost_tj_tjb t where zmid='102' and tjid=1 and delb=6", slot));
                 C1FlexGrid g = fb.gridArr[0];
-                Assert.Equal("438", Convert.ToString(g.GetData(g.Row, "dehj")));
+                Assert.Equal("255.5", Convert.ToString(g.GetData(g.Row, "dehj")));
+                // 取费后的小数合计 399.14 汇到清单、上级行和状态栏
+                Assert.Equal("4:399.14|2:399.14|1:399.14", Common.m_getsqlblz("select group_concat(delb||':'||dehj,'|') from (select * from cost_tj_tjb where tjid=1 and delb<6 order by delb desc)", slot));
+                Assert.Equal("合计：399.14", main.rl1.Text);
             }
         }
 
@@ -82,14 +85,16 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_fbfx fb = PriceOneNorm(main, out slot);
-                // 在别处改过的工程量：重算后表格与状态栏的合计跟着变
-                Common.m_lngEditDataBySQL(slot, "update cost_tj_tjb set gcl=10 where zmid='102'");
+                frmCost_fbfx fb = PriceOneNorm(main, out slot, XL1_2, "7");
+                // 在别处改过的工程量：重算后表格与状态栏的合计、取费表和汇总表跟着变
+                Common.m_lngEditDataBySQL(slot, "update cost_tj_tjb set gcl=2.5 where zmid='102'");
                 ((frmCost_tj)main.ActiveMdiChild).ComputeTotal(true);
-                Assert.Equal("360|5|365", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
-                Assert.Equal("570.19", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
-                Assert.Equal("365", Convert.ToString(fb.gridArr[0].GetData(fb.gridArr[0].Row, "dehj")));
-                Assert.Equal("合计：365", main.rl1.Text);
+                Assert.Equal("90|1.25|91.25", Common.m_getsqlblz("select rgfhj||'|'||clfhj||'|'||dehj from cost_tj_tjb where delb=4 and tjid=1", slot));
+                Assert.Equal("142.55", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='6'", slot));
+                // 建筑取费表合计 = 汇总表建筑工程费；静态投资加其他费用（建安费 × 5.5%）与基本预备费 3%
+                Assert.Equal("142.55|142.55|154.9", Common.m_getsqlblz("select (select je from cost_tj_fyb where fyid=1 and code='hj1')||'|'||group_concat(je,'|') from (select je from cost_tj_hzb where gcid=1 and nid in (1,6) order by nid)", slot));
+                Assert.Equal("91.25", Convert.ToString(fb.gridArr[0].GetData(fb.gridArr[0].Row, "dehj")));
+                Assert.Equal("合计：91.25", main.rl1.Text);
             }
         }
     
@@ -352,9 +357,23 @@ namespace DLCOST.Tests
                 Assert.Empty(msgs);
                 int c = g.Cols["gcl"].Index;
                 Call(zjb, "gridzcTjb_StartEdit", g, new RowColEventArgs(g.Row, c));
-                g.SetData(g.Row, c, "3");
+                g.SetData(g.Row, c, "2.5");
                 Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
-                Assert.Equal("8|1|钢芯铝绞线|t|3|18000|54000", Common.m_getsqlblz("select delb||'|'||pid||'|'||mc||'|'||dw||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where materid='2'", slot));
+                Assert.Equal("8|1|钢芯铝绞线|t|2.5|18000|45000", Common.m_getsqlblz("select delb||'|'||pid||'|'||mc||'|'||dw||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where materid='2'", slot));
+                // 线路信息的运输设计填运距（人力 0.8、汽车 12.5 km）
+                UnitInfoJobsTests.Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                UnitInfoJobsTests.Edit(lf, "ysTable", 3, "人力", "0.8");
+                UnitInfoJobsTests.Edit(lf, "ysTable", 3, "汽车", "12.5");
+                UnitInfoJobsTests.Select(tj, "c1DockingTab1", "zcsb");
+                // 计算全部：组件的定额（每t 0.5km）和主材按数量进概算表“架线工程”下，主材费汇到顶行，安装工程费到汇总表；
+                // 导线 2.5 t ×1000 kg ×1.01 = 2.525 t 的运输：人力 2.525×0.8 = 2.02 t·km ×40，汽车 2.525×12.5 = 31.562 t·km（Math.Round 的银行家舍入）×4.5
+                tj.ComputeTotal(true);
+                Assert.Equal("XL4-1:1.25|XL6-1:2.02:80.8|XL6-2:31.562:142.03|Z0002:2.5", Common.m_getsqlblz("select group_concat(deh||':'||gcl||case when deh like 'XL6%' then ':'||dehj else '' end,'|') from (select * from cost_tj_tjb where pid=5 order by delb,deh)", slot));
+                // 顶行 qfhj 为各行取费之和：XL4-1 19918.59 + Z0002 49050 + XL6-1 152.59 + XL6-2 162.55 = 69283.73；
+                // 安装工程取费表按汇总的基数取费：直接工程费 12073.75+80.8+142.03 = 12296.58，措施费 人工费 8280.8×20% = 1656.16，间接费 ×45% = 3726.36，
+                // 利润 17679.10×5% = 883.96，税金 (17679.10+883.96+主材 45000)×9% = 5720.68（各行分别舍入为 5720.67），合计 69283.74 即安装工程费
+                Assert.Equal("45000|69283.73|69283.74", Common.m_getsqlblz("select zcfhj||'|'||qfhj||'|'||(select je from cost_tj_hzb where gcid=1 and nid=2) from cost_tj_tjb where id=1", slot));
             }
         }
     }

@@ -14,7 +14,7 @@ namespace DLCOST.Tests
 {
     public class UnitInfoJobsTests
     {
-        private static void Select(Control form, string tabs, string title)
+        internal static void Select(Control form, string tabs, string title)
         {
             C1DockingTab tab = (C1DockingTab)form.Controls.Find(tabs, true)[0];
             foreach (C1DockingTabPage page in tab.TabPages)
@@ -94,7 +94,7 @@ namespace DLCOST.Tests
         }
 
         // 像表格那样编辑：StartEdit、改值、AfterEdit
-        private static void Edit(Form form, string grid, int row, string col, object value)
+        internal static void Edit(Form form, string grid, int row, string col, object value)
         {
             C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)form.Controls.Find(grid, true)[0];
             C1.Win.C1FlexGrid.RowColEventArgs e = new C1.Win.C1FlexGrid.RowColEventArgs(row, g.Cols[col].Index);

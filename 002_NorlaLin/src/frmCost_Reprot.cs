@@ -178,6 +178,9 @@ namespace NorlaLin
             this.tvBb.EndUpdate();
             if (tnSelect != null)
                 this.tvBb.SelectedNode = tnSelect;
+            //目录隐藏时树不建句柄，AfterSelect 不触发：直接预览
+            if (tnSelect != null && !zlist)
+                tvBb_AfterSelect(this.tvBb, new TreeViewEventArgs(tnSelect));
         }
 
         /// <summary>
@@ -195,7 +198,7 @@ namespace NorlaLin
         /// </summary>
         public void UpdateBB(string strJjlb)
         {
-            this.jjlb = strJjlb;
+            this.jjlb = strJjlb == "" ? m_strGetJjlb(m_bytDbIndex, xmid, gcid) : strJjlb;
             TreeData();
         }
 

@@ -13,7 +13,7 @@ namespace NorlaLin
     using System.Windows.Forms;
     using NorlaLin.PublicTools;
 
-    public class frmCost_tj : C1RibbonForm, PublicInterface, PublicInterfaceTjb, PublicInterfaceDkJc, PublicInterfaceDRGC, PublicInterfaceZmqf, PublicInterfaceQdTransGs, PublicZcInterface, InterfaceXsGl, InterfaceDrfl, InterfaceTest
+    public class frmCost_tj : C1RibbonForm, PublicInterface, PublicInterfaceTjb, PublicInterfaceDkJc, PublicInterfaceDRGC, PublicInterfaceZmqf, PublicInterfaceQdTransGs, PublicZcInterface, InterfaceXsGl, InterfaceDrfl, InterfaceTest, Interfacejmsx
     {
         private IContainer components = null;
         public string[] xmidArr = new string[1];
@@ -288,6 +288,8 @@ namespace NorlaLin
             {
                 Common.strMBID = Common.zyid.ToString();
             }
+            // strZyid 在此才读出：激活时按它设置的功能区按钮（dqf 等）在 Mono 下已先设置过，此处再设置一次
+            this.frmCost_tj_Activated(sender, e);
         }
 
         /// <summary>
@@ -1358,6 +1360,18 @@ namespace NorlaLin
                 {
                     InterfaceDrfl iTemp = (InterfaceDrfl)cTemp;
                     iTemp.drfl();
+                }
+            }
+        }
+
+        public void sbsx()
+        {
+            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            {
+                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                if (cTemp is Interfacejmsx)
+                {
+                    ((Interfacejmsx)cTemp).sbsx();
                 }
             }
         }
