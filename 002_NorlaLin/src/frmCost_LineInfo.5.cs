@@ -315,7 +315,7 @@ namespace NorlaLin {
                 iid++;
                 isortid++;
             }
-            Common.m_lngMSSQLEditDataByDataTable(m_bytDbIndex, dt, "gcl组件含量表 ");
+            Common.m_lngMSSQLEditDataByDataTable(m_bytDbIndex, dt, "gcl组件含量表");
         }
         //删除函数
         public void Delete()
@@ -605,6 +605,10 @@ namespace NorlaLin {
             if (text == "线路特征")
             {
                 loadXltzData();
+            }
+            else if (text == "杆塔土方")
+            {
+                go.m_mthLoadGridData(m_bytDbIndex, gtgrid, " xmid=" + xmid + " and gcid=" + gcid, 0, 1, false);
             }
         }
     }
