@@ -149,6 +149,7 @@ namespace DLCOST.Tests
                 Call(lf, "zjCatalog_Click", null, EventArgs.Empty);
                 Call(lf, "insertZj_Click", null, EventArgs.Empty);
                 Edit(lf, "zjData", 3, "组件名称", "ZM1");
+                Assert.Equal("|特征1|", ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjData", true)[0]).Cols["CharacterID"].ComboList); // 特征段列表
                 string zjbh = Common.m_getsqlblz("select 组件编号 from gcl角钢塔 where xmid=1 and gcid=1 and 组件名称='ZM1'", slot);
                 Assert.Equal(36, zjbh.Length);
                 // 添加装材：选材窗（主材库页）交回的材料成为组件的含量行
