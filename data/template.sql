@@ -11,7 +11,7 @@ insert into cost_tj_set(id,nid,xmid,code,mc,nr) values
 insert into cost_tj_sjdj(名称,电力类型) values('架空输电线路','2');
 insert into cost_tj_setcd(id,pid,tname,title,ico,controlname,cmd,code,url,sortid,tjid,layerid) values
 (1,0,'xx','工程信息','1','','','','',1,0,'001'),(2,0,'xx','工程参数','2','jsxxControl','{Cost_tj_gcbl;type=1;1}','','',2,0,'002'),
-(3,0,'xx','编制说明','3','rtfControl','','bzsm','',3,0,'003'),(4,0,'xx','文件附件','4','gcfjControl','','','',4,0,'004'),
+(3,0,'xx','编制说明','3','rtfControl','','bzsm','/模板文件/编制说明.rtf',3,0,'003'),(4,0,'xx','文件附件','4','gcfjControl','','','',4,0,'004'),
 (5,0,'xmb','项目说明','1','rtfControl','','xmsm','',1,0,'001'),
 (6,0,'rcj','主材','5','','cjlb=5','','',1,0,'001'),(7,0,'rcj','设备','6','','cjlb=6','','',2,0,'002');
 insert into cost_tj_gcxx(id,nid,xmid,gcid,tname,flmc,b1,mc,nr,fyid,type,isyc,sortid,code,datasource,zyid,mbid) values
@@ -105,6 +105,7 @@ update tbl线路类型 set name=mc,layerid=substr('00'||id,-3);
 insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values
 (1,0,1,'','概算报表','0','','',1,'概算','1','',''),(2,1,2,'hzb','总概算表','1','\报表模板\总概算表.grf','',1,'概算','2','',''),
 (3,1,3,'zj','单位工程概算表','1','\报表模板\单位工程概算表.grf','',2,'概算','2','','');
+insert into cost_tj_bb(id,pid,nid,tname,mc,type,path,nr,sortid,jjlb,ico,bz,note) values(4,0,4,'xmhzb','项目总概算表','2','\报表模板\项目总概算表.grf','',3,'通用','2','','');
 insert into cost_sd_sf(id,mc,nr,sortid) values(1,'示例省','01',1),(2,'其他省','02',2);
 insert into cost_zy_xmlx(id,pid,code,deh,mc,dw,rgxs,clxs,jxxs,cjxs,sortid,isyc) values
 (1,0,'1','','架空线路本体工程','',1,1,1,1,1,0),(2,1,'1.1','','基础工程','',1,1,1,1,2,0),(3,1,'1.2','','杆塔工程','',1,1,1,1,3,0),(4,1,'1.3','','架线工程','',1,1,1,1,4,0);
@@ -280,7 +281,7 @@ insert into cost_tj_settjb(id,tname,pname,title,ico,sortid,isyc,mbid,bz) values(
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (300,'tbl工程线路特征Ex','-1','CharacterID','特征号',60,0,1,''),
 (301,'tbl工程线路特征Ex','-1','特征段号','特征段',80,0,2,''),
-(302,'tbl工程线路特征Ex','-1','回路类型','回路类型',80,0,3,''),
+(302,'tbl工程线路特征Ex','-1','回路类型','回路类型',80,0,3,'...'),
 (303,'tbl工程线路特征Ex','-1','架线方式','架线方式',80,0,4,''),
 (304,'tbl工程线路特征Ex','-1','电压等级','电压等级',70,0,5,''),
 (305,'tbl工程线路特征Ex','-1','线路长度','线路长度(km)',90,0,6,''),
