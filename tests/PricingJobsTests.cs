@@ -42,6 +42,8 @@ namespace DLCOST.Tests
 
         private static readonly string[] XL1_2 = { "XL1-2", "杆塔坑挖方 坑深2m以内 普通土", "m3", "36.5", "36", "0.5", "0", "102" };
         private static readonly string[] XL1_3 = { "XL1-3", "现浇基础 混凝土C20", "m3", "642.4", "336", "287.5", "18.9", "103" };
+        private static readonly string[] XL3_2 = { "XL3-2", "水平接地体敷设", "m", "5.75", "4.8", "0.95", "0", "302" };
+        private const string NormRows = "select group_concat(gcl||':'||rgfhj||':'||dehj||':'||(select count(*) from cost_tj_hlb h where h.tjbid=t.id),'|') from cost_tj_tjb t where zmid='302'";
 
         // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选一条定额（XL1-2：0.45工日×80 + 0.5×1），工程量填 gcl
         private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null, string gcl = "12")
@@ -61,6 +63,23 @@ namespace DLCOST.Tests
             Call(fb, "gridJzTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
             Call(fb, "gridTjb_RowColChange", g, EventArgs.Empty);
             return fb;
+        }
+
+        // 概算表：辅助设施工程下插入子项，从定额页选一条定额到子项下，工程量填 gcl
+        private static frmCost_tjb PriceOnEstimate(frmCost_tj tj, string[] norm, string gcl)
+        {
+            frmCost_tjb tb = (frmCost_tjb)typeof(frmCost_tj).GetField("tjb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tj);
+            C1FlexGrid g = tb.gridJzTjb;
+            Call(tb, "tsmZx_Click", tb, EventArgs.Empty);
+            frmSelect fs = (frmSelect)typeof(frmCost_tjb).GetField("fs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tb);
+            fs.m_intQueryType = (int)E_Query.E_分部分项定额选择;
+            string[,] arr = new string[1, 8];
+            for (int i = 0; i < 8; i++) arr[0, i] = norm[i];
+            tb.fs_ReturnValue(arr, 1);
+            int c = g.Cols["gcl"].Index;
+            g.SetData(g.Row, c, gcl);
+            Call(tb, "m_mthAfterEdit", g, new RowColEventArgs(g.Row, c));
+            return tb;
         }
 
         [Fact]
@@ -85,6 +104,40 @@ namespace DLCOST.Tests
                 Assert.True(fs.Visible);
                 fs.Close();
                 Assert.True(main.Enabled && !fs.Visible && !fs.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void J27_CopiedNormIsPastedWithItsResourceRows()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                PriceOneNorm(main, out slot, XL3_2, "4");
+                // 定额计价页的 XL3-2 × 4（人工费 19.2，合价 23，4 条人材机），复制后在它上面粘贴：新行带着自己的人材机和合价，清单和上级合计翻倍
+                Call(main, "m_mthRunCommand", "Copy");
+                Call(main, "m_mthRunCommand", "Paste");
+                Assert.Equal("4:19.2:23:4|4:19.2:23:4", Common.m_getsqlblz(NormRows, slot));
+                Assert.Equal("4:68.88|2:68.88|1:68.88", Common.m_getsqlblz("select group_concat(delb||':'||dehj,'|') from (select * from cost_tj_tjb where tjid=1 and delb<6 order by delb desc)", slot));
+                Assert.Equal("合计：68.88", main.rl1.Text);
+            }
+        }
+
+        [Fact]
+        public void J27_CutNormOnTheEstimateSheetIsPastedWithItsResourceRows()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                // 概算表：子项下 XL3-2 × 4.5；剪切删去它和它的人材机，在子项上粘贴后新行带回 4 条人材机和合价
+                C1FlexGrid g = PriceOnEstimate(StartTests.OpenUnit(main, "zj", out slot), XL3_2, "4.5").gridJzTjb;
+                int intSub = g.Rows[g.Row].Node.Parent.Row.Index;
+                using (Answer(new System.Collections.Generic.List<string>()))
+                    Call(main, "m_mthRunCommand", "Cut");
+                Assert.Equal("", Common.m_getsqlblz(NormRows, slot));
+                g.Row = intSub;
+                Call(main, "m_mthRunCommand", "Paste");
+                Assert.Equal("4.5:21.6:25.88:4", Common.m_getsqlblz(NormRows, slot));
             }
         }
 
@@ -279,21 +332,11 @@ namespace DLCOST.Tests
             {
                 byte slot;
                 frmCost_tj tj = StartTests.OpenUnit(main, "zj", out slot);
-                frmCost_tjb tb = (frmCost_tjb)typeof(frmCost_tj).GetField("tjb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tj);
-                C1FlexGrid g = tb.gridJzTjb;
                 System.Collections.Generic.List<string> msgs = new System.Collections.Generic.List<string>();
                 using (Answer(msgs))
                 {
-                    // 辅助设施工程下插入子项，从定额页选 XL1-2 到子项下，工程量填 12
-                    Call(tb, "tsmZx_Click", tb, EventArgs.Empty);
-                    frmSelect fs = (frmSelect)typeof(frmCost_tjb).GetField("fs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tb);
-                    fs.m_intQueryType = (int)E_Query.E_分部分项定额选择;
-                    string[,] arr = new string[1, 8];
-                    for (int i = 0; i < 8; i++) arr[0, i] = XL1_2[i];
-                    tb.fs_ReturnValue(arr, 1);
-                    int c = g.Cols["gcl"].Index;
-                    g.SetData(g.Row, c, "12");
-                    Call(tb, "m_mthAfterEdit", g, new RowColEventArgs(g.Row, c));
+                    // 辅助设施工程下插入子项，从定额页选 XL1-2 到子项下，工程量填 12；定额行下再插子项
+                    frmCost_tjb tb = PriceOnEstimate(tj, XL1_2, "12");
                     Call(tb, "tsmZx_Click", tb, EventArgs.Empty);
                     for (int i = 0; i < 20 && msgs.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                 }

@@ -21,6 +21,9 @@ namespace NorlaLin
         private string TableId = "";
         private string Tablefidto = "";
         private List<string[]> lstCopy = new List<string[]>();
+        private DataTable dtCopy;
+        private string strCopyKidField = "";
+        private Dictionary<string, DataTable> dicCopyKids = new Dictionary<string, DataTable>();
 
         /// <summary>
         /// 取表的主键字段（TableId）和对比字段（Tablefidto，"a-b+c"：b、c与a不同时加粗）
@@ -345,9 +348,9 @@ namespace NorlaLin
         }
 
         /// <summary>
-        /// 复制选中行（含下级）：记下表名、主键和相对层级
+        /// 复制选中行（含下级）：记下表名、主键和相对层级，并读出这些行及下属表arrKids中strKidField指向它们的行（剪切删去源行后仍可粘贴）
         /// </summary>
-        public void m_mthTreeCopy(C1FlexGrid grid, byte m_bytDbIndex)
+        public void m_mthTreeCopy(C1FlexGrid grid, byte m_bytDbIndex, string strKidField = "", params string[] arrKids)
         {
             if (grid.Tag == null || grid.Row < grid.Rows.Fixed || grid.Row >= grid.Rows.Count) return;
             int r1, r2 = m_intSelRange(grid, out r1), intMin = int.MaxValue;
@@ -355,21 +358,32 @@ namespace NorlaLin
             copytablename = grid.Tag.ToString();
             lstCopy.Clear();
             for (int r = r1; r <= r2; r++) lstCopy.Add(new string[] { m_strId(grid, r), (m_intLevel(grid, r) - intMin).ToString() });
+            string strIds = "";
+            foreach (string[] s in lstCopy) strIds += ",'" + m_strSqlText(s[0]) + "'";
+            m_mthGetTableNameParam(m_bytDbIndex, copytablename);
+            Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from " + copytablename + " where " + TableId + " in (" + strIds.Substring(1) + ")", out dtCopy);
+            strCopyKidField = strKidField;
+            dicCopyKids.Clear();
+            foreach (string strKid in arrKids)
+            {
+                DataTable dtKid;
+                Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from " + strKid + " where " + strKidField + " in (" + strIds.Substring(1) + ")", out dtKid);
+                dicCopyKids[strKid] = dtKid;
+            }
         }
 
         /// <summary>
-        /// 粘贴复制的行：从bytFrom库读出、以新主键写入bytTo库（下级的pid随之换新），放在当前行（含下级）之后的同级，strValues为附加赋值
+        /// 粘贴复制时读出的行：以新主键写入bytTo库（下级的pid、下属表的行随之换新），放在当前行（含下级）之后的同级，strValues为附加赋值
         /// </summary>
         public void m_mthTreePaste(C1FlexGrid grid, byte bytFrom, byte bytTo, string strValues)
         {
             try
             {
                 if (grid.Tag == null || lstCopy.Count == 0 || !string.Equals(copytablename, grid.Tag.ToString(), StringComparison.OrdinalIgnoreCase)) return;
-                string strTable = grid.Tag.ToString(), strIds = "", strNew = "";
+                string strTable = grid.Tag.ToString(), strNew = "";
                 m_mthGetTableNameParam(bytTo, strTable);
-                foreach (string[] s in lstCopy) strIds += ",'" + m_strSqlText(s[0]) + "'";
-                DataTable dt;
-                Common.m_lngGetDataBySQL(bytFrom, "select * from " + strTable + " where " + TableId + " in (" + strIds.Substring(1) + ")", out dt);
+                DataTable dt = dtCopy;
+                if (dt == null) return;
                 Dictionary<string, DataRow> dicRow = new Dictionary<string, DataRow>();
                 foreach (DataRow dr in dt.Rows) dicRow[dr[TableId].ToString()] = dr;
                 List<string[]> lstRow = lstCopy.FindAll(s => dicRow.ContainsKey(s[0]));
@@ -406,6 +420,19 @@ namespace NorlaLin
                 if (strValues.Trim() != "")
                 {
                     Common.m_lngEditDataBySQL(bytTo, "update " + strTable + " set " + strValues + " where " + TableId + " in ('" + string.Join("','", new List<string>(dicId.Values).ToArray()) + "')");
+                }
+                foreach (KeyValuePair<string, DataTable> kv in dicCopyKids)
+                {
+                    DataTable dtKid = kv.Value.Copy();
+                    string strKidId = "";
+                    long lngKidId = 0;
+                    if (dtKid.Columns.Contains("id") && Common.m_lngDoProcedureGetID(bytTo, kv.Key, "id", ref strKidId, dtKid.Rows.Count) > 0) long.TryParse(strKidId, out lngKidId);
+                    foreach (DataRow dr in dtKid.Rows)
+                    {
+                        if (lngKidId > 0) dr["id"] = lngKidId++;
+                        dr[strCopyKidField] = dicId[dr[strCopyKidField].ToString()];
+                    }
+                    if (dtKid.Rows.Count > 0) Common.m_lngMSSQLEditDataByDataTable(bytTo, dtKid, kv.Key);
                 }
                 m_mthInsertRows(grid, intPos, lstRow.Count);
                 List<int> lstNew = new List<int>();

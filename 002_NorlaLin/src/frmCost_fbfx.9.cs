@@ -444,7 +444,7 @@ namespace NorlaLin
         {
             C1FlexGrid g = gridArr[intGridFocused];
             if (g.Row < g.Rows.Fixed) return;
-            go.m_mthTreeCopy(g, m_bytDbIndex);
+            go.m_mthTreeCopy(g, m_bytDbIndex, "tjbid", "cost_tj_hlb", "cost_tj_gcl");
         }
 
         public void Paste()
