@@ -51,7 +51,10 @@ insert into cost_zy_decjb(zykid,zmid,cjid,sl) values
 insert into cost_zy_desyb(id,nid,pid,syid,mc,layer,nodeid,sortid,zykid) values(12,12,0,'06','第六章 工地运输','0','06',12,'1');
 insert into cost_zy_deb(id,zykid,zmid,syid,sybh,deh,mc,dw,jbdw,factor,sllb,zmlb,fywj,zj,zjid,sortid,nrid,hsxxmc) values(12,'1','601','06','06','XL6-1','人力运输 线材','t·km','t·km','1','','0','0','','0',12,'',''),(13,'1','602','06','06','XL6-2','汽车运输 线材','t·km','t·km','1','','0','0','','0',13,'','');
 insert into cost_zy_decjb(zykid,zmid,cjid,sl) values('1','601','R0002',0.5),('1','602','J0003',0.01);
+insert into cost_zy_deb(id,zykid,zmid,syid,sybh,deh,mc,dw,jbdw,factor,sllb,zmlb,fywj,zj,zjid,sortid,nrid,hsxxmc) values(14,'1','403','0401','0401','XL4-3','跨越架设 一般公路','处','处','1','','0','0','','0',14,'6','');
+insert into cost_zy_decjb(zykid,zmid,cjid,sl) values('1','403','R0001',2),('1','403','R0002',4),('1','403','C0007',0.1),('1','403','J0003',0.1);
 insert into auto(id,mbid,zykid,修改,类别,表格名称,范围,工程量,定额号1,运距1,运距2) values(1,1,'1',0,'0','导线','0','=人力重量','XL6-1',0,9999),(2,1,'1',0,'0','导线','0','=汽车重量','XL6-2',0,9999);
+insert into auto(id,mbid,zykid,修改,类别,表格名称,item,定额号1,工程量,统计类型) values(3,1,'1',0,'公路','跨越','架空线路本体工程.架线工程','XL4-3',null,'跨越');
 update cost_zy_decjb set id=rowid,nid=rowid,sortid=rowid,deh=(select deh from cost_zy_deb d where d.zmid=cost_zy_decjb.zmid);
 update cost_zy_deb set rgf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=1),
 clf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=2),

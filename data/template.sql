@@ -308,6 +308,14 @@ insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) valu
 (325,'tbl工程线路跨越','-1','数量','数量',60,0,3,''),
 (326,'tbl工程线路跨越','-1','回路','回路',60,0,4,''),
 (327,'tbl工程线路跨越','-1','是否带电','是否带电',70,0,5,'');
+insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
+(329,'tbl工程线路跨越','-1','deh','定额号',80,0,6,''),
+(330,'tbl工程线路跨越','-2','CharacterID','特征号',60,0,1,''),
+(331,'tbl工程线路跨越','-2','类型','类型',100,0,2,''),
+(332,'tbl工程线路跨越','-2','名称','名称',200,0,3,''),
+(333,'tbl工程线路跨越','-2','deh','定额号',80,0,4,''),
+(334,'tbl工程线路跨越','-2','数量','数量',60,0,5,'');
+insert into tblmodelfieldself(fieldid,列表,sql,表格名称) values('','公路','表格名称=''跨越'' and 类别=''公路''','跨越');
 insert into tbl土质比例(id,xmid,gcid,stid,mc,sl,sortid,mbid) values(1,1,1,'','普通土',100,1,1),(2,1,1,'','坚土',0,2,1),(3,1,1,'','松砂石',0,3,1),(4,1,1,'','岩石',0,4,1);
 insert into stbgset(id,tname,zhlb,datafield,mc,width,isyc,sortid,combolist) values
 (340,'tbl组件目录','-1','mlmc','组件目录',160,0,1,''),

@@ -137,6 +137,33 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J20_RoadCrossingTypedOnTheCrossingTabGetsItsNormAndComputeAllPricesIt()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                C1.Win.C1FlexGrid.C1FlexGrid js = (C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("pwKyJs", true)[0];
+                Assert.Equal("特征号|类型|名称|定额号|数量", string.Join("|", js.GetData(0, 1), js.GetData(0, 2), js.GetData(0, 3), js.GetData(0, 4), js.GetData(0, 5)));
+                // 特征 1 的跨越页插入子目，类型填公路：规则给出定额、名称和统计类型；数量 2
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Select(3, 1);
+                Select(lf, "c1DockingTab2", "跨越");
+                Call(lf, "insertZm_Click", null, EventArgs.Empty);
+                Edit(lf, "kyTable", 3, "类型", "公路");
+                Edit(lf, "kyTable", 3, "数量", "2");
+                Assert.Equal("架空线路本体工程.架线工程|XL4-3|跨越|2", Common.m_getsqlblz("select 名称||'|'||deh||'|'||统计类型||'|'||数量 from tbl工程线路跨越 where 类型='公路'", slot));
+                // 计算全部：XL4-3 每处 技术工 2×120 + 普通工 4×80 + 板方材 0.1×1800 + 载重汽车 0.1×450 = 785，×2 = 1570 进架线工程下；
+                // 取费 人工费 1120×(20%+45%) = 728，利润 2298×5% = 114.9，税金 2412.9×9% = 217.16，合计 2630.06 即安装工程费
+                Select(tj, "c1DockingTab1", "zcsb");
+                tj.ComputeTotal(true);
+                Assert.Equal("5|XL4-3|2|1570|2630.06", Common.m_getsqlblz("select pid||'|'||deh||'|'||gcl||'|'||dehj||'|'||qfhj from cost_tj_tjb where yslb=-3", slot));
+                Assert.Equal("2630.06", Common.m_getsqlblz("select je from cost_tj_hzb where gcid=1 and nid=2", slot));
+            }
+        }
+
+        [Fact]
         public void J21_ComponentEnteredInTheProjectIsSavedToTheLibrary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
