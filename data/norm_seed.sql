@@ -14,6 +14,7 @@ insert into cost_zy_cjb(id,zykid,cjid,mc,xhgg,dw,cjlb,dedj,syid,sortid) values
 (24,'1','Z0005','接地圆钢','Φ12','t',5,4300,'Z',24),(25,'1','Z0006','复合绝缘子','FXBW-110/100','支',5,350,'Z',25),
 (26,'1','S0001','线路避雷器','YH10CX-100/260','台',6,8000,'S',26),
 (27,'1','rgtz','人工费调整','','元',1,1,'R',27),(28,'1','cltz','材料费调整','','元',2,1,'C',28),(29,'1','jxtz','机械费调整','','元',3,1,'J',29);
+insert into cost_zy_cjb(id,zykid,cjid,mc,xhgg,dw,cjlb,dedj,syid,sortid) values(30,'16','R1601','技术工','','工日',1,120,'R',30),(31,'16','J1601','牵引机','90kN','台班',3,1100,'J',31);
 update cost_zy_cjb set scdj=dedj,nbdj=dedj,sc=0,scbh='1',scxs='1',iszdj='0',xs=1,jslb='',cj='',sccj='',bz='',iszc=case when cjlb in(5,6) then '1' else '0' end;
 insert into cost_zy_cjphb(id,zykid,phid,cjid,sl,sortid) values(1,'1','P0001','C0001',0.32,1),(2,'1','P0001','C0002',0.46,2),(3,'1','P0001','C0003',0.86,3),(4,'1','P0001','C0010',0.18,4);
 update cost_zy_cjb set dedj=(select round(sum(p.sl*c.dedj),2) from cost_zy_cjphb p join cost_zy_cjb c on c.cjid=p.cjid where p.phid='P0001'),scdj=null,nbdj=null where cjid='P0001';
@@ -51,10 +52,11 @@ insert into cost_zy_decjb(zykid,zmid,cjid,sl) values
 insert into cost_zy_desyb(id,nid,pid,syid,mc,layer,nodeid,sortid,zykid) values(12,12,0,'06','第六章 工地运输','0','06',12,'1');
 insert into cost_zy_deb(id,zykid,zmid,syid,sybh,deh,mc,dw,jbdw,factor,sllb,zmlb,fywj,zj,zjid,sortid,nrid,hsxxmc) values(12,'1','601','06','06','XL6-1','人力运输 线材','t·km','t·km','1','','0','0','','0',12,'',''),(13,'1','602','06','06','XL6-2','汽车运输 线材','t·km','t·km','1','','0','0','','0',13,'','');
 insert into cost_zy_decjb(zykid,zmid,cjid,sl) values('1','601','R0002',0.5),('1','602','J0003',0.01);
-insert into cost_zy_deb(id,zykid,zmid,syid,sybh,deh,mc,dw,jbdw,factor,sllb,zmlb,fywj,zj,zjid,sortid,nrid,hsxxmc) values(14,'1','403','0401','0401','XL4-3','跨越架设 一般公路','处','处','1','','0','0','','0',14,'6','');
-insert into cost_zy_decjb(zykid,zmid,cjid,sl) values('1','403','R0001',2),('1','403','R0002',4),('1','403','C0007',0.1),('1','403','J0003',0.1);
+insert into cost_zy_deb(id,zykid,zmid,syid,sybh,deh,mc,dw,jbdw,factor,sllb,zmlb,fywj,zj,zjid,sortid,nrid,hsxxmc) values(14,'1','403','0401','0401','XL4-3','跨越架设 一般公路','处','处','1','','0','0','','0',14,'6',''),(15,'16','1601','0401','0401','XL4-4','导线架设 一般架线 单回路','km','km','1','','0','0','','0',15,'6','');
+insert into cost_zy_decjb(zykid,zmid,cjid,sl) values('1','403','R0001',2),('1','403','R0002',4),('1','403','C0007',0.1),('1','403','J0003',0.1),('16','1601','R1601',8),('16','1601','J1601',0.4);
 insert into auto(id,mbid,zykid,修改,类别,表格名称,范围,工程量,定额号1,运距1,运距2) values(1,1,'1',0,'0','导线','0','=人力重量','XL6-1',0,9999),(2,1,'1',0,'0','导线','0','=汽车重量','XL6-2',0,9999);
-insert into auto(id,mbid,zykid,修改,类别,表格名称,item,定额号1,工程量,统计类型) values(3,1,'1',0,'公路','跨越','架空线路本体工程.架线工程','XL4-3',null,'跨越');
+insert into auto(id,mbid,zykid,修改,类别,表格名称,item,定额号1,工程量,统计类型) values(3,1,'1',0,'公路','跨越','架空线路本体工程.架线工程','XL4-3',null,'跨越'),(4,1,'16',0,'导线','导线架设','架空线路本体工程.架线工程','XL4-4','=长度','导线');
+insert into auto_sql(id,lb,mbid,表格名称,关联表格,sql,换算关联) values(1,'2',1,'tbl工程线路导线Ex','导线架设','类别=''@subtype@''','');
 update cost_zy_decjb set id=rowid,nid=rowid,sortid=rowid,deh=(select deh from cost_zy_deb d where d.zmid=cost_zy_decjb.zmid);
 update cost_zy_deb set rgf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=1),
 clf=(select ifnull(round(sum(d.sl*c.dedj),2),0) from cost_zy_decjb d join cost_zy_cjb c on c.cjid=d.cjid where d.zmid=cost_zy_deb.zmid and c.cjlb=2),

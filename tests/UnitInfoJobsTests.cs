@@ -164,6 +164,27 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J20_WireRowLengthMakesTheNormOfTheWireRuleOnComputeAll()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
+                Select(tj, "c1DockingTab1", "xlxx");
+                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Select(3, 1);
+                Call(lf, "insertZm_Click", null, EventArgs.Empty);
+                Edit(lf, "dxxxTable", 3, "长度", "10.5");
+                // 计算全部：导线规则的 XL4-4（定额库 16）每 km 技术工 8×120 + 牵引机 0.4×1100 = 1400，×10.5 km = 14700 进架线工程（安装）下；
+                // 取费 人工费 10080×(20%+45%) = 6552，利润 21252×5% = 1062.6，税金 22314.6×9% = 2008.31，合计 24322.91
+                Select(tj, "c1DockingTab1", "zcsb");
+                tj.ComputeTotal(true);
+                Assert.Equal("5|2|XL4-4|10.5|14700|24322.91", Common.m_getsqlblz("select pid||'|'||tjid||'|'||deh||'|'||gcl||'|'||dehj||'|'||qfhj from cost_tj_tjb where delb=6", slot));
+                Assert.Equal("24322.91", Common.m_getsqlblz("select je from cost_tj_hzb where gcid=1 and nid=2", slot));
+            }
+        }
+
+        [Fact]
         public void J21_ComponentEnteredInTheProjectIsSavedToTheLibrary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())

@@ -247,6 +247,7 @@ namespace LibComputeTJB
                 string tjlx = "";
                 string tjbsor = "";
                 string ddbh = "";
+                string tjid = "1";
                 //删除
                 int k = 0;
 
@@ -379,6 +380,7 @@ namespace LibComputeTJB
                                 if (tempsv.Length > 1)
                                 {
                                     Common.m_lngGetStringBySQL(m_bytDbIndex, "select id from Cost_tj_tjb where mc='" + sv + "' and xmid=" + xmid + " and gcid=" + gcid, ref tjbsor);
+                                    getitemrow(m_bytDbIndex, item, out tjid);
                                 }
                                 if (dicsql != "" && item != "" && defn != "" && tjbsor != "")
                                 {
@@ -415,7 +417,7 @@ namespace LibComputeTJB
                                             }
                                         }
 
-                                        insertDe(m_bytDbIndex, tjbsor, dicsql, bjxsv, 6, null, strCharacterID, tempsv[tempsv.Length - 1].ToString(), "1", CharacterID);
+                                        insertDe(m_bytDbIndex, tjbsor, dicsql, bjxsv, 6, null, strCharacterID, tempsv[tempsv.Length - 1].ToString(), tjid, CharacterID);
                                     }
                                 }
                                 //材料处理
@@ -443,7 +445,7 @@ namespace LibComputeTJB
                                         //数量
                                         if (bjxsv.Trim() != "" && bjxsv != "0")
                                         {
-                                            insertZc(m_bytDbIndex, tjbsor, ddbh, bjxsv, 8, 0, dtzc1, strCharacterID, tempsv[tempsv.Length - 1].ToString(), "1", "", CharacterID);
+                                            insertZc(m_bytDbIndex, tjbsor, ddbh, bjxsv, 8, 0, dtzc1, strCharacterID, tempsv[tempsv.Length - 1].ToString(), tjid, "", CharacterID);
                                         }
                                     }
                                     else
@@ -467,7 +469,7 @@ namespace LibComputeTJB
                                             Common.m_lngGetDataBySQL(m_bytDbIndex, strdz, out dtzc1);
                                             ddbh = "";
                                         }
-                                        insertZc(m_bytDbIndex, tjbsor, ddbh, bjxsv, 8, 1, dtzc1, strCharacterID, tempsv[tempsv.Length - 1].ToString(), "1", "", CharacterID);
+                                        insertZc(m_bytDbIndex, tjbsor, ddbh, bjxsv, 8, 1, dtzc1, strCharacterID, tempsv[tempsv.Length - 1].ToString(), tjid, "", CharacterID);
                                     }
                                 }
 
