@@ -383,7 +383,6 @@ namespace NorlaLin
                 string strTable = grid.Tag.ToString(), strNew = "";
                 m_mthGetTableNameParam(bytTo, strTable);
                 DataTable dt = dtCopy;
-                if (dt == null) return;
                 Dictionary<string, DataRow> dicRow = new Dictionary<string, DataRow>();
                 foreach (DataRow dr in dt.Rows) dicRow[dr[TableId].ToString()] = dr;
                 List<string[]> lstRow = lstCopy.FindAll(s => dicRow.ContainsKey(s[0]));
