@@ -459,8 +459,7 @@ namespace DLCOST.Tests
                 Call(zjb, "gridzcTjb_AfterEdit", g, new RowColEventArgs(g.Row, c));
                 Assert.Equal("8|1|钢芯铝绞线|t|2.5|18000|45000", Common.m_getsqlblz("select delb||'|'||pid||'|'||mc||'|'||dw||'|'||gcl||'|'||scdj||'|'||schj from cost_tj_zjb where materid='2'", slot));
                 // 线路信息的运输设计填运距（人力 0.8、汽车 12.5 km）
-                UnitInfoJobsTests.Select(tj, "c1DockingTab1", "xlxx");
-                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                Form lf = UnitInfoJobsTests.LineInfo(tj);
                 UnitInfoJobsTests.Edit(lf, "ysTable", 3, "人力", "0.8");
                 UnitInfoJobsTests.Edit(lf, "ysTable", 3, "汽车", "12.5");
                 UnitInfoJobsTests.Select(tj, "c1DockingTab1", "zcsb");

@@ -23,6 +23,13 @@ namespace DLCOST.Tests
             Application.DoEvents();
         }
 
+        // 单位工程窗口的线路信息页，返回其窗体
+        internal static Form LineInfo(frmCost_tj tj)
+        {
+            Select(tj, "c1DockingTab1", "xlxx");
+            return tj.Controls.Find("xltzTable", true)[0].FindForm();
+        }
+
         [Fact]
         public void J19_NotesTabSavesTheNotesWithTheirVariablesReplaced()
         {
@@ -116,8 +123,7 @@ namespace DLCOST.Tests
             {
                 byte slot;
                 frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
-                Select(tj, "c1DockingTab1", "xlxx");
-                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                Form lf = LineInfo(tj);
                 C1.Win.C1FlexGrid.C1FlexGrid tz = (C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0];
                 tz.Select(3, 1);
                 Call(lf, "insertZm_Click", null, EventArgs.Empty);
@@ -143,8 +149,7 @@ namespace DLCOST.Tests
             {
                 byte slot;
                 frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
-                Select(tj, "c1DockingTab1", "xlxx");
-                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                Form lf = LineInfo(tj);
                 C1.Win.C1FlexGrid.C1FlexGrid js = (C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("pwKyJs", true)[0];
                 Assert.Equal("特征号|类型|名称|定额号|数量", string.Join("|", js.GetData(0, 1), js.GetData(0, 2), js.GetData(0, 3), js.GetData(0, 4), js.GetData(0, 5)));
                 // 特征 1 的跨越页插入子目，类型填公路：规则给出定额、名称和统计类型；数量 2
@@ -170,8 +175,7 @@ namespace DLCOST.Tests
             {
                 byte slot;
                 frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
-                Select(tj, "c1DockingTab1", "xlxx");
-                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                Form lf = LineInfo(tj);
                 ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Select(3, 1);
                 Call(lf, "insertZm_Click", null, EventArgs.Empty);
                 Edit(lf, "dxxxTable", 3, "长度", "10.5");
@@ -191,8 +195,7 @@ namespace DLCOST.Tests
             {
                 byte slot;
                 frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
-                Select(tj, "c1DockingTab1", "xlxx");
-                Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
+                Form lf = LineInfo(tj);
                 ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(4, 1); // 角钢塔
                 Call(lf, "zjCatalog_Click", null, EventArgs.Empty);
                 Call(lf, "insertZj_Click", null, EventArgs.Empty);
@@ -246,8 +249,7 @@ namespace DLCOST.Tests
                 type.GetField("m_bytDbIndex").SetValue(o, slot);
                 type.GetMethod("GetXmlData").Invoke(o, new object[] { file, 0 });
                 File.Delete(file);
-                Select(tj, "c1DockingTab1", "xlxx");
-                Form lf = tj.Controls.Find("zjCatalog", true)[0].FindForm();
+                Form lf = LineInfo(tj);
                 ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("zjCatalog", true)[0]).Select(5, 1); // 杆塔土方
                 Call(lf, "zjCatalog_Click", null, EventArgs.Empty);
                 Call(lf, "insertZj_Click", null, EventArgs.Empty);
@@ -310,8 +312,7 @@ namespace DLCOST.Tests
             {
                 byte slot;
                 frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
-                Select(tj, "c1DockingTab1", "xlxx");
-                Form lf = tj.Controls.Find("xltzTable", true)[0].FindForm();
+                Form lf = LineInfo(tj);
                 Assert.Equal("提示!比例不能超过100%,超出[10%]", Answer(() => Edit(lf, "dxTable", 3, "丘陵比例", "90"), DialogResult.OK));
                 Assert.Equal("60|20", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
                 ((C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0]).Row = 0;
