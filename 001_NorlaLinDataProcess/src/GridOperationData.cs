@@ -184,11 +184,9 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception tem)
             {
-                if (Debugger.IsAttached)
-                {
-                    LogText objLogText = new LogText();
-                    objLogText.LogError(tem);
-                }
+                LogText objLogText = new LogText();
+                objLogText.LogError(tem);
+                lngRes = -1L;
             }
             finally
             {
