@@ -25,8 +25,8 @@ namespace NorlaLin.DataProcess
         /// output:执行成功:0;执行失败:-1
         public long m_lngGetTestData(string sql, out DataTable dtResult,string connectString)
         {
-            // Stays 0 if DBService throws, because the exception is swallowed; callers then see
-            // the success code even though nothing was read.
+            // Set to -1 if DBService throws, so callers see the failure code when nothing was
+            // read.
             long lngRes    = 0;
             DataTable dtTemp=null;
             // An out parameter must be assigned before any return path; null is what callers get
@@ -44,6 +44,7 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception )
             {
+                lngRes = -1L;
             }
             finally
             {
@@ -81,6 +82,7 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception )
             {
+                lngRes = -1L;
             }
             finally
             {
@@ -143,6 +145,7 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception )
             {
+                lngRes = -1L;
             }
             finally
             {
@@ -196,6 +199,7 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception )
             {
+                lngRes = -1L;
             }
             finally
             {
@@ -275,13 +279,14 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception )
             {
+                lngRes = -1L;
             }
             finally
             {
                 objDBService.Dispose();
                 objDBService = null;
             }
-            // Holds the result of the last row written; an empty table skips the loop and returns
+            // Holds the result of the last row written, or -1 after an exception; an empty table skips the loop and returns
             // 0.
             return lngRes;
         }
@@ -319,6 +324,7 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception)
             {
+                lngRes = -1L;
             }
             finally
             {
@@ -352,6 +358,7 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception )
             {
+                lngRes = -1L;
             }
             finally
             {
@@ -406,6 +413,7 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception )
             {
+                lngRes = -1L;
             }
             finally
             {
