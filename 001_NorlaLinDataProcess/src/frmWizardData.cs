@@ -40,8 +40,9 @@ namespace NorlaLin.DataProcess
             }
             catch (System.Exception )
             {
-                // Returns 0 and a null dtResult, because the return in finally-guarded catch still
+                // Returns -1 and a null dtResult, because the return in finally-guarded catch still
                 // disposes the DBService first.
+                lngRes = -1;
                 return lngRes;
             }
             finally
