@@ -157,6 +157,11 @@ namespace DLCOST.Tests
                 Assert.Equal("142.55|142.55|154.9", Common.m_getsqlblz("select (select je from cost_tj_fyb where fyid=1 and code='hj1')||'|'||group_concat(je,'|') from (select je from cost_tj_hzb where gcid=1 and nid in (1,6) order by nid)", slot));
                 Assert.Equal("91.25", Convert.ToString(fb.gridArr[0].GetData(fb.gridArr[0].Row, "dehj")));
                 Assert.Equal("合计：91.25", main.rl1.Text);
+                // 措施费按 iif 取：人工费 90 不过 100 时取 (人工费+材料费) × 12% = 10.95，分支自带的括号保留（费用表改过后重新载入）
+                Common.m_lngEditDataBySQL(slot, "update cost_tj_fyb set qfjs='iif(rgf>100,rgf,(rgf+clf))' where code='csf1' and fyid=1");
+                Common.m_blnLoadedFl = false;
+                ((frmCost_tj)main.ActiveMdiChild).ComputeTotal(true);
+                Assert.Equal("10.95", Common.m_getsqlblz("select dej from cost_tj_tjbls where tjbid=(select id from cost_tj_tjb where zmid='102') and fybbl='2'", slot));
             }
         }
     

@@ -134,7 +134,7 @@ namespace NorlaLin
                                 // so the names found are "a" and "b".
                                 m_strField = newqfjs.Substring(newqfjs.IndexOf('[') + 1, newqfjs.IndexOf(']') - (newqfjs.IndexOf('[') + 1));
                                 arrField[i] = m_strField;
-                                newqfjs = newqfjs.Replace("[" + m_strField + "]", "");
+                                newqfjs = newqfjs.Remove(newqfjs.IndexOf("[" + m_strField + "]"), m_strField.Length + 2);
                                 if (newqfjs.Length > 0)
                                 {
                                     newqfjs = newqfjs.Substring(1, newqfjs.Length - 1);
@@ -272,9 +272,12 @@ namespace NorlaLin
                             {
                                 // Removes the four characters "iif(" from the condition.
                                 arrqfjs2[0] = arrqfjs2[0].Remove(0, 4);
-                                // TrimEnd removes every trailing ")", not just one. A branch that
-                                // ends in its own closing bracket loses that bracket as well.
-                                arrqfjs2[2] = arrqfjs2[2].TrimEnd(")".ToCharArray());
+                                // Only the one trailing ")" that closes the iif is removed. A
+                                // branch that ends in its own closing bracket keeps that bracket.
+                                if (arrqfjs2[2].EndsWith(")"))
+                                {
+                                    arrqfjs2[2] = arrqfjs2[2].Substring(0, arrqfjs2[2].Length - 1);
+                                }
                                 string[] arr2 = null;
                                 // Only the first operator found is used, tested in the order ">",
                                 // "<", "=". The left side is evaluated and rounded to 2 places.
@@ -861,10 +864,9 @@ namespace NorlaLin
                             // checked again. Any other shape keeps the amounts computed above.
                             if (m_arrDehj.Length == 3 && m_arrDehj[0].Contains("<"))
                             {
-                                string[] m_arr2 = m_arrDehj[0].Split("<".ToCharArray());
-                                // m_arr2[0] still starts with "iif(" at this point, because
-                                // nothing here removes it. The evaluator receives that text as it
-                                // is.
+                                string[] m_arr2 = m_arrDehj[0].Remove(0, 4).Split("<".ToCharArray());
+                                // The four characters "iif(" were removed before the split, so
+                                // the evaluator receives only the left side of the condition.
                                 decimal decCurrentDehj = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(m_arr2[0])), 2);
                                 decimal decOldDehj = Convert.ToDecimal(m_arr2[1]);
                                 // When the total is at or above the limit, the row is zeroed in

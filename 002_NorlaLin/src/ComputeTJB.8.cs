@@ -182,7 +182,10 @@ namespace NorlaLin
                                     // Removes the four leading characters "iif(", and line 151
                                     // removes the trailing ")" from the else branch.
                                     gszylb[0] = gszylb[0].Remove(0, 4);
-                                    gszylb[2] = gszylb[2].TrimEnd(")".ToCharArray());
+                                    if (gszylb[2].EndsWith(")"))
+                                    {
+                                        gszylb[2] = gszylb[2].Substring(0, gszylb[2].Length - 1);
+                                    }
                                     string[] sztclvb = null;
                                     // Operators are tested in the order '>', '<', '='. For text
                                     // holding more than one of these characters, the first match

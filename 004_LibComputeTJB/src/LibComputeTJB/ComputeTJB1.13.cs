@@ -282,10 +282,13 @@ namespace LibComputeTJB
                             string[] iifJs = js.Split(",".ToCharArray());
                             if (iifJs.Length == 3)
                             {
-                                // Remove(0, 4) drops the leading "iif(" and TrimEnd removes the
-                                // closing parentheses from the else branch.
+                                // Remove(0, 4) drops the leading "iif(" and only the one closing
+                                // parenthesis of the iif is removed from the else branch.
                                 iifJs[0] = iifJs[0].Remove(0, 4);
-                                iifJs[2] = iifJs[2].TrimEnd(")".ToCharArray());
+                                if (iifJs[2].EndsWith(")"))
+                                {
+                                    iifJs[2] = iifJs[2].Substring(0, iifJs[2].Length - 1);
+                                }
 
                                 string[] exps = null;
                                 // Only the first operator found is used, in the order >, <, =; a

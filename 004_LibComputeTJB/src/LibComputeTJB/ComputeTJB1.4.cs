@@ -142,11 +142,13 @@ namespace LibComputeTJB
                             // block.
                             string[] a = strfz.Split(",".ToCharArray());
                             if (a.Length == 3) {
-                                // Removes the four leading characters "iif(". TrimEnd then strips
-                                // every trailing ")", including one that closes a bracket inside
-                                // the else branch.
+                                // Removes the four leading characters "iif(" and the one trailing
+                                // ")" that closes the iif; a bracket closing inside the else
+                                // branch stays.
                                 a[0] = a[0].Remove(0, 4);
-                                a[2] = a[2].TrimEnd(")".ToCharArray());
+                                if (a[2].EndsWith(")")) {
+                                    a[2] = a[2].Substring(0, a[2].Length - 1);
+                                }
                                 string[] b;
                                 // Only one comparison operator is looked for, tried in the order
                                 // >, <, =. The first one found decides, so ">=" is split on ">"

@@ -129,7 +129,10 @@ namespace LibComputeTJB
                                 // commas means none of the three parts may contain a comma. Any
                                 // other number of parts leaves all amounts at zero.
                                 strfl[0] = strfl[0].Remove(0, 4);
-                                strfl[2] = strfl[2].TrimEnd(")".ToCharArray());
+                                if (strfl[2].EndsWith(")"))
+                                {
+                                    strfl[2] = strfl[2].Substring(0, strfl[2].Length - 1);
+                                }
                                 string[] strtemp = null;
                                 // The operators are checked in the order '>', '<', '='. A
                                 // condition is matched by the first operator it contains.
@@ -584,7 +587,10 @@ namespace LibComputeTJB
                         if (strfl.Length == 3)
                         {
                             strfl[0] = strfl[0].Remove(0, 4);
-                            strfl[2] = strfl[2].TrimEnd(")".ToCharArray());
+                            if (strfl[2].EndsWith(")"))
+                            {
+                                strfl[2] = strfl[2].Substring(0, strfl[2].Length - 1);
+                            }
                             string[] strtemp = null;
                             if (strfl[0].Contains(">"))
                             {

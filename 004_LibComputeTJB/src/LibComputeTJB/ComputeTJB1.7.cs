@@ -103,12 +103,15 @@ namespace LibComputeTJB
                         string[] ss = sql.Split(",".ToCharArray());
                         if (ss.Length == 3)
                         {
-                            // Remove(0, 4) strips the leading "iif(" and TrimEnd strips the
-                            // closing parenthesis. Only formulas that split into exactly three
+                            // Remove(0, 4) strips the leading "iif(" and the one closing
+                            // parenthesis is stripped. Only formulas that split into exactly three
                             // comma parts are evaluated. Otherwise de stays 0 and is written as 0
                             // to all three amount columns.
                             ss[0] = ss[0].Remove(0, 4);
-                            ss[2] = ss[2].TrimEnd(")".ToCharArray());
+                            if (ss[2].EndsWith(")"))
+                            {
+                                ss[2] = ss[2].Substring(0, ss[2].Length - 1);
+                            }
                             string[] s = null;
                             if (ss[0].Contains(">"))
                             {
@@ -506,7 +509,10 @@ namespace LibComputeTJB
                         if (ss.Length == 3)
                         {
                             ss[0] = ss[0].Remove(0, 4);
-                            ss[2] = ss[2].TrimEnd(")".ToCharArray());
+                            if (ss[2].EndsWith(")"))
+                            {
+                                ss[2] = ss[2].Substring(0, ss[2].Length - 1);
+                            }
                             string[] s = null;
                             // The "and" form expects two conditions, a ">" then a "<=". Both must
                             // hold for the first branch; otherwise the third part is used.

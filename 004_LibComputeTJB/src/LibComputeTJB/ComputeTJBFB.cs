@@ -285,7 +285,10 @@ namespace LibComputeTJB
                         {
                             // Removes the four characters "iif(".
                             s1[0] = s1[0].Remove(0, 4);
-                            s1[2] = s1[2].TrimEnd(")".ToCharArray());
+                            if (s1[2].EndsWith(")"))
+                            {
+                                s1[2] = s1[2].Substring(0, s1[2].Length - 1);
+                            }
                             string[] s2 = null;
                             if (s1[0].Contains(">"))
                             {
