@@ -16,6 +16,7 @@ namespace NorlaLin
         {
             ArrayList arr_Sql = new ArrayList();
             ArrayList arrHzcjid = new ArrayList();
+            ArrayList arrCjid = new ArrayList();
             double dbldedj, dblscdj, dblnbdj, dblsl;
             double zdedj, zscdj, znbdj, dr, mheji, mcj, mrgf, flfhj, cjhj, rgfhj, drhj, wrhj, fldrhj, flwrhj, cjdrhj, cjwrhj;
             dbldedj = dblscdj = dblnbdj = dblsl = 0.00;
@@ -73,8 +74,9 @@ namespace NorlaLin
                             // A part that is not yet in the project price list (cost_tj_cjb) for
                             // this gcid is added with its own prices.
                             Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjid from cost_tj_cjb where cjid = '" + EscapeSql(drn["cjid"]) + "' and gcid='" + EscapeSql(gcid) + "'", out ds);
-                            if (ds.Rows.Count == 0)
+                            if (ds.Rows.Count == 0 && !arrCjid.Contains(drn["cjid"].ToString()))
                             {
+                                arrCjid.Add(drn["cjid"].ToString());
                                 if (Common.isygz == "1")
                                 {
                                     arr_Sql.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc,schs,scsl,nbhs,nbsl) values ('" + EscapeSql(xmid) + "','" + EscapeSql(gcid) + "','" + EscapeSql(drn["sc"]) + "','" + EscapeSql(drn["cjid"])
@@ -137,14 +139,13 @@ namespace NorlaLin
                 }
                 if (Common.isygz == "1")
                 {
-                    // zscdj and znbdj still hold the last part's prices from the mix loop, or the
-                    // values from an earlier row if this row had no mix. They are not reset for
-                    // each row.
+                    // schs and nbhs take the row's own unit prices, which for a copied mix are the
+                    // summed part prices.
                     arr_Sql.Add("insert into Cost_tj_hlb (id,sortid,tjbid,xmid,gcid,tjid,cjid,mc,xhgg,dw,sl,dedj,scdj,nbdj,cjlb,sc,scbh,scxs,iszdj,xs,ggftype,jslb,flmc,schs,scsl,nbhs,nbsl) values ('"
                         + cid + "'," + ct + ",'" + EscapeSql(strTjbId) + "','" + EscapeSql(xmid) + "','" + EscapeSql(gcid) + "','" + EscapeSql(strTjId) + "','" + EscapeSql(boz["cjid"]) + "','" + EscapeSql(boz["mc"]) + "','" + EscapeSql(boz["xhgg"]) + "','"
                         + EscapeSql(boz["dw"]) + "','" + dblsl + "','" + dbldedj + "','" + dblscdj + "','" + dblnbdj + "','" + EscapeSql(boz["cjlb"]) + "','" + EscapeSql(boz["sc"])
                         + "','" + EscapeSql(boz["scbh"]) + "','" + EscapeSql(boz["scxs"]) + "','" + EscapeSql(boz["iszdj"]) + "','" + EscapeSql(boz["xs"]) + "','" + EscapeSql(boz["ggftype"]) + "','" + EscapeSql(boz["jslb"]) + "','',"
-                        + (zscdj == 0 ? dblscdj : zscdj) + ",0," + znbdj + ",0)");
+                        + dblscdj + ",0," + dblnbdj + ",0)");
                 }
                 else
                 {
@@ -154,22 +155,21 @@ namespace NorlaLin
                         + "','" + EscapeSql(boz["scbh"]) + "','" + EscapeSql(boz["scxs"]) + "','" + EscapeSql(boz["iszdj"]) + "','" + EscapeSql(boz["xs"]) + "','" + EscapeSql(boz["ggftype"]) + "','" + EscapeSql(boz["jslb"]) + "','')");
                 }
                 // If the row's material is not yet in the project price list, it is added. The
-                // z-values are used when they are nonzero; otherwise the row's own unit prices are
-                // used.
+                // row's own unit prices are used; for a copied mix these are the summed part prices.
                 Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjid from cost_tj_cjb where cjid = '" + EscapeSql(boz["cjid"]) + "' and gcid='" + EscapeSql(gcid) + "'", out ds);
                 if (ds.Rows.Count == 0)
                 {
                     if (Common.isygz == "1")
                     {
                         arr_Sql.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc,schs,scsl,nbhs,nbsl) values ('" + EscapeSql(xmid) + "','" + EscapeSql(gcid) + "','" + EscapeSql(boz["sc"]) + "','" + EscapeSql(boz["cjid"])
-                            + "','" + EscapeSql(boz["mc"]) + "','" + EscapeSql(boz["xhgg"]) + "','" + EscapeSql(boz["dw"]) + "'," + (zdedj == 0 ? dbldedj : zdedj) + "," + (zscdj == 0 ? dblscdj : zscdj) + "," + (znbdj == 0 ? dblnbdj : znbdj) + ","
+                            + "','" + EscapeSql(boz["mc"]) + "','" + EscapeSql(boz["xhgg"]) + "','" + EscapeSql(boz["dw"]) + "'," + dbldedj + "," + dblscdj + "," + dblnbdj + ","
                             + System.Convert.ToInt16(boz["cjlb"].ToString() == "" ? "0" : boz["cjlb"].ToString()) + ",'" + EscapeSql(boz["scbh"]) + "','" + EscapeSql(boz["scxs"]) + "','" + EscapeSql(boz["sortid"])
-                            + "','',"+(boz["cjlb"].ToString()=="5"?1:0)+"," + (zscdj == 0 ? dblscdj : zscdj) + ",0," + znbdj + ",0)");
+                            + "','',"+(boz["cjlb"].ToString()=="5"?1:0)+"," + dblscdj + ",0," + dblnbdj + ",0)");
                     }
                     else
                     {
                         arr_Sql.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + EscapeSql(xmid) + "','" + EscapeSql(gcid) + "','" + EscapeSql(boz["sc"]) + "','" + EscapeSql(boz["cjid"])
-                        + "','" + EscapeSql(boz["mc"]) + "','" + EscapeSql(boz["xhgg"]) + "','" + EscapeSql(boz["dw"]) + "'," + (zdedj == 0 ? dbldedj : zdedj) + "," + (zscdj == 0 ? dblscdj : zscdj) + "," + (znbdj == 0 ? dblnbdj : znbdj) + ","
+                        + "','" + EscapeSql(boz["mc"]) + "','" + EscapeSql(boz["xhgg"]) + "','" + EscapeSql(boz["dw"]) + "'," + dbldedj + "," + dblscdj + "," + dblnbdj + ","
                         + System.Convert.ToInt16(boz["cjlb"].ToString() == "" ? "0" : boz["cjlb"].ToString()) + ",'" + EscapeSql(boz["scbh"]) + "','" + EscapeSql(boz["scxs"]) + "','" + EscapeSql(boz["sortid"])
                         + "','',"+(boz["cjlb"].ToString()=="5"?1:0)+")");
                     }

@@ -12,6 +12,7 @@ namespace LibComputeTJB
 
             ArrayList arrSaveData = new ArrayList();
             ArrayList iszdj = new ArrayList();
+            ArrayList arrCjid = new ArrayList();
             double dblDEDJ = 0, dblSCDJ = 0, dblNBDJ = 0, dblSL = 0, phdeSL = 0, phscSL = 0, phnbSL = 0, phSL = 0, dblHLDE = 0, dblHLSC = 0, dblHLNB = 0, cldedj = 0, clscdj = 0, clnbdj = 0, rgdedj = 0, rgscdj = 0, rgnbdj = 0, jxdedj = 0, jxscdj = 0, jxnbdj = 0;
 
             int hlbid = 0, phbid = 0, j = 0;
@@ -66,8 +67,9 @@ namespace LibComputeTJB
 
                             //查询配合比中的材料信息，并查看此材料是否存在预算书中
                             Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjid from cost_tj_cjb where cjid = '" + rowys["cjid"].ToString() + "' and gcid=" + gcid + "", out dtCjcj);
-                            if (dtCjcj.Rows.Count == 0)
+                            if (dtCjcj.Rows.Count == 0 && !arrCjid.Contains(rowys["cjid"].ToString()))
                             {
+                                arrCjid.Add(rowys["cjid"].ToString());
                                 arrSaveData.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + xmid + "','" + gcid + "','" + rowys["sc"].ToString() + "','" + rowys["cjid"].ToString() + "','" + rowys["mc"].ToString() + "','" + rowys["xhgg"].ToString() + "','" + rowys["dw"].ToString() + "'," + phdeSL + "," + phscSL + "," + phnbSL + "," + Convert.ToInt16(rowys["cjlb"].ToString() == "" ? "0" : rowys["cjlb"].ToString()) + ",'" + rowys["scbh"].ToString() + "','" + rowys["scxs"].ToString() + "','" + rowys["sortid"].ToString() + "','',"+(rowys["cjlb"].ToString()=="5"?"1":"0")+")");
 
                             }
@@ -117,7 +119,7 @@ namespace LibComputeTJB
                 Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjid from cost_tj_cjb where cjid = '" + row["cjid"].ToString() + "' and gcid=" + gcid + "", out dtCjb);
                 if (dtCjb.Rows.Count == 0)
                 {
-                    arrSaveData.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + xmid + "','" + gcid + "','" + row["sc"].ToString() + "','" + row["cjid"].ToString() + "','" + row["mc"].ToString() + "','" + row["xhgg"].ToString() + "','" + row["dw"].ToString() + "'," + phdeSL + "," + phscSL + "," + phnbSL + "," + Convert.ToInt16(row["cjlb"].ToString() == "" ? "0" : row["cjlb"].ToString()) + ",'" + row["scbh"].ToString() + "','" + row["scxs"].ToString() + "','" + row["sortid"].ToString() + "','',"+(row["cjlb"].ToString()=="5"?"1":"0")+")");
+                    arrSaveData.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + xmid + "','" + gcid + "','" + row["sc"].ToString() + "','" + row["cjid"].ToString() + "','" + row["mc"].ToString() + "','" + row["xhgg"].ToString() + "','" + row["dw"].ToString() + "'," + dblDEDJ + "," + dblSCDJ + "," + dblNBDJ + "," + Convert.ToInt16(row["cjlb"].ToString() == "" ? "0" : row["cjlb"].ToString()) + ",'" + row["scbh"].ToString() + "','" + row["scxs"].ToString() + "','" + row["sortid"].ToString() + "','',"+(row["cjlb"].ToString()=="5"?"1":"0")+")");
 
                 }
                 hlbid++;
