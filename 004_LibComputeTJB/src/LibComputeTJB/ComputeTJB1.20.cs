@@ -84,8 +84,8 @@ namespace LibComputeTJB
             int i = 0;
 
             // New ids continue from the next free id of Cost_tj_phb and increase by one per queued
-            // insert; Convert.ToInt16 throws once the id passes 32767.
-            i = Convert.ToInt16(Common.m_strNewID("id", "Cost_tj_phb",m_bytDbIndex));
+            // insert.
+            i = Convert.ToInt32(Common.m_strNewID("id", "Cost_tj_phb",m_bytDbIndex));
             decimal sl = 0;
 
             ArrayList strSql = new ArrayList();
