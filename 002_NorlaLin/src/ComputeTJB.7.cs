@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace NorlaLin
 {
@@ -51,7 +52,7 @@ namespace NorlaLin
             }
             hzfsfield = hzfsfield.TrimEnd(",".ToCharArray());
 
-            tjbsqlstr = "select pid," + hzfsfield + ",islocked from cost_tj_tjb where tjid = '" + strTjId + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "' and delb in (4,5,6,7,8,9,12) group by pid,islocked";//取子节点汇总
+            tjbsqlstr = "select pid," + hzfsfield + ",min(islocked) as islocked from cost_tj_tjb where tjid = '" + strTjId + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "' and delb in (4,5,6,7,8,9,12) group by pid";//取子节点汇总
             DataTable CostParent = null;
             Common.m_lngGetDataBySQL(m_bytDbIndex, tjbsqlstr, out CostParent);
 
@@ -99,7 +100,7 @@ namespace NorlaLin
                         tjbsqlstr = "select * from cost_tj_tjb where tjid = '" + strTjId + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "' and delb not in (5,6,8,9,10,12)";
                         Common.m_lngGetDataBySQL(m_bytDbIndex, tjbsqlstr, out CostAll);
                         CostAll.PrimaryKey = new DataColumn[] { CostAll.Columns["id"] };
-                        tjbsqlstr = "select pid," + hzfsfield + ",islocked from cost_tj_tjb where tjid = '" + strTjId + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "' and delb in (4,5,6,7,8,9,12) group by pid,islocked";//取子节点汇总
+                        tjbsqlstr = "select pid," + hzfsfield + ",min(islocked) as islocked from cost_tj_tjb where tjid = '" + strTjId + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "' and delb in (4,5,6,7,8,9,12) group by pid";//取子节点汇总
                         Common.m_lngGetDataBySQL(m_bytDbIndex, tjbsqlstr, out CostParent);
                     }
                 }
@@ -142,7 +143,7 @@ namespace NorlaLin
                         tjbsqlstr = "select * from cost_tj_tjb where tjid = '" + strTjId + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "' and delb not in (5,6,8,9,10,12)";
                         Common.m_lngGetDataBySQL(m_bytDbIndex, tjbsqlstr, out CostAll);
                         CostAll.PrimaryKey = new DataColumn[] { CostAll.Columns["id"] };
-                        tjbsqlstr = "select pid," + hzfsfield + ",islocked from cost_tj_tjb where tjid = '" + strTjId + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "' and delb in (4,5,6,7,8,9,12) group by pid,islocked";//取子节点汇总
+                        tjbsqlstr = "select pid," + hzfsfield + ",min(islocked) as islocked from cost_tj_tjb where tjid = '" + strTjId + "' and xmid = '" + xmid + "' and gcid = '" + gcid + "' and delb in (4,5,6,7,8,9,12) group by pid";//取子节点汇总
                         Common.m_lngGetDataBySQL(m_bytDbIndex, tjbsqlstr, out CostParent);
                     }
                 }
@@ -246,7 +247,7 @@ namespace NorlaLin
                         sb.Append(child[hzfsarr[j]].ToString());
                         sb.Append(",");
 
-                        tempjsgs = tempjsgs.Replace(hzfsarr[j], child[hzfsarr[j]].ToString());
+                        tempjsgs = Regex.Replace(tempjsgs, "(?<![A-Za-z0-9_])" + Regex.Escape(hzfsarr[j]) + "(?![A-Za-z0-9_])", child[hzfsarr[j]].ToString().Replace("$", "$$"));
                     }
                     words = sb.ToString().TrimEnd(",".ToCharArray());
                     djlist.Add("update cost_tj_tjb set " + words + " where id = " + fatherrow["id"].ToString());
