@@ -286,11 +286,11 @@ namespace NorlaLin
                                 if (arrqfjs2[0].Contains(">"))
                                 {
                                     arr2 = arrqfjs2[0].Split(">".ToCharArray());
-                                    d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arr2[0])), 2);
-                                    d2 = Convert.ToDecimal(arr2[1]);
+                                    d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arr2[0].TrimEnd("<>=!".ToCharArray()))), 2);
+                                    d2 = Convert.ToDecimal(arr2[arr2.Length - 1].TrimStart("<>=!".ToCharArray()));
                                     // Strict comparison. A left side of 100.004 rounds to 100.00
                                     // and does not count as greater than 100.
-                                    if (d1 > d2)
+                                    if (arrqfjs2[0].Contains("<>") ? d1 != d2 : arrqfjs2[0].Contains(">=") ? d1 >= d2 : d1 > d2)
                                     {
                                         // The base amount comes from the chosen branch. qfjs is
                                         // then pointed at that branch, so the market and internal
@@ -441,11 +441,11 @@ namespace NorlaLin
                                     // "<" condition: the left side is evaluated and rounded, and
                                     // the right side is a literal number.
                                     arr2 = arrqfjs2[0].Split("<".ToCharArray());
-                                    d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arr2[0])), 2);
-                                    d2 = Convert.ToDecimal(arr2[1]);
+                                    d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arr2[0].TrimEnd("<>=!".ToCharArray()))), 2);
+                                    d2 = Convert.ToDecimal(arr2[arr2.Length - 1].TrimStart("<>=!".ToCharArray()));
                                     // Strict "less than". A rounded value equal to the right side
                                     // takes the else branch.
-                                    if (d1 < d2)
+                                    if (arrqfjs2[0].Contains("<=") ? d1 <= d2 : d1 < d2)
                                     {
                                         // The then branch is picked, and the variants are built
                                         // from it alone.
@@ -581,9 +581,9 @@ namespace NorlaLin
                                     // rounded to 2 places. For example, 99.995 rounds to 100.00
                                     // and equals 100.
                                     arr2 = arrqfjs2[0].Split("=".ToCharArray());
-                                    d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arr2[0])), 2);
-                                    d2 = Convert.ToDecimal(arr2[1]);
-                                    if (d1 == d2)
+                                    d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arr2[0].TrimEnd("<>=!".ToCharArray()))), 2);
+                                    d2 = Convert.ToDecimal(arr2[arr2.Length - 1].TrimStart("<>=!".ToCharArray()));
+                                    if (arrqfjs2[0].Contains("!=") ? d1 != d2 : d1 == d2)
                                     {
                                         // The then branch is picked when the values are equal.
                                         decJe = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arrqfjs2[1])) * decFl, 2);

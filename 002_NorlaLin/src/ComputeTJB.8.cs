@@ -249,12 +249,12 @@ namespace NorlaLin
                                     // Only the left side of the condition is evaluated as an
                                     // expression. The right side must be a plain decimal literal
                                     // or Convert.ToDecimal throws.
-                                    mnbjsopvalueleft = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(sztclvb[0])), 2);//逻辑运算的左边的值
-                                    mfl1opvalueright = Convert.ToDecimal(sztclvb[1]);//逻辑运算的右边的值
+                                    mnbjsopvalueleft = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(sztclvb[0].TrimEnd("<>=!".ToCharArray()))), 2);//逻辑运算的左边的值
+                                    mfl1opvalueright = Convert.ToDecimal(sztclvb[sztclvb.Length - 1].TrimStart("<>=!".ToCharArray()));//逻辑运算的右边的值
 
                                     if (gszylb[0].Contains(">"))
                                     {
-                                        if (mnbjsopvalueleft > mfl1opvalueright)
+                                        if (gszylb[0].Contains("<>") ? mnbjsopvalueleft != mfl1opvalueright : gszylb[0].Contains(">=") ? mnbjsopvalueleft >= mfl1opvalueright : mnbjsopvalueleft > mfl1opvalueright)
                                         {
                                             mjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs_opvalueleft)) * mfl, 2);
                                             mscjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strscjs_opvalueleft)) * mfl, 2);
@@ -284,7 +284,7 @@ namespace NorlaLin
                                     }
                                     else if (gszylb[0].Contains("<"))
                                     {
-                                        if (mnbjsopvalueleft < mfl1opvalueright)
+                                        if (gszylb[0].Contains("<=") ? mnbjsopvalueleft <= mfl1opvalueright : mnbjsopvalueleft < mfl1opvalueright)
                                         {
                                             mjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs_opvalueleft)) * mfl, 2);
                                             mscjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strscjs_opvalueleft)) * mfl, 2);
@@ -309,7 +309,7 @@ namespace NorlaLin
                                     }
                                     else if (gszylb[0].Contains("="))
                                     {
-                                        if (mnbjsopvalueleft == mfl1opvalueright)
+                                        if (gszylb[0].Contains("!=") ? mnbjsopvalueleft != mfl1opvalueright : mnbjsopvalueleft == mfl1opvalueright)
                                         {
                                             mjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs_opvalueleft)) * mfl, 2);
                                             mscjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strscjs_opvalueleft)) * mfl, 2);
