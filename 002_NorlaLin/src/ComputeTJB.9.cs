@@ -61,7 +61,7 @@ namespace NorlaLin
                             int maxpxh1 = System.Convert.ToInt32(maxpxh) + 1;
 
                             string tjbsql = "";
-                            if (dtdel.Rows.Count > 0)
+                            if (dtdel.Rows.Count > 0 && dtkyfb.Rows.Count > 0)
                             {
                                 decimal drgf = 0;
                                 decimal dclf = 0;
@@ -192,7 +192,7 @@ namespace NorlaLin
             getxlxx(m_bytDbIndex);
             string strsql = "";
             //删除所有输电铁塔条件相关的子目
-            strsql = "select id,lb from Cost_tj_tjb where delb>=" + 6 + " and yslb=-10";
+            strsql = "select id,lb from Cost_tj_tjb where delb>=" + 6 + " and yslb=-10 and xmid=" + xmid + " and gcid=" + gcid;
             Common.m_lngGetDataBySQL(m_bytDbIndex, strsql, out dttjbdeh);
             List<string> alsql = new List<string>();
             if (dttjbdeh.Rows.Count > 0)
@@ -337,6 +337,10 @@ namespace NorlaLin
                                 stjtm = stjtm + " " + strleft + "=" + strright;
                             }
                         }
+                        else if (startp < 0)
+                        {
+                            stjtm = stjtm + " " + strarr[k].ToString();
+                        }
                     }
                     else
                     {
@@ -430,7 +434,7 @@ namespace NorlaLin
                 if (tdt.Rows[0][0].ToString() != "")
                 {
                     strfhz = tdt.Rows[0][0].ToString();
-                    if (tdt.Rows[0][1].ToString() != "")
+                    if (tdt.Columns.Count > 1 && tdt.Rows[0][1].ToString() != "")
                         strgettjlx = tdt.Rows[0][1].ToString();
                 }
             }

@@ -110,7 +110,7 @@ namespace LibComputeTJB
             getxlxx(m_bytDbIndex);
             string strSQL = "";
 
-            strSQL = "select id,lb from Cost_tj_tjb where delb>=6 and yslb=-10";
+            strSQL = "select id,lb from Cost_tj_tjb where delb>=6 and yslb=-10 and xmid=" + xmid + " and gcid=" + gcid;
             Common.m_lngGetDataBySQL(m_bytDbIndex, strSQL, out dtclr);
             if (dtclr.Rows.Count > 0)
             {
