@@ -772,7 +772,7 @@ namespace NorlaLin
 
         /// <summary>
         /// Turns a comma-separated id text into canonical integers, which guarantees that only
-        /// digits and commas reach the SQL text. Example: " 12, 007" becomes "12,7". Null or empty
+        /// digits and commas reach the SQL text. Example: " 12, '007'" becomes "12,7". Null or empty
         /// input is returned unchanged. Any element that is not a 64-bit integer, including an
         /// empty element from a doubled comma, throws an ArgumentException.
         /// </summary>
@@ -786,7 +786,7 @@ namespace NorlaLin
             for (int k = 0; k < arrIds.Length; k++)
             {
                 long lngId;
-                if (!long.TryParse(arrIds[k].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out lngId))
+                if (!long.TryParse(arrIds[k].Trim().Trim('\''), NumberStyles.Integer, CultureInfo.InvariantCulture, out lngId))
                 {
                     throw new ArgumentException("Invalid id list: " + strIdList);
                 }

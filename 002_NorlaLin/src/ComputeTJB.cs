@@ -514,6 +514,8 @@ namespace NorlaLin
             {
                 if (Debugger.IsAttached)
                     MessageBox.Show(e.Message);
+                else
+                    MessageBox.Show(e.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
