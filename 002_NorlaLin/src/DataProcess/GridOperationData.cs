@@ -91,6 +91,7 @@ namespace NorlaLin.DataProcess
            }
            catch (Exception ex)
            {
+               MessageBox.Show(ex.Message + "\n" + ex.StackTrace);
                if (Debugger.IsAttached)
                {
                    LogText mySqlLog = new LogText();
@@ -121,8 +122,9 @@ namespace NorlaLin.DataProcess
                clsDB.m_strDBPath = strDB;
                DT_I_NUM = clsDB.DoExcuteDataTable(dt);
            }
-           catch (Exception)
+           catch (Exception ex)
            {
+               MessageBox.Show(ex.Message + "\n" + ex.StackTrace);
            }
            finally
            {
@@ -148,8 +150,9 @@ namespace NorlaLin.DataProcess
                clsDB.m_strDBPath = strDB;
                DT_I_NUM = clsDB.MSSQLDoExcuteDataTable(dt,dtName);
            }
-           catch (Exception)
+           catch (Exception ex)
            {
+               MessageBox.Show(ex.Message + "\n" + ex.StackTrace);
            }
            finally
            {
@@ -175,6 +178,7 @@ namespace NorlaLin.DataProcess
            }
            catch (Exception ex)
            {
+               MessageBox.Show(ex.Message + "\n" + ex.StackTrace);
                if (Debugger.IsAttached)
                {
                    LogText mySqlLog = new LogText();
