@@ -93,6 +93,7 @@ namespace NorlaLin.DataProcess
                 // rowid matches nothing therefore returns -1.
                 if (!(lngRes == 1 && RetLen == 1))
                 {
+                    lngRes = -1;
                     // Marks any ambient COM+ transaction for rollback before reporting failure.
                     System.EnterpriseServices.ContextUtil.SetAbort();
                     return -1;
@@ -165,6 +166,7 @@ namespace NorlaLin.DataProcess
                 // 0.
                 foreach (DataRow dr in dtResult.Rows)
                 {
+                    lngRes = 0;
                     // A row whose fourth column (the rowid) is empty is treated as new and
                     // inserted. Every other row is updated by that rowid, so the table must keep
                     // the column order setid, setname, setvalue, rowid.
@@ -195,6 +197,7 @@ namespace NorlaLin.DataProcess
                     lngRes = pobjCon.lngExecuteParameterSQL(updateSql, ref RetLen, Allparas);
                     if (!(lngRes == 1 && RetLen == 1))
                     {
+                        lngRes = -1;
                         System.EnterpriseServices.ContextUtil.SetAbort();
                         return -1;
                     }
@@ -288,6 +291,7 @@ namespace NorlaLin.DataProcess
                 // The statement must affect exactly one row. Anything else returns -1.
                 if (!(lngRes == 1 && dlngRecords == 1))
                 {
+                    lngRes = -1;
                     System.EnterpriseServices.ContextUtil.SetAbort();
                     return -1;
                 }
