@@ -425,7 +425,7 @@ namespace NorlaLin
             }
             if (idList != "")
             {
-                vSql = vSql + " where id in(" + idList + ")";
+                vSql = vSql + (strWhere.Trim().Length > 0 ? " and" : " where") + " id in(" + idList + ")";
             }
 
             DataTable vDt = null;
