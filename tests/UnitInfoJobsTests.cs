@@ -370,5 +370,29 @@ namespace DLCOST.Tests
                 Assert.Equal("1|1", Common.m_getsqlblz("select (select count(*) from cost_tj_xmb where jjlb='初设')||'|'||(select count(*) from gcl杆塔土方 where gcid=2)", slot));
             }
         }
+
+        [Fact]
+        public void J23_InterfaceFileKeepsEveryPoleGroupItsMaterialsCrossingsAndStage()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                StartTests.OpenUnit(main, null, out slot, "insert into tbl工程线路跨越(xmid,gcid,类型,数量) values(1,2,'公路',0)");
+                string file = Path.Combine(Path.GetTempPath(), "dlcost-j23-" + Guid.NewGuid().ToString("N") + ".crhh");
+                string pole = "<DG><DG102>平地</DG102><DG104>{0}</DG104><DG103>普通土</DG103><DG106>电杆坑</DG106><DG108>0.8</DG108><DG109>0.8</DG109><DG107>1.9</DG107><JS>1</JS></DG>";
+                File.WriteAllText(file, "<projects jsmc=\"示例输电线路项目\" sjjd=\"1-初设\" jsxz=\"新建\" gcmc=\"示例10kV线路\"><project><GT>" + string.Format(pole, "杆1")
+                    + "<material><a/><id>2</id><c/><d/><e/><f/><g/><sl>3</sl></material></GT><GT>" + string.Format(pole, "杆2") + "</GT><KY><JX102>公路=2;公路=3</JX102></KY></project></projects>");
+                Type type = typeof(frmCost_tj).Assembly.GetType("NorlaLin.ImportZjXml");
+                object o = Activator.CreateInstance(type, true);
+                type.GetField("m_bytDbIndex").SetValue(o, slot);
+                type.GetMethod("GetXmlData").Invoke(o, new object[] { file, 1 });
+                File.Delete(file);
+                // 设计阶段取自 sjjd；两组杆塔各得其号；材料进组件表；同一跨越类型的数量相加
+                Assert.Equal("初设", Common.m_getsqlblz("select jjlb from cost_tj_xmb where gcid=2", slot));
+                Assert.Equal("2|2", Common.m_getsqlblz("select count(distinct id)||'|'||count(distinct 组件名称) from gcl杆塔土方 where gcid=2", slot));
+                Assert.Equal("钢芯铝绞线 JL/G1A-240/30|3", Common.m_getsqlblz("select mc||'|'||gcl from cost_tj_zjb where gcid=2 and materid='2'", slot));
+                Assert.Equal("5", Common.m_getsqlblz("select 数量 from tbl工程线路跨越 where gcid=2 and 类型='公路'", slot));
+            }
+        }
     }
 }

@@ -208,7 +208,7 @@ namespace NorlaLin
                     if (flaggc > 0)
                     {
                         sqlstr = "insert into Cost_tj_xmb(xmid,gcid,pid,gcmc,gcbh,zymc,jjlb,newrq,bzrq,zyid) values ("
-                                + xmid + "," + gcid + ",0,'" + e.GetAttribute("gcmc").Replace("'", "''") + "','','20kV及以下配电网工程','" + e.GetAttribute("jsxz").Replace("'", "''") + "','"
+                                + xmid + "," + gcid + ",0,'" + e.GetAttribute("gcmc").Replace("'", "''") + "','','20kV及以下配电网工程','" + jjlb.Replace("'", "''") + "','"
                                 + System.DateTime.Now.ToString("yyyy-MM-dd") + "','"
                                 + System.DateTime.Now.ToString("yyyy-MM-dd") + "',2)";
                         Common.m_lngEditDataBySQL(m_bytDbIndex, sqlstr);
@@ -308,12 +308,8 @@ namespace NorlaLin
             }
             catch (Exception exp)
             {
-                // Errors are shown only when a debugger is attached. Otherwise the import stops
-                // silently, and parts already written stay in place.
-                if (Debugger.IsAttached)
-                {
-                    NorlaLin.PublicTools.CommonFunction.m_mthShowMsgBox(exp.Message, Common.VisualStyle);
-                }
+                // Errors are shown to the user. Parts already written stay in place.
+                NorlaLin.PublicTools.CommonFunction.m_mthShowMsgBox(exp.Message, Common.VisualStyle);
                
             }
         }
@@ -361,6 +357,35 @@ namespace NorlaLin
         {
             string strguid = Guid.NewGuid().ToString().ToUpper();
             return strguid;
+        }
+
+        private string NextQueuedId(string tname, string dbNext)
+        {
+            int next = int.Parse(dbNext);
+            DataTable queued;
+            if (dicTbl.TryGetValue(tname, out queued))
+            {
+                foreach (DataRow row in queued.Rows)
+                {
+                    next = Math.Max(next, Convert.ToInt32(row["id"]) + 1);
+                }
+            }
+            return next.ToString();
+        }
+
+        private void QueueTable(string name, DataTable table)
+        {
+            if (dicTbl.ContainsKey(name))
+            {
+                foreach (DataRow row in table.Rows)
+                {
+                    dicTbl[name].ImportRow(row);
+                }
+            }
+            else
+            {
+                dicTbl.Add(name, table);
+            }
         }
         /// <summary>
         /// 根据名称遍历XML节点
@@ -428,6 +453,7 @@ namespace NorlaLin
                                 Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from gcl杆塔土方 where id<0", out dt);
                                 Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from gcl杆塔土方", ref sid);
                                 Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from gcl杆塔土方", ref hjzbm);
+                                hjzbm = NextQueuedId("gcl杆塔土方", hjzbm);
                                 tname = "gcl杆塔土方";
                             }
                             dr=dt.NewRow();
@@ -532,9 +558,8 @@ namespace NorlaLin
                             if (strtemp != "")
                             {
                                 // Duplicate ids cannot happen within one call because hjzbm is
-                                // incremented after every row. However, a second recursion level
-                                // loads hjzbm again from the database before its rows are saved,
-                                // so it can reuse the same ids and Add will throw.
+                                // incremented after every row. A second recursion level continues
+                                // after the ids already queued in dicTbl.
                                 jclx.Add(hjzbm, strtemp);
                             }
                             dr["id"] = hjzbm;
@@ -565,11 +590,11 @@ namespace NorlaLin
                                             string[] temp = str.ToString().Split('=');
                                             if (temp.Length == 2)
                                             {
-                                                // A crossing type that appears again adds only 1 to
-                                                // its count. Its own numeric value is ignored.
+                                                // A crossing type that appears again adds its own
+                                                // count to the total.
                                                 if (ky.ContainsKey(temp[0]))
                                                 {
-                                                    ky[temp[0]] = ky[temp[0]] + 1;
+                                                    ky[temp[0]] = ky[temp[0]] + int.Parse(Regex.Replace(temp[1], @"[^\d.\d]", ""));
                                                 }
                                                 else
                                                 {
@@ -665,12 +690,13 @@ namespace NorlaLin
                         GetXmlNodesData(node.ChildNodes);
                 }
                 // The built tables are only queued in dicTbl here. They are inserted later by
-                // GetXmlData after the project rows exist. A second add under the same table name
-                // throws.
+                // GetXmlData after the project rows exist. A second table under the same name is
+                // appended to the queued one.
                 if (dt != null)
                 {
                     dt.AcceptChanges();
-                    dicTbl.Add(tname, dt);
+                    QueueTable(tname, dt);
+                    dt = null;
                 }
                 //地貌比例
                 if (tname == "gcl杆塔土方" || tname1 == "DXXX")
@@ -727,20 +753,21 @@ namespace NorlaLin
                     Common.m_lngGetDataBySQL(21, "select distinct a.materid,a.id,a.code,'0' pid,a.Name,1 amount,a.unit,a.type,a.mktprice,a.ORGBGTPRICE,a.SPEC1 xhgg,b.item,a.sortid,a.weight,a.ullage,a.subtype,a.zykid,a.ccf,a.lineweight,a.makelength from TBLMATERIALLIST a left join TBLGROUPWARELIST b on a.id=b.groupwareid  where    a.id in" + strsmys, out dtMts);
                     sqlstrMtsFj = "SELECT a.id,b.id tgid, b.code, b.parentid pid, b.name,b.amount, b.unit, a.type,a.mktprice,a.BGTPRICE,a.SPEC1 xhgg,b.item,b.sortid,(c.rgf+c.clf+c.jxf) dedj,c.zykid,'' scdj,'' schs,a.weight,a.ullage,a.type,a.subtype,b.[check],a.ccf,a.lineweight,a.makelength ,b.restype,a.ORGBGTPRICE FROM TBLMATERIALLIST a LEFT JOIN TBLGROUPWARELIST b ON a.id = b.groupwareid left join Cost_zy_deb c on b.code=c.deh  WHERE b.groupwareid in " + strsmys + " and b.type=1 order by b.restype";
                     Common.m_lngGetDataBySQL(21, sqlstrMtsFj, out dtMtsFj);
-                    // When this call level already built a gcl杆塔土方 table, dt is reused for
-                    // material rows as well. In that case the Cost_tj_zjb ids, sortid and parent
-                    // id are not loaded here.
+                    // Any gcl杆塔土方 table of this call level was already queued and dt cleared,
+                    // so the Cost_tj_zjb schema, ids, sortid and parent id are loaded here.
                     if (dt == null)
                     {
                         Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from Cost_tj_zjb where id<0", out dt);
                         Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(sortid),0)+1 from Cost_tj_zjb", ref sid);
                         Common.m_lngGetStringBySQL(m_bytDbIndex, "select id from Cost_tj_zjb where xmid=" + xmid + " and gcid=" + gcid + " and pid=0" , ref glid);
                         Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_zjb", ref hjzbm);
+                        hjzbm = NextQueuedId("Cost_tj_zjb", hjzbm);
                     }
                     if (dtdeh == null)
                     {
                         Common.m_lngGetDataBySQL(m_bytDbIndex, "select * from Cost_tj_dehlb where id<0", out dtdeh);
                         Common.m_lngGetStringBySQL(m_bytDbIndex, "select ifnull( max(id),0)+1 from Cost_tj_dehlb", ref deh);
+                        deh = NextQueuedId("Cost_tj_dehlb", deh);
                     }
                     DataRow[] dr2 = null;
                     //取得设备的植物主材                    
@@ -876,8 +903,8 @@ namespace NorlaLin
                     }
                     dt.AcceptChanges();
                     dtdeh.AcceptChanges();
-                    dicTbl.Add("Cost_tj_dehlb", dtdeh);
-                    dicTbl.Add("Cost_tj_zjb", dt); 
+                    QueueTable("Cost_tj_dehlb", dtdeh);
+                    QueueTable("Cost_tj_zjb", dt); 
                 }
             }
             catch (Exception exp)
@@ -886,6 +913,7 @@ namespace NorlaLin
                 {
                     NorlaLin.PublicTools.CommonFunction.m_mthShowMsgBox(exp.Message, Common.VisualStyle);
                 }
+                throw;
             }
         }
     }
