@@ -38,9 +38,8 @@ namespace NorlaLin
 
         /// <summary>
         /// Holds finished in-memory tables, keyed by database table name, until the caller writes
-        /// them. GetXmlNodesData adds each table with Dictionary.Add, which throws on a duplicate
-        /// key. So two sibling groups that fill the same table at the same nesting level cannot
-        /// both be stored.
+        /// them. When two sibling groups fill the same table at the same nesting level, the second
+        /// group's rows are appended to the stored table with continued id and sortid numbers.
         /// </summary>
         private Dictionary<string, DataTable> dicTbl = new Dictionary<string, DataTable>();
 
@@ -55,6 +54,7 @@ namespace NorlaLin
             if (gcid!="")
             {
                 CommonFunction.m_mthShowMsgBox("工程已存在，是否覆盖？", Common.VisualStyle);
+                xmid = "";
                 return 0;
             }
             Common.m_lngDoProcedureGetID(20,"Cost_tj_prj","xmid",ref xmid);
@@ -86,6 +86,12 @@ namespace NorlaLin
                 // and the "xmb" node inside it sets xmid and gcid, which every later statement
                 // uses.
                 GetXmlNodesData(nl);
+                // An existing project leaves xmid empty, and the import stops here.
+                if (xmid == "")
+                {
+                    ClearImportState();
+                    return;
+                }
                 if (list.Count > 0)
                 {
                     // The queued project-info, transport and terrain updates run before the table
@@ -133,12 +139,10 @@ namespace NorlaLin
             }
             catch(Exception ex)
             {
-                // Outside the debugger a failure is not reported to the user. Whatever was already
-                // written before the exception stays in the database.
-                if (Debugger.IsAttached)
-                {
-                    CommonFunction.m_mthShowMsgBox(ex.Message, Common.VisualStyle);
-                }
+                // The failure is reported to the user and the gathered state is dropped. Whatever
+                // was already written before the exception stays in the database.
+                ClearImportState();
+                CommonFunction.m_mthShowMsgBox(ex.Message, Common.VisualStyle);
             }
                
             
@@ -182,10 +186,8 @@ namespace NorlaLin
                 CommonFunction.m_mthShowMsgBox("数据导入成功！", Common.VisualStyle);
             }catch(Exception ex)
             {
-                if (Debugger.IsAttached)
-                {
-                    CommonFunction.m_mthShowMsgBox(ex.Message, Common.VisualStyle);
-                }
+                ClearImportState();
+                CommonFunction.m_mthShowMsgBox(ex.Message, Common.VisualStyle);
                     
             }
         }
@@ -218,6 +220,47 @@ namespace NorlaLin
         {
             decimal number;
             return decimal.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? value : "0";
+        }
+
+        /// <summary>
+        /// Drops everything gathered by an import so the next import on this instance starts clean.
+        /// </summary>
+        private void ClearImportState()
+        {
+            list.Clear();
+            dicTbl.Clear();
+            dtcs = null;
+            dthlb = null;
+            hlbid = "";
+            hlbsortid = "";
+        }
+
+        /// <summary>
+        /// Stores a level's table in dicTbl. If another level already stored rows for the same
+        /// table, the new rows continue its id and sortid numbering and are appended to it.
+        /// </summary>
+        private void AddLevelTable(string name, DataTable table)
+        {
+            DataTable stored;
+            if (!dicTbl.TryGetValue(name, out stored))
+            {
+                dicTbl.Add(name, table);
+                return;
+            }
+            int nextId = 0;
+            int nextSortid = 0;
+            foreach (DataRow row in stored.Rows)
+            {
+                if (table.Columns.Contains("id")) nextId = Math.Max(nextId, Convert.ToInt32(row["id"]));
+                if (table.Columns.Contains("sortid")) nextSortid = Math.Max(nextSortid, Convert.ToInt32(row["sortid"]));
+            }
+            foreach (DataRow row in table.Rows)
+            {
+                if (table.Columns.Contains("id")) row["id"] = ++nextId;
+                if (table.Columns.Contains("sortid")) row["sortid"] = ++nextSortid;
+            }
+            stored.Merge(table);
+            stored.AcceptChanges();
         }
 
         /// <summary>
@@ -258,8 +301,8 @@ namespace NorlaLin
         /// Walks one level of XML siblings and recurses into children. Each call has its own dt, id
         /// and sortid counters. The first recognised table node at a level creates dt, and later
         /// siblings of the same kind append to it. At the end of the level, dt is stored in dicTbl
-        /// under tableName. Any exception stops the rest of this level silently, unless a debugger
-        /// is attached.
+        /// under tableName. Any exception stops the rest of this level and is passed on to the
+        /// caller.
         /// </summary>
         public void GetXmlNodesData(XmlNodeList nodeList)
         {
@@ -279,12 +322,12 @@ namespace NorlaLin
                     {
                         case "xmb":
                             {
-                                // The source project number comes from the xmid attribute and is
+                                // The source project number comes from the gcid attribute and is
                                 // compared with Cost_tj_xmb.gid.
-                                int ret = CreatePrjByXml(xn.GetAttribute("xmid"), xn.GetAttribute("jjlb"));
+                                int ret = CreatePrjByXml(xn.GetAttribute("gcid"), xn.GetAttribute("jjlb"));
                                 // If the project already exists, the walk at this level stops and
-                                // nothing else is queued for it. GetXmlData still continues with
-                                // an empty list.
+                                // nothing else is queued for it. GetXmlData then stops without
+                                // inserting a project row.
                                 if (ret == 0) return;
                                 // Old line-feature rows of the new project are removed before the
                                 // line numbers are taken, so CharacterID starts at 1 in the usual
@@ -839,10 +882,11 @@ namespace NorlaLin
                                         break;
                                 }
 
-                                // A material matches on code, spec1 or spec2. When several rows
+                                // A material matches on code, or on spec1 or spec2 when a spec is
+                                // known. When several rows
                                 // match, the loop keeps the last one. When none match, the prices
                                 // stay 0 and the XML code is used.
-                                Common.m_lngGetDataBySQL(Common.bytMBIndex, "select code,spec1,spec2,MKTPRICE,BGTPRICE,ORGPRICE,subType,type from TBLMATERIALLIST  where code='" + SqlText(xn.GetAttribute("code")) + "' or spec1='" + SqlText(spec1) + "' or spec2='" + SqlText(spec1) + "'", out dtcs);
+                                Common.m_lngGetDataBySQL(Common.bytMBIndex, "select code,spec1,spec2,MKTPRICE,BGTPRICE,ORGPRICE,subType,type from TBLMATERIALLIST  where code='" + SqlText(xn.GetAttribute("code")) + "'" + (spec1 == "" ? "" : " or spec1='" + SqlText(spec1) + "' or spec2='" + SqlText(spec1) + "'"), out dtcs);
                                 foreach (DataRow dr1 in dtcs.Rows)
                                 {
                                     double.TryParse(dr1["MKTPRICE"].ToString(), out mktprice);
@@ -1290,7 +1334,7 @@ namespace NorlaLin
                 if (dt != null)
                 {
                     dt.AcceptChanges();
-                    dicTbl.Add(tableName, dt);
+                    AddLevelTable(tableName, dt);
                 }
             }
             catch(Exception ex)
@@ -1299,6 +1343,7 @@ namespace NorlaLin
                 {
                     CommonFunction.m_mthShowMsgBox(ex.Message, Common.VisualStyle);
                 }
+                throw;
                     
             }
             
