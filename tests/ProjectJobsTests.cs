@@ -87,8 +87,11 @@ namespace DLCOST.Tests
         [Fact]
         public void J1_AddSiblingTakesTheNameAndTheTemplateFromTheNameDialog()
         {
-            using (Answer(f => { f.Controls.Find("cbPrjList", true)[0].Text = "同级项目"; Press(f, "btnOK"); }))
+            // 名称为空时按确定：提示后窗口留着（不带回结果），填上名称再确定
+            DialogResult afterEmpty = DialogResult.OK;
+            using (Answer(f => { Set(f, "cbPrjList", ""); Press(f, "btnOK"); afterEmpty = f.DialogResult; Set(f, "cbPrjList", "同级项目"); Press(f, "btnOK"); }))
                 Run(prj, "AddTj_Click", null, EventArgs.Empty);
+            Assert.Equal("项目名称不能为空。|None", string.Join("|", msgs) + "|" + afterEmpty);
             Assert.Equal("0|1", Sql("select pid||'|'||mbid from cost_tj_prj where xmmc='同级项目'"));
         }
 

@@ -76,7 +76,7 @@ namespace NorlaLin
             // 
             // btnOK
             // 
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnOK.Location = new System.Drawing.Point(39, 114);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 23);
@@ -206,7 +206,7 @@ namespace NorlaLin
              // OnReturnPrjName and OnReturnMbString before OK is pressed. The name is trimmed the
              // same way as in the empty check above.
              OnReturnPrjName(cbPrjList.Text.Trim());
-             OnReturnMbString(cbTmpl.Columns[1].Text);
+             OnReturnMbString(cbTmpl.DataSource == null ? "" : cbTmpl.Columns[1].Text);
             this.Close();
         }
 
