@@ -209,9 +209,9 @@ namespace NorlaLin.PublicTools
         {
             int counttab = 0; //选项卡计数器
             int countgroup = 0; //分组计数器
-            // The loop bound counts root rows, but indexing runs over dt.Rows from 0, so tabs come
-            // only from the first that many rows of the table whose layer column is "0".
-            for (int i = 0; i < dt.Select(colParentId + "=0").Length; i++)
+            // Every row of the table is visited, and tabs come from the rows whose layer column
+            // is "0".
+            for (int i = 0; i < dt.Rows.Count; i++)
             {
                 if (dt.Rows[i][colLayel].ToString() == "0")
                 {
@@ -288,17 +288,17 @@ namespace NorlaLin.PublicTools
                                 }
                                 c1Ribbon1.Tabs[counttab - 1].Groups[countgroup - 1].Items.Add(red1);
                                 //是否加入到QAT QAT 即是快速工具栏的英文缩写字母
-                                if (dt.Rows[i]["isqat"].ToString() == "1")
+                                if (tcdt[z]["isqat"].ToString() == "1")
                                 {
                                     //写入快速工具栏
                                     c1Ribbon1.Qat.MenuItems.Add(red1);
                                 }
 
                                 //是否加入到配置工具条
-                                if (dt.Rows[i]["isctb"].ToString() == "1")
+                                if (tcdt[z]["isctb"].ToString() == "1")
                                 {
-                                    // The QAT and config-toolbar flags are read from the tab's
-                                    // row, so every button in that tab goes in, or none do.
+                                    // The QAT and config-toolbar flags are read from the button's
+                                    // own row.
                                     c1Ribbon1.ConfigToolBar.Items.Add(red1);
                                 }
                             }

@@ -205,8 +205,7 @@ namespace NorlaLin.PublicTools
 
        #region 设置Ribbon样式 菜单 工具条
        /// <summary>
-       /// Expects rows with level "0" and parent 0 to be at the start of dt, because k indexes
-       /// dt.Rows directly while being bounded by the count of parent-0 rows. Tabs hold groups and
+       /// Every row of dt is visited, and rows with level "0" become tabs. Tabs hold groups and
        /// groups hold buttons, three levels deep.
        /// </summary>
        public static void SetRibbon(C1Ribbon c1Ribbon1, DataTable dt, int level, string colID, string colParentId, string colLayel, string colText, string colValue, ImageList imagelist, int intMode)
@@ -214,7 +213,7 @@ namespace NorlaLin.PublicTools
 
            int i = 0, j = 0, k = 0;
 
-           for (k = 0; k < dt.Select(colParentId + "=0").Length; k++)
+           for (k = 0; k < dt.Rows.Count; k++)
            {
                if (dt.Rows[k][colLayel].ToString() == "0")
                {
@@ -271,13 +270,12 @@ namespace NorlaLin.PublicTools
                            button1.SmallImage = imagelist.Images[dv1[jj]["cdico"].ToString()];
                            c1Ribbon1.Tabs[i - 1].Groups[j - 1].Items.Add(button1);
 
-                           // The QAT and config toolbar flags are read from the tab row, so they
-                           // apply to every button in that tab.
-                           if (dt.Rows[k]["isqat"].ToString() == "1")
+                           // The QAT and config toolbar flags are read from the button's own row.
+                           if (dv1[jj]["isqat"].ToString() == "1")
                            {
                                c1Ribbon1.Qat.MenuItems.Add(button1);
                            }
-                           if (dt.Rows[k]["isctb"].ToString() == "1")
+                           if (dv1[jj]["isctb"].ToString() == "1")
                            {
                                c1Ribbon1.ConfigToolBar.Items.Add(button1);
                            }
