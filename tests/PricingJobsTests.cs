@@ -394,7 +394,10 @@ namespace DLCOST.Tests
                 frmCost_zjb zjb = (frmCost_zjb)tab.SelectedTab.Controls[0];
                 C1FlexGrid g = zjb.gridzcTjb;
                 g.Row = g.Rows.Fixed;
+                // 补充编号接着已有的最大编号（6 位序号）往下编
+                Common.m_lngEditDataBySQL(slot, "update cost_tj_zjb set materid='BCZ001000'");
                 Call(zjb, "addzm_Click", zjb, EventArgs.Empty);
+                Assert.Equal("BCZ001001", Common.m_getsqlblz("select materid from cost_tj_zjb where lb='主材'", slot));
                 foreach (string[] kv in new[] { new[] { "gcl", "10" }, new[] { "scdj", "5000" } })
                 {
                     int c = g.Cols[kv[0]].Index;

@@ -39,7 +39,7 @@ namespace NorlaLin
                 {
                     if (qkbh != "")
                     {
-                        LibComputeTJB.Common.m_lngGetDataBySQL(db, "select max(" + zdmc + ") from " + Tablename + " where delb='" + SqlText(strDelb) + "' and " + zdmc + " like '%" + SqlText(qkbh.Split('-')[0].ToString()) + "%'", out dtbsbbm);
+                        LibComputeTJB.Common.m_lngGetDataBySQL(db, "select max(" + zdmc + ") from " + Tablename + " where delb='" + SqlText(strDelb) + "' and " + zdmc + " like '" + SqlText(qkbh.Split('-')[0].ToString()) + "-%'", out dtbsbbm);
                         if (dtbsbbm.Rows.Count > 0 && dtbsbbm.Rows[0][0].ToString().Length > 0)
                         {
                             // Assumes the max value contains '-' followed by digits; otherwise
@@ -326,9 +326,8 @@ namespace NorlaLin
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     ishs = true;
-                    // Substring(6) leaves only the last 3 of the 6 serial digits. The value used
-                    // after "BCx" is therefore three digits short of the full serial.
-                    wzcode = dt.Rows[i][fid].ToString().Substring(6);
+                    // Substring(3) drops the "BCx" prefix, leaving the 6-digit serial.
+                    wzcode = dt.Rows[i][fid].ToString().Substring(3);
                      foreach (char chr in wzcode)
                      {
                          if (!Char.IsDigit(chr))
