@@ -1071,6 +1071,7 @@ namespace NorlaLin
             catch (Exception ex)
             {
                 if (Debugger.IsAttached) MessageBox.Show(ex.StackTrace, ex.Message);
+                else MessageBox.Show(ex.Message);
             }
         }
 
@@ -1409,13 +1410,17 @@ namespace NorlaLin
                             }
                         }
                     }
-                    if (this.c1SplitterPanel1.Controls[i].GetType().ToString() == "C1.Win.C1List.C1TextBox")
+                    if (this.c1SplitterPanel1.Controls[i].GetType().ToString() == "C1.Win.C1Input.C1TextBox")
                     {
                         C1.Win.C1Input.C1TextBox c1c1 = (C1.Win.C1Input.C1TextBox)this.c1SplitterPanel1.Controls[i];
                         string s = "select datasource,isyc,mc from Cost_sd_xx where b1='" + c1c1.Tag.ToString() + "' and zyid=" + LibComputeTJB.Common.zyid + " and mbid=" + LibComputeTJB.Common.strMBID + " and flmc='" + flmc + "'";
                         LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte((byte)3), s, out dt);
 
                         dt1 = dt;
+                        if (dt.Rows.Count == 0)
+                        {
+                            continue;
+                        }
                         if (dt.Rows[0][1].ToString().Trim() == "1")
                         {
                             this.c1SplitterPanel1.Controls[i].Visible = false;
