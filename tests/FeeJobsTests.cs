@@ -354,6 +354,8 @@ namespace DLCOST.Tests
                     // 100 海里 / 10 节 / 8 = 1.25 台班；(5000×1.25 + 3000×2 始末) × 2 艘次
                     Assert.Equal("1.25", Sql(slot, "select zs from cost_tj_sjjs where cjid='CB01'"));
                     Assert.Equal("24500", ((Control)Get(dqf, "txtTotal")).Text);
+                    // 人员：10 人 × 1.25 + 停置每艘 0 人 × 2，× 2 艘次
+                    Assert.Equal("25", ((Control)Get(dqf, "txtRys")).Text);
                 }
             }
         }

@@ -379,7 +379,7 @@ namespace NorlaLin
             // e.g. (100 × 1.25 + 50 × 3) × 2 = 550. Adding 0.00000001 before round lifts a
             // positive sum held just under a half, such as 2.34499999, to 2.345 so it rounds to
             // 2.35.
-            Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select round(sum((DQSBBasePrice * zs+TZSBBasePrice*zb) * sl)+0.00000001,2),round(sum((RGQtyPerSB * zs+RGQtyPerSB*zb) * sl)+0.00000001,2),round(sum((RLQtyPerSB * zs+RLQtyPerTZSB*zb) * sl)+0.00000001,2) from cost_tj_sjjs where xmid = '" + m_strQuote(xmid) + "' and gcid = '" + m_strQuote(gcid) + "'", out dt);
+            Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select round(sum((DQSBBasePrice * zs+TZSBBasePrice*zb) * sl)+0.00000001,2),round(sum((RGQtyPerSB * zs+DQtyPerTZSB*zb) * sl)+0.00000001,2),round(sum((RLQtyPerSB * zs+RLQtyPerTZSB*zb) * sl)+0.00000001,2) from cost_tj_sjjs where xmid = '" + m_strQuote(xmid) + "' and gcid = '" + m_strQuote(gcid) + "'", out dt);
             // An aggregate without GROUP BY returns one row even when there are no lines. The sums
             // are then NULL and the boxes show empty text, so the else branch is reached only when
             // the result has no rows.
