@@ -810,6 +810,7 @@ namespace NorlaLin
             Common.m_lngGetDataBySQL(bytDbIndex, strsql, out dtCk);
             // These codes match the switch in Load: 1 is by hand, 2 is rbAuto, 3 is rdogw.
             string strCheckedType = "1";
+            int intNextId = 0;
             if (rbAuto.Checked)
             {
                 strCheckedType = "2";
@@ -820,8 +821,9 @@ namespace NorlaLin
             }
             if (dtCk.Rows.Count == 0)
             {
-                int intId = Common.GetMaxid("Cost_tj_sjgz", "id", Convert.ToInt32(bytDbIndex));
+                int intId = Math.Max(Common.GetMaxid("Cost_tj_sjgz", "id", Convert.ToInt32(bytDbIndex)), intNextId);
                 sqlec.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,值,type,xmid,gcid) VALUES(" + intId + ",'"+SqlText(rdogw.Checked?strSjlx:"1")+"','设计费选择方法','" + strCheckedType + "','设计费选择方法'," + xmid + "," + gcid + ")"); 
+                intNextId = intId + 1;
             }
             else
             {
@@ -836,8 +838,9 @@ namespace NorlaLin
                     Common.m_lngGetDataBySQL(bytDbIndex, strsql, out dtCk);
                     if (dtCk.Rows.Count == 0)
                     {
-                        int intId = Common.GetMaxid("Cost_tj_sjgz", "id", Convert.ToInt32(bytDbIndex));
+                        int intId = Math.Max(Common.GetMaxid("Cost_tj_sjgz", "id", Convert.ToInt32(bytDbIndex)), intNextId);
                         sqlec.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,值,type,xmid,gcid) VALUES(" + intId + ",'" + SqlText(rdogw.Checked ? dylx : "1") + "','" + SqlText(cbo_gclx.Text) + "','" + SqlText(cbo_djbz.Text) + "','工程类型'," + xmid + "," + gcid + ")"); 
+                        intNextId = intId + 1;
 
                     }
                     else
@@ -856,12 +859,13 @@ namespace NorlaLin
                 // exist.
                 if (dtCk.Rows.Count == 0)
                 {
-                    int intId = Common.GetMaxid("Cost_tj_sjgz", "id", Convert.ToInt32(bytDbIndex));
+                    int intId = Math.Max(Common.GetMaxid("Cost_tj_sjgz", "id", Convert.ToInt32(bytDbIndex)), intNextId);
                     sqlec.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,值,type,xmid,gcid) VALUES(" + intId + ",'" + SqlText(rdogw.Checked?strSjlx:"1") + "','设计费计费额','" + SqlText(txtJsgs.Text) + "','设计费计费额'," + xmid + "," + gcid + ")");
                     // Both inserts are queued before either runs. GetMaxid cannot see the first
                     // one, so the second id is taken one higher.
                     intId = intId + 1;
                     sqlec.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,值,type,xmid,gcid) VALUES(" + intId + ",'" + SqlText(rdogw.Checked ? strSjlx : "1") + "','主材价差','" + SqlText(txt_zcjcgs.Text) + "','主材价差'," + xmid + "," + gcid + ")");
+                    intNextId = intId + 1;
 
                 }
                 else
@@ -885,8 +889,9 @@ namespace NorlaLin
                 Common.m_lngGetDataBySQL(bytDbIndex, strsql, out dtCk);
                 if (dtCk.Rows.Count == 0)
                 {
-                    int intId = Common.GetMaxid("Cost_tj_sjgz", "id", Convert.ToInt32(bytDbIndex));
+                    int intId = Math.Max(Common.GetMaxid("Cost_tj_sjgz", "id", Convert.ToInt32(bytDbIndex)), intNextId);
                     sqlec.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,值,type,xmid,gcid) VALUES(" + intId + ",'" + SqlText(rdogw.Checked ? strSjlx : "1") + "','一笔性设计费','" + SqlText(txtybfy.Text) + "','一笔性设计费'," + xmid + "," + gcid + ")");
+                    intNextId = intId + 1;
 
                 }
                 else
