@@ -174,6 +174,7 @@ namespace NorlaLin
         {
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
+                Report.LoadFromFile(openFileDialog1.FileName);
                 axGRDesigner1.Report = Report;
                 axGRDesigner1.Reload();
             }
