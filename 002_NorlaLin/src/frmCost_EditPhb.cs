@@ -256,9 +256,9 @@ namespace NorlaLin
                             strSQL2 = "select cjid,sl from Cost_tj_phb where xmid=" + xmid + " and phid='" + EscapeSql(dtht.Rows[s][0].ToString()) + "'";
                             LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), strSQL2, out dtht2);
                             // A candidate is compared only when its row count equals the edited
-                            // recipe's. Each candidate row's cjid and sl are looked up in separate
-                            // lists, so a row counts when its code is among the edited codes and
-                            // its quantity is among the edited quantities. Example: edited rows
+                            // recipe's. A candidate row counts when its code is among the edited
+                            // codes and its quantity equals the edited quantity of that same code.
+                            // Example: edited rows
                             // (A-001, 0.5) and (B-001, 1.2); a candidate with those two rows gives
                             // iflag4 = 2 and matches.
                             if(dtht2.Rows.Count == arrCjid.Count)
@@ -266,7 +266,7 @@ namespace NorlaLin
                                 iflag4 = 0;
                                 for (int m = 0; m < dtht2.Rows.Count; m++)
                                 {
-                                    if (arrCjid.Contains(dtht2.Rows[m][0].ToString()) && arrSl.Contains(dtht2.Rows[m][1].ToString()))
+                                    if (arrCjid.Contains(dtht2.Rows[m][0].ToString()) && arrSl[arrCjid.IndexOf(dtht2.Rows[m][0].ToString())].ToString() == dtht2.Rows[m][1].ToString())
                                     {
                                         iflag4 = iflag4 + 1;
                                     }
@@ -349,9 +349,9 @@ namespace NorlaLin
             //以下逻辑用于优化cjid编码,主要是调整漏号问题
             if (type == 0)
             {
-                strSQL = "select count(*) from  " + table + " where cjid='" + EscapeSql(cjid) + "' and scdj=" + scdj;
+                strSQL = "select count(*) from  " + table + " where cjid='" + EscapeSql(cjid) + "' and scdj=" + scdj + (xmid != "" && gcid != "" ? " and xmid=" + xmid + " and gcid=" + gcid : "");
                 //编辑工料机为该cjid
-                strSQL2 = "select count(*) from  " + table + " where cjid='" + EscapeSql(cjid) + "'";
+                strSQL2 = "select count(*) from  " + table + " where cjid='" + EscapeSql(cjid) + "'" + (xmid != "" && gcid != "" ? " and xmid=" + xmid + " and gcid=" + gcid : "");
                 LibComputeTJB.Common.m_lngGetDataBySQL(db, strSQL2, out dt);
                 // The count for this code at any price. GetOnlyCjid reads it to decide whether a
                 // bare code may stay unsuffixed.
@@ -566,7 +566,8 @@ namespace NorlaLin
                         if (System.Windows.Forms.MessageBox.Show("提示，准备删除工料机，是否继续 ？", "删除",
                             MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            this.gridPhb.Rows.Remove(gridPhb.Row);
+                            if (gridPhb.Row >= gridPhb.Rows.Fixed)
+                                this.gridPhb.Rows.Remove(gridPhb.Row);
                         }
                         break;
                     }
