@@ -107,14 +107,17 @@ namespace NorlaLin
             string str2 = "";
             for (int k = this.gridList.Rows.Fixed; k < this.gridList.Rows.Count; k++)
             {
-                // The whole 组件字段 text must equal a column of the record. It is not split on '|'
-                // here, unlike when loading.
-                if ((this.gridList.Rows[k]["组件字段"].ToString() != "") && (table.Columns[this.gridList.Rows[k]["组件字段"].ToString()] != null))
+                // Each '|'-separated 组件字段 entry that names a column of the record receives the
+                // value, as when loading.
+                foreach (string field in this.gridList.Rows[k]["组件字段"].ToString().Split(new char[] { '|' }))
                 {
-                    decimal num2 = 0M;
-                    // Text that does not parse becomes 0. For example, "abc" writes 0.
-                    decimal.TryParse(this.gridList.Rows[k]["参数值"].ToString(), out num2);
-                    str2 = str2 + this.gridList.Rows[k]["组件字段"].ToString() + "=" + num2.ToString() + ",";
+                    if ((field != "") && (table.Columns[field] != null))
+                    {
+                        decimal num2 = 0M;
+                        // Text that does not parse becomes 0. For example, "abc" writes 0.
+                        decimal.TryParse(this.gridList.Rows[k]["参数值"].ToString(), out num2);
+                        str2 = str2 + field + "=" + num2.ToString() + ",";
+                    }
                 }
             }
             // Drops the trailing comma. For example, "H=1.5,FB=0.3," becomes "H=1.5,FB=0.3". An
