@@ -156,11 +156,16 @@ namespace NorlaLin
             }
             catch (Exception ex)
             {
-                // Errors are shown only under a debugger. Either way the form still closes below.
+                // The stack trace is shown only under a debugger. The form stays open after an error.
                 if (System.Diagnostics.Debugger.IsAttached)
                 {
                     MessageBox.Show(ex.StackTrace, ex.Message);
                 }
+                else
+                {
+                    MessageBox.Show(ex.Message);
+                }
+                return;
             }
             base.Close();
         }
