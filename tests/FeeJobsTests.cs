@@ -334,6 +334,20 @@ namespace DLCOST.Tests
                 Assert.Equal("1", Sql(slot, "select 初设 from cost_tj_kctzxs where id=1"));
                 Assert.Equal("方法一", Sql(slot, "select 名称 from cost_tj_kclx where type='选择方法'"));
                 Assert.Equal("3000", Hzb(slot, 4));
+                Assert.Equal("0", Sql(slot, "select count(*)-count(distinct id) from cost_tj_kclx")); // 同批插入的行各有其id
+                // 方法二存下的初设数量，再打开时仍在
+                using (frmCost_KcFee kc = new frmCost_KcFee { Tag = slot, xmid = "1", gcid = "1" })
+                {
+                    kc.Show();
+                    ((RadioButton)Get(kc, "rdocd2")).Checked = true;
+                    ((Control)Get(kc, "txtxs1")).Text = "3";
+                    Call(kc, "btnOK_Click");
+                }
+                using (frmCost_KcFee kc = new frmCost_KcFee { Tag = slot, xmid = "1", gcid = "1" })
+                {
+                    kc.Show();
+                    Assert.Equal("3", ((Control)Get(kc, "txtxs1")).Text);
+                }
             }
         }
 

@@ -143,10 +143,14 @@ namespace NorlaLin
         {
             DataTable dtexist = null;
             string strsql = "";
-            // Both quantities are reset to 5 on every call, and each assignment triggers rejs
-            // through TextChanged.
-            txtxs1.Text = "5";
-            txtxs2.Text = "5";
+            // Both quantities are set from the saved values, or 5 when none is saved, and each
+            // assignment triggers rejs through TextChanged.
+            string strxs1 = "";
+            string strxs2 = "";
+            LibComputeTJB.Common.m_lngGetStringBySQL(m_bytDbIndex, "select 值 from cost_tj_KcLx where type='初步设计阶段' and xmid=" + xmid + " and gcid=" + gcid + " limit 1", ref strxs1);
+            LibComputeTJB.Common.m_lngGetStringBySQL(m_bytDbIndex, "select 值 from cost_tj_KcLx where type='施工图设计阶段' and xmid=" + xmid + " and gcid=" + gcid + " limit 1", ref strxs2);
+            txtxs1.Text = string.IsNullOrEmpty(strxs1) ? "5" : strxs1;
+            txtxs2.Text = string.IsNullOrEmpty(strxs2) ? "5" : strxs2;
             //判断专业类型下是否有数据
             strsql = "select id from cost_tj_kcfzcd where 电力类型=" + zytype + " and xmid=" + xmid + " and gcid=" + gcid;
             LibComputeTJB.Common.m_lngGetDataBySQL(m_bytDbIndex, strsql, out dtexist);
@@ -201,7 +205,7 @@ namespace NorlaLin
             gridfzcd.Rows.Add();
             gridfzcd.SetData(gridfzcd.Rows.Count - 1, 1, "小计");
             string sfz = "0";
-            LibComputeTJB.Common.m_lngGetStringBySQL(m_bytDbIndex, "select sum(分值) from cost_tj_Kcfzcd where  xmid=" + xmid + " and gcid=" + gcid, ref sfz);
+            LibComputeTJB.Common.m_lngGetStringBySQL(m_bytDbIndex, "select sum(分值) from cost_tj_Kcfzcd where  电力类型=" + zytype + " and xmid=" + xmid + " and gcid=" + gcid, ref sfz);
             gridfzcd.SetData(gridfzcd.Rows.Count - 1, 4, sfz);
             m_mthSetStyle(gridfzcd);
             go.m_mthLoadGridData(m_bytDbIndex, gridxstz, " 电力类型=" + zytype + " and  xmid=" + xmid + " and gcid=" + gcid, 0, 1, false);
@@ -509,6 +513,7 @@ namespace NorlaLin
         {
             ArrayList lstsql = new ArrayList();
             DataTable dtcz = null;//临时表
+            int kclxNext = 0;
             string strsql = "";
             //更新附加系数表
             for (int i = gridfzcd.Rows.Fixed; i < gridfzcd.Rows.Count - 1; i++)
@@ -540,6 +545,7 @@ namespace NorlaLin
             {
                 int id = LibComputeTJB.Common.GetMaxid("Cost_tj_KcLx", "id", Convert.ToInt32(Tag));
                 lstsql.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,type,xmid,gcid) VALUES(" + id + ",'" + zytype + "','" +( rdocd2.Checked == true ? "方法二" : "方法一") + "','选择方法'," + xmid + "," + gcid + ")");
+                kclxNext = 1;
             }
             if (rdocd2.Checked == true)
             {
@@ -573,7 +579,7 @@ namespace NorlaLin
                 }
                 else
                 {
-                    int id = LibComputeTJB.Common.GetMaxid("Cost_tj_KcLx", "id", Convert.ToInt32(Tag));
+                    int id = LibComputeTJB.Common.GetMaxid("Cost_tj_KcLx", "id", Convert.ToInt32(Tag)) + kclxNext;
                     lstsql.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,type,xmid,gcid) VALUES(" + id + ",'" + zytype + "','" + SqlText(c1Combo2.Text) + "','规格容量及说明'," + xmid + "," + gcid + ")");
                     id++;
                     lstsql.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,type,xmid,gcid) VALUES(" + id + ",'" + zytype + "','" + SqlText(cbo_dy.Text) + "','等级范围'," + xmid + "," + gcid + ")");
@@ -609,7 +615,7 @@ namespace NorlaLin
                 }
                 else
                 {
-                    int id = LibComputeTJB.Common.GetMaxid("Cost_tj_KcLx", "id", Convert.ToInt32(Tag));
+                    int id = LibComputeTJB.Common.GetMaxid("Cost_tj_KcLx", "id", Convert.ToInt32(Tag)) + kclxNext;
                     lstsql.Add("INSERT INTO Cost_tj_KcLx(id,类型,名称,值,type,xmid,gcid) VALUES(" + id + ",'" + zytype + "','" + SqlText(txtbz.Text) + "','" + SqlText(txtybfy.Text) + "','一笔性勘察费'," + xmid + "," + gcid + ")");
                 }
             }
