@@ -224,7 +224,7 @@ namespace NorlaLin
 
                     // This depends on zjData's table, not on the edited grid, so it can run for
                     // edits in any grid.
-                    if (this.zjData.Tag.ToString() == "gcl组件含量表")
+                    if (Convert.ToString(this.zjData.Tag) == "gcl组件含量表")
                     {
 
                         string syid = ((zjCatalog.GetData(zjCatalog.Row, zjCatalog.Cols["syid"].SafeIndex))).ToString();
@@ -314,8 +314,9 @@ namespace NorlaLin
             }
             catch (Exception er)
             {
-                // Errors are swallowed and the edit stays in the grid. Details appear only when a
+                // The error message is shown to the user. The stack trace appears only when a
                 // debugger is attached.
+                CommonFunction.m_mthShowMsgBox(er.Message, VisualStyle);
                 if (Debugger.IsAttached)
                     MessageBox.Show(er.StackTrace, er.Message);
             }
