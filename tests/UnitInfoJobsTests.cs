@@ -122,7 +122,8 @@ namespace DLCOST.Tests
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
                 byte slot;
-                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot);
+                // 另一单位工程的地形比例行
+                frmCost_tj tj = StartTests.OpenUnit(main, null, out slot, "insert into tbl工程综合地形增加系数(id,xmid,gcid,平地比例,丘陵比例) values(99,1,2,100,0)");
                 Form lf = LineInfo(tj);
                 C1.Win.C1FlexGrid.C1FlexGrid tz = (C1.Win.C1FlexGrid.C1FlexGrid)lf.Controls.Find("xltzTable", true)[0];
                 tz.Select(3, 1);
@@ -136,6 +137,7 @@ namespace DLCOST.Tests
                 Assert.Equal("1110kV,2110kV", Common.m_getsqlblz("select group_concat(characterid||电压等级) from (select * from tbl工程线路特征ex where xmid=1 and gcid=1 order by characterid)", slot));
                 Edit(lf, "dxTable", 3, "丘陵比例", "70");
                 Assert.Equal("10|70", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where xmid=1 and gcid=1", slot));
+                Assert.Equal("100|0", Common.m_getsqlblz("select 平地比例||'|'||丘陵比例 from tbl工程综合地形增加系数 where gcid=2", slot));
                 // 土方比例：普通土取其余的比例
                 Edit(lf, "tfTable", 4, "sl", "30");
                 Assert.Equal("普通土70,坚土30", Common.m_getsqlblz("select group_concat(mc||sl,',') from (select mc,sl from tbl土质比例 where xmid=1 and gcid=1 and stid='' and sl>0 order by sortid)", slot));

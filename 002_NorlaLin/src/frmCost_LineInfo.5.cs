@@ -21,11 +21,17 @@ namespace NorlaLin {
         private void SetValues(C1FlexGrid grid, int colIndex, string value)
         {
             string sql = "";
+            string ids = "";
             for (int i = grid.Rows.Fixed; i < grid.Rows.Count; i++)
             {
                 grid.SetData(i, colIndex, value);
+                ids += (ids == "" ? "" : ",") + "'" + Convert.ToString(grid.GetData(i, grid.Cols.Count - 1)).Replace("'", "''") + "'";
             }
-            sql = "update " + grid.Tag.ToString() + " set " + grid.GetData(2, colIndex).ToString() + " ='" + (value ?? "").Replace("'", "''") + "'";
+            if (ids == "")
+            {
+                return;
+            }
+            sql = "update " + grid.Tag.ToString() + " set " + grid.GetData(2, colIndex).ToString() + " ='" + (value ?? "").Replace("'", "''") + "' where id in (" + ids + ")";
             Common.m_lngEditDataBySQL(Convert.ToByte(Tag), sql);
         }
         private void dxTable_StartEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
@@ -87,7 +93,7 @@ namespace NorlaLin {
                 fc.Tag = Tag;
                 fc.ShowInTaskbar = false;
                 fc.VisualStyle = VisualStyle;
-                fc.GsMc = zjData.Rows[e.Row]["土方公式"].ToString();
+                fc.GsMc = Convert.ToString(zjData.Rows[e.Row]["土方公式"]);
                 fc.xmid = xmid;
                 fc.gcid = gcid;
                 fc.strID = zjData.Rows[e.Row][zjData.Cols.Count - 1].ToString();
@@ -251,7 +257,7 @@ namespace NorlaLin {
                 tfgcl = jishu * dksl * Convert.ToDecimal(gcl) + jishu * dksl * madao * Convert.ToDecimal(0.6);
             }
             Common.m_lngEditDataBySQL(Convert.ToByte(Tag), "update " + grid.Tag.ToString() + " set 土方工程量=" + tfgcl + " where id=" + grid.Rows[grid.Row][grid.Cols.Count - 1].ToString());
-            string jsj = grid.GetData(grid.Row, grid.Cols["基数"].SafeIndex) == null ? "0" : grid.GetData(grid.Row, grid.Cols["基数"].SafeIndex).ToString();
+            string jsj = jishu.ToString();
             decimal cljsj = 0;
             decimal.TryParse(jsj, out cljsj);
             string tfgclhj = (tfgcl * cljsj).ToString();
