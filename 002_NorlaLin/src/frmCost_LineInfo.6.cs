@@ -70,7 +70,7 @@ namespace NorlaLin
         private void pwKyJs_AfterEdit(object sender, RowColEventArgs e)
         {
             Object m_newValue = this.pwKyJs.GetData(e.Row, e.Col);
-            String strsavevalue = m_newValue.ToString();
+            String strsavevalue = Convert.ToString(m_newValue);
             if (strsavevalue != oldValue)
             {
                 this.go.m_intSaveEdit("", Convert.ToByte(this.Tag), pwKyJs, e.Col.ToString(), e.Row, strsavevalue);
@@ -260,7 +260,7 @@ namespace NorlaLin
                                     //判断下拉菜单切换后表格有相同的字段
                                     if (this.gtgrid.GetData(this.gtgrid.Row, this.gtgrid.Cols[dt.Rows[i]["组件字段"].ToString()].SafeIndex) == null)
                                     {
-                                        return;
+                                        continue;
                                     }
                                     else {
                                         s = "INSERT INTO tblModelTsfFormula (id,pid,xmid,gcid,公式名称,参数名称,参数值,参数说明,公式,组件字段,tname,sortid) VALUES (" + maxId + "," + id + "," + xmid + "," + gcid + ",'" + SqlText(jckTspmc) + "','" + SqlText(dt.Rows[i]["参数名称"]) + "','" + SqlText(this.gtgrid.GetData(this.gtgrid.Row, this.gtgrid.Cols[dt.Rows[i]["组件字段"].ToString()].SafeIndex)) + "','" + SqlText(dt.Rows[i]["参数说明"]) + "','" + SqlText(dt.Rows[i]["公式"]) + "','" + SqlText(dt.Rows[i]["组件字段"]) + "','" + SqlText(tname) + "'," + (i + 1) + ")";
