@@ -355,14 +355,19 @@ namespace DLCOST.Tests
         public void J15_RecoverCopiesTheTempFileToTheProjectFolder()
         {
             string name = "rec" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string dotted = "rec" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".v2"; // 名称中带点
             File.Copy(Bin + "/ZYK/gkgc.crjj", Bin + "/临时文件/~$" + name + ".crjj");
+            File.Copy(Bin + "/ZYK/gkgc.crjj", Bin + "/临时文件/~$" + dotted + ".crjj");
             int rows = 0;
-            using (Answer(f => { C1FlexGrid g = (C1FlexGrid)f.Controls.Find("c1FlexGrid1", true)[0]; rows = g.Rows.Count; for (int r = 1; r < g.Rows.Count; r++) g.Rows[r].Node.Checked = name.Equals(g.GetData(r, 1)) ? CheckEnum.Checked : CheckEnum.Unchecked; Press(f, "c1Button1"); }))
+            using (Answer(f => { C1FlexGrid g = (C1FlexGrid)f.Controls.Find("c1FlexGrid1", true)[0]; rows = g.Rows.Count; for (int r = 1; r < g.Rows.Count; r++) g.Rows[r].Node.Checked = name.Equals(g.GetData(r, 1)) || dotted.Equals(g.GetData(r, 1)) ? CheckEnum.Checked : CheckEnum.Unchecked; Press(f, "c1Button1"); }))
                 Run(main, "m_mthRunCommand", "recover");
             Assert.True(rows > 1);
             Assert.True(File.Exists(Bin + "/我的工程文件/" + name + ".crjj"));
             Assert.False(File.Exists(Bin + "/临时文件/~$" + name + ".crjj"));
+            Assert.True(File.Exists(Bin + "/我的工程文件/" + dotted + ".crjj"));
+            File.Delete(Bin + "/临时文件/~$" + dotted + ".crjj");
             File.Delete(Bin + "/我的工程文件/" + name + ".crjj");
+            File.Delete(Bin + "/我的工程文件/" + dotted + ".crjj");
         }
 
         [Fact]

@@ -85,7 +85,7 @@ namespace NorlaLin
                     // file 1 empty, file 2 lands on row 2+1-1-1 = 1.
                     c1FlexGrid1.Rows[i + 1 - tmpInt - RowN].IsNode = true;
                     c1FlexGrid1.SetData(i + 1 - tmpInt - RowN, 1,
-                        fileFullName.Split('.')[0].Split('$')[1]);
+                        Path.GetFileNameWithoutExtension(fileFullName).Split('$')[1]);
                     c1FlexGrid1.SetData(i + 1 - tmpInt - RowN, 2, fileSize);
                     c1FlexGrid1.SetData(i + 1 - tmpInt - RowN, 3, fileSaveTime);
                 }
@@ -160,6 +160,8 @@ namespace NorlaLin
                                     {
                                         if (Debugger.IsAttached)
                                             MessageBox.Show(ex.StackTrace, ex.Message);
+                                        else
+                                            MessageBox.Show(ex.Message);
                                     }
                                 }
                             }
@@ -176,6 +178,8 @@ namespace NorlaLin
             {
                 if (Debugger.IsAttached)
                     MessageBox.Show(ex.StackTrace, ex.Message);
+                else
+                    MessageBox.Show(ex.Message);
             }
         }
 
