@@ -517,6 +517,7 @@ namespace NorlaLin
                 if (dt.Rows.Count > 0)
                 {
                     ArrayList cmdlist = new ArrayList();
+                    bool blnReplace = false;
                     // Only the first source row is saved.
                     DataRow dr = dt.Rows[0];
                     DataTable dt_temp = new DataTable();
@@ -532,11 +533,11 @@ namespace NorlaLin
                         {
                             string strSql = "delete from Cost_zy_cjb where cjid='" + SqlStr(tempDefh) + "'";
                             string strSql1 = "delete from Cost_zy_cjphb where phid='" + SqlStr(tempDefh) + "'";
-                            // A replace deletes the old material and its mix components right
-                            // away, outside the final batch. If the inserts later fail, the old
-                            // rows are already gone.
-                            Common.m_lngEditDataBySQL(21, strSql);
-                            Common.m_lngEditDataBySQL(21, strSql1);
+                            // A replace deletes the old material and its mix components at the
+                            // head of the final batch, together with the new inserts.
+                            cmdlist.Add(strSql);
+                            cmdlist.Add(strSql1);
+                            blnReplace = true;
                         }
                         if (dr1 == DialogResult.No)
                         {
@@ -687,11 +688,11 @@ namespace NorlaLin
                     DataTable dt_temp1 = null;
                     Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), sqlselect, out dt_temp1);
                     DataTable dt_tempcjphb = null;
-                    // This is looked up under the final cjid. After a replace its components were
-                    // just deleted, and after renumbering the id is new, so this count is normally
-                    // 0 and the components are copied.
+                    // This is looked up under the final cjid. After a replace its components are
+                    // deleted in the same batch, so they are copied anyway. After renumbering the
+                    // id is new, so this count is normally 0 and the components are copied.
                     Common.m_lngGetDataBySQL(21, "select * from cost_zy_cjphb where phid = '" + SqlStr(tempDefh) + "'", out dt_tempcjphb);
-                    if (dt_temp1.Rows.Count > 0 && dt_tempcjphb.Rows.Count == 0)
+                    if (dt_temp1.Rows.Count > 0 && (dt_tempcjphb.Rows.Count == 0 || blnReplace))
                     {
                         string cjphbid = Common.m_strNewID("nid", "cost_zy_cjphb", 21);
                         string cjphbsortid = "1";
@@ -709,7 +710,7 @@ namespace NorlaLin
                             // "-001" added. When that variant exists, the link row points to it
                             // and nothing is copied. Only when both are absent is the component
                             // copied into the library under cjid2.
-                            sql2 = "select count(*) from cost_zy_cjb where  cjid = '" + SqlStr(dt_temp1.Rows[i][1]) + "' order by sortid";
+                            sql2 = "select count(*) from cost_zy_cjb where  cjid = '" + SqlStr(dt_temp1.Rows[i][1]) + "'";
                             Common.m_lngGetDataBySQL(21, sql2, out dt2);
                             cjid2 = dt_temp1.Rows[i]["cjid"].ToString();
                             if (dt2.Rows[0][0].ToString() == "0")
@@ -760,6 +761,10 @@ namespace NorlaLin
                 if (Debugger.IsAttached)
                 {
                     MessageBox.Show(ex.StackTrace, ex.Message);
+                }
+                else
+                {
+                    MessageBox.Show(ex.Message, Common.productName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
