@@ -114,7 +114,7 @@ namespace NorlaLin
                 if (!long.TryParse(xmid, out xmidValue) || !long.TryParse(gcid, out gcidValue))
                     return;
                 string sql = "select code,mc from Cost_tj_gcbl where pid=" + lb + " and xmid=" + xmidValue + " and gcid=" + gcidValue;
-                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(Tag), sql, out dt);
+                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(tag), sql, out dt);
                 if (dt.Rows.Count > 0)
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
