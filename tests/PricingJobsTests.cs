@@ -248,6 +248,7 @@ namespace DLCOST.Tests
                     g.Row = g.Rows.Fixed;
                     g.Rows[g.Row].Selected = true;
                     Call(f, "btn_tld_Click", f, EventArgs.Empty);
+                    Call(f, "btn_xs_Click", f, EventArgs.Empty); // 已设坍落度的行不再设细砂
                     Call(f, "btn_Ok_Click", f, EventArgs.Empty);
                 }, f => { f.Controls.Find("cboTld", true)[0].Text = "50"; Call(f, "btnOK_Click", f, EventArgs.Empty); }))
                     Call(main, "m_mthRunCommand", "tld");

@@ -143,7 +143,7 @@ namespace NorlaLin
                 
                 if (ichecked == 1)
                 {
-                    if (lb == "细砂" && !strVlaue.StartsWith("(坍落度)"))
+                    if (lb == "细砂" && strVlaue.IndexOf("(砼坍落度") < 0)
                     {
                         // Fine sand replaces either sand tag, so a name holds only one: "(特细砂)C30"
                         // becomes "(细砂)C30".
@@ -158,7 +158,7 @@ namespace NorlaLin
                     }
                     // Rows already tagged extra-fine are skipped. Replace strips "(细砂)" anywhere
                     // in the name, not only at the front.
-                    if (lb == "特细砂" && !strVlaue.StartsWith("(坍落度)") && !strVlaue.StartsWith("(特细砂)"))
+                    if (lb == "特细砂" && strVlaue.IndexOf("(砼坍落度") < 0 && !strVlaue.StartsWith("(特细砂)"))
                     {
                         strVlaue = strVlaue.Replace("(细砂)", "");
                         strVlaue = "(特细砂)" +strVlaue;
