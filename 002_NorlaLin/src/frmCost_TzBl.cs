@@ -117,7 +117,7 @@ namespace NorlaLin
             else
             {
                 #region 根据土质定额定义生成
-                strSQL = "select * from tbl土质比例 where mbid=" + Common.strMBID + "  order by sortid";
+                strSQL = "select * from tbl土质比例 where layerid<>'0' and mbid=" + Common.strMBID + "  order by sortid";
                 Common.m_lngGetDataBySQL(21, strSQL, out dt);
                 if (dt.Rows.Count > 0)
                 {
