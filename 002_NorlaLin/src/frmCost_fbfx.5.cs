@@ -1193,7 +1193,7 @@ namespace NorlaLin
                                                                 continue;
                                                             }
                                                             int nbqd = strbj.IndexOf("@YJ");//标记起点
-                                                            nbssxx = nbssxx.Substring(0, nbqd) + m_strBjValue[i] + strbj.Substring(nbqd + 3);
+                                                            nbssxx = nbssxx.Substring(0, nbssxx.IndexOf(strbj) + nbqd) + m_strBjValue[i] + strbj.Substring(nbqd + 3);
                                                             balter = true;
                                                             if (strnbss.Length == 1)
                                                                 continue;
@@ -1220,7 +1220,7 @@ namespace NorlaLin
                                                                 continue;
                                                             }
                                                             int nbqd = strbj.IndexOf("@YJ");
-                                                            nbssxx = nbssxx.Substring(0, nbqd) + m_strBjValue[i] + strbj.Substring(nbqd + 3);
+                                                            nbssxx = nbssxx.Substring(0, nbssxx.IndexOf(strbj) + nbqd) + m_strBjValue[i] + strbj.Substring(nbqd + 3);
                                                             balter = true;
                                                             break;
                                                         }
@@ -1793,7 +1793,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'泵' flmc FROM  Cost_zy_cjb a  WHER
                     DataView dvMain = dtValue.DefaultView;
                     dvMain.RowFilter = "cjlb = 5";
                     limitData = dvMain.ToTable();
-                    foreach (DataRow drMain in dtValue.Rows)
+                    foreach (DataRow drMain in dtValue.Select())
                     {
                         if (drMain["cjlb"].ToString() == "5")
                         {
