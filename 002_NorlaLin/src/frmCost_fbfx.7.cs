@@ -359,7 +359,7 @@ namespace NorlaLin
 
                             // Children are re-driven only for a non-brace formula. A price formula
                             // does not change the quantity the children depend on.
-                            if (!sql.StartsWith("{") && !sql.EndsWith("}"))
+                            if (!strvalue.StartsWith("{") && !strvalue.EndsWith("}"))
                             {
                                 foreach (Node nod in ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[e.Row].Node.Nodes)
                                 {
