@@ -16,7 +16,7 @@ namespace NorlaLin
         {
             int zykid = 0;
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select gcl,zlhj,lb,code,tjid,xmid,gcid,deh,dehbz,mc,dw,zmid,iswh,factor,jbdw,zjid,sllb,hzlb1,yslb,zykid,fyid,id,pid,delb,sortid,tzid,usefl1,ullage,isdy,islocked,materid,isps,LINEWEIGHT,MAKELENGTH from Cost_tj_tjb where id=-1", out tjb);
-            Common.m_lngGetDataBySQL(m_bytDbIndex, "select sl,id,sortid,tjbid,xmid,gcid,tjid,cjid,mc,xhgg,dw,sl,dedj,scdj,nbdj,cjlb,iszdj,sc,scbh,scxs,xs,ggftype,jslb,flmc,schs,scsl,nbhs,nbsl,ccf from Cost_tj_hlb where id=-1", out hlb);
+            Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,sortid,tjbid,xmid,gcid,tjid,cjid,mc,xhgg,dw,sl,dedj,scdj,nbdj,cjlb,iszdj,sc,scbh,scxs,xs,ggftype,jslb,flmc,schs,scsl,nbhs,nbsl,ccf from Cost_tj_hlb where id=-1", out hlb);
             Common.m_lngGetDataBySQL(m_bytDbIndex, "select xmid,gcid,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,iszc,sc,scbh,scxs,sortid,schs,scsl,nbhs,nbsl from Cost_tj_cjb where nid=-1", out cjb);
             this.tjbsorid = "1";
             this.tjb.Columns.Add("CharacterID", typeof(string));
@@ -172,6 +172,7 @@ namespace NorlaLin
                 {
                     characterId = queryTable.Rows[m][0].ToString();
                     circuitType = queryTable.Rows[m][1].ToString();
+                    circuitConversionAll = "";
                     if (circuitType != "")
                     {
                         circuitConversionAll = this.getHlHsxx(circuitType);
@@ -271,14 +272,17 @@ namespace NorlaLin
                                 {
                                     string idPair = "";
                                     Common.m_lngGetStringBySQL(m_bytDbIndex, "select id || ',' ||  tjid from Cost_tj_tjb where mc='" + itemName.Replace("'", "''") + "' and xmid=" + xmid + " and gcid=" + gcid, ref idPair);
-                                    parentId = idPair.Split(new char[]
+                                    if (idPair.IndexOf(',') >= 0)
                                     {
-                                        ','
-                                    })[0];
-                                    parentTjid = idPair.Split(new char[]
-                                    {
-                                        ','
-                                    })[1];
+                                        parentId = idPair.Split(new char[]
+                                        {
+                                            ','
+                                        })[0];
+                                        parentTjid = idPair.Split(new char[]
+                                        {
+                                            ','
+                                        })[1];
+                                    }
                                 }
                                 if (quotaNo != "" && itemPath != "" && quantityExpr != "" && parentId != "")
                                 {
@@ -323,7 +327,7 @@ namespace NorlaLin
                                     if (quantityExpr1.Trim() != "1")
                                     {
                                         quantityExpr1 = quantityExpr1.Replace("=", "");
-                                        featureTable.Columns["amount"].Expression = quantityExpr;
+                                        featureTable.Columns["amount"].Expression = quantityExpr1;
                                         rowView = featureTable.DefaultView;
                                         rowView.RowFilter = " id=" + featureTable.Rows[rowIndex]["id"].ToString();
                                         rowTable = rowView.ToTable();
@@ -484,6 +488,10 @@ namespace NorlaLin
                 if (Debugger.IsAttached)
                 {
                     MessageBox.Show(ex.StackTrace, ex.Message);
+                }
+                else
+                {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
