@@ -82,7 +82,7 @@ namespace NorlaLin
                 this.dtpZmzjf.TabVisible = false;
                 // Tab handling for list-level rows: a quota-level tab that was selected is swapped
                 // for its list-level equivalent. Any other tab not valid here falls back to
-                // dtpZmglj, which was just hidden.
+                // dtpQdglj.
                 if (strSelTabName == "dtpZmglj")
                 {
                     this.dtZm.SelectedTab = dtpQdglj;
@@ -93,7 +93,7 @@ namespace NorlaLin
                 }
                 else if (strSelTabName != "dtpQdglj" && strSelTabName != "dtpQdgcl" && strSelTabName != "dtpZmfy" && strSelTabName != "dtpXmtz")
                 {
-                    dtZm.SelectedTab = this.dtpZmglj;
+                    dtZm.SelectedTab = this.dtpQdglj;
                 }
                 gridQdglj.Rows.Count = gridQdglj.Rows.Fixed;
                 string strQdglj = "";
