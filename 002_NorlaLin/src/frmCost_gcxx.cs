@@ -421,9 +421,9 @@ namespace NorlaLin
                             + " and gcid=" + this.gcid + " order by sortid", 0, 0, false);
                 m_mthSetTab();
                 DataTable sgsgs = new DataTable();
-                // Not filtered by xmid or gcid; the formulas go into shared Common fields. If b1
+                // Filtered by xmid and gcid; the formulas go into shared Common fields. If b1
                 // repeats, the last row wins, and a missing b1 leaves the earlier value in place.
-                Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select nr,b1 from Cost_tj_gcxx where b1 in('rgsgs','jjsgs','cjsgs')",out sgsgs);
+                Common.m_lngGetDataBySQL(Convert.ToByte(this.Tag), "select nr,b1 from Cost_tj_gcxx where xmid=" + this.xmid + " and gcid=" + this.gcid + " and b1 in('rgsgs','jjsgs','cjsgs')",out sgsgs);
                 foreach (DataRow row in sgsgs.Rows)
                 {
                     switch (row["b1"].ToString())
