@@ -126,6 +126,7 @@ namespace NorlaLin
         // Attachments are written to a 临时文档 folder under the startup path before being opened.
         string sFilePath = Application.StartupPath + "\\临时文档\\";
         if (!Directory.Exists(sFilePath)) Directory.CreateDirectory(sFilePath);
+        lsFileName = null;
         SaveFile(sFilePath);
         if (File.Exists(lsFileName))
         {
@@ -268,7 +269,7 @@ namespace NorlaLin
         string strSQL = null;
 
         //写入数据库
-        FileStream fstr = new FileStream(fullFileName, FileMode.Open);//要写入数据库的文件
+        FileStream fstr = new FileStream(fullFileName, FileMode.Open, FileAccess.Read);//要写入数据库的文件
         BinaryReader br = new BinaryReader(fstr);
         // The whole file is read into one buffer, whose length is taken as an int.
         byte[] buffer = br.ReadBytes((int)fstr.Length);//把文件读到缓冲区
@@ -278,9 +279,9 @@ namespace NorlaLin
         string safeFileName = fileName == null ? null : fileName.Replace("'", "''");
         if (isupdate)
         {
-            // The file bytes go in through the single ? placeholder. This update matches every
-            // Cost_tj_doc row with this id, not only nrlb=5 rows.
-            strSQL = "update Cost_tj_doc set ole=?,title='" + safeFileName + "'  where id=" + tablebm;
+            // The file bytes go in through the single ? placeholder. This update matches only the
+            // nrlb=5 Cost_tj_doc row with this id.
+            strSQL = "update Cost_tj_doc set ole=?,title='" + safeFileName + "'  where id=" + tablebm + " and nrlb=5";
         }
         else
         {
@@ -409,7 +410,7 @@ namespace NorlaLin
                 string values = "fyid =0,xmid = '" + this.xmid + "',gcid = '" + this.gcid + "',tname = '" + m_strFilter + "',isdy = 1,ishj = 0";
                 if (this.c1FlexGrid1.Focused)
                 {
-                    go.m_intAddRow(this.c1FlexGrid1, c1FlexGrid2.Row, 0, m_bytDbIndex, values);
+                    go.m_intAddRow(this.c1FlexGrid1, c1FlexGrid1.Row, 0, m_bytDbIndex, values);
                 }
                 else
                 {
@@ -430,7 +431,7 @@ namespace NorlaLin
             {
                 // Same as tsmiAddRow_Click except for level argument 1, used by the add-sub-level
                 // item.
-                go.m_intAddRow(this.c1FlexGrid1, c1FlexGrid2.Row, 1, m_bytDbIndex, values);
+                go.m_intAddRow(this.c1FlexGrid1, c1FlexGrid1.Row, 1, m_bytDbIndex, values);
             }
             else
             {
@@ -816,8 +817,8 @@ namespace NorlaLin
 
         private void c1FlexGrid1_AfterRowColChange(object sender, C1.Win.C1FlexGrid.RangeEventArgs e)
         {
-            // Returns for the fixed rows and also for the row at index Rows.Fixed.
-            if (c1FlexGrid1.Row <= c1FlexGrid1.Rows.Fixed)
+            // Returns for the fixed rows.
+            if (c1FlexGrid1.Row < c1FlexGrid1.Rows.Fixed)
                 return;
             FindButton(c1FlexGrid1, "0");
         }
@@ -870,7 +871,7 @@ namespace NorlaLin
         }
         private void c1FlexGrid2_AfterRowColChange(object sender, C1.Win.C1FlexGrid.RangeEventArgs e)
         {
-            if (c1FlexGrid2.Row <= c1FlexGrid2.Rows.Fixed)
+            if (c1FlexGrid2.Row < c1FlexGrid2.Rows.Fixed)
                 return;
             FindButton(c1FlexGrid2, "1");
         }
@@ -888,7 +889,7 @@ namespace NorlaLin
 
         private void c1FlexGrid2_DoubleClick(object sender, EventArgs e)
         {
-            if (c1FlexGrid2.Row <= c1FlexGrid2.Rows.Fixed)
+            if (c1FlexGrid2.Row < c1FlexGrid2.Rows.Fixed)
                 return;
             // Double-clicking a button column removes the ellipsis from qfjs5, so the cell can be
             // typed into. The next row change sets it again.
