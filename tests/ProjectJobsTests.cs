@@ -112,6 +112,7 @@ namespace DLCOST.Tests
         public void J3_TheFirstProjectIsKeptAnotherIsDeleted()
         {
             Common.m_lngEditDataBySQL(slot, "insert into cost_tj_prj(xmid,pid,xmmc,sortid) values(2,0,'待删',2)");
+            Common.m_lngEditDataBySQL(slot, "insert into cost_tj_phb(id,xmid,phid,cjid,sl,sortid) values(900,2,'P1','C1',1,1)");
             prj.InitData();
             using (Answer())
             {
@@ -121,6 +122,8 @@ namespace DLCOST.Tests
             }
             Assert.Equal("不能删除。", msgs[0]);
             Assert.Equal("1", Sql("select count(*) from cost_tj_prj"));
+            // 删除的项目的配合比不留给以后复用此 xmid 的项目
+            Assert.Equal("0", Sql("select count(*) from cost_tj_phb where xmid=2"));
         }
 
         [Fact]

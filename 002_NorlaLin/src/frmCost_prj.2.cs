@@ -495,6 +495,11 @@ namespace NorlaLin
                     //提示错误信息原因
                     if (System.Diagnostics.Debugger.IsAttached)
                         MessageBox.Show(err.StackTrace, err.Message);
+                    if (MessageBox.Show("文件保存不成功!" + err.Message + "，是否关闭？", "保存文件", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                 }
                 finally
                 {
@@ -674,16 +679,16 @@ namespace NorlaLin
                 Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag.ToString()), strSql1);
                 Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag.ToString()), strSql2);
 
-                // Only the server database also keeps Cost_tj_set and Cost_tj_phb rows per
-                // project, so only there are they deleted.
+                // Only the server database also keeps Cost_tj_set rows per project, so only there
+                // are they deleted. Cost_tj_phb rows are deleted on both databases.
                 if (Common.intDbType == 1)
                 {
                     string strsql = "delete from Cost_tj_set where xmid=" + delXmid;
                     Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag.ToString()), strsql);
-                    string strsql1 = "delete from Cost_tj_phb where xmid=" + delXmid;
-                    Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag.ToString()), strsql1);
 
                 }
+                string strsql1 = "delete from Cost_tj_phb where xmid=" + delXmid;
+                Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag.ToString()), strsql1);
 
                 // Both grids are reloaded so they no longer show the deleted project.
                 go.m_mthLoadGridData(System.Convert.ToByte(this.Tag.ToString()), this.c1FlexGrid1, "", 0, 1, false);
@@ -906,7 +911,7 @@ namespace NorlaLin
         private void c1FlexGrid3_AfterEdit(object sender, RowColEventArgs e)
         {
             //左侧汇总表编辑事件
-            string value = this.c1FlexGrid3.GetData(e.Row, e.Col).ToString();
+            string value = System.Convert.ToString(this.c1FlexGrid3.GetData(e.Row, e.Col));
             // Each cell edit in grid 3 is saved as soon as it is made, with the column index
             // passed as text.
             this.go.m_intSaveEdit("", System.Convert.ToByte(this.Tag.ToString()), this.c1FlexGrid3, e.Col.ToString(), e.Row, value);         
