@@ -131,8 +131,7 @@ namespace NorlaLin
                 string str = LibComputeTJB.Common.strDBPath[int.Parse(base.Tag.ToString())];
                 string[] strArray = str.Split(new char[] { '\\' });
                 // The file name is the piece between the first and second '$' of the last path
-                // segment. A segment without '$' throws here, and the catch shows that only when a
-                // debugger is attached.
+                // segment. A segment without '$' throws here, and the catch reports it.
                 string str2 = strArray[strArray.Length - 1].Split(new char[] { '$' })[1];
                 DataTable table = new DataTable();
                 string strSQL = "select nr from Cost_sd_set where code='path'";
@@ -190,11 +189,15 @@ namespace NorlaLin
             }
             catch (Exception exception)
             {
-                // Exceptions are shown only with a debugger attached; otherwise they are not
-                // reported.
+                // Exceptions are shown with their stack trace when a debugger is attached;
+                // otherwise only the message is shown.
                 if (Debugger.IsAttached)
                 {
                     MessageBox.Show(exception.StackTrace, exception.Message);
+                }
+                else
+                {
+                    MessageBox.Show(exception.Message);
                 }
             }
         }
@@ -529,7 +532,7 @@ namespace NorlaLin
                         else
                         {
                             LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_gcxx where tname='工程参数'", out table);
-                            LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_cjb ", ref strAddId);
+                            LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_gcxx ", ref strAddId);
                             table.Columns.Add("edit", Type.GetType("System.Int32"));
                             int num8 = int.Parse(strAddId);
                             foreach (DataRow row2 in table.Rows)
@@ -618,12 +621,12 @@ namespace NorlaLin
                     if (strLst != "")
                     {
                         this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_gcxx");
-                        this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["mc"].SafeIndex, false);
+                        this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, " tname='基本信息' and xmid=" + this.g_xmid, 0, this.gridHz.Cols["mc"].SafeIndex, false);
                     }
                     else
                     {
                         LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_gcxx where tname='基本信息' and isyc=0 order by flmc,sortid", out table);
-                        LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_cjb ", ref strAddId);
+                        LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_gcxx ", ref strAddId);
                         table.Columns.Add("edit", Type.GetType("System.Int32"));
                         int num3 = int.Parse(strAddId);
                         foreach (DataRow row5 in table.Rows)
