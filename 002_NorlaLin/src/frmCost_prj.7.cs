@@ -29,6 +29,7 @@ namespace NorlaLin
             string flag = "";
             DataTable dtb2=null;
             List<string> lst = new List<string>();
+            HashSet<string> queued = new HashSet<string>();
             try
             {
                 //批量添加到表Cost_tj_planlist
@@ -59,24 +60,24 @@ namespace NorlaLin
                         foreach (DataRow dRow1 in dtb1.Rows)
                         {
                             LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(Tag), "select cjid from Cost_tj_cjb where cjid='"+dRow["cjid"].ToString()+"' and xmid=" + g_xmid + " and gcid=" + dRow1["gcid"].ToString(), ref flag);
-                            if (flag == "")
+                            if (flag == "" && queued.Add(dRow["cjid"].ToString() + "|" + dRow1["gcid"].ToString()))
                             {
                                 LibComputeTJB.Common.m_lngGetDataBySQL((byte)21, "select * from TBLMATERIALLIST where code='" + dRow["cjid"].ToString() + "'", out dtb2);
                                 DataRow drow3 = dtb2.Rows[0];
                                 //插入部分
-                                lst.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,schs,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + g_xmid + "','" + dRow1["gcid"].ToString() + "',1,'" + dRow["cjid"].ToString()+ "','" + dRow["mc"].ToString() + "','" + dRow["xhgg"].ToString() + "','" + dRow["dw"].ToString() + "'," + Convert.ToDecimal(dRow["dedj"].ToString() == "" ? 0 : dRow["dedj"]) + "," + Convert.ToDecimal(dRow["scdj"].ToString() == "" ? 0 : dRow["scdj"]) + "," + Convert.ToDecimal(dRow["nbdj"].ToString() == "" ? 0 : dRow["nbdj"]) + "," + Convert.ToDecimal(dRow["schs"].ToString() == "" ? 0 : dRow["schs"]) + "," + (drow3["TYPE"].ToString() == "普通材料" ? "5" : "6") + ",'','','" + drow3["sortid"].ToString() + "','',"+(drow3["TYPE"].ToString() == "普通材料" ? "1" : "0")+")");
+                                lst.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,schs,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + g_xmid + "','" + dRow1["gcid"].ToString() + "',1,'" + dRow["cjid"].ToString().Replace("'", "''")+ "','" + dRow["mc"].ToString().Replace("'", "''") + "','" + dRow["xhgg"].ToString().Replace("'", "''") + "','" + dRow["dw"].ToString().Replace("'", "''") + "'," + Convert.ToDecimal(dRow["dedj"].ToString() == "" ? 0 : dRow["dedj"]) + "," + Convert.ToDecimal(dRow["scdj"].ToString() == "" ? 0 : dRow["scdj"]) + "," + Convert.ToDecimal(dRow["nbdj"].ToString() == "" ? 0 : dRow["nbdj"]) + "," + Convert.ToDecimal(dRow["schs"].ToString() == "" ? 0 : dRow["schs"]) + "," + (drow3["TYPE"].ToString() == "普通材料" ? "5" : "6") + ",'','','" + drow3["sortid"].ToString() + "','',"+(drow3["TYPE"].ToString() == "普通材料" ? "1" : "0")+")");
 
                             }
 
                         }
 
-                        sql = "update Cost_tj_tjb set deh='" + dRow["cjid"].ToString() + "',mc='" + dRow["mc"].ToString() + "',dw='" + dRow["dw"].ToString() + "',dj='" + dRow["dedj"].ToString() + "',scdj='" + dRow["scdj"].ToString() + "',nbdj='" + dRow["nbdj"].ToString() + "',schs='" + dRow["schs"].ToString() + "',sbfl='" + dRow["sbfl"].ToString() + "',ggftype='" + dRow["ggftype"].ToString() + "',ullage='" + dRow["sh"].ToString() + "',zl='" + dRow["weight"].ToString() + "',subtype='" + dRow["subtype"].ToString() + "' where xmid=" + g_xmid + " and deh='" + dRow["orcjid"].ToString() + "' and gcid in (" + gcidList + ")";
+                        sql = "update Cost_tj_tjb set deh='" + dRow["cjid"].ToString().Replace("'", "''") + "',mc='" + dRow["mc"].ToString().Replace("'", "''") + "',dw='" + dRow["dw"].ToString().Replace("'", "''") + "',dj='" + dRow["dedj"].ToString() + "',scdj='" + dRow["scdj"].ToString() + "',nbdj='" + dRow["nbdj"].ToString() + "',schs='" + dRow["schs"].ToString() + "',sbfl='" + dRow["sbfl"].ToString().Replace("'", "''") + "',ggftype='" + dRow["ggftype"].ToString().Replace("'", "''") + "',ullage='" + dRow["sh"].ToString() + "',zl='" + dRow["weight"].ToString() + "',subtype='" + dRow["subtype"].ToString().Replace("'", "''") + "' where xmid=" + g_xmid + " and deh='" + dRow["orcjid"].ToString().Replace("'", "''") + "' and gcid in (" + gcidList + ")";
                         lst.Add(sql);
-                        sql = "update Cost_tj_hlb set cjid='" + dRow["cjid"].ToString() + "',mc='" + dRow["mc"].ToString() + "',dw='" + dRow["dw"].ToString() + "',dedj='" + dRow["dedj"].ToString() + "',scdj='" + dRow["scdj"].ToString() + "',nbdj='" + dRow["nbdj"].ToString() + "',schs='" + dRow["schs"].ToString() + "',ggftype='" + dRow["ggftype"].ToString() + "' where xmid=" + g_xmid + " and cjid='" + dRow["orcjid"].ToString() + "' and gcid in (" + gcidList + ")";
+                        sql = "update Cost_tj_hlb set cjid='" + dRow["cjid"].ToString().Replace("'", "''") + "',mc='" + dRow["mc"].ToString().Replace("'", "''") + "',dw='" + dRow["dw"].ToString().Replace("'", "''") + "',dedj='" + dRow["dedj"].ToString() + "',scdj='" + dRow["scdj"].ToString() + "',nbdj='" + dRow["nbdj"].ToString() + "',schs='" + dRow["schs"].ToString() + "',ggftype='" + dRow["ggftype"].ToString().Replace("'", "''") + "' where xmid=" + g_xmid + " and cjid='" + dRow["orcjid"].ToString().Replace("'", "''") + "' and gcid in (" + gcidList + ")";
                         lst.Add(sql);
-                        sql = "update Cost_tj_zjb set code='" + dRow["cjid"].ToString() + "',mc='" + dRow["mc"].ToString() + "',dw='" + dRow["dw"].ToString() + "',dedj='" + dRow["dedj"].ToString() + "',scdj='" + dRow["scdj"].ToString() + "',schs='" + dRow["schs"].ToString() + "',sbfl='" + dRow["sbfl"].ToString() + "',ggftype='" + dRow["ggftype"].ToString() + "',ullage='" + dRow["sh"].ToString() + "',weight='" + dRow["weight"].ToString() + "',subtype='" + dRow["subtype"].ToString()+"',dehj="+dRow["dedj"].ToString()+"*gcl where xmid=" + g_xmid + " and code='" + dRow["orcjid"].ToString() + "' and gcid in (" + gcidList + ")";
+                        sql = "update Cost_tj_zjb set code='" + dRow["cjid"].ToString().Replace("'", "''") + "',mc='" + dRow["mc"].ToString().Replace("'", "''") + "',dw='" + dRow["dw"].ToString().Replace("'", "''") + "',dedj='" + dRow["dedj"].ToString() + "',scdj='" + dRow["scdj"].ToString() + "',schs='" + dRow["schs"].ToString() + "',sbfl='" + dRow["sbfl"].ToString().Replace("'", "''") + "',ggftype='" + dRow["ggftype"].ToString().Replace("'", "''") + "',ullage='" + dRow["sh"].ToString() + "',weight='" + dRow["weight"].ToString() + "',subtype='" + dRow["subtype"].ToString().Replace("'", "''")+"',dehj="+dRow["dedj"].ToString()+"*gcl where xmid=" + g_xmid + " and code='" + dRow["orcjid"].ToString().Replace("'", "''") + "' and gcid in (" + gcidList + ")";
                         lst.Add(sql);
-                        sql = "update Cost_tj_zjb set  schj=scdj*gcl,schshj=schs*gcl  where xmid=" + g_xmid + " and code='" + dRow["orcjid"].ToString() + "' and gcid in (" + gcidList + ")";
+                        sql = "update Cost_tj_zjb set  schj=scdj*gcl,schshj=schs*gcl  where xmid=" + g_xmid + " and code='" + dRow["cjid"].ToString().Replace("'", "''") + "' and gcid in (" + gcidList + ")";
                         lst.Add(sql);
                     }
                     //若是自定义则不再需要增加材料，仅需更新价格
@@ -117,7 +118,7 @@ namespace NorlaLin
                         foreach (DataRow dRow1 in dtb1.Rows)
                         {
                             LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(Tag), "select materid from Cost_tj_cjb where materid='" + dRow["materid"].ToString() + "' and xmid=" + g_xmid + " and gcid=" + dRow1["gcid"].ToString(), ref dup);
-                            if (dup == "")
+                            if (dup == "" && queued.Add("m|" + dRow["materid"].ToString() + "|" + dRow1["gcid"].ToString()))
                             {
                                 LibComputeTJB.Common.m_lngGetDataBySQL((byte)21, "select * from TBLMATERIALLIST where materid='" + dRow["materid"].ToString() + "'", out dtb2);
                                 DataRow drow3 = dtb2.Rows[0];
@@ -130,7 +131,7 @@ namespace NorlaLin
                             lst.Add(sql);
                             sql = "update Cost_tj_zjb set code='" + dRow["cjid"].ToString() + "',mc='" + dRow["mc"].ToString() + "',dw='" + dRow["dw"].ToString() + "',dedj='" + dRow["dedj"].ToString() + "',scdj='" + dRow["scdj"].ToString() + "',schs='" + dRow["schs"].ToString() + "',sbfl='" + dRow["sbfl"].ToString() + "',ggftype='" + dRow["ggftype"].ToString() + "',ullage='" + dRow["sh"].ToString() + "',weight='" + dRow["weight"].ToString() + "',subtype='" + dRow["subtype"].ToString() + "',dehj=" + dRow["dedj"].ToString() + "*gcl,materid='" + dRow["materid"].ToString() + "' where xmid=" + g_xmid + " and materid='" + dRow["oldmaterid"].ToString() + "' and gcid in (" + gcidList + ")";
                             lst.Add(sql);
-                            sql = "update Cost_tj_zjb set  schj=scdj*gcl,schshj=schs*gcl  where xmid=" + g_xmid + " and materid='" + dRow["oldmaterid"].ToString() + "' and gcid in (" + gcidList + ")";
+                            sql = "update Cost_tj_zjb set  schj=scdj*gcl,schshj=schs*gcl  where xmid=" + g_xmid + " and materid='" + dRow["materid"].ToString() + "' and gcid in (" + gcidList + ")";
                             lst.Add(sql);
 
                         }
@@ -248,6 +249,10 @@ namespace NorlaLin
                 if (Debugger.IsAttached == true)
                 {
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                }
+                else
+                {
+                    CommonFunction.m_mthShowMsgBox(ex.Message, this.VisualStyle);
                 }
             }
         }
