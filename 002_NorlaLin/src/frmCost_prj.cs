@@ -91,6 +91,10 @@ namespace NorlaLin
             // Row 3 is the first data row below the three fixed header rows, and the last column
             // holds xmid, so this returns the first project's xmid, which InitData turns into the
             // "xmid=" filter.
+            if (this.c1FlexGrid1.Rows.Count < 4)
+            {
+                return "null";
+            }
             return this.c1FlexGrid1.GetData(3, this.c1FlexGrid1.Cols.Count - 1).ToString();
         }
 
@@ -349,7 +353,7 @@ namespace NorlaLin
                     // project in an empty table gets 1 for both.
                     al.Add("insert into Cost_tj_prj(xmid,xmbh,xmmc,xmlx,bmmc, newrq,bzrq,sortid,hl,btype,jjlb) values((select ifnull(max(xmid),0)+1  from Cost_tj_prj),'"
                           + EscapeSql(pNumber) + "','" + EscapeSql(pName) + "','" + EscapeSql(xmlx) + "','" + EscapeSql(pDw) + "','" + DateTime.Now.ToString("yyyy-MM-dd") + "','" + DateTime.Now.ToString("yyyy-MM-dd") + "',(select ifnull(max(sortid),0)+1  from Cost_tj_prj),'" + EscapeSql(hl) + "','" + EscapeSql(btype) + "','" + EscapeSql(strJjlb) + "')");
-                    al.Add("update Cost_tj_gcxx set nr = '" + EscapeSql(strJjlb) + "' where b1 = 'jjlb' and xmid = " + g_xmid);
+                    al.Add("update Cost_tj_gcxx set nr = '" + EscapeSql(strJjlb) + "' where b1 = 'jjlb' and xmid = (select max(xmid) from Cost_tj_prj)");
 
                     count = Common.m_lngEditDataBySQLArr(Convert.ToByte(Tag), (string[])al.ToArray(typeof(string)));
                 }
@@ -491,7 +495,7 @@ namespace NorlaLin
             {
                 this.FillXmb();
             }
-            this.deletePrj = this.c1FlexGrid1.GetData(3, 1).ToString();
+            this.deletePrj = this.c1FlexGrid1.Rows.Count >= 4 ? this.c1FlexGrid1.GetData(3, this.c1FlexGrid1.Cols.Count - 1).ToString() : "null";
             if (Common.intDbType == 1 && this.c1SplitterPanel1.Width > 0)//修改后，调整列宽
             {
                 this.c1FlexGrid1.Cols[1].Width = this.c1SplitContainer1.Panels[0].Size.Width - 65;
