@@ -233,6 +233,20 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J30_TheFirstConcreteTypeIsPreselectedWithItsMixingMethods()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                PriceOneNorm(main, out slot, XL1_3);
+                // 什么都不点就确定：第一种砼类型及其第一种拌制方式（现场）已选中，砼换成它
+                using (Answer(new System.Collections.Generic.List<string>(), f => Call(f, "btn_Ok_Click", f, EventArgs.Empty)))
+                    Call(main, "m_mthRunCommand", "sphnt");
+                Assert.Equal("P0001|C20碎石砼（现场）|换", Common.m_getsqlblz("select cjid||'|'||mc||'|'||bz from cost_tj_hlb where cjlb=4", slot));
+            }
+        }
+
+        [Fact]
         public void J29_SlumpIsWrittenIntoTheConcreteNormItemsName()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())

@@ -56,6 +56,7 @@ namespace NorlaLin
                 if (lx == "")
                 {
                     rbo.Checked = true; lx = dt.Rows[i]["BcpType"].ToString();
+                    rbo_lx_CheckedChanged(rbo, null);
                 }
                 cur++;
                 y1 += height;
@@ -179,6 +180,7 @@ namespace NorlaLin
         private void UPJBjSl()
         {
             DataTable dt = new DataTable();
+            jbjbh1 = ""; jbjbh = "";
             LibComputeTJB.Common.m_lngGetDataBySQL(21, "select * from Cost_zy_hsxx where zmid='0' and hslb='8' ", out dt);
             if (dt.Rows.Count > 0)
             {
