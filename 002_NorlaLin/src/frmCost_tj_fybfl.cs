@@ -254,7 +254,8 @@ namespace NorlaLin
                         strwhere = " code='" + dtXml.Rows[j][0].ToString() + "' and " + strs[0];
                         for (int k = 0; k < dtgcxx.Rows.Count; k++)
                         {
-                            strwhere = strwhere.Replace("@" + dtgcxx.Rows[k]["b1"].ToString(), dtgcxx.Rows[k]["nr"].ToString().Replace("'", "''"));
+                            if (dtgcxx.Rows[k]["b1"].ToString().Length > 0)
+                                strwhere = strwhere.Replace("@" + dtgcxx.Rows[k]["b1"].ToString(), dtgcxx.Rows[k]["nr"].ToString().Replace("'", "''"));
                         }
                         sql = "select rate from cost_fl_flxx where " + strwhere + "  limit 1";
                         Common.m_lngGetDataBySQL(b, sql, out dtRate);

@@ -439,7 +439,8 @@ namespace LibComputeTJB
                         continue;
                     string strWhere = (strCz.Trim().Length > 0 ? " code='" + code + "' and " + strCz : " code='" + code + "'").ToUpper();
                     foreach (DataRow dr in dtGcxx.Rows)
-                        strWhere = strWhere.Replace("@" + dr["b1"].ToString().ToUpper(), dr["nr"].ToString().Replace("'", "''"));
+                        if (dr["b1"].ToString().Length > 0)
+                            strWhere = strWhere.Replace("@" + dr["b1"].ToString().ToUpper(), dr["nr"].ToString().Replace("'", "''"));
                     m_lngGetDataBySQL(bytFlDb, "select rate,QFLB,sqlstr from cost_fl_flxx where " + (intDbType == 1 ? "mbid = '" + strmbid + "' and " : "") + strWhere + " group by rate,QFLB,sqlstr", out dtRate);
                     foreach (DataRow rate in dtRate.Rows)
                     {
@@ -483,7 +484,8 @@ namespace LibComputeTJB
                             continue;
                         string strWhere = " code='" + code + "' and " + strCz;
                         foreach (DataRow dr in dtGcxx.Rows)
-                            strWhere = strWhere.Replace("@" + dr["b1"].ToString(), dr["nr"].ToString().Replace("'", "''"));
+                            if (dr["b1"].ToString().Length > 0)
+                                strWhere = strWhere.Replace("@" + dr["b1"].ToString(), dr["nr"].ToString().Replace("'", "''"));
                         m_lngGetDataBySQL(bytFlDb, "select rate from cost_fl_flxx where " + strWhere + "  limit 1", out dtRate);
                         if (dtRate.Rows.Count > 0)
                             lstSql.Add("update cost_tj_fyb set fl='" + dtRate.Rows[0][0].ToString().Replace("'", "''") + "' where code='" + code + "' and fyid=" + SqlNum(fy["id"]) + " and xmid=" + strXmid + " and gcid=" + strGcid);
