@@ -1318,7 +1318,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                             sCcjqy = strClRec.Split('|')[2];
                         }
                         //替换定额子表
-                        if (strCcjTitle.Length > 0)
+                        if ((strCcjTitle.Length > 0) && !m_blnProduct)
                         {
                             string[] cc = strCcjTitle.Split('=');
                             //需要替换名称工料机
@@ -1646,7 +1646,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'泵' flmc FROM  Cost_zy_cjb a  WHER
                                     strCsje = strArr.Split('b')[0].Replace("a", "");
                                     if (strArr.Contains("b"))
                                     {
-                                        strGlfbl = strArr.Split('c')[0].Replace("a", "").Replace(strCsje, "").Replace("b", "");
+                                        strGlfbl = strArr.Split('c')[0].Split('b')[1];
                                         if (strArr.Contains("c"))
                                         {
                                             strNsln = strArr.Split('c')[1].Replace("c", "");
@@ -1744,7 +1744,7 @@ from cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid in
                             strCsje = strArr.Split('b')[0].Replace("a", "");
                             if (strArr.Contains("b"))
                             {
-                                strGlfbl = strArr.Split('c')[0].Replace("a", "").Replace(strCsje, "").Replace("b", "");
+                                strGlfbl = strArr.Split('c')[0].Split('b')[1];
                                 if (strArr.Contains("c"))
                                 {
                                     strNsln = strArr.Split('c')[1].Replace("c", "");
