@@ -1246,7 +1246,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                         if (dtLinkzm.Rows[i]["cjid"].ToString() == m_dtNewCj.Rows[j]["cjid"].ToString())
                                         {
                                             //定义一个新编码
-                                            new_cjid = QSBBH.GetCJID("cost_tj_hlb", "cjid", " and mc='" + m_dtNewCj.Rows[j]["mc"] + "' and dw='" + m_dtNewCj.Rows[j]["dw"] + "' and dedj='" + m_dtNewCj.Rows[j]["dedj"] + "' and scdj='" + m_dtNewCj.Rows[j]["scdj"] + "' and nbdj='" + m_dtNewCj.Rows[j]["nbdj"] + "' and ggftype='" + m_dtNewCj.Rows[j]["ggftype"] + "'", m_bytDbIndex, m_dtNewCj.Rows[j]["cjid"].ToString(), m_dtNewCj.Rows[j]["cjid"].ToString().Split('-')[0]);
+                                            new_cjid = QSBBH.GetCJID("cost_tj_hlb", "cjid", " and mc='" + EscapeSqlText(m_dtNewCj.Rows[j]["mc"]) + "' and dw='" + EscapeSqlText(m_dtNewCj.Rows[j]["dw"]) + "' and dedj='" + EscapeSqlText(m_dtNewCj.Rows[j]["dedj"]) + "' and scdj='" + EscapeSqlText(m_dtNewCj.Rows[j]["scdj"]) + "' and nbdj='" + EscapeSqlText(m_dtNewCj.Rows[j]["nbdj"]) + "' and ggftype='" + EscapeSqlText(m_dtNewCj.Rows[j]["ggftype"]) + "'", m_bytDbIndex, m_dtNewCj.Rows[j]["cjid"].ToString(), m_dtNewCj.Rows[j]["cjid"].ToString().Split('-')[0]);
                                             if (new_cjid != "")
                                             {
                                                 dtLinkzm.Rows[i]["cjid"] = new_cjid;
@@ -1275,7 +1275,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                         if ((dtProductCode.Rows[i]["cjid"].ToString() == m_dtNewCj.Rows[j]["cjid"].ToString()) || ((m_dtNewCj.Rows[j]["cjid"].ToString().Length > dtProductCode.Rows[i]["cjid"].ToString().Length) && (m_dtNewCj.Rows[j]["cjid"].ToString().Contains(dtProductCode.Rows[i]["cjid"].ToString()))))
                                         {
                                             //定义一个新编码
-                                            new_cjid = QSBBH.GetCJID("cost_tj_hlb", "cjid", " and mc='" + m_dtNewCj.Rows[j]["mc"] + "' and dw='" + m_dtNewCj.Rows[j]["dw"] + "' and dedj='" + m_dtNewCj.Rows[j]["dedj"] + "' and scdj='" + m_dtNewCj.Rows[j]["scdj"] + "' and nbdj='" + m_dtNewCj.Rows[j]["nbdj"] + "' and ggftype='" + m_dtNewCj.Rows[j]["ggftype"] + "'", m_bytDbIndex, m_dtNewCj.Rows[j]["cjid"].ToString(), m_dtNewCj.Rows[j]["cjid"].ToString().Split('-')[0]);
+                                            new_cjid = QSBBH.GetCJID("cost_tj_hlb", "cjid", " and mc='" + EscapeSqlText(m_dtNewCj.Rows[j]["mc"]) + "' and dw='" + EscapeSqlText(m_dtNewCj.Rows[j]["dw"]) + "' and dedj='" + EscapeSqlText(m_dtNewCj.Rows[j]["dedj"]) + "' and scdj='" + EscapeSqlText(m_dtNewCj.Rows[j]["scdj"]) + "' and nbdj='" + EscapeSqlText(m_dtNewCj.Rows[j]["nbdj"]) + "' and ggftype='" + EscapeSqlText(m_dtNewCj.Rows[j]["ggftype"]) + "'", m_bytDbIndex, m_dtNewCj.Rows[j]["cjid"].ToString(), m_dtNewCj.Rows[j]["cjid"].ToString().Split('-')[0]);
                                             if (new_cjid != "")
                                             {
                                                 dtProductCode.Rows[i]["cjid"] = new_cjid;

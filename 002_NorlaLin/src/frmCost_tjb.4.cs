@@ -256,7 +256,7 @@ namespace NorlaLin
                                 double dblhj = Math.Round(dblgcl * dbldj, 2, MidpointRounding.AwayFromZero);
                                 grid.SetData(e.Row, "schj", dblhj);
                                 go.m_intSaveEdit("", m_bytDbIndex, grid, "schj", e.Row, dblhj.ToString());
-                                if (!jsgs_str.StartsWith("{") && !jsgs_str.EndsWith("}")) // 新定额
+                                if (!grid.GetData(e.Row, "jsgs").ToString().StartsWith("{") && !grid.GetData(e.Row, "jsgs").ToString().EndsWith("}")) // 新定额
                                 {
                                     foreach (Node nodechild in grid.Rows[e.Row].Node.Nodes)
                                     {
@@ -276,8 +276,8 @@ namespace NorlaLin
                                                 {
                                                     if (jsgs_str.Contains("q*"))
                                                     {
-                                                        go.m_intSaveEdit("", m_bytDbIndex, grid, "gcl", nodechild2.Row.Index, jc.GetJsblz(jsgs_str.Replace("q*", strNewtxt + "*")).ToString());
-                                                        grid.SetData(nodechild2.Row.Index, "gcl", jc.GetJsblz(jsgs_str.Replace("q*", strNewtxt + "*")));
+                                                        go.m_intSaveEdit("", m_bytDbIndex, grid, "gcl", nodechild2.Row.Index, jc.GetJsblz(jsgs_str.Replace("q*", "(" + strNewtxt + ")*")).ToString());
+                                                        grid.SetData(nodechild2.Row.Index, "gcl", jc.GetJsblz(jsgs_str.Replace("q*", "(" + strNewtxt + ")*")));
                                                         if (delb == "6")
                                                         {
                                                             #region 可调子目
@@ -291,7 +291,7 @@ namespace NorlaLin
                                                                 string KTstr = "";
                                                                 string KTid = "";
                                                                 double ctzsQdl = 0;
-                                                                double.TryParse(jc.GetJsblz(jsgs_str.Replace("q*", strNewtxt + "*")), out ctzsQdl);
+                                                                double.TryParse(jc.GetJsblz(jsgs_str.Replace("q*", "(" + strNewtxt + ")*")), out ctzsQdl);
                                                                 strSqlArr = new string[dtKt.Rows.Count];
                                                                 int n = 0;
                                                                 foreach (DataRow Row in dtKt.Rows)
@@ -854,7 +854,7 @@ namespace NorlaLin
                                         Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and tjbid=" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row][((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1].ToString(), out dt_temp);
                                         if (dt_temp.Rows.Count > 0)
                                         {
-                                            string sqlwhere = "cost_tj_hlb", field = "cjid", wherestr = " and mc='" + dt_temp.Rows[0]["mc"].ToString() + "' and dw='" + dt_temp.Rows[0]["dw"].ToString() + "' and dedj='" + dt_temp.Rows[0]["dedj"].ToString() + "' and scdj='" + dt_temp.Rows[0]["scdj"].ToString() + "' and nbdj='" + dt_temp.Rows[0]["nbdj"].ToString() + "' and ggftype='" + dt_temp.Rows[0]["ggftype"].ToString() + "'", cjid = dt_temp.Rows[0]["cjid"].ToString(), cjlb = dt_temp.Rows[0]["cjid"].ToString().Split('-')[0];
+                                            string sqlwhere = "cost_tj_hlb", field = "cjid", wherestr = " and mc='" + dt_temp.Rows[0]["mc"].ToString().Replace("'", "''") + "' and dw='" + dt_temp.Rows[0]["dw"].ToString().Replace("'", "''") + "' and dedj='" + dt_temp.Rows[0]["dedj"].ToString().Replace("'", "''") + "' and scdj='" + dt_temp.Rows[0]["scdj"].ToString().Replace("'", "''") + "' and nbdj='" + dt_temp.Rows[0]["nbdj"].ToString().Replace("'", "''") + "' and ggftype='" + dt_temp.Rows[0]["ggftype"].ToString().Replace("'", "''") + "'", cjid = dt_temp.Rows[0]["cjid"].ToString(), cjlb = dt_temp.Rows[0]["cjid"].ToString().Split('-')[0];
                                             byte bytOut = m_bytDbIndex;
                                             string Cjid = QSBBH.GetCJID(sqlwhere, field, wherestr, bytOut, cjid, cjlb);
                                             if (Cjid != "")
@@ -980,7 +980,7 @@ namespace NorlaLin
                                 Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and id=" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row][((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1].ToString(), out dt_temp);
                                 if (dt_temp.Rows.Count > 0)
                                 {
-                                    string sqlwhere = "cost_tj_hlb", field = "cjid", wherestr = " and mc='" + dt_temp.Rows[0]["mc"].ToString() + "' and dw='" + dt_temp.Rows[0]["dw"].ToString() + "' and dedj='" + dt_temp.Rows[0]["dedj"].ToString() + "' and scdj='" + dt_temp.Rows[0]["scdj"].ToString() + "' and nbdj='" + dt_temp.Rows[0]["nbdj"].ToString() + "' and ggftype='" + dt_temp.Rows[0]["ggftype"].ToString() + "'", cjid = dt_temp.Rows[0]["cjid"].ToString(), cjlb = dt_temp.Rows[0]["cjid"].ToString().Split('-')[0];
+                                    string sqlwhere = "cost_tj_hlb", field = "cjid", wherestr = " and mc='" + dt_temp.Rows[0]["mc"].ToString().Replace("'", "''") + "' and dw='" + dt_temp.Rows[0]["dw"].ToString().Replace("'", "''") + "' and dedj='" + dt_temp.Rows[0]["dedj"].ToString().Replace("'", "''") + "' and scdj='" + dt_temp.Rows[0]["scdj"].ToString().Replace("'", "''") + "' and nbdj='" + dt_temp.Rows[0]["nbdj"].ToString().Replace("'", "''") + "' and ggftype='" + dt_temp.Rows[0]["ggftype"].ToString().Replace("'", "''") + "'", cjid = dt_temp.Rows[0]["cjid"].ToString(), cjlb = dt_temp.Rows[0]["cjid"].ToString().Split('-')[0];
                                     byte bytOut = m_bytDbIndex;
                                     string Cjid = QSBBH.GetCJID(sqlwhere, field, wherestr, bytOut, cjid, cjlb);
 
