@@ -181,7 +181,7 @@ namespace NorlaLin
 
                 string strSql = "", strmc = "";
 
-                strSql = "select tjbid,js,mc,xs,rgxs,clxs,jxxs,glxs from Cost_tj_gcf where xmid='" + xmid + "' and gcid='" + gcid + "'";
+                strSql = "select id,tjbid,js,mc,xs,rgxs,clxs,jxxs,glxs from Cost_tj_gcf where xmid='" + xmid + "' and gcid='" + gcid + "'";
                 Common.m_lngGetDataBySQL(m_bytDbIndex, strSql, out dtbgcf);
                 foreach (DataRow dr in dtbgcf.Rows)
                 {
@@ -203,7 +203,7 @@ namespace NorlaLin
 
                         hj = js.Calculated(strmc);
 
-                        strSql = "update Cost_tj_gcf set rgf=" + rgf + ",clf=" + clf + ",jxf=" + jxf + ",glf=" + glf + ",hj=" + hj + " where tjbid='" + EscapeSqlText(dtbtjb.Rows[0]["id"]) + "'  and xmid=" + xmid + " and gcid=" + gcid;
+                        strSql = "update Cost_tj_gcf set rgf=" + rgf + ",clf=" + clf + ",jxf=" + jxf + ",glf=" + glf + ",hj=" + hj + " where tjbid='" + EscapeSqlText(dtbtjb.Rows[0]["id"]) + "' and id='" + EscapeSqlText(dr["id"]) + "'  and xmid=" + xmid + " and gcid=" + gcid;
                         Common.m_lngEditDataBySQL(m_bytDbIndex, strSql);
 
                         double.TryParse(dr["xs"].ToString(), out xs);
@@ -218,7 +218,7 @@ namespace NorlaLin
                         glf = Math.Round(glf * (xs / 100) * (glxs / 100), 2, MidpointRounding.AwayFromZero);
 
                         strSql = "update Cost_tj_gcf set rgfhj=" + rgf + ",clfhj=" + clf + ",jxfhj=" + jxf + ",glfhj=" + glf +
-                            " where tjbid='" + EscapeSqlText(dtbtjb.Rows[0]["id"]) + "'  and xmid=" + xmid + " and gcid=" + gcid;
+                            " where tjbid='" + EscapeSqlText(dtbtjb.Rows[0]["id"]) + "' and id='" + EscapeSqlText(dr["id"]) + "'  and xmid=" + xmid + " and gcid=" + gcid;
 
                         Common.m_lngEditDataBySQL(m_bytDbIndex, strSql);
                     }
