@@ -368,6 +368,20 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void J31_OpeningTheEstimateSheetClearsOnlyItsProjectsRecomputeFlag()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                // 项目 1 与项目 2 都待重算；打开项目 1 单位工程的概算表时重算（取费基数窗关掉），只清项目 1 的标记
+                using (Answer(new System.Collections.Generic.List<string>(), f => f.Close()))
+                    StartTests.OpenUnit(main, "zj", out slot, "update cost_tj_set set nr='1' where code='isjs'",
+                        "insert into cost_tj_set(id,nid,xmid,code,mc,nr) values(99,99,2,'isjs','需要计算','1')");
+                Assert.Equal("1:0|2:1", Common.m_getsqlblz("select group_concat(xmid||':'||nr,'|') from (select * from cost_tj_set where code='isjs' order by xmid)", slot));
+            }
+        }
+
+        [Fact]
         public void J31_TerrainSharesMakeTheTerrainFeeRowOnRecalculation()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())

@@ -301,7 +301,7 @@ namespace NorlaLin
                 fml.ShowDialog();
                 Hashtable hstGcf = new Hashtable();
                 ct.m_lngComputeAll(m_bytDbIndex, "", ref hstGcf, false);
-                Common.m_lngEditDataBySQL(this.m_bytDbIndex, "update cost_tj_set set nr = '0' where code = 'isjs'");
+                Common.m_lngEditDataBySQL(this.m_bytDbIndex, "update cost_tj_set set nr = '0' where xmid='" + xmid + "' and code = 'isjs'");
             }
         }
 

@@ -723,7 +723,7 @@ namespace NorlaLin
                 System.Windows.Forms.Application.DoEvents();
                 Hashtable htJe = new Hashtable();
                 objCompute.m_lngComputeAll(Convert.ToByte(this.Tag), "", ref htJe, false);
-                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(this.Tag), "update cost_tj_set set nr = '0' where code = 'isjs'");
+                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(this.Tag), "update cost_tj_set set nr = '0' where xmid='" + xmid + "' and code = 'isjs'");
             }
             loadTree();
         }

@@ -535,6 +535,10 @@ namespace NorlaLin
                 {
                     MessageBox.Show(ex.StackTrace, ex.Message);
                 }
+                else
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
@@ -570,7 +574,7 @@ namespace NorlaLin
 
                 // The flag is set back to "0" after the computation, so the next opening does not
                 // recompute again.
-                LibComputeTJB.Common.m_lngEditDataBySQL(this.m_bytDbIndex, "update cost_tj_set set nr = '0' where code = 'isjs'");
+                LibComputeTJB.Common.m_lngEditDataBySQL(this.m_bytDbIndex, "update cost_tj_set set nr = '0' where xmid='" + xmid + "' and code = 'isjs'");
             }
 
         }
