@@ -1231,6 +1231,10 @@ namespace NorlaLin
 					for (int j = 0; j < array.Length; j++)
 					{
 						string[] tmp = array[j].Split('=');
+						if (tmp.Length < 2)
+						{
+							continue;
+						}
 						int ri = 0;
 						tmp[1] = tmp[1].Replace("'", "");
 						if (tmpTn == "套价表")
@@ -1378,6 +1382,7 @@ namespace NorlaLin
 			string id = "";
 			string isExist_sql = "";
 			Common.m_lngGetStringBySQL(this.m_bytDbIndex, "select ifnull(max(id),0)+1 from Cost_fl_xs", ref id);
+			id = (Convert.ToInt64(id) + list.Count).ToString();
 			isExist_sql = string.Concat(new string[]
 			{
 				"select code from Cost_fl_xs where sfmc='",
