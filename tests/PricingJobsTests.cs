@@ -508,6 +508,23 @@ namespace DLCOST.Tests
                 // 安装工程取费表按汇总的基数取费：直接工程费 12073.75+80.8+142.03 = 12296.58，措施费 人工费 8280.8×20% = 1656.16，间接费 ×45% = 3726.36，
                 // 利润 17679.10×5% = 883.96，税金 (17679.10+883.96+主材 45000)×9% = 5720.68（各行分别舍入为 5720.67），合计 69283.74 即安装工程费
                 Assert.Equal("45000|69283.73|69283.74", Common.m_getsqlblz("select zcfhj||'|'||qfhj||'|'||(select je from cost_tj_hzb where gcid=1 and nid=2) from cost_tj_tjb where id=1", slot));
+                // 主材行删除、确认框点取消：主材行和它的组件明细都留着
+                g.Select(g.Row, 1);
+                using (Timer t = new Timer { Interval = 100 })
+                {
+                    t.Tick += delegate { foreach (Form f in Application.OpenForms) if (f is NorlaLin.PublicTools.frmMessageBox && f.Visible) { t.Stop(); f.BeginInvoke((Action)delegate { f.DialogResult = DialogResult.Cancel; }); break; } };
+                    t.Start();
+                    zjb.Delete();
+                }
+                Assert.Equal("1|2", Common.m_getsqlblz("select (select count(*) from cost_tj_zjb where materid='2')||'|'||count(*) from cost_tj_dehlb", slot));
+                // 组件明细 XL4-1 改填工程量 2：表格显示所填的 2，与库相同，计算式按主材 2.5 折成 gcl*0.8
+                C1FlexGrid glj = (C1FlexGrid)typeof(frmCost_zjb).GetField("gridGlj", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(zjb);
+                int r = glj.Rows.Fixed, cg = glj.Cols["gcl"].Index;
+                Call(zjb, "gridGlj_StartEdit", glj, new RowColEventArgs(r, cg));
+                glj.SetData(r, cg, "2");
+                Call(zjb, "gridGlj_AfterEdit", glj, new RowColEventArgs(r, cg));
+                Assert.Equal("XL4-1|2|gcl*0.8", glj[r, glj.Cols["deh"].Index] + "|" + glj[r, cg] + "|" + glj[r, glj.Cols["gs"].Index]);
+                Assert.Equal("2|gcl*0.8|19318", Common.m_getsqlblz("select gcl||'|'||gs||'|'||dehj from cost_tj_dehlb where deh='XL4-1'", slot));
             }
         }
     }

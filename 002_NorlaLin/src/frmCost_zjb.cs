@@ -125,19 +125,21 @@ namespace NorlaLin
         {
             // Rows.Fixed is 3, so the current row must be a data row.
             if (gridzcTjb.Row < gridzcTjb.Rows.Fixed) return;
-            // The linked Cost_tj_dehlb rows of every selected row are deleted first, whether or
-            // not the grid row removal below goes ahead.
+            // The linked Cost_tj_dehlb rows of every selected row are collected first and are
+            // deleted only once the grid row removal below goes ahead.
+            List<string> sqls = new List<string>();
             for (int i = gridzcTjb.Selection.r1; i <= gridzcTjb.Selection.r2; i++)
             {
                 string syid = gridzcTjb.Rows[i][gridzcTjb.Cols["syid"].SafeIndex].ToString();
                 string deldehlbsql = "delete from Cost_tj_dehlb where syid='" + syid + "' and  xmid=" + xmid + " and gcid=" + gcid;
-                Common.m_lngEditDataBySQL(m_bytDbIndex, deldehlbsql);
+                sqls.Add(deldehlbsql);
             }
             // A top-level row (pid "0") is never removed from the tree.
             if (gridzcTjb.GetData(gridzcTjb.Row, gridzcTjb.Cols["pid"].SafeIndex).ToString() == "0") return;  
             // The detail grid is reloaded only when the removal returns 1.
             if (go.m_intDelRow(gridzcTjb, Convert.ToByte(this.Tag), "", gridzcTjb.Cols["mc"].SafeIndex) == 1)
             {
+                Common.m_lngEditDataBySQLArr(m_bytDbIndex, sqls.ToArray());
                 if (gridzcTjb.Row < gridzcTjb.Rows.Fixed) return;
                 string syid = this.gridzcTjb[gridzcTjb.Row, gridzcTjb.Cols["syid"].SafeIndex].ToString();
                 this.go.m_mthLoadGridData(m_bytDbIndex, this.gridGlj, " syid=" + syid, 0, 1, false);
@@ -975,7 +977,7 @@ namespace NorlaLin
                             schj = decimal.Parse(edv) * decimal.Parse(gridGlj.GetData(e.Row, gridGlj.Cols["scdj"].SafeIndex).ToString());
                             schshj = decimal.Parse(edv) * decimal.Parse(gridGlj.GetData(e.Row, gridGlj.Cols["schs"].SafeIndex).ToString());
                             gridGlj.SetData(e.Row, gridGlj.Cols["gs"].SafeIndex, gs);
-                            gridGlj.SetData(e.Row, gridGlj.Cols["gcl"].SafeIndex, gcl);
+                            gridGlj.SetData(e.Row, gridGlj.Cols["gcl"].SafeIndex, edv);
                             gridGlj.SetData(e.Row, gridGlj.Cols["dehj"].SafeIndex, dehj);
                             gridGlj.SetData(e.Row, gridGlj.Cols["schj"].SafeIndex, schj);
                             gridGlj.SetData(e.Row, gridGlj.Cols["schshj"].SafeIndex, schshj); 
@@ -984,7 +986,7 @@ namespace NorlaLin
                             go.m_intSaveEdit("", m_bytDbIndex, gridGlj, gridGlj.Cols["dehj"].SafeIndex.ToString(), e.Row, dehj.ToString());
                             go.m_intSaveEdit("", m_bytDbIndex, gridGlj, gridGlj.Cols["schj"].SafeIndex.ToString(), e.Row, schj.ToString());
                             go.m_intSaveEdit("", m_bytDbIndex, gridGlj, gridGlj.Cols["schshj"].SafeIndex.ToString(), e.Row, schshj.ToString());
-                            CalDehj(gridzcTjb, e.Row);
+                            CalDehj(gridzcTjb, gridzcTjb.Row);
                         }
 
                             if (gridGlj.Cols[e.Col].Name == "gs")
@@ -1027,7 +1029,7 @@ namespace NorlaLin
                                     go.m_intSaveEdit("", m_bytDbIndex, gridGlj, gridGlj.Cols["schj"].SafeIndex.ToString(), e.Row, schj.ToString());
                                     go.m_intSaveEdit("", m_bytDbIndex, gridGlj, gridGlj.Cols["schshj"].SafeIndex.ToString(), e.Row, schshj.ToString());
                                 }
-                                CalDehj(gridzcTjb, e.Row);
+                                CalDehj(gridzcTjb, gridzcTjb.Row);
                             }
                     }
                     else
@@ -1162,14 +1164,14 @@ namespace NorlaLin
             gridzcTjb.SetCellImage(intinde, gridzcTjb.Tree.Column, imageList1.Images["0.ico"]);
         }
         /// <summary>
-        /// Reads delb from cost_tj_tjb for a child of the current row. strDelbNew starts as "" and
+        /// Reads delb from Cost_tj_zjb for a child of the current row. strDelbNew starts as "" and
         /// stays so unless the query sets it.
         /// </summary>
         private void m_mthGetCurrentDelb(string strDelbOld, out string strDelbNew)
         {
             string strid = gridzcTjb.GetData(gridzcTjb.Row, gridzcTjb.Cols.Count - 1).ToString();
             strDelbNew = "";
-            Common.m_lngGetStringBySQL(m_bytDbIndex, "select delb from cost_tj_tjb where pid = '" + strid + "'", ref strDelbNew);
+            Common.m_lngGetStringBySQL(m_bytDbIndex, "select delb from Cost_tj_zjb where pid = '" + strid + "'", ref strDelbNew);
 
         }
 
