@@ -46,6 +46,10 @@ namespace DLCOST.Tests
                 rtf.ReplaceVar();
                 rtf.SaveRtf();
                 Assert.Contains("110kV", Common.m_getsqlblz("select ole from cost_tj_rtf where xmid=1 and gcid=1 and code='bzsm'", slot));
+                // 文末的单个"["不使查找占位符的扫描回跳而卡住
+                ((RichTextBox)rtf.Controls.Find("richTextBox1", true)[0]).Text = "工程：[";
+                MethodInfo find = typeof(rtfControl).GetMethod("Find", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.True(System.Threading.Tasks.Task.Run(() => find.Invoke(rtf, new object[] { "[#" })).Wait(10000));
             }
         }
 

@@ -831,7 +831,7 @@ namespace NorlaLin
                 if (code == null)
                 {
                     // int.Parse throws on an empty or non-numeric xmid or gcid. The catch then
-                    // drops the save silently when no debugger is attached.
+                    // reports the error.
                     sql = "select * from Cost_tj_rtf where xmid=" + int.Parse(xmid) + " and gcid=0";
                 }
                 else
@@ -855,8 +855,8 @@ namespace NorlaLin
                     }
                     else if(Common.intDbType == (int)DataBaseType.SQLite)
                     {
-                        // Under SQLite the update always matches on code and gcid, including when
-                        // code is null.
+                        // Under SQLite a row with a code is matched on code and gcid.
+                        if (code != null)
                         sqlUpdate = "update Cost_tj_rtf set ole='" + aa + "'  where xmid=" + int.Parse(xmid) + " and code='" + codeSql + "' and gcid=" + int.Parse(gcid);
                         Common.m_lngEditDataBySQL(Convert.ToByte(this.Tag), sqlUpdate);
                     }
@@ -883,7 +883,7 @@ namespace NorlaLin
 
                             // Under SQLite the id column is given explicitly, taken from
                             // Common.GetMaxid for this connection.
-                            sqlInsert = "insert into Cost_tj_rtf(id,xmid,gcid,ole,code) values(" + Common.GetMaxid("Cost_tj_rtf","id",Convert.ToInt32(this.Tag)) + "," + int.Parse(xmid) + "," + int.Parse(gcid) + ",'" + aa+ "','"+codeSql+"')";
+                            sqlInsert = "insert into Cost_tj_rtf(id,xmid,gcid,ole,code) values(" + Common.GetMaxid("Cost_tj_rtf","id",Convert.ToInt32(this.Tag)) + "," + int.Parse(xmid) + "," + (code == null ? 0 : int.Parse(gcid)) + ",'" + aa+ "','"+codeSql+"')";
                             Common.m_lngEditDataBySQL(Convert.ToByte(this.Tag), sqlInsert);
                         }
                     
@@ -896,6 +896,10 @@ namespace NorlaLin
                 if (System.Diagnostics.Debugger.IsAttached)
                 {
                     MessageBox.Show(ex.StackTrace, ex.Message);
+                }
+                else
+                {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -1114,7 +1118,7 @@ namespace NorlaLin
                     }
                     if (s.Contains("电缆"))
                     {
-                        Common.m_lngGetStringBySQL(Convert.ToByte(this.Tag), " select cast( ifnull(人力,0) as varchar(10)) || ',' ||  cast( ifnull(汽车,0) as varchar(10))  from bl工程运距设置 where lb=2 and xmid=" + this.xmid + " and gcid=" + this.gcid, ref sdfg);
+                        Common.m_lngGetStringBySQL(Convert.ToByte(this.Tag), " select cast( ifnull(人力,0) as varchar(10)) || ',' ||  cast( ifnull(汽车,0) as varchar(10))  from tbl工程运距设置 where lb=2 and xmid=" + this.xmid + " and gcid=" + this.gcid, ref sdfg);
 
                         // This runs after the overhead-line block and passes the same names, so
                         // when the line type holds both words the cable values are the ones set
@@ -1365,6 +1369,7 @@ namespace NorlaLin
                     {
                         string tmp = string.Empty;
                         tmp += tmpvar[0];
+                        s = i;
                         for (int j = 1; j < length; j++)
                         {
                             if (i + j >= len)
