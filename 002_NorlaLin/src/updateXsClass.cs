@@ -51,6 +51,7 @@ namespace NorlaLin
                 System.Data.DataTable dt = null;
                 List<string> m_strSql = new List<string>();
                 Dictionary<string, string> dict = new Dictionary<string, string>();
+                Dictionary<string, string> fyDict = new Dictionary<string, string>();
                 StringBuilder m_sb = new StringBuilder();
                 string strSql = "";
                 string code = "";
@@ -65,16 +66,15 @@ namespace NorlaLin
                 LibComputeTJB.Common.m_lngGetStringBySQL(13, "select bz from Cost_fl_ml where  zyid='" + SqlText(zyid) + "' and sfmc='" + SqlText(sfmc) + "' and wjmc='" + SqlText(flmc) + "'", ref bz);
                 foreach (DataRow rowstj in dt.Rows)
                 {
-                    // Sort titles and fee-list titles share one dictionary. A repeated title,
-                    // including one that appears in both lists, makes Add throw, and then nothing
-                    // is updated.
-                    dict.Add(rowstj["title"].ToString(), rowstj["sortid"].ToString());
+                    // Sort titles and fee-list titles are kept in separate dictionaries. A title
+                    // repeated within one list keeps its last value.
+                    dict[rowstj["title"].ToString()] = rowstj["sortid"].ToString();
                 }
 
                 LibComputeTJB.Common.m_lngGetDataBySQL(byDb, "select id,title from Cost_tj_fylist where xmid=" + SqlNumber(xmid) + " and  gcid=" + SqlNumber(gcid), out dt);
                 foreach (DataRow rowstj in dt.Rows)
                 {
-                    dict.Add(rowstj["title"].ToString(), rowstj["id"].ToString());
+                    fyDict[rowstj["title"].ToString()] = rowstj["id"].ToString();
                 }
                 m_sb.Append("select * from Cost_fl_xs where  zyid=" + SqlNumber(zyid) + " and sfmc='" + SqlText(sfmc) + "' and wjmc='" + SqlText(flmc) + "'");
                 LibComputeTJB.Common.m_lngGetDataBySQL(13, m_sb.ToString(), out dt);
@@ -124,7 +124,7 @@ namespace NorlaLin
                                 break;
                             case "费用表":
                                 //执行
-                                execSql = "update Cost_tj_fyb set " + value + " where sortid =" + code + " and xmid=" + SqlNumber(xmid) + " and gcid=" + SqlNumber(gcid) + " and fyid=" + dict[row["partName"].ToString()];
+                                execSql = "update Cost_tj_fyb set " + value + " where sortid =" + code + " and xmid=" + SqlNumber(xmid) + " and gcid=" + SqlNumber(gcid) + " and fyid=" + fyDict[row["partName"].ToString()];
                                 m_strSql.Add(execSql);
                                 break;
                         }
