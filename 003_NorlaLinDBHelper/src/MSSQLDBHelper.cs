@@ -30,7 +30,7 @@ namespace NorlaLin.DBHelper
             StringBuilder oResult = new StringBuilder(p_strPrepareSQL);
             for (int i = 0; i < Params.Length; i++)
             {
-                string strPara = Params[i].Value.ToString();
+                string strPara = Convert.ToString(Params[i].Value);
                 // A '?' inside a value is swapped for 'き' first, so later passes do not take it
                 // for a marker. All are swapped back at the end.
                 strPara = strPara.Replace('?', 'き');
@@ -49,17 +49,18 @@ namespace NorlaLin.DBHelper
         private string strGetSQLServerSQLPara(string strSQL)
         {
             int iParaNum = 1;
-            // The loop runs only while the first '?' is past index 0. A '?' as the very first
-            // character stops the rewrite, and that marker and any after it stay as they are.
-            for (int i = strSQL.IndexOf("?"); i > 0; i = strSQL.IndexOf("?"))
+            // Each '?' outside a quoted literal becomes "@n", numbered left to right from 1.
+            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
+            char chQuote = '\0';
+            for (int i = 0; i < strSQL.Length; i++)
             {
-                strSQL =
-                    strSQL.Substring(0, i) +
-                    "@" +
-                    iParaNum++ +
-                    strSQL.Substring(i + 1, strSQL.Length - i - 1);
+                char ch = strSQL[i];
+                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
+                else if (ch == '\'' || ch == '"') chQuote = ch;
+                else if (ch == '?') { sbSQL.Append("@" + (iParaNum++)); continue; }
+                sbSQL.Append(ch);
             }
-            return strSQL;
+            return sbSQL.ToString();
         }
 
         /// <summary>
@@ -157,7 +158,7 @@ namespace NorlaLin.DBHelper
                 {
                     oStrVal.Append(i.ToString());
                     oStrVal.Append(": = ");
-                    oStrVal.Append(Params[i].Value.ToString());
+                    oStrVal.Append(Convert.ToString(Params[i].Value));
                     oStrVal.Append(" ; ");
                 }
 
@@ -245,20 +246,24 @@ namespace NorlaLin.DBHelper
             LogText m_LogText = new LogText();
             SqlCommand oCommand = null;
             SqlConnection oConnection = new SqlConnection(strDSN);
+            SqlTransaction oTransaction = null;
             string SQL;
             try
             {
                 m_LogText.Log2File(m_LogText.m_strGetFilePath + @"\log.txt", "调用方法：lngExecuteSQL \r\n" + strSQL);
                 oConnection.Open();
+                oTransaction = oConnection.BeginTransaction();
                 for (int i = 0; i < strSQL.Length; i++)
                 {
                     SQL = strSQL[i];
-                    oCommand = new SqlCommand(SQL, oConnection);
+                    oCommand = new SqlCommand(SQL, oConnection, oTransaction);
                     oCommand.CommandTimeout = 3000;
                     // Counts are added to the incoming value of lngRecordsAffected, so the caller
                     // should pass 0 to get the total for this batch alone.
                     lngRecordsAffected = lngRecordsAffected + oCommand.ExecuteNonQuery();
                 }
+                // An uncommitted transaction is rolled back when the connection is closed below.
+                oTransaction.Commit();
 
             }
             catch (Exception oException)
@@ -357,6 +362,11 @@ namespace NorlaLin.DBHelper
                 // Each row becomes a <Row> element under <Data>, with every column stored as an
                 // attribute.
                 strData = DataTable2Xml(oTable, "Data", "Row");
+                if (strData == null)
+                {
+                    rows = 0;
+                    return 0;
+                }
                 // rows is set only after the XML has been built.
                 rows = oTable.Rows.Count;
             }
@@ -390,22 +400,20 @@ namespace NorlaLin.DBHelper
                 oCommand.CommandTimeout = 3000;
                 oConnection.Open();
                 oCommand.Prepare();
-                drdData = oCommand.ExecuteReader();
+                drdData = oCommand.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (Exception oException)
             {
                 m_LogText.Log2File(m_LogText.m_strGetFilePath + @"\log.txt", "异常详情： \r\n" + oException.Message);
+                oConnection.Close();
+                oConnection.Dispose();
                 throw oException;
             }
             finally
             {
-                if (oConnection != null)
-                {
-                    oConnection.Close();
-                    if (oCommand != null)
-                        oCommand.Dispose();
-                    oConnection.Dispose();
-                }
+                // The connection stays open for the returned reader and closes when it is closed.
+                if (oCommand != null)
+                    oCommand.Dispose();
             }
             return lngResult;
         }
@@ -547,7 +555,7 @@ namespace NorlaLin.DBHelper
                 {
                     oStrVal.Append(i.ToString());
                     oStrVal.Append(": = ");
-                    oStrVal.Append(arrParams[i].Value.ToString());
+                    oStrVal.Append(Convert.ToString(arrParams[i].Value));
                     oStrVal.Append(" ; ");
                 }
 
