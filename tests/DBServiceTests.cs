@@ -29,6 +29,23 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void ParameterSqlKeepsAQuestionMarkInALiteral()
+        {
+            using (TestDb file = new TestDb("create table t (id int, mc text)"))
+            {
+                DBService db = Open(file);
+                IDataParameter[] p;
+                long rows = 0;
+                db.CreateDatabaseParameter(1, out p);
+                p[0].Value = 1;
+                db.lngExecuteParameterSQL("insert into t values (?, '电缆?')", ref rows, p);
+                DataTable dt = new DataTable();
+                db.lngGetDataTableWithoutParameters("select id||'|'||mc from t", ref dt);
+                Assert.Equal("1|电缆?", dt.Rows[0][0]);
+            }
+        }
+
+        [Fact]
         public void ParameterBatchRunsInOneTransaction()
         {
             using (TestDb file = new TestDb("create table t (id int primary key, je numeric)"))

@@ -25,7 +25,7 @@ namespace NorlaLin.DBHelper
             System.Text.StringBuilder strNewParamSql = new System.Text.StringBuilder(p_strPrepareSQL);
             for (int i = 0; i < Params.Length; i++)
             {
-                string strParaValue = Params[i].Value.ToString();
+                string strParaValue = Convert.ToString(Params[i].Value);
                 // A '?' inside a value is swapped for a placeholder character first, so the next
                 // IndexOf cannot land inside text that was just inserted. Line 37 restores it. A
                 // statement that already contains that character will have it turned into '?' in
@@ -45,11 +45,17 @@ namespace NorlaLin.DBHelper
         private string strGetSQLServerSQLPara(string strSQL)
         {
             int intParaCount = 1;
-            for (int i = strSQL.IndexOf("?"); i > 0; i = strSQL.IndexOf("?"))
+            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
+            char chQuote = '\0';
+            for (int i = 0; i < strSQL.Length; i++)
             {
-                strSQL = strSQL.Substring(0, i) + "@" + (intParaCount++) + strSQL.Substring(i + 1, strSQL.Length - i - 1);
+                char ch = strSQL[i];
+                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
+                else if (ch == '\'' || ch == '"') chQuote = ch;
+                else if (ch == '?') { sbSQL.Append("@" + (intParaCount++)); continue; }
+                sbSQL.Append(ch);
             }
-            return strSQL;
+            return sbSQL.ToString();
         }
 
         /// <summary>
@@ -178,14 +184,13 @@ namespace NorlaLin.DBHelper
                     m_objLogText.Log2File(m_objLogText.m_strGetFilePath + @"\log.txt", "调用方法：lngExecuteParameterSQL \r\n--数据库连接：" + strDSN + "\t\n" + strSQL);
                 }
                 // This text of index/value pairs goes only to the debug log. Each value is read
-                // with ToString, so a parameter whose Value is null throws here, before the
-                // command runs.
+                // with Convert.ToString, so a null Value is logged as empty text.
                 System.Text.StringBuilder grid_sb = new System.Text.StringBuilder();
                 for (int i = 0; i < Params.Length; i++)
                 {
                     grid_sb.Append(i.ToString());
                     grid_sb.Append(": = ");
-                    grid_sb.Append(Params[i].Value.ToString());
+                    grid_sb.Append(Convert.ToString(Params[i].Value));
                     grid_sb.Append(" ; ");
                 }
                 string gridAll = grid_sb.ToString();
@@ -450,8 +455,8 @@ namespace NorlaLin.DBHelper
 
         /// <summary>
         /// Returns 1 with the XML and row count on success. Any exception, including one from the
-        /// inner query, is swallowed and turned into 0, and in that case strData and rows are left
-        /// as they were.
+        /// inner query or the XML conversion, is swallowed and turned into 0, and in that case
+        /// strData and rows are left as they were.
         /// </summary>
         public long lngGetXMLDataTable(string strSQL, string strDSN, ref string strData, ref int rows)
         {
@@ -468,8 +473,7 @@ namespace NorlaLin.DBHelper
                 // return code changes.
                 if (hr != 0)
                 {
-                    // The root element is named "Data" and holds one "Row" element per record. If
-                    // DataTable2Xml fails it returns null, which is still counted as success here.
+                    // The root element is named "Data" and holds one "Row" element per record.
                     strData = DataTable2Xml(dt, "Data", "Row");
                     rows = dt.Rows.Count;
                 }
@@ -511,7 +515,8 @@ namespace NorlaLin.DBHelper
                 // The command is prepared before execution, so a syntax error surfaces here rather
                 // than during the read.
                 objCmd.Prepare();
-                drdData = objCmd.ExecuteReader();
+                drdData = objCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                objCnn = null;
             }
             catch (Exception ex)
             {
@@ -520,8 +525,8 @@ namespace NorlaLin.DBHelper
             finally
             {
 
-                // The connection is closed and disposed here, before the caller reads from
-                // drdData.
+                // On failure the connection is closed and disposed here. On success the reader
+                // owns it and closes it when the caller closes drdData.
                 if (null != objCnn)
                 {
                     objCnn.Close();
@@ -595,7 +600,7 @@ namespace NorlaLin.DBHelper
         /// <summary>
         /// Each row becomes one element and each column becomes an attribute named after the
         /// column. A column name that is not a valid XML name makes CreateAttribute throw, and the
-        /// whole method then returns null.
+        /// exception is passed on.
         /// </summary>
         private string DataTable2Xml(DataTable datatable, string RootName, string ElementName)
         {
@@ -632,8 +637,8 @@ namespace NorlaLin.DBHelper
             catch (Exception)
             {
 
-                // Any failure yields null instead of partial XML.
-                return null;
+                // Any failure is passed on instead of partial XML.
+                throw;
             }
 
             return xmlDatadoc.OuterXml;
