@@ -290,13 +290,14 @@ namespace LibComputeEVRIVEX
                 {
                     // Votes to abort the surrounding COM+ transaction; finally still disposes the
                     // service before -1 is returned.
+                    m_lngEditDataBySqlBinary = -1;
                     ContextUtil.SetAbort();
                     return -1;
                 }
             }
             catch (Exception exp)
             {
-                // A caught exception leaves the result at 0, not -1, so callers should treat
+                // An exception before the check leaves the result at 0, not -1, so callers should treat
                 // anything other than 1 as failure.
                 if (Debugger.IsAttached)
                 {
