@@ -22,7 +22,7 @@ namespace LibComputeEVRIVEX
             StringBuilder strSQL = new StringBuilder(p_strPrepareSQL);
             for (int iParams = 0; iParams < Params.Length; iParams++)
             {
-                string strParam = Params[iParams].Value.ToString();
+                string strParam = Convert.ToString(Params[iParams].Value);
                 // A '?' inside a value is swapped for 'き' first, so the next IndexOf('?') cannot
                 // land inside a value that was already substituted. For example, with "a=? and
                 // b=?" and values "x?" and "y", the result is "a='x?' and b='y'", not a second
@@ -48,15 +48,17 @@ namespace LibComputeEVRIVEX
             // Numbers the placeholders from 1, left to right, to match the ParameterName values
             // "1", "2", … that the callers assign by array position.
             int intPara = 1;
-            int intIndexOf = strSQL.IndexOf("?");
-            while (intIndexOf > 0)
+            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
+            char chQuote = '\0';
+            for (int i = 0; i < strSQL.Length; i++)
             {
-                // Replaces one '?' per pass and searches the string again from the start. For
-                // example, "a=? and b=?" becomes "a=@1 and b=?" and then "a=@1 and b=@2".
-                strSQL = strSQL.Substring(0, intIndexOf) + "@" + intPara++ + strSQL.Substring(intIndexOf + 1, strSQL.Length - intIndexOf - 1);
-                intIndexOf = strSQL.IndexOf("?");
+                char ch = strSQL[i];
+                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
+                else if (ch == '\'' || ch == '"') chQuote = ch;
+                else if (ch == '?') { sbSQL.Append("@" + (intPara++)); continue; }
+                sbSQL.Append(ch);
             }
-            return strSQL;
+            return sbSQL.ToString();
         }
         #region IDataService 成员
         /// <summary>
@@ -181,7 +183,7 @@ namespace LibComputeEVRIVEX
                     {
                         values.Append(i.ToString());
                         values.Append(": = ");
-                        values.Append(Params[i].Value.ToString());
+                        values.Append(Convert.ToString(Params[i].Value));
                         values.Append(" ; ");
                     }
                     String strValue = values.ToString();
@@ -390,7 +392,7 @@ namespace LibComputeEVRIVEX
                 // Any exception other than SqlException shows two message boxes on the calling
                 // thread before it is logged and rethrown, so the call blocks until the boxes are
                 // closed.
-                MessageBox.Show(strDSN);
+                MessageBox.Show(dbConn.DataSource + " " + dbConn.Database);
                  MessageBox.Show(ex.Message+"2");
                 //异常处理输出日志；
                  l_objLog.Log2File(l_objLog.m_strGetFilePath + "\\log.txt", "异常详情： \r\n" + ex.Message);
@@ -432,8 +434,7 @@ namespace LibComputeEVRIVEX
                     rows = 0;
                     return 0;
                 }
-                // DataTable2Xml returns null if building the XML fails, so strData can be null
-                // while this method still returns 1.
+                // DataTable2Xml throws if building the XML fails, and this method then returns 0.
                 strData = DataTable2Xml(l_dataTable, "Data", "Row");
                 rows=l_dataTable.Rows.Count;
             }
@@ -466,6 +467,7 @@ namespace LibComputeEVRIVEX
             LogText l_objLog = new LogText();
             SqlCommand dbCmd = null;
             SqlConnection dbConn = new SqlConnection(strDSN);
+            bool blnReaderReturned = false;
             try
             {
                 //Declare an ODBC Connection and Command object
@@ -476,9 +478,10 @@ namespace LibComputeEVRIVEX
                 dbConn.Open();
                 // Prepare runs after Open because it needs an open connection.
                 dbCmd.Prepare();
-                // The reader is handed back through the ref parameter. The finally block below
-                // then closes and disposes the connection it was read from.
-                drdData = dbCmd.ExecuteReader();
+                // The reader is handed back through the ref parameter. Closing the reader
+                // closes the connection it was read from.
+                drdData = dbCmd.ExecuteReader(CommandBehavior.CloseConnection);
+                blnReaderReturned = true;
 
             }
             catch (Exception Exc)
@@ -489,7 +492,7 @@ namespace LibComputeEVRIVEX
             }
             finally
             {
-                if (dbConn != null)
+                if (dbConn != null && !blnReaderReturned)
                 {
                     dbConn.Close();
                     if (dbCmd != null) dbCmd.Dispose();
@@ -588,7 +591,7 @@ namespace LibComputeEVRIVEX
                     for (int i = 0; i <= (dr.ItemArray.Length - 1); i++)
                     {
                         // The column name is used as the attribute name. A name that is not a
-                        // valid XML name throws, and the method then returns null.
+                        // valid XML name throws, and the method then passes the exception on.
                         XmlAttribute xa = xmldoc.CreateAttribute(dr.Table.Columns[i].ColumnName);
                         object strValue = dr.ItemArray[i];
                         // Values are trimmed, and a DBNull value becomes an empty attribute.
@@ -608,8 +611,8 @@ namespace LibComputeEVRIVEX
             {
                 //异常处理输出日志；
                 l_objLog.Log2File(l_objLog.m_strGetFilePath + "\\log.txt", "异常详情： \r\n" + Exc.Message);
-                // On failure the error is logged and null is returned rather than an exception.
-                return null;
+                // On failure the error is logged and passed on.
+                throw;
             }
             return xmldoc.OuterXml;
         }
@@ -654,9 +657,7 @@ namespace LibComputeEVRIVEX
                     {
                         values.Append(i.ToString());
                         values.Append(": = ");
-                        // A parameter whose Value is null throws here, before the connection is
-                        // opened.
-                        values.Append(arrParams[i].Value.ToString());
+                        values.Append(Convert.ToString(arrParams[i].Value));
                         values.Append(" ; ");
                     }
                     String strValue = values.ToString();
