@@ -43,7 +43,7 @@ namespace NorlaLin.DBHelper
 				// A "?" inside a value is swapped for a temporary character before insertion, so
 				// that the next IndexOf finds only real placeholders. Line 47 swaps it back once
 				// all values are in.
-				String strReplace = Params[i].Value.ToString();
+				String strReplace = Convert.ToString(Params[i].Value);
 				//参数值中的问号先临时替换，避免被当作占位符
 				strReplace = strReplace.Replace('?', 'き');
 
@@ -67,15 +67,20 @@ namespace NorlaLin.DBHelper
 		private string strGetSQLServerSQLPara(string strSQL)
 		{
 			int intNum = 1;
-			// Every "?" becomes "@n", numbered left to right from 1; for example "a=? and b=?"
+			// Every "?" outside a quoted literal becomes "@n", numbered left to right from 1; for example "a=? and b=?"
 			// becomes "a=@1 and b=@2". The parameter loops name parameters "1", "2"... in the same
 			// order, so Params must follow placeholder order.
-			for (int intPos = strSQL.IndexOf("?"); intPos > 0; intPos = strSQL.IndexOf("?"))
+			System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
+			char chQuote = '\0';
+			for (int i = 0; i < strSQL.Length; i++)
 			{
-				strSQL = strSQL.Substring(0, intPos) + "@" + (intNum++).ToString() + strSQL.Substring(intPos + 1, strSQL.Length - intPos - 1);
+				char ch = strSQL[i];
+				if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
+				else if (ch == '\'' || ch == '"') chQuote = ch;
+				else if (ch == '?') { sbSQL.Append("@" + (intNum++)); continue; }
+				sbSQL.Append(ch);
 			}
-
-			return strSQL;
+			return sbSQL.ToString();
 		}
 		#endregion
 
@@ -172,7 +177,7 @@ namespace NorlaLin.DBHelper
 				{
 					strLog.Append(i.ToString());
 					strLog.Append(": = ");
-					strLog.Append(Params[i].Value.ToString());
+					strLog.Append(Convert.ToString(Params[i].Value));
 					strLog.Append(" ; ");
 				}
 				string sLog = strLog.ToString();
@@ -452,8 +457,7 @@ namespace NorlaLin.DBHelper
 					return 0;
 				}
 					
-				// DataTable2Xml returns null if building the XML fails, so strData may be null
-				// even when this method returns 1.
+				// DataTable2Xml throws if building the XML fails, and this method then returns 0.
 				strData = DataTable2Xml(dt,"Data","Row");
 				rows = dt.Rows.Count;
 			}
@@ -491,7 +495,8 @@ namespace NorlaLin.DBHelper
 				objCmd.CommandTimeout = 3000;
 
 				objCmd.Prepare();
-				drdData = objCmd.ExecuteReader();
+				drdData = objCmd.ExecuteReader(CommandBehavior.CloseConnection);
+				objCnn = null;
 			}
 			catch (Exception e)
 			{
@@ -617,7 +622,7 @@ namespace NorlaLin.DBHelper
 			}
 			catch (Exception)
 			{
-				return null;
+				throw;
 			}
 			return xmldoc.OuterXml;
 		}

@@ -42,7 +42,7 @@ namespace LibComputeEVRIVEX
             {
                 // A ? inside a value is swapped for き first, so the next IndexOf skips text
                 // already filled in. The swap back happens after the loop.
-                string strValue = Params[i].Value.ToString();
+                string strValue = Convert.ToString(Params[i].Value);
                 {
                     //先換掉字串中的 ？
                     strValue = strValue.Replace('?', 'き');
@@ -78,13 +78,17 @@ namespace LibComputeEVRIVEX
             int intParaN = 1;
             // Numbers the placeholders from 1 in order of appearance, matching the names (i + 1)
             // that callers give the parameters. Example: "a=? and b=?" becomes "a=@1 and b=@2".
-            for (int intPara = strSQL.IndexOf("?"); intPara > 0; intPara = strSQL.IndexOf("?"))
+            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
+            char chQuote = '\0';
+            for (int i = 0; i < strSQL.Length; i++)
             {
-                strSQL = strSQL.Substring(0, intPara) + "@" + intParaN++ +
-                         strSQL.Substring(intPara + 1, strSQL.Length - intPara - 1);
-
+                char ch = strSQL[i];
+                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
+                else if (ch == '\'' || ch == '"') chQuote = ch;
+                else if (ch == '?') { sbSQL.Append("@" + (intParaN++)); continue; }
+                sbSQL.Append(ch);
             }
-            return strSQL;
+            return sbSQL.ToString();
         }
         /// <summary>
         /// 執行一個SQL指令字串，返回一個資料表及更改的筆數
@@ -205,7 +209,7 @@ namespace LibComputeEVRIVEX
                 {
                     strbuParams.Append(i.ToString());
                     strbuParams.Append(": = ");
-                    strbuParams.Append(Params[i].Value.ToString());
+                    strbuParams.Append(Convert.ToString(Params[i].Value));
                     strbuParams.Append(" ; ");
 
                 }
@@ -504,6 +508,7 @@ namespace LibComputeEVRIVEX
         public long lngGetDataReader(string strSQL, string strDSN, ref IDataReader drdData)
         {
             long lngReturn = 1;
+            bool blnReaderOpen = false;
             strSQL = strGetSQLServerSQLPara(strSQL);
             OleDbCommand m_Command = null;
             if (objCnn == null || strDSN != strOldDSN)
@@ -517,7 +522,8 @@ namespace LibComputeEVRIVEX
                 m_Command = new OleDbCommand(strSQL, objCnn);
                 m_Command.CommandTimeout = 3000;
                 m_Command.Prepare();
-                drdData = m_Command.ExecuteReader();
+                drdData = m_Command.ExecuteReader(CommandBehavior.CloseConnection);
+                blnReaderOpen = true;
             }
             catch (Exception ex)
             {
@@ -525,6 +531,11 @@ namespace LibComputeEVRIVEX
             }
             finally
             {
+                if (blnReaderOpen)
+                {
+                    // The reader closes the connection when the caller closes it.
+                    objCnn = null;
+                }
                 if (objCnn != null)
                 {
                     objCnn.Close(); //關閉連接
@@ -618,7 +629,7 @@ namespace LibComputeEVRIVEX
             try
             {
                 // RootName goes into the markup unescaped, so it must be a valid XML name.
-                // Otherwise LoadXml throws and the method returns null.
+                // Otherwise LoadXml throws and the method passes the exception on.
                 doc.LoadXml("<" + RootName + "></" + RootName + ">");
                 XmlElement root = doc.DocumentElement;
                 foreach (System.Data.DataRow row in datatable.Rows)
@@ -627,7 +638,7 @@ namespace LibComputeEVRIVEX
                     for (int i = 0; i <= row.ItemArray.Length - 1; i++)
                     {
                         // Column names become attribute names, so a column name that is not a
-                        // valid XML name throws, and the whole result becomes null.
+                        // valid XML name throws, and the exception is passed on.
                         XmlAttribute attribute = doc.CreateAttribute(row.Table.Columns[i].ColumnName);
                         object value = row.ItemArray[i];
                         // A DBNull value gives an empty attribute. Text values are trimmed; byte
@@ -650,7 +661,7 @@ namespace LibComputeEVRIVEX
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
             return doc.OuterXml;
         }
