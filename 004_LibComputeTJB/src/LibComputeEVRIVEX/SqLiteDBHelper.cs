@@ -23,14 +23,14 @@ namespace LibComputeEVRIVEX
         /// Builds a readable copy of the SQL for the debug log by putting each parameter value, in
         /// single quotes, in place of the next "?". For example, "a=? and b=?" with values 5 and
         /// "x?y" gives "a='5' and b='x?y'". Extra values are skipped once no "?" is left. A null
-        /// Value throws here.
+        /// Value is logged as empty text.
         /// </summary>
         string m_strGetLogSQL(string p_strPrepareSQL, params IDataParameter[] Params)
         {
             StringBuilder strSql = new StringBuilder(p_strPrepareSQL);
             for (int i = 0; i < Params.Length; i++)
             {
-                string strTemp = Params[i].Value.ToString();
+                string strTemp = Convert.ToString(Params[i].Value);
                 // A "?" inside a value is swapped for a placeholder character while the text is
                 // being built. Without this, the next loop pass would take that "?" as a
                 // placeholder. The swap is reversed after the loop, so "?" characters in the SQL
@@ -52,13 +52,18 @@ namespace LibComputeEVRIVEX
         private string strGetSQLServerSQLPara(string strSQL)
         {
             int index = 1;
-            // The string is searched from the start on each pass. This works because each "?"
-            // found has already been replaced, so the search moves on to the next one.
-            for (int i = strSQL.IndexOf("?"); i > 0; i = strSQL.IndexOf("?"))
+            // Each "?" outside a quoted literal becomes "@n", numbered left to right from 1.
+            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
+            char chQuote = '\0';
+            for (int i = 0; i < strSQL.Length; i++)
             {
-                strSQL = strSQL.Substring(0, i) + "@" + (index++) + strSQL.Substring(i + 1, strSQL.Length - i - 1);
+                char ch = strSQL[i];
+                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
+                else if (ch == '\'' || ch == '"') chQuote = ch;
+                else if (ch == '?') { sbSQL.Append("@" + (index++)); continue; }
+                sbSQL.Append(ch);
             }
-            return strSQL;
+            return sbSQL.ToString();
         }
         #endregion
 
@@ -129,13 +134,14 @@ namespace LibComputeEVRIVEX
             finally
             {
                 // Closing and disposing in the finally block happens on both success and failure.
-                // The field still holds the disposed connection afterwards.
+                // The field is cleared afterwards, so the next call opens a new connection.
                 if (objCnn != null)
                 {
                     objCnn.Close();
                     if (objCmm != null)
                         objCmm.Dispose();
                     objCnn.Dispose();
+                    objCnn = null;
                 }
             }
             return lngRes;
@@ -183,13 +189,13 @@ namespace LibComputeEVRIVEX
                 //进行SQL语句预处理；添加参数
                 StringBuilder sb = new StringBuilder();
                 // Builds the values for the log as "index: = value ; " with 0-based indexes. For
-                // example, two values give "0: = 5 ; 1: = x ; ". A null Value throws here, even
-                // when no debugger is attached.
+                // example, two values give "0: = 5 ; 1: = x ; ". A null Value is logged as empty
+                // text.
                 for (int i = 0; i < Params.Length; i++)
                 {
                     sb.Append(i);
                     sb.Append(": = ");
-                    sb.Append(Params[i].Value.ToString());
+                    sb.Append(Convert.ToString(Params[i].Value));
                     sb.Append(" ; ");
                 }
                 string strInfo = sb.ToString();
@@ -224,6 +230,7 @@ namespace LibComputeEVRIVEX
                     if (objCmm != null)
                         objCmm.Dispose();
                     objCnn.Dispose();
+                    objCnn = null;
                 }
             }
             return lngRes;
@@ -276,6 +283,7 @@ namespace LibComputeEVRIVEX
                     if (objCmm != null)
                         objCmm.Dispose();
                     objCnn.Dispose();
+                    objCnn = null;
                 }
             }
             return lngRes;
@@ -336,6 +344,7 @@ namespace LibComputeEVRIVEX
                     if (objCmm != null)
                         objCmm.Dispose();
                     objCnn.Dispose();
+                    objCnn = null;
                 }
             }
             return lngRes;
@@ -399,6 +408,7 @@ namespace LibComputeEVRIVEX
                     if (objCmm != null)
                         objCmm.Dispose();
                     objCnn.Dispose();
+                    objCnn = null;
                 }
             }
             return lngRes;
@@ -460,6 +470,7 @@ namespace LibComputeEVRIVEX
                     if (objCmm != null)
                         objCmm.Dispose();
                     objCnn.Dispose();
+                    objCnn = null;
                 }
             }
             return lngRes;
@@ -497,8 +508,8 @@ namespace LibComputeEVRIVEX
         }
 
         /// <summary>
-        /// The reader is created on a connection that the finally block closes before the method
-        /// returns.
+        /// The rows are read into memory before the finally block closes the connection, so the
+        /// returned reader does not depend on it.
         /// </summary>
         public long lngGetDataReader(string strSQL, string strDSN, ref IDataReader drdData)
         {
@@ -517,7 +528,11 @@ namespace LibComputeEVRIVEX
                 objCmm = new SQLiteCommand(strSQL, objCnn);
                 objCmm.CommandTimeout = 3000;
                 objCmm.Prepare();
-                drdData = objCmm.ExecuteReader();
+                DataTable dtlReader = new DataTable();
+                SQLiteDataAdapter objDataAdp = new SQLiteDataAdapter();
+                objDataAdp.SelectCommand = objCmm;
+                objDataAdp.Fill(dtlReader);
+                drdData = dtlReader.CreateDataReader();
             }
             catch (Exception err)
             {
@@ -531,6 +546,7 @@ namespace LibComputeEVRIVEX
                     if (objCmm != null)
                         objCmm.Dispose();
                     objCnn.Dispose();
+                    objCnn = null;
                 }
             }
             return lngRes;
@@ -573,6 +589,7 @@ namespace LibComputeEVRIVEX
                     if (objCmm != null)
                         objCmm.Dispose();
                     objCnn.Dispose();
+                    objCnn = null;
                 }
             }
             return lngRes;
@@ -598,7 +615,7 @@ namespace LibComputeEVRIVEX
         private string DataTable2Xml(DataTable datatable, string RootName, string ElementName)
         {
             // Writes each column as an attribute of a row element. Column names must therefore be
-            // valid XML names, or creating the attribute throws and the method returns null.
+            // valid XML names, or creating the attribute throws and the exception is passed on.
             XmlDataDocument xmlDataDocument = new XmlDataDocument();
             try
             {
@@ -629,7 +646,7 @@ namespace LibComputeEVRIVEX
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
             return xmlDataDocument.OuterXml;
         }
