@@ -94,7 +94,7 @@ namespace LibComputeTJB
             src = src.Replace("FXP", "EXP");
             //匹配出所有的可知数据（0-9，A-F）
             //先匹配算符
-            string regstr = @"[\+\-\*\/\(\)\^\!]{1}|ABS|ARCCOS|ARCSIN|ARCTG|CEIL|COS|COSH|EXP|LG|LN|RND|SIGN|SIN|SINH|SQRT|TG|TGH|TRUN|FACT|[0-9A-F]+";
+            string regstr = @"\[[^\]]*\]|[\+\-\*\/\(\)\^\!]{1}|ABS|ARCCOS|ARCSIN|ARCTG|CEIL|COS|COSH|EXP|LG|LN|RND|SIGN|SIN|SINH|SQRT|TG|TGH|TRUN|FACT|[0-9A-F]+";
             Regex r = new Regex(regstr, RegexOptions.IgnoreCase);
             MatchCollection mc = r.Matches(src);
             string[] elemts = null;
@@ -750,11 +750,7 @@ namespace LibComputeTJB
                                 break;
                             }
                         }
-                        do
-                        {
-                            result = DoSingleArith(cursheet.FinalOp, cursheet.Cur.Num);
-                        } while (cursheet.CalAfterPop);
-                        break;
+                        goto case CalcuState.WAITECUROP;
                     case CalcuState.INVALID:
                     case CalcuState.WAITPUSHSIGN:
                     default:
@@ -1373,11 +1369,7 @@ namespace LibComputeTJB
                                 break;
                             }
                         }
-                        do
-                        {
-                            result = DoSingleArith(cursheet.FinalOp, cursheet.Cur.Num);
-                        } while (cursheet.CalAfterPop);
-                        break;
+                        goto case CalcuState.WAITECUROP;
                     case CalcuState.INVALID:
                     case CalcuState.WAITPUSHSIGN:
                     default:
@@ -1991,11 +1983,7 @@ namespace LibComputeTJB
                                 break;
                             }
                         }
-                        do
-                        {
-                            result = DoSingleArithd(cursheet.FinalOp, cursheet.Cur.Num);
-                        } while (cursheet.CalAfterPop);
-                        break;
+                        goto case CalcuState.WAITECUROP;
                     case CalcuState.INVALID:
                     case CalcuState.WAITPUSHSIGN:
                     default:
@@ -2781,10 +2769,11 @@ namespace LibComputeTJB
                 {
                     DataTable dtdw = new DataTable();
                     Common.m_lngGetDataBySQL((byte)mbid, "select je,DefaultRate from cost_fl_flxx where xmlx='" + xmlx + "' and je>" + je + " and DefaultRate<>0 and mbid=" + Common.strMBID + " ORDER BY je limit 1 ", out dtdw);/*此工程造价高于网省最高费率基数，则取网省最高费率基数,高于部分的费率基数*/
-                    jsje = (Convert.ToDouble(je) - Convert.ToDouble(dtjsd.Rows[j]["je"])) * Convert.ToDouble(dtdw.Rows[0]["DefaultRate"]) * 0.01 + jsje;
+                    DataRow drRate = dtdw.Rows.Count > 0 ? dtdw.Rows[0] : dtjsd.Rows[j];
+                    jsje = (Convert.ToDouble(je) - Convert.ToDouble(dtjsd.Rows[j]["je"])) * Convert.ToDouble(drRate["DefaultRate"]) * 0.01 + jsje;
                 }
             }
-            Common.m_lngEditDataBySQL(db, "update  Cost_tj_gcbl SET nr='" + jsje * 10000 + "' where code='jsdwjf'");
+            Common.m_lngEditDataBySQL(db, "update  Cost_tj_gcbl SET nr='" + jsje * 10000 + "' where code='jsdwjf' and xmid='" + xmid + "'");
             return jsje * 10000;
         }
         public string JsDklx(byte db, string xmid, string gcid)/*计算贷款利息*/
