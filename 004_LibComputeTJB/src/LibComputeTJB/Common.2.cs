@@ -337,6 +337,11 @@ namespace LibComputeTJB
                                     if (sdb.Rows[snum][1].ToString() == "nid")
                                     {
                                         indexi++;
+                                        if (snum == sdb.Rows.Count - 1)
+                                        {
+                                            str2 = str2.TrimEnd(',') + " from " + tablearry[xgnum] + " where gcid=" + ggcid;
+                                            str3 = str3.TrimEnd(',') + ") values (\"";
+                                        }
                                         continue;
                                     }
                                     if (snum == sdb.Rows.Count - 1)
@@ -463,14 +468,14 @@ namespace LibComputeTJB
                                     {
                                         if (n == xxb.Columns.Count - 1)
                                         {
-                                            if (xxb.Rows[dtrows][n] == null)
+                                            if (xxb.Rows[dtrows][n] == null || xxb.Rows[dtrows][n] == DBNull.Value)
                                             {
                                                 str4 = str4 + "\")";
                                             }
                                             else
                                             {
 
-                                                if (sdb.Rows[indexi + n][2].ToString() == "datetime")
+                                                if (GetColumnType(sdb, xxb.Columns[n].ColumnName) == "datetime")
                                                 {
                                                     str4 = str4 + Convert.ToDateTime(xxb.Rows[dtrows][n]).ToString("s") + "\")";
                                                 }
@@ -488,7 +493,7 @@ namespace LibComputeTJB
                                             }
                                             else
                                             {
-                                                if (sdb.Rows[indexi + n][2].ToString() == "datetime")
+                                                if (GetColumnType(sdb, xxb.Columns[n].ColumnName) == "datetime")
                                                 {
                                                     str4 = str4 + Convert.ToDateTime(xxb.Rows[dtrows][n]).ToString("s") + "\",\"";
                                                 }
@@ -829,6 +834,16 @@ namespace LibComputeTJB
                 m_lngEditDataWithParam(m_gckDB, head, sqlParameters);
                 sqlParameters.Clear();
             }
+        }
+
+        private static string GetColumnType(System.Data.DataTable sdb, string name)
+        {
+            foreach (DataRow r in sdb.Rows)
+            {
+                if (r[1].ToString() == name)
+                    return r[2].ToString();
+            }
+            return "";
         }
         #endregion
     }

@@ -80,12 +80,15 @@ namespace LibComputeTJB
                     strInsertSql = "insert into " + arr_tables[i] + "(";
                     for (int ii = 0; ii < dt_column.Rows.Count; ii++)
                     {
-                        // nid is left out of both the select and the insert. The counter is later
-                        // added to the data column index to find the column type, so the types
-                        // line up only when the nid columns come before the copied ones.
+                        // nid is left out of both the select and the insert.
                         if (dt_column.Rows[ii][1].ToString() == "nid")  //去除nid
                         {
                             nid++;
+                            if (ii == dt_column.Rows.Count - 1)
+                            {
+                                strSelectSql = strSelectSql.TrimEnd(',') + " from " + arr_tables[i] + (arr_tables[i] == "Cost_tj_tjb" ? " where id in" + idList : " where tjbid in " + idList);
+                                strInsertSql = strInsertSql.TrimEnd(',') + ") values (\"";
+                            }
                         }
                         else
                         {
@@ -328,10 +331,10 @@ namespace LibComputeTJB
                                 }
                                 else
                                 {
-                                    // The column type is read at nid + showColumn. Datetimes are
+                                    // The column type is read by column name. Datetimes are
                                     // written in sortable "s" form, for example
                                     // 2010-03-05T14:07:00.
-                                    if (dt_column.Rows[nid + showColumn][2].ToString() == "datetime")
+                                    if (GetColumnType(dt_column, dt_data.Columns[showColumn].ColumnName) == "datetime")
                                     {
                                         strSql = strSql + Convert.ToDateTime(dt_data.Rows[ii][showColumn]).ToString("s") + "\")";
                                     }
@@ -353,7 +356,7 @@ namespace LibComputeTJB
                                 }
                                 else
                                 {
-                                    if (dt_column.Rows[nid + showColumn][2].ToString() == "datetime")
+                                    if (GetColumnType(dt_column, dt_data.Columns[showColumn].ColumnName) == "datetime")
                                     {
                                         strSql = strSql + Convert.ToDateTime(dt_data.Rows[ii][showColumn]).ToString("s") + "\",\"";
                                     }
