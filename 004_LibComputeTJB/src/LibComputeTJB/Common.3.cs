@@ -145,6 +145,7 @@ namespace LibComputeTJB
                 {
                     MessageBox.Show(ex.Message);
                 }
+                throw;
             }
 
 
