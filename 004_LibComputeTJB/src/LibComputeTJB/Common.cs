@@ -211,11 +211,13 @@ namespace LibComputeTJB
                                 // becomes 105.
                                 noutid--;
                                 minNoutid = noutid - ninid;
+                                HashSet<string> newIds = new HashSet<string>();
                                 for (int showLine = 0; showLine < dt_data.Rows.Count; showLine++)
                                 {
                                     DataRow dr = dt_data.Rows[showLine];
                                     dr.BeginEdit();
                                     dr[dt_onlyid.Rows[0][0].ToString()] = int.Parse(dr[dt_onlyid.Rows[0][0].ToString()].ToString()) + minNoutid + 1; //重新刷新onlyid值
+                                    newIds.Add(dr[dt_onlyid.Rows[0][0].ToString()].ToString());
                                     // Every row writes the same offset, so the value stored is the
                                     // table's single offset.
                                     maxId[arr_tables[i]] = minNoutid;
@@ -229,9 +231,8 @@ namespace LibComputeTJB
                                         if (pidid != -1 && dt_data.Rows[showLine][pidid] != null && dt_data.Rows[showLine][pidid].ToString().Trim() != "" && dt_data.Rows[showLine][pidid].ToString() != "0")
                                         {
                                             int pid = int.Parse(dt_data.Rows[showLine][pidid].ToString()) + minNoutid + 1;
-                                            // isMin ends up as the smallest shifted pid. It is
-                                            // taken to be the parent of the top of the selection,
-                                            // which lies outside the copied set.
+                                            // isMin ends up as the smallest shifted pid, and stays
+                                            // 0 when no row has a parent.
                                             if (isMin == 0)
                                             {
                                                 isMin = pid;
@@ -256,14 +257,15 @@ namespace LibComputeTJB
                                 //计算pid
                                 if (arr_tables[i] == "Cost_tj_tjb")
                                 {
-                                    // Rows whose parent was that smallest pid are moved under fpid
+                                    // Rows whose parent lies outside the copied set are moved under fpid
                                     // and given sortid values from startid upward, in row order.
                                     // All other rows keep their shifted pid and sortid.
                                     for (int showLine = 0; showLine < dt_data.Rows.Count; showLine++)
                                     {
                                         DataRow dr = dt_data.Rows[showLine];
                                         dr.BeginEdit();
-                                        if (int.Parse(dr["pid"].ToString()) == isMin)
+                                        string strPid = dr["pid"].ToString().Trim();
+                                        if ((strPid == "" || strPid == "0") ? isMin == 0 : !newIds.Contains(strPid))
                                         {
                                             dr["pid"] = fpid;
                                             dr["sortid"] = startid;
@@ -325,7 +327,7 @@ namespace LibComputeTJB
                         {
                             if (showColumn == dt_data.Columns.Count - 1)
                             {
-                                if (dt_data.Rows[ii][showColumn] == null)
+                                if (dt_data.Rows[ii][showColumn] == null || dt_data.Rows[ii][showColumn] == DBNull.Value)
                                 {
                                     strSql = strSql + "\")";
                                 }
@@ -553,6 +555,7 @@ namespace LibComputeTJB
                                 noutid = GetMaxid(arr_tables[i], dt_onlyid.Rows[0][0].ToString(), data_dbIndex);
                                 Hashtable hsi = new Hashtable();
                                 ArrayList arr_pid = new ArrayList();   //记录子关联的pid
+                                HashSet<DataRow> rootRows = new HashSet<DataRow>();
                                 for (int showLine = 0; showLine < dt_data.Rows.Count; showLine++)
                                 {
                                     DataRow dr = dt_data.Rows[showLine];
@@ -606,6 +609,7 @@ namespace LibComputeTJB
                                         {
                                             if (arr_pid.Contains(dt_data.Rows[showLine][pidid].ToString()) == false)
                                                 arr_pid.Add(dt_data.Rows[showLine][pidid].ToString());
+                                            rootRows.Add(dr);
                                         }
                                     }
                                     dr.EndEdit();
@@ -625,11 +629,9 @@ namespace LibComputeTJB
                                         DataRow dr = dt_data.Rows[showLine];
                                         dr.BeginEdit();
                                         dr["tjid"] = tjid;
-                                        // Because a remapped pid is always a new key taken from
-                                        // GetMaxid onward, a root is recognised only by its
-                                        // unmapped old pid. A new key equal to an outside old pid
-                                        // would also match.
-                                        if (arr_pid.Contains(dr["pid"].ToString()))
+                                        // A root is recognised by the row that was marked when its
+                                        // old pid was left unmapped.
+                                        if (rootRows.Contains(dr))
                                         {
                                             dr["pid"] = fpid;
                                             dr["sortid"] = ii;
@@ -779,7 +781,7 @@ namespace LibComputeTJB
                                 else
                                 {
                                     // Datetimes are written in sortable "s" form inside quotes.
-                                    if (dt_column.Rows[nid + showColumn][2].ToString() == "datetime")
+                                    if (dt_column.Rows[nid + showColumn][2].ToString() == "datetime" && dt_data.Rows[ii][showColumn] != DBNull.Value)
                                     {
                                         if ((dt_column.Rows[nid + showColumn + 1][2].ToString() == "numeric" || dt_column.Rows[nid + showColumn + 1][2].ToString() == "decimal" || dt_column.Rows[nid + showColumn + 1][2].ToString() == "float"))
                                         {
