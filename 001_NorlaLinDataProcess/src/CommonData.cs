@@ -28,7 +28,7 @@ namespace NorlaLin.DataProcess
             try
             {
                 //调用访问DB的获取当前系统时间
-                objDBService.m_strDBPath = "D:\\norlalin\\norlalin\\norlalin\\bin\\Debug\\test.db";
+                objDBService.m_strDBPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "test.db");
                 // If the query throws, the local clock time set above is returned instead, so
                 // callers cannot tell which source the value came from.
                 tempDataTime = objDBService.m_mthGetDateCurrentTimeByDataBase();                

@@ -18,7 +18,7 @@ namespace LibComputeTJB
             DBService z = new DBService();
             try
             {
-                z.m_strDBPath = "D:\\norlalin\\norlalin\\norlalin\\bin\\Debug\\test.db";
+                z.m_strDBPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "test.db");
                 tmpResult = z.m_mthGetDateCurrentTimeByDataBase();
             }
             catch (Exception)
