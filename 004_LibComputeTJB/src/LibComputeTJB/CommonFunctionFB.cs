@@ -147,15 +147,17 @@ namespace LibComputeTJB
                 case enmSecurityStringType.DB2:
                     tmpElementName = "DB2ServerSecurityStrings";
                     break;
+                case enmSecurityStringType.OLEDB:
+                    tmpElementName = "OLEDBServerSecurityStrings";
+                    break;
             }
             try
             {
                 XmlDocument objDoc = new XmlDocument();    //创建对象
                 objDoc.XmlResolver = null;
-                // Loads the cached s_strSecurityFileName, not fileName, and saves to fileName. The
+                // Loads fileName and saves back to fileName. The
                 // document is not decrypted, so the node must exist in plain text.
-                // s_blnCheckConfigExists must have set the path first.
-                objDoc.Load(s_strSecurityFileName);    //载入文档
+                objDoc.Load(fileName);    //载入文档
                 XmlNode tmpNode = objDoc.SelectSingleNode("configuration").SelectSingleNode(tmpElementName).SelectSingleNode(keyName);
                 tmpNode.Attributes[strAttributeName].Value = value;
 

@@ -155,9 +155,7 @@ namespace NorlaLin.PublicTools
             try
             {
                 XmlDocument XmlDoc = new XmlDocument();
-                // The document is read from the cached path but saved to fileName, so the two
-                // files differ whenever fileName is not that path.
-                XmlDoc.Load(s_strSecurityFileName);
+                XmlDoc.Load(fileName);
 
                 XmlNode node = XmlDoc.SelectSingleNode("configuration").SelectSingleNode(strNodeName).SelectSingleNode(keyName);
 
