@@ -276,7 +276,7 @@ namespace LibComputeTJB
                                     {
                                         if (arry[j] == "dehj" || arry[j] == "schj" || arry[j] == "nbhj")
                                         {
-                                            dr2[arry[j]] = dataPid.Select("pid = '" + dr2["id"].ToString() + "'")[0][arry[j]];
+                                            dr2[arry[j]] = dataPid.Compute("sum(" + arry[j] + ")", "pid = '" + dr2["id"].ToString() + "'");
                                         }
                                     }
 
