@@ -20,6 +20,7 @@ namespace LibComputeTJB
             sSql += "update cost_tj_gcbl set nr = 0 where xmid = '" + sXmid + "' and gcid = '" + sGcid + "' and type = 2";
             Common.m_lngEditDataBySQL(m_bytDbIndex, sSql);
             List<String> lsSql = new List<string>();
+            HashSet<String> lsCl = new HashSet<string>();
             DataTable dtTemp = null;
             // Price differences per section and resource type. For example, scdj 12, dedj 10 and
             // sl 5 give scjc = (12-10)*5 = 10.
@@ -62,8 +63,9 @@ namespace LibComputeTJB
                     case "2":
                     // Types 2 and 4 share the same material difference codes.
                     case "4":
-                        lsSql.Add("update cost_tj_gcbl set nr = " + scjc + " where gcid = '" + sGcid + "' and code='scljc_" + tjid + "'");
-                        lsSql.Add("update cost_tj_gcbl set nr = " + nbjc + " where gcid = '" + sGcid + "' and code='ncljc_" + tjid + "'");
+                        String sSet = lsCl.Add(tjid) ? "nr = " : "nr = nr+";
+                        lsSql.Add("update cost_tj_gcbl set " + sSet + scjc + " where gcid = '" + sGcid + "' and code='scljc_" + tjid + "'");
+                        lsSql.Add("update cost_tj_gcbl set " + sSet + nbjc + " where gcid = '" + sGcid + "' and code='ncljc_" + tjid + "'");
                         break;
                     case "3":
                         lsSql.Add("update cost_tj_gcbl set nr = " + scjc + " where gcid = '" + sGcid + "' and code='sjxjc_" + tjid + "'");
@@ -90,7 +92,7 @@ namespace LibComputeTJB
             sSql = "select tjid,cjlb,ggftype,sum(dedj*sl) as dehj,sum(scdj*sl) as schj,sum(nbdj*sl) as nbhj \r\n" +
                 "            from cost_tj_cjb_view where xmid = '" + sXmid + "' and gcid = '" + sGcid + "' and (cjlb=5 or cjlb=6) group by tjid,cjlb,ggftype";
             Common.m_lngGetDataBySQL(m_bytDbIndex, sSql, out dtTemp);
-            if (dtTemp.Rows.Count == 0)
+            if (dtTemp.Rows.Count == 0 && lsSql.Count == 0)
                 return;
             Double dDehj = 0;
             Double dSchj = 0;
