@@ -381,7 +381,7 @@ namespace LibComputeTJB
                             return lngRes;
                         }
                     }
-                    if (!blNeed[intStart]) return 2;
+                    if (intStart < blNeed.Length && !blNeed[intStart]) return 2;
 
                     if (blNeed[0] || blnNeedUset)
                     {
