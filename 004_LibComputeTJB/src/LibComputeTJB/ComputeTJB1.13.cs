@@ -291,20 +291,19 @@ namespace LibComputeTJB
                                 }
 
                                 string[] exps = null;
-                                // Only the first operator found is used, in the order >, <, =; a
-                                // condition such as ">=" is split on ">" and the right side then
-                                // keeps "=", so Convert.ToDecimal on it fails.
+                                // The operator is looked for in the order >, <, =; two-character
+                                // forms ">=", "<>", "<=" and "!=" are split on as a whole.
                                 if (iifJs[0].Contains(">"))
                                 {
-                                    exps = iifJs[0].Split(">".ToCharArray());
+                                    exps = iifJs[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                 }
                                 else if (iifJs[0].Contains("<"))
                                 {
-                                    exps = iifJs[0].Split("<".ToCharArray());
+                                    exps = iifJs[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                 }
                                 else if (iifJs[0].Contains("="))
                                 {
-                                    exps = iifJs[0].Split("=".ToCharArray());
+                                    exps = iifJs[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                 }
 
                                 js = iifJs[1];
@@ -381,7 +380,7 @@ namespace LibComputeTJB
 
                                 if (iifJs[0].Contains(">"))
                                 {
-                                    if (jsblz > zfId1)
+                                    if (iifJs[0].Contains("<>") ? jsblz != zfId1 : iifJs[0].Contains(">=") ? jsblz >= zfId1 : jsblz > zfId1)
                                     {
                                         // Each branch yields three amounts: the base formula, the
                                         // s-prefixed market variant and the n-prefixed internal
@@ -400,7 +399,7 @@ namespace LibComputeTJB
                                 }
                                 else if (iifJs[0].Contains("<"))
                                 {
-                                    if (jsblz < zfId1)
+                                    if (iifJs[0].Contains("<=") ? jsblz <= zfId1 : jsblz < zfId1)
                                     {
                                         je = Math.Round(Convert.ToDecimal(this.computetjbjs.GetJsblz(jsTotalQF)) * fl, 2);
                                         scje = Math.Round(Convert.ToDecimal(this.computetjbjs.GetJsblz(jsTotalQFS)) * fl, 2);
@@ -415,7 +414,7 @@ namespace LibComputeTJB
                                 }
                                 else if (iifJs[0].Contains("="))
                                 {
-                                    if (jsblz == zfId1)
+                                    if (iifJs[0].Contains("!=") ? jsblz != zfId1 : jsblz == zfId1)
                                     {
                                         je = Math.Round(Convert.ToDecimal(this.computetjbjs.GetJsblz(jsTotalQF)) * fl, 2);
                                         scje = Math.Round(Convert.ToDecimal(this.computetjbjs.GetJsblz(jsTotalQFS)) * fl, 2);

@@ -150,17 +150,16 @@ namespace LibComputeTJB
                                     a[2] = a[2].Substring(0, a[2].Length - 1);
                                 }
                                 string[] b;
-                                // Only one comparison operator is looked for, tried in the order
-                                // >, <, =. The first one found decides, so ">=" is split on ">"
-                                // and its right side becomes "=5".
+                                // The operator is looked for in the order >, <, =; two-character
+                                // forms ">=", "<>", "<=" and "!=" are split on as a whole.
                                 if (a[0].Contains(">")) {
-                                    b = a[0].Split(">".ToCharArray());
+                                    b = a[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                     // The left side is a variable or expression rounded to 2
                                     // places. The right side must be a plain number, because
                                     // Convert.ToDecimal throws on anything else.
                                     dc1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(b[0])), 2);   //预算人工合计
                                     dc2 = Convert.ToDecimal(b[1]);            //预算定额数量
-                                    if (dc1 > dc2) {
+                                    if (a[0].Contains("<>") ? dc1 != dc2 : a[0].Contains(">=") ? dc1 >= dc2 : dc1 > dc2) {
                                         //工程量大于定额量，执行A1点后的公式.人工合计是从此公式中取
                                         dcmhjz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(a[1])) * dcmfl, 2);
                                         // The chosen branch is kept so it can be re-evaluated at
@@ -204,12 +203,12 @@ namespace LibComputeTJB
                                     }
                                 }
                                 else if (a[0].Contains("<")) {
-                                    b = a[0].Split("<".ToCharArray());
+                                    b = a[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                     dc1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(b[0])), 2);   //预算人工合计
                                     dc2 = Convert.ToDecimal(b[1]);            //预算定额数量
                                     // Each operator's two cases together cover every outcome, so
                                     // one branch is always taken once the operator is found.
-                                    if (dc1 < dc2) {
+                                    if (a[0].Contains("<=") ? dc1 <= dc2 : dc1 < dc2) {
                                         //工程量小于定额量，执行A1点后的公式.人工合计是从此公式中取
                                         dcmhjz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(a[1])) * dcmfl, 2);
                                         strfz = a[1];
@@ -247,13 +246,13 @@ namespace LibComputeTJB
                                     }
                                 }
                                 else if (a[0].Contains("=")) {
-                                    b = a[0].Split("=".ToCharArray());
+                                    b = a[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                     dc1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(b[0])), 2);   //预算人工合计
                                     dc2 = Convert.ToDecimal(b[1]);            //预算定额数量
                                     // The comparison is exact after rounding the left side to 2
                                     // places. A value of 9.996 rounds to 10.00 and so counts as
                                     // equal to 10.
-                                    if (dc1 == dc2) {
+                                    if (a[0].Contains("!=") ? dc1 != dc2 : dc1 == dc2) {
                                         //工程量等于定额量，执行A1点后的公式.人工合计是从此公式中取
                                         dcmhjz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(a[1])) * dcmfl, 2);
                                         strfz = a[1];
@@ -271,7 +270,7 @@ namespace LibComputeTJB
                                             dcmhjz_n = dcmhjz;
                                         }
                                     }
-                                    else if (dc1 != dc2) {
+                                    else {
                                         //工程量不等于定额量，执行,后的公式
                                         dcmhjz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(a[2])) * dcmfl, 2);
                                         strfz = a[2];

@@ -138,37 +138,37 @@ namespace LibComputeTJB
                                 // condition is matched by the first operator it contains.
                                 if (strfl[0].Contains(">"))
                                 {
-                                    strtemp = strfl[0].Split(">".ToCharArray());
+                                    strtemp = strfl[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                     // The tested value is scaled by the rate and rounded before it
                                     // is compared. The threshold on the right is compared as
                                     // written, without scaling.
                                     decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl, 2);
                                     decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                    if (decjsblz > decsetblzone)
+                                    if (strfl[0].Contains("<>") ? decjsblz != decsetblzone : strfl[0].Contains(">=") ? decjsblz >= decsetblzone : decjsblz > decsetblzone)
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                     else
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[2])) * decfl, 2);
                                 }
                                 else if (strfl[0].Contains("<"))
                                 {
-                                    strtemp = strfl[0].Split("<".ToCharArray());
+                                    strtemp = strfl[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                     decimal decCache = 0;
                                     // Unlike the other branches, a value that cannot be parsed is
                                     // treated as 0 here rather than throwing.
                                     decimal.TryParse(computetjbjs.GetJsblz(strtemp[0]), out decCache);
                                     decjsblz = Math.Round(decCache * decfl, 2);
                                     decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                    if (decjsblz < decsetblzone)
+                                    if (strfl[0].Contains("<=") ? decjsblz <= decsetblzone : decjsblz < decsetblzone)
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                     else
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[2])) * decfl, 2);
                                 }
                                 else if (strfl[0].Contains("="))
                                 {
-                                    strtemp = strfl[0].Split("=".ToCharArray());
+                                    strtemp = strfl[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                     decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl, 2);
                                     decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                    if (decjsblz == decsetblzone)
+                                    if (strfl[0].Contains("!=") ? decjsblz != decsetblzone : decjsblz == decsetblzone)
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                     else
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[2])) * decfl, 2);
@@ -594,10 +594,10 @@ namespace LibComputeTJB
                             string[] strtemp = null;
                             if (strfl[0].Contains(">"))
                             {
-                                strtemp = strfl[0].Split(">".ToCharArray());
+                                strtemp = strfl[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                 decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl,2);
                                 decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                if (decjsblz > decsetblzone)
+                                if (strfl[0].Contains("<>") ? decjsblz != decsetblzone : strfl[0].Contains(">=") ? decjsblz >= decsetblzone : decjsblz > decsetblzone)
                                 {
                                     decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl,2);
                                 }
@@ -608,10 +608,10 @@ namespace LibComputeTJB
                             }
                             else if (strfl[0].Contains("<"))
                             {
-                                strtemp = strfl[0].Split("<".ToCharArray());
+                                strtemp = strfl[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                 decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl, 2);
                                 decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                if (decjsblz < decsetblzone)
+                                if (strfl[0].Contains("<=") ? decjsblz <= decsetblzone : decjsblz < decsetblzone)
                                 {
                                     decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                 }
@@ -622,10 +622,10 @@ namespace LibComputeTJB
                             }
                             else if (strfl[0].Contains("="))
                             {
-                                strtemp = strfl[0].Split("=".ToCharArray());
+                                strtemp = strfl[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                 decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl, 2);
                                 decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                if (decjsblz == decsetblzone)
+                                if (strfl[0].Contains("!=") ? decjsblz != decsetblzone : decjsblz == decsetblzone)
                                 {
                                     decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                 }

@@ -115,10 +115,10 @@ namespace LibComputeTJB
                             string[] s = null;
                             if (ss[0].Contains(">"))
                             {
-                                s = ss[0].Split(">".ToCharArray());
+                                s = ss[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                 a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])) * def, 2);
                                 b = Convert.ToDecimal(s[1]);
-                                if (a > b)
+                                if (ss[0].Contains("<>") ? a != b : ss[0].Contains(">=") ? a >= b : a > b)
                                 {
                                     de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * def, 2);
                                 }
@@ -129,10 +129,10 @@ namespace LibComputeTJB
                             }
                             else if (ss[0].Contains("<"))
                             {
-                                s = ss[0].Split("<".ToCharArray());
+                                s = ss[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                 a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])) * def, 2);
                                 b = Convert.ToDecimal(s[1]);
-                                if (a < b)
+                                if (ss[0].Contains("<=") ? a <= b : a < b)
                                 {
                                     de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * def, 2);
                                 }
@@ -143,10 +143,10 @@ namespace LibComputeTJB
                             }
                             else if (ss[0].Contains("="))
                             {
-                                s = ss[0].Split("=".ToCharArray());
+                                s = ss[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                 a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])) * def, 2);
                                 b = Convert.ToDecimal(s[1]);
-                                if (a == b)
+                                if (ss[0].Contains("!=") ? a != b : a == b)
                                 {
                                     de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * def, 2);
                                 }
@@ -578,10 +578,10 @@ namespace LibComputeTJB
                             {
                                 if (ss[0].Contains(">"))
                                 {
-                                    s = ss[0].Split(">".ToCharArray());
+                                    s = ss[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                     a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])), intXsws);
                                     b = Convert.ToDecimal(s[1]);
-                                    if (a > b)
+                                    if (ss[0].Contains("<>") ? a != b : ss[0].Contains(">=") ? a >= b : a > b)
                                     {
                                         de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * deffl, intXsws);
                                         def = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])), intXsws);

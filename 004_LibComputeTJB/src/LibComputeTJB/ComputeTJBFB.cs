@@ -292,10 +292,10 @@ namespace LibComputeTJB
                             string[] s2 = null;
                             if (s1[0].Contains(">"))
                             {
-                                s2 = s1[0].Split(">".ToCharArray());
+                                s2 = s1[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                 d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s2[0])) * dcmfl, 2);
                                 d2 = Convert.ToDecimal(s2[1]);
-                                if (d1 > d2)
+                                if (s1[0].Contains("<>") ? d1 != d2 : s1[0].Contains(">=") ? d1 >= d2 : d1 > d2)
                                 {
                                     dcmje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s1[1])) * dcmfl, 2);
                                 }
@@ -306,10 +306,10 @@ namespace LibComputeTJB
                             }
                             else if (s1[0].Contains("<"))
                             {
-                                s2 = s1[0].Split("<".ToCharArray());
+                                s2 = s1[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                 d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s2[0])) * dcmfl, 2);
                                 d2 = Convert.ToDecimal(s2[1]);
-                                if (d1 < d2)
+                                if (s1[0].Contains("<=") ? d1 <= d2 : d1 < d2)
                                 {
                                     dcmje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s1[1])) * dcmfl, 2);
                                 }
@@ -320,10 +320,10 @@ namespace LibComputeTJB
                             }
                             else if (s1[0].Contains("="))
                             {
-                                s2 = s1[0].Split("=".ToCharArray());
+                                s2 = s1[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                 d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s2[0])) * dcmfl, 2);
                                 d2 = Convert.ToDecimal(s2[1]);
-                                if (d1 == d2)
+                                if (s1[0].Contains("!=") ? d1 != d2 : d1 == d2)
                                 {
                                     dcmje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s1[1])) * dcmfl, 2);
                                 }
