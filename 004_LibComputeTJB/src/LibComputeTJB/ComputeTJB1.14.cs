@@ -79,6 +79,7 @@ namespace LibComputeTJB
                 int tabc1 = 0;
                 for (int i = 0; i < ls.Rows.Count; i++)
                 {
+                    tabc1 = 0;
 
                     mainsql = "select id from Cost_tj_tjb where yslb=-9 and pid=" + ls.Rows[i]["pid"] + " and xmid=" + xmid + " and gcid=" + gcid;
 
@@ -307,7 +308,7 @@ namespace LibComputeTJB
 
                                 if (sdazyls > 0)
                                 {
-                                    xtgcl5 = gcl * sdazyls / 100;
+                                    xtgcl6 = gcl * sdazyls / 100;
                                     xtjl6 = sdazyls;
                                     xtgcl0 = sdazyls;
 
