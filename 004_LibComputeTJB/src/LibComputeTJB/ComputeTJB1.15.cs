@@ -29,7 +29,7 @@ namespace LibComputeTJB
                 {
                     strM_CjId.Append(dt.Rows[i]["cjid"] + ",");
                     string strContent = "cjid='{0}',mc='{1}',dedj='{2}',scdj='{3}',nbdj='{4}',sl='{5}',dw='{6}',ggftype='{7}',xmid='{8}',gcid='{9}',tjid='{10}',cjlb='{11}',xs='{12}',iszdj='{13}'";
-                    string strValue = string.Format(strContent, dt.Rows[i]["cjid"].ToString(), SqlText(dt.Rows[i]["mc"]), dt.Rows[i]["dedj"].ToString(), dt.Rows[i]["scdj"].ToString(), dt.Rows[i]["nbdj"].ToString(), "1", SqlText(dt.Rows[0]["dw"]), "", xmid, gcid, 2, dt.Rows[0]["cjlb"].ToString() == "普通材料" ? 5 : 6, 1, 0);
+                    string strValue = string.Format(strContent, dt.Rows[i]["cjid"].ToString(), SqlText(dt.Rows[i]["mc"]), dt.Rows[i]["dedj"].ToString(), dt.Rows[i]["scdj"].ToString(), dt.Rows[i]["nbdj"].ToString(), "1", SqlText(dt.Rows[i]["dw"]), "", xmid, gcid, 2, dt.Rows[i]["cjlb"].ToString() == "普通材料" ? 5 : 6, 1, 0);
                     strValue = strValue + ",sc=1,scbh=0,tjbid='" + strTjbId + "'";
                     arrInstallSql.Add("insert into  Cost_tj_hlb(id,sortid,tjbid) select '" + (Convert.ToInt32(strid) + i) + "','" + (i + 1) + "','" + strTjbId + "'");
                     arrInstallSql1.Add("update Cost_tj_hlb set " + strValue + " where id='" + (Convert.ToInt32(strid) + i) + "'");
@@ -229,14 +229,14 @@ namespace LibComputeTJB
                         if (m_iczj > 0)
                         {
                             string str3 = "";
-                            str2 = str2.Substring(2, str2.Length - m_iczj - 2);
                             if (str2.Substring(str2.Length - 1, 1).ToString() == "'")
                             {
-                                str2 = str2.Substring(2, str2.Length - m_iczj - 1);
+                                str2 = str2.Substring(2, str2.Length - m_iczj - 2);
                                 str3 = "";
                             }
                             else
                             {
+                                str2 = str2.Substring(2, str2.Length - m_iczj - 2);
                                 str3 = "1";
                             }
                             m_iczj = str2.IndexOf('.');
@@ -256,6 +256,10 @@ namespace LibComputeTJB
                                 }
                                 m_lngjzdl = m_lngjzdl + " " + str1 + "=" + str2;
                             }
+                        }
+                        else if (m_iczj < 0)
+                        {
+                            m_lngjzdl = m_lngjzdl + " " + strczcount[i].ToString();
                         }
                     }
                     else
@@ -301,11 +305,11 @@ namespace LibComputeTJB
             outstr = "";
             if (hltzcount.Length > 0)
             {
+                string hltzm = "";
                 for (int j = 0; j < hltzcount.Length; j++)
                 {
                     if (hltzcount[j].ToString() != "")
                     {
-                        string hltzm = "";
                         switch (j)
                         {
                             case 0:
@@ -667,7 +671,7 @@ namespace LibComputeTJB
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    strsql = "update tblModelTsfFormula set 参数值='" + SqlText(dt.Rows[i]["参数值"]) + "' where pid=" + strID + " and tname='" + SqlText(tname) + "'";
+                    strsql = "update tblModelTsfFormula set 参数值='" + SqlText(dt.Rows[i]["参数值"]) + "' where pid=" + strID + " and tname='" + SqlText(tname) + "' and id=" + dt.Rows[i]["id"].ToString();
                     arrsql.Add(strsql);
                 }
             }
