@@ -320,6 +320,7 @@ namespace LibComputeTJB
                             item = "";
                             tjlx = "";
                             ddbh = "";
+                            dzmc = "";
                             if (k == 1)
                             {
                                 ddbh = dtzj.Rows[i1]["单重"].ToString() + "|" + dtzj.Rows[i1]["制造长度"].ToString() + "|" + dtzj.Rows[i1]["预算价"].ToString() + "|" + dtzj.Rows[i1]["subtype"].ToString();
@@ -370,7 +371,6 @@ namespace LibComputeTJB
                                 cljxsv = dr["工程量1"].ToString();
                                 jxjxsv = dr["工程量2"].ToString();
                                 tjlx = dr["统计类型"].ToString();
-                                dzmc = "";
                                 string[] tempsv = item.Split('.');
 
                                 string sv = tempsv[tempsv.Length - 1];
@@ -409,7 +409,7 @@ namespace LibComputeTJB
 
                                             for (int i12 = 0; i12 < strarr.Length; i12++)
                                             {
-                                                if (dr["土质"].ToString() == strarr[i12].Split(':')[0])
+                                                if (dr["土质"].ToString() == strarr[i12].Split(':')[0] && strarr[i12].Contains(":"))
                                                 {
                                                     bjxsv = (double.Parse(bjxsv) * (double.Parse(strarr[i12].Split(':')[1]) / 100)).ToString();
 
