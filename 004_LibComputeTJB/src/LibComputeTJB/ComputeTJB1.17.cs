@@ -217,12 +217,11 @@ namespace LibComputeTJB
                     dtrEach["CharacterID"] = CharacterID;
                     dtrEach["ITEM"] = item;
                     
-                    tjb.Rows.Add(dtrEach);
-                    tjb.AcceptChanges();
-
                     // Runs with the current tjbid so the hlb rows link to this item. The counters
                     // are advanced only afterwards.
                     ImportIntoPhbAndCjb(m_bytDbIndex, deh, dt1.Rows[0]["zmid"].ToString(), tjbid, tjid,zykid);
+                    tjb.Rows.Add(dtrEach);
+                    tjb.AcceptChanges();
                     // Counters are advanced only when a row was actually added.
                     tjbid = (int.Parse(tjbid) + 1).ToString();
                     tjbsorid = (int.Parse(tjbsorid) + 1).ToString();
@@ -520,11 +519,11 @@ namespace LibComputeTJB
                     newDTR["scbh"] = drr["scbh"].ToString();
                     newDTR["scxs"] = drr["scxs"].ToString();
 
-                    // Coefficients from the code are applied only when it has at least three
+                    // Coefficients from the code are applied only when it has at least two
                     // space-separated parts. Example: "D1-0005 R*1.10 J*1.05" has three, so labour
-                    // rows get 1.10 and machinery rows 1.05. "D1-0005 R*1.10" has two, so every
+                    // rows get 1.10 and machinery rows 1.05. "D1-0005" has one, so every
                     // row keeps xs from the query.
-                    if (ss.Length > 2)
+                    if (ss.Length > 1)
                     {
                         switch (drr["cjlb"].ToString())
                         {
@@ -787,6 +786,8 @@ namespace LibComputeTJB
             }
             catch (Exception)
             {
+                foreach (DataRow r in hlb.Select(" tjbid=" + tjbid)) hlb.Rows.Remove(r);
+                throw;
             }
         }
     }
