@@ -275,6 +275,8 @@ namespace LibComputeTJB
                 }
                 catch (Exception error)
                 {
+                    foreach (DataRow r in tjb.Select(" id=" + tjbid)) tjb.Rows.Remove(r);
+                    foreach (DataRow r in hlb.Select(" id=" + hlbid)) hlb.Rows.Remove(r);
                     if (Debugger.IsAttached)
                     {
                         MessageBox.Show(error.Message);
@@ -441,10 +443,9 @@ namespace LibComputeTJB
                             {
                                 delb = 9;
                                 // A non-zero sbfl on the row replaces the project-level sbfl
-                                // setting. Because zlgcl is reassigned, the new value also carries
-                                // over to later equipment rows whose sbfl is zero.
-                                zlgcl = decimal.Parse(dr1["sbfl"].ToString())==0?zlgcl:dr1["sbfl"].ToString();
-                                insertZc(m_bytDbIndex, buh,  "", d.ToString(), delb, 0,dt0,"",dr1["item"].ToString().Split('.')[2],item,  zlgcl,int.Parse(dr1["zykid"].ToString()));
+                                // setting for this row only.
+                                string rowSbfl = decimal.Parse(dr1["sbfl"].ToString())==0?zlgcl:dr1["sbfl"].ToString();
+                                insertZc(m_bytDbIndex, buh,  "", d.ToString(), delb, 0,dt0,"",dr1["item"].ToString().Split('.')[2],item,  rowSbfl,int.Parse(dr1["zykid"].ToString()));
                             }
 
                         }
