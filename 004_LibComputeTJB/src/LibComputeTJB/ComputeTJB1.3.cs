@@ -319,7 +319,7 @@ namespace LibComputeTJB
                                             computetjbjs.bl_edit(dtbTemp.Columns[k].ColumnName, dtbTemp.Rows[0][k].ToString());
                                         }
                                     }
-                                    computetjbjs.bl_edit("gclb", dehjs.ToString());
+                                    computetjbjs.bl_edit("gclb", strTjid);
                                     computetjbjs.bl_edit("dbindex", m_bytDbIndex.ToString());
                                     computetjbjs.bl_edit("dbid", m_bytDbIndex.ToString());
                                     computetjbjs.bl_edit("xmid", xmid);
@@ -369,7 +369,7 @@ namespace LibComputeTJB
                                         }
                                     }
                                     NormalFunction.m_strGCBLstrcs = m_strGcblz;
-                                    dv.RowFilter = "len(layerid)=3 and tid = " + strTid;
+                                    dv.RowFilter = "len(layerid)=3 and tid = " + strTid + " and gcid = '" + gcid + "'";
                                     dtbFyb = dv.ToTable();
                                     dtbfylist = dtbFyb.Clone();
                                     if (dtbFyb != null && dtbFyb.Rows.Count > 0)
