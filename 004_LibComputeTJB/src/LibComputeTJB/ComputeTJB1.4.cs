@@ -91,7 +91,7 @@ namespace LibComputeTJB
                             for (int ll = 0; ll < strcount; ll++) {
                                 strxx = tempstr.Substring(tempstr.IndexOf('[') + 1, tempstr.IndexOf(']') - (tempstr.IndexOf('[') + 1)); //获取两个[]之间的字符串
                                 str[ll] = strxx;
-                                tempstr = tempstr.Replace("[" + strxx + "]", "");
+                                tempstr = tempstr.Remove(tempstr.IndexOf('['), strxx.Length + 2);
                                 if (tempstr.Length > 0)
                                     tempstr = tempstr.Substring(1, tempstr.Length - 1);
                             }

@@ -86,7 +86,7 @@ namespace LibComputeTJB
                                 // single operator follows each token.
                                 strqfzd = strTemp.Substring(strTemp.IndexOf('[') + 1, strTemp.IndexOf(']') - (strTemp.IndexOf('[') + 1));
                                 strParam[i] = strqfzd;
-                                strTemp = strTemp.Replace("[" + strqfzd + "]", "");
+                                strTemp = strTemp.Remove(strTemp.IndexOf('['), strqfzd.Length + 2);
                                 if (strTemp.Length > 0)
                                     strTemp = strTemp.Substring(1, strTemp.Length - 1);
                             }
@@ -542,7 +542,7 @@ namespace LibComputeTJB
                             //获取当前未知数
                             strParam[i] = strqfzd;
                             //将去除了第一个未知数后的入数值放回strTemp，用于下次操作
-                            strTemp = strTemp.Replace("[" + strqfzd + "]", "");
+                            strTemp = strTemp.Remove(strTemp.IndexOf('['), strqfzd.Length + 2);
                             //如果strTemp的值仍有一个[]的形式且含有未知数，则去掉前面的空格，
                             if (strTemp.Length > 0)
                                 strTemp = strTemp.Substring(1, strTemp.Length - 1);

@@ -212,7 +212,7 @@ namespace LibComputeTJB
                             // start. This depends on the formula beginning with a bracketed name.
                             strczcode = strqfjsbmp.Substring(strqfjsbmp.IndexOf('[') + 1, strqfjsbmp.IndexOf(']') - strqfjsbmp.IndexOf('[') - 1);
                             strczcodes[j] = strczcode;
-                            strqfjsbmp = strqfjsbmp.Replace("[" + strczcode + "]", "");
+                            strqfjsbmp = strqfjsbmp.Remove(strqfjsbmp.IndexOf('['), strczcode.Length + 2);
                             if (strqfjsbmp.Length > 0)
                                 strqfjsbmp = strqfjsbmp.Substring(1, strqfjsbmp.Length - 1);
                         }
