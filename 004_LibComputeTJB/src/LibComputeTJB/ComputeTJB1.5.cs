@@ -419,7 +419,7 @@ namespace LibComputeTJB
                                 sbTjb.Append(strTemp);
                                 sbTjb.Append(" = ");
                                 sbTjb.Append(dr["nbje"].ToString());
-                                sbTjb.Append(" , ");
+                                sbTjb.Append(",");
                             }
                         }
                         else
@@ -429,6 +429,7 @@ namespace LibComputeTJB
                             {
                                 sbTjb.Append("qfhj = ");
                                 sbTjb.Append(dr["je"].ToString());
+                                sbTjb.Append(",");
                             }
                             sbTjb.Append(dr["tjbfid"].ToString());
                             sbTjb.Append(" = ");
