@@ -64,17 +64,17 @@ namespace LibComputeTJB
                             // Single bracket example: "[rgf]*0.5" gives strxx "rgf", and je is
                             // evaluated from "rgf*0.5".
                             strxx = strfz.Substring(strfz.IndexOf('[') + 1, strfz.IndexOf(']') - (strfz.IndexOf('[') + 1)); //获取两个[]之间的字符串
-                            strfz = strfz.Replace("[", "").Replace("]", "");
                             rr = strfz;
+                            strfz = strfz.Replace("[", "").Replace("]", "");
                             //计算
                             dcmhjz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfz)) * dcmfl, 2);
                             dr["je"] = dcmhjz;
-                            // Replace prefixes every occurrence of the name in the whole formula,
-                            // bracketed or not. "[rgf]*0.5" becomes "srgf*0.5".
-                            strfz = rr.Replace(strxx, "s" + strxx);
+                            // Only the bracketed name gets the prefix: "[rgf]*0.5" becomes
+                            // "srgf*0.5".
+                            strfz = rr.Replace("[" + strxx + "]", "s" + strxx);
                             dcmhjz_s = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfz)) * dcmfl, 2);
                             dr["scje"] = dcmhjz_s;
-                            strfz = rr.Replace(strxx, "n" + strxx);
+                            strfz = rr.Replace("[" + strxx + "]", "n" + strxx);
                             dcmhjz_n = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfz)) * dcmfl, 2);
                             dr["nbje"] = dcmhjz_n;
 

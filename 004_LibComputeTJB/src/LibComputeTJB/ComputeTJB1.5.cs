@@ -60,17 +60,16 @@ namespace LibComputeTJB
                             // Takes the text between the first '[' and the first ']' as the
                             // parameter name. For example, "[rgf]*0.2" yields "rgf".
                             strqfzd = strjs.Substring(strjs.IndexOf('[') + 1, strjs.IndexOf(']') - (strjs.IndexOf('[') + 1));
-                            strjs = strjs.Replace("[", "").Replace("]", "");//除去括号
                             strtzje = strjs;
+                            strjs = strjs.Replace("[", "").Replace("]", "");//除去括号
                             decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);
                             dr["je"] = decje;
                             // The material and tax-inclusive variants are evaluated by prefixing
-                            // the parameter with "s" and "n". Replace changes every occurrence of
-                            // the name, including occurrences inside longer names.
-                            strjs = strtzje.Replace(strqfzd, "s" + strqfzd);
+                            // the bracketed parameter with "s" and "n".
+                            strjs = strtzje.Replace("[" + strqfzd + "]", "s" + strqfzd);
                             decscje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);
                             dr["scje"] = decscje;
-                            strjs = strtzje.Replace(strqfzd, "n" + strqfzd);
+                            strjs = strtzje.Replace("[" + strqfzd + "]", "n" + strqfzd);
                             decnbje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);
                             dr["nbje"] = decnbje;
                         }
@@ -502,30 +501,30 @@ namespace LibComputeTJB
                         // fixed names zcscj and zcnbj rather than from prefixed names.
                         if ("zcdej" == strqfzd)
                         {
-                            strjs = strjs.Replace("[", "").Replace("]", "");
                             strtzje = strjs;
+                            strjs = strjs.Replace("[", "").Replace("]", "");
                             decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);//计算总金额
                             dr["je"] = decje;
-                            strjs = strtzje.Replace(strqfzd, "zcscj");
+                            strjs = strtzje.Replace("[" + strqfzd + "]", "zcscj");
                             decscje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);//计算主材金额
                             dr["scje"] = decscje;
-                            strjs = strtzje.Replace(strqfzd, "zcnbj");
+                            strjs = strtzje.Replace("[" + strqfzd + "]", "zcnbj");
                             decnbje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);//含税金额
                             dr["nbje"] = decnbje;
                         }
                         else
                         {
                             //计算总额
-                            strjs = strjs.Replace("[", "").Replace("]", "");//除去括号
                             strtzje = strjs;
+                            strjs = strjs.Replace("[", "").Replace("]", "");//除去括号
                             decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);//计算总金额
                             dr["je"] = decje;
                             //计算主材金额
-                            strjs = strtzje.Replace(strqfzd, "s" + strqfzd);//计算主材金额
+                            strjs = strtzje.Replace("[" + strqfzd + "]", "s" + strqfzd);//计算主材金额
                             decscje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);//计算主材金额
                             dr["scje"] = decscje;
                             //计算含税金额
-                            strjs = strtzje.Replace(strqfzd, "n" + strqfzd);
+                            strjs = strtzje.Replace("[" + strqfzd + "]", "n" + strqfzd);
                             decnbje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs)) * decfl, 2);//含税金额
                             dr["nbje"] = decnbje;
                         }

@@ -41,16 +41,16 @@ namespace LibComputeTJB
                         // the form prefixed by "n" gives nbje. For example, "[a]*2" gives je from
                         // "a*2", scje from "sa*2" and nbje from "na*2".
                         zdy = sql.Substring(sql.IndexOf('[') + 1, sql.IndexOf(']') - (sql.IndexOf('[') + 1));
-                        sql = sql.Replace("[", "").Replace("]", "");
                         zdys1 = sql;
+                        sql = sql.Replace("[", "").Replace("]", "");
                         de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(sql)) * def, 2);
                         dr["je"] = de;
 
-                        sql = zdys1.Replace(zdy, "s" + zdy);
+                        sql = zdys1.Replace("[" + zdy + "]", "s" + zdy);
                         decs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(sql)) * def, 2);
                         dr["scje"] = decs;
 
-                        sql = zdys1.Replace(zdy, "n" + zdy);
+                        sql = zdys1.Replace("[" + zdy + "]", "n" + zdy);
                         denb = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(sql)) * def, 2);
                         dr["nbje"] = denb;
                     }
@@ -58,15 +58,14 @@ namespace LibComputeTJB
                     {
                         string[] strs = new string[intCount];
                         zdys = sql;
-                        // Collects each bracketed name in order. After each pass, the bracket pair
-                        // and the character that follows it are removed from the working copy so
+                        // Collects each bracketed name in order. After each pass, everything up to
+                        // and including the closing bracket is removed from the working copy so
                         // the next IndexOf finds the next name.
                         for (int j = 0; j < intCount; j++)
                         {
                             zdy = zdys.Substring(zdys.IndexOf('[') + 1, zdys.IndexOf(']') - (zdys.IndexOf('[') + 1));
                             strs[j] = zdy;
-                            zdys = zdys.Replace("[" + zdy + "]", "");
-                            if (zdys.Length > 0) zdys = zdys.Substring(1, zdys.Length - 1);
+                            zdys = zdys.Substring(zdys.IndexOf(']') + 1);
                         }
 
                         zdys = sql;
@@ -315,7 +314,8 @@ namespace LibComputeTJB
             Common.m_lngGetStringBySQL(dblb, hzb, ref strtemps);
             // The setting holds ";"-separated entries of the form "formulaColumn-resultColumn".
             // Each entry drives one computed column of every row.
-            if (strtemps.Length > 0) strTemp = strtemps.Split(';');
+            if (string.IsNullOrEmpty(strtemps)) return;
+            strTemp = strtemps.Split(';');
 
             //替换掉变量为0
             if (strTemp.Length > 0)
@@ -518,7 +518,7 @@ namespace LibComputeTJB
                             // hold for the first branch; otherwise the third part is used.
                             if (ss[0].Contains("and"))
                             {
-                                s = ss[0].Split("and".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                                s = ss[0].Split(new string[] { "and" }, StringSplitOptions.RemoveEmptyEntries);
                                 if (s.Length == 2)
                                 {
                                     decimal decs1 = 0;

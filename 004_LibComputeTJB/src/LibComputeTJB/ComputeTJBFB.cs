@@ -158,43 +158,42 @@ namespace LibComputeTJB
                         // and "zcnbj" for internal. This branch never fills schs or nbhs.
                         if (strczcode == "zcdej")
                         {
-                            strqfjs = strqfjs.Replace("[", "").Replace("]", "");
                             strzm = strqfjs;
+                            strqfjs = strqfjs.Replace("[", "").Replace("]", "");
                             dcmje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strqfjs)) * dcmfl, 2);
                             dr["je"] = dcmje;
 
-                            // strzm keeps the unbracketed formula, so each variant is built from
+                            // strzm keeps the bracketed formula, so each variant is built from
                             // the same base text and not from the result of the previous Replace.
-                            strqfjs = strzm.Replace(strczcode, "zcscj");
+                            strqfjs = strzm.Replace("[" + strczcode + "]", "zcscj");
                             dcmscje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strqfjs)) * dcmfl, 2);
                             dr["scje"] = dcmscje;
 
-                            strqfjs = strzm.Replace(strczcode, "zcnbj");
+                            strqfjs = strzm.Replace("[" + strczcode + "]", "zcnbj");
                             dcmnbje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strqfjs)) * dcmfl, 2);
                             dr["nbje"] = dcmnbje;
                         }
                         else
                         {
 
-                            strqfjs = strqfjs.Replace("[", "").Replace("]", "");
                             strzm = strqfjs;
+                            strqfjs = strqfjs.Replace("[", "").Replace("]", "");
                             dcmje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strqfjs)) * dcmfl, 2);
                             dr["je"] = dcmje;
-                            // Replace substitutes every occurrence of the name, including ones
-                            // inside longer names. For example, with code "a", the formula "a+ab"
-                            // becomes "sa+sab".
-                            strqfjs = strzm.Replace(strczcode, "s" + strczcode);
+                            // Only the bracketed name is replaced. For example, with code "a", the
+                            // formula "[a]+ab" becomes "sa+ab".
+                            strqfjs = strzm.Replace("[" + strczcode + "]", "s" + strczcode);
                             dcmscje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strqfjs)) * dcmfl, 2);
                             dr["scje"] = dcmscje;
-                            strqfjs = strzm.Replace(strczcode, "n" + strczcode);
+                            strqfjs = strzm.Replace("[" + strczcode + "]", "n" + strczcode);
                             dcmnbje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strqfjs)) * dcmfl, 2);
                             dr["nbje"] = dcmnbje;
                             if (Common.isygz == "1") //木材有含税与除税金额
                             {
-                                strqfjs = strzm.Replace(strczcode, "shs" + strczcode);
+                                strqfjs = strzm.Replace("[" + strczcode + "]", "shs" + strczcode);
                                 dcmschs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strqfjs)) * dcmfl, 2);
                                 dr["schs"] = dcmschs;
-                                strqfjs = strzm.Replace(strczcode, "nhs" + strczcode);
+                                strqfjs = strzm.Replace("[" + strczcode + "]", "nhs" + strczcode);
                                 dcmnbhs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strqfjs)) * dcmfl, 2);
                                 dr["nbhs"] = dcmnbhs;
                             }
