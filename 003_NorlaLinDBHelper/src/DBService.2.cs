@@ -16,6 +16,24 @@ namespace NorlaLin.DBHelper
     public byte bytDBIndex = 0;
 
     /// <summary>
+    /// 每个引号外的“?”换成“@n”，自左至右从1编号（如 "a=? and b='?'" → "a=@1 and b='?'"）；各数据库帮助类共用
+    /// </summary>
+    public static string strGetSQLServerSQLPara(string strSQL)
+    {
+      System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
+      int intPara = 1;
+      char chQuote = '\0';
+      foreach (char ch in strSQL)
+      {
+        if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
+        else if (ch == '\'' || ch == '"') chQuote = ch;
+        else if (ch == '?') { sbSQL.Append("@" + (intPara++)); continue; }
+        sbSQL.Append(ch);
+      }
+      return sbSQL.ToString();
+    }
+
+    /// <summary>
     /// 同一条SQL按每组参数各执行一次，在一个事务中
     /// </summary>
     public long DoExcuteArrWithParam(string strSQL, List<SQLiteParameter[]> arrParameters)

@@ -48,19 +48,7 @@ namespace NorlaLin.DBHelper
 
         private string strGetSQLServerSQLPara(string strSQL)
         {
-            int iParaNum = 1;
-            // Each '?' outside a quoted literal becomes "@n", numbered left to right from 1.
-            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
-            char chQuote = '\0';
-            for (int i = 0; i < strSQL.Length; i++)
-            {
-                char ch = strSQL[i];
-                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
-                else if (ch == '\'' || ch == '"') chQuote = ch;
-                else if (ch == '?') { sbSQL.Append("@" + (iParaNum++)); continue; }
-                sbSQL.Append(ch);
-            }
-            return sbSQL.ToString();
+            return DBService.strGetSQLServerSQLPara(strSQL);
         }
 
         /// <summary>

@@ -66,21 +66,7 @@ namespace NorlaLin.DBHelper
 		/// <returns>转换后的SQL语句</returns>
 		private string strGetSQLServerSQLPara(string strSQL)
 		{
-			int intNum = 1;
-			// Every "?" outside a quoted literal becomes "@n", numbered left to right from 1; for example "a=? and b=?"
-			// becomes "a=@1 and b=@2". The parameter loops name parameters "1", "2"... in the same
-			// order, so Params must follow placeholder order.
-			System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
-			char chQuote = '\0';
-			for (int i = 0; i < strSQL.Length; i++)
-			{
-				char ch = strSQL[i];
-				if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
-				else if (ch == '\'' || ch == '"') chQuote = ch;
-				else if (ch == '?') { sbSQL.Append("@" + (intNum++)); continue; }
-				sbSQL.Append(ch);
-			}
-			return sbSQL.ToString();
+			return DBService.strGetSQLServerSQLPara(strSQL);
 		}
 		#endregion
 

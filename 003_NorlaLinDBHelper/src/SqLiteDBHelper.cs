@@ -44,18 +44,7 @@ namespace NorlaLin.DBHelper
 
         private string strGetSQLServerSQLPara(string strSQL)
         {
-            int intParaCount = 1;
-            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
-            char chQuote = '\0';
-            for (int i = 0; i < strSQL.Length; i++)
-            {
-                char ch = strSQL[i];
-                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
-                else if (ch == '\'' || ch == '"') chQuote = ch;
-                else if (ch == '?') { sbSQL.Append("@" + (intParaCount++)); continue; }
-                sbSQL.Append(ch);
-            }
-            return sbSQL.ToString();
+            return DBService.strGetSQLServerSQLPara(strSQL);
         }
 
         /// <summary>

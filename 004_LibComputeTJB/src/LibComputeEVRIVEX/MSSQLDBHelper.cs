@@ -47,18 +47,7 @@ namespace LibComputeEVRIVEX
         {
             // Numbers the placeholders from 1, left to right, to match the ParameterName values
             // "1", "2", … that the callers assign by array position.
-            int intPara = 1;
-            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
-            char chQuote = '\0';
-            for (int i = 0; i < strSQL.Length; i++)
-            {
-                char ch = strSQL[i];
-                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
-                else if (ch == '\'' || ch == '"') chQuote = ch;
-                else if (ch == '?') { sbSQL.Append("@" + (intPara++)); continue; }
-                sbSQL.Append(ch);
-            }
-            return sbSQL.ToString();
+            return NorlaLin.DBHelper.DBService.strGetSQLServerSQLPara(strSQL);
         }
         #region IDataService 成员
         /// <summary>

@@ -75,20 +75,7 @@ namespace LibComputeEVRIVEX
         {
 
             //由於 SQL Server 的 Sql 參數是 ，用data adapter 的時候會發生參數對應的問題
-            int intParaN = 1;
-            // Numbers the placeholders from 1 in order of appearance, matching the names (i + 1)
-            // that callers give the parameters. Example: "a=? and b=?" becomes "a=@1 and b=@2".
-            System.Text.StringBuilder sbSQL = new System.Text.StringBuilder();
-            char chQuote = '\0';
-            for (int i = 0; i < strSQL.Length; i++)
-            {
-                char ch = strSQL[i];
-                if (chQuote != '\0') { if (ch == chQuote) chQuote = '\0'; }
-                else if (ch == '\'' || ch == '"') chQuote = ch;
-                else if (ch == '?') { sbSQL.Append("@" + (intParaN++)); continue; }
-                sbSQL.Append(ch);
-            }
-            return sbSQL.ToString();
+            return NorlaLin.DBHelper.DBService.strGetSQLServerSQLPara(strSQL);
         }
         /// <summary>
         /// 執行一個SQL指令字串，返回一個資料表及更改的筆數
