@@ -318,9 +318,9 @@ namespace LibComputeTJB
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception er)
             {
-
+                MessageBox.Show(er.Message, "汇总计算失败", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
 
