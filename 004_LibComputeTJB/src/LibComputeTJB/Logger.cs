@@ -18,9 +18,9 @@ namespace LibComputeTJB
 
         public static void Info(object message)
         {
-            // Messages are written only when the level is enabled and a debugger is attached. In
-            // normal runs every message, including LogText errors, is dropped.
-            if (log.IsInfoEnabled && System.Diagnostics.Debugger.IsAttached)
+            // Messages are written only when the level is enabled, whether or not a debugger is
+            // attached.
+            if (log.IsInfoEnabled)
                 log.Info(message);
         }
 
@@ -31,7 +31,7 @@ namespace LibComputeTJB
         /// <param name="exception"></param>
         public static void Info(object message, Exception exception)
         {
-            if (log.IsInfoEnabled && System.Diagnostics.Debugger.IsAttached)
+            if (log.IsInfoEnabled)
                 log.Info(message, exception);
         }
 
@@ -41,7 +41,7 @@ namespace LibComputeTJB
         /// <param name="message"></param>
         public static void Warn(object message)
         {
-            if (log.IsWarnEnabled && System.Diagnostics.Debugger.IsAttached)
+            if (log.IsWarnEnabled)
                 log.Warn(message);
         }
 
@@ -52,7 +52,7 @@ namespace LibComputeTJB
         /// <param name="exception"></param>
         public static void Warn(object message, Exception exception)
         {
-            if (log.IsWarnEnabled && System.Diagnostics.Debugger.IsAttached)
+            if (log.IsWarnEnabled)
                 log.Warn(message, exception);
         }
 
@@ -62,7 +62,7 @@ namespace LibComputeTJB
         /// <param name="message"></param>
         public static void Error(object message)
         {
-            if (log.IsErrorEnabled && System.Diagnostics.Debugger.IsAttached)
+            if (log.IsErrorEnabled)
                 log.Error(message);
         }
 
@@ -73,7 +73,7 @@ namespace LibComputeTJB
         /// <param name="exception"></param>
         public static void Error(object message, Exception exception)
         {
-            if (log.IsErrorEnabled && System.Diagnostics.Debugger.IsAttached)
+            if (log.IsErrorEnabled)
                 log.Error(message, exception);
         }
     }
