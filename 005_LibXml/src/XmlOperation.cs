@@ -76,7 +76,7 @@ namespace LibXml
         public void importXmlByByte(byte[] files,int bopen)
         {
            
-                string xmldesktop="E:\\demo\\电力造价1\\xmldatazz.xml";
+                string xmldesktop=Path.Combine(Path.GetTempPath(), "xmldatazz.xml");
                 // FileMode.Create overwrites any earlier file at this path; the bytes are written
                 // raw, the encoding only affects string writes.
                 BinaryWriter bw = new BinaryWriter(File.Open(xmldesktop, FileMode.Create), Encoding.UTF8);
