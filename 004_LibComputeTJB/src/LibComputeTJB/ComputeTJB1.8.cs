@@ -70,7 +70,7 @@ namespace LibComputeTJB
                             if (dtCjcj.Rows.Count == 0 && !arrCjid.Contains(rowys["cjid"].ToString()))
                             {
                                 arrCjid.Add(rowys["cjid"].ToString());
-                                arrSaveData.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + xmid + "','" + gcid + "','" + rowys["sc"].ToString() + "','" + rowys["cjid"].ToString() + "','" + rowys["mc"].ToString() + "','" + rowys["xhgg"].ToString() + "','" + rowys["dw"].ToString() + "'," + phdeSL + "," + phscSL + "," + phnbSL + "," + Convert.ToInt16(rowys["cjlb"].ToString() == "" ? "0" : rowys["cjlb"].ToString()) + ",'" + rowys["scbh"].ToString() + "','" + rowys["scxs"].ToString() + "','" + rowys["sortid"].ToString() + "','',"+(rowys["cjlb"].ToString()=="5"?"1":"0")+")");
+                                arrSaveData.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + xmid + "','" + gcid + "','" + rowys["sc"].ToString() + "','" + rowys["cjid"].ToString() + "','" + rowys["mc"].ToString().Replace("'", "''") + "','" + rowys["xhgg"].ToString().Replace("'", "''") + "','" + rowys["dw"].ToString() + "'," + phdeSL + "," + phscSL + "," + phnbSL + "," + Convert.ToInt16(rowys["cjlb"].ToString() == "" ? "0" : rowys["cjlb"].ToString()) + ",'" + rowys["scbh"].ToString() + "','" + rowys["scxs"].ToString() + "','" + rowys["sortid"].ToString() + "','',"+(rowys["cjlb"].ToString()=="5"?"1":"0")+")");
 
                             }
                             dblDEDJ = dblDEDJ + System.Math.Round(phdeSL * phSL, 2);
@@ -113,13 +113,14 @@ namespace LibComputeTJB
                 Common.m_lngDoProcedureGetID(m_bytDbIndex, "Cost_tj_phb", "id", ref phlid, 0);
                 phbid = int.Parse(phlid);
 
-                arrSaveData.Add("insert into Cost_tj_hlb (id,sortid,tjbid,xmid,gcid,tjid,cjid,mc,xhgg,dw,sl,dedj,scdj,nbdj,cjlb,sc,scbh,scxs,iszdj,xs,ggftype,jslb,flmc) values ('" + hlbid + "'," + rowsindex + ",'" + strTjbId + "','" + xmid + "','" + gcid + "','" + strTjId + "','" + row["cjid"].ToString() + "','" + row["mc"].ToString() + "','" + row["xhgg"].ToString() + "','" + row["dw"].ToString() + "','" + dblSL + "','" + dblDEDJ + "','" + dblSCDJ + "','" + dblNBDJ + "','" + row["cjlb"].ToString() + "','" + row["sc"].ToString() + "','" + row["scbh"].ToString() + "','" + row["scxs"].ToString() + "','" + row["iszdj"].ToString() + "','" + row["xs"].ToString() + "','" + row["ggftype"].ToString() + "','" + row["jslb"].ToString() + "','')");
+                arrSaveData.Add("insert into Cost_tj_hlb (id,sortid,tjbid,xmid,gcid,tjid,cjid,mc,xhgg,dw,sl,dedj,scdj,nbdj,cjlb,sc,scbh,scxs,iszdj,xs,ggftype,jslb,flmc) values ('" + hlbid + "'," + rowsindex + ",'" + strTjbId + "','" + xmid + "','" + gcid + "','" + strTjId + "','" + row["cjid"].ToString() + "','" + row["mc"].ToString().Replace("'", "''") + "','" + row["xhgg"].ToString().Replace("'", "''") + "','" + row["dw"].ToString() + "','" + dblSL + "','" + dblDEDJ + "','" + dblSCDJ + "','" + dblNBDJ + "','" + row["cjlb"].ToString() + "','" + row["sc"].ToString() + "','" + row["scbh"].ToString() + "','" + row["scxs"].ToString() + "','" + row["iszdj"].ToString() + "','" + row["xs"].ToString() + "','" + row["ggftype"].ToString() + "','" + row["jslb"].ToString() + "','')");
 
                 //查询人材机中是否包含此项，没有则添加
                 Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjid from cost_tj_cjb where cjid = '" + row["cjid"].ToString() + "' and gcid=" + gcid + "", out dtCjb);
-                if (dtCjb.Rows.Count == 0)
+                if (dtCjb.Rows.Count == 0 && !arrCjid.Contains(row["cjid"].ToString()))
                 {
-                    arrSaveData.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + xmid + "','" + gcid + "','" + row["sc"].ToString() + "','" + row["cjid"].ToString() + "','" + row["mc"].ToString() + "','" + row["xhgg"].ToString() + "','" + row["dw"].ToString() + "'," + dblDEDJ + "," + dblSCDJ + "," + dblNBDJ + "," + Convert.ToInt16(row["cjlb"].ToString() == "" ? "0" : row["cjlb"].ToString()) + ",'" + row["scbh"].ToString() + "','" + row["scxs"].ToString() + "','" + row["sortid"].ToString() + "','',"+(row["cjlb"].ToString()=="5"?"1":"0")+")");
+                    arrCjid.Add(row["cjid"].ToString());
+                    arrSaveData.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + xmid + "','" + gcid + "','" + row["sc"].ToString() + "','" + row["cjid"].ToString() + "','" + row["mc"].ToString().Replace("'", "''") + "','" + row["xhgg"].ToString().Replace("'", "''") + "','" + row["dw"].ToString() + "'," + dblDEDJ + "," + dblSCDJ + "," + dblNBDJ + "," + Convert.ToInt16(row["cjlb"].ToString() == "" ? "0" : row["cjlb"].ToString()) + ",'" + row["scbh"].ToString() + "','" + row["scxs"].ToString() + "','" + row["sortid"].ToString() + "','',"+(row["cjlb"].ToString()=="5"?"1":"0")+")");
 
                 }
                 hlbid++;
