@@ -171,6 +171,10 @@ namespace DLCOST.Tests
                 tj.ComputeTotal(true);
                 Assert.Equal("5|XL4-3|2|1570|2630.06", Common.m_getsqlblz("select pid||'|'||deh||'|'||gcl||'|'||dehj||'|'||qfhj from cost_tj_tjb where yslb=-3", slot));
                 Assert.Equal("2630.06", Common.m_getsqlblz("select je from cost_tj_hzb where gcid=1 and nid=2", slot));
+                // XL1-3 takes 水 both in its mix 现浇混凝土 and as its own row: the price list gets 水 once
+                Common.m_lngEditDataBySQL(slot, "update tbl工程线路跨越 set deh='XL1-3' where 类型='公路'");
+                tj.ComputeTotal(true);
+                Assert.Equal("1|1", Common.m_getsqlblz("select count(*)||'|'||(select count(*) from cost_tj_cjb where cjid='C0001') from cost_tj_cjb where cjid='C0010'", slot));
             }
         }
 

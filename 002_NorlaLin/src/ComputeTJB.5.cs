@@ -157,8 +157,9 @@ namespace NorlaLin
                 // If the row's material is not yet in the project price list, it is added. The
                 // row's own unit prices are used; for a copied mix these are the summed part prices.
                 Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjid from cost_tj_cjb where cjid = '" + EscapeSql(boz["cjid"]) + "' and gcid='" + EscapeSql(gcid) + "'", out ds);
-                if (ds.Rows.Count == 0)
+                if (ds.Rows.Count == 0 && !arrCjid.Contains(boz["cjid"].ToString()))
                 {
+                    arrCjid.Add(boz["cjid"].ToString());
                     if (Common.isygz == "1")
                     {
                         arr_Sql.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,cjlb,scbh,scxs,sortid,bz,iszc,schs,scsl,nbhs,nbsl) values ('" + EscapeSql(xmid) + "','" + EscapeSql(gcid) + "','" + EscapeSql(boz["sc"]) + "','" + EscapeSql(boz["cjid"])
