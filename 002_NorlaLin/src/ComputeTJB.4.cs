@@ -290,7 +290,7 @@ namespace NorlaLin
                                     d2 = Convert.ToDecimal(arr2[arr2.Length - 1].TrimStart("<>=!".ToCharArray()));
                                     // Strict comparison. A left side of 100.004 rounds to 100.00
                                     // and does not count as greater than 100.
-                                    if (arrqfjs2[0].Contains("<>") ? d1 != d2 : arrqfjs2[0].Contains(">=") ? d1 >= d2 : d1 > d2)
+                                    if (m_blnIifHolds(arrqfjs2[0], d1, d2))
                                     {
                                         // The base amount comes from the chosen branch. qfjs is
                                         // then pointed at that branch, so the market and internal
@@ -445,7 +445,7 @@ namespace NorlaLin
                                     d2 = Convert.ToDecimal(arr2[arr2.Length - 1].TrimStart("<>=!".ToCharArray()));
                                     // Strict "less than". A rounded value equal to the right side
                                     // takes the else branch.
-                                    if (arrqfjs2[0].Contains("<=") ? d1 <= d2 : d1 < d2)
+                                    if (m_blnIifHolds(arrqfjs2[0], d1, d2))
                                     {
                                         // The then branch is picked, and the variants are built
                                         // from it alone.
@@ -583,7 +583,7 @@ namespace NorlaLin
                                     arr2 = arrqfjs2[0].Split("=".ToCharArray());
                                     d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arr2[0].TrimEnd("<>=!".ToCharArray()))), 2);
                                     d2 = Convert.ToDecimal(arr2[arr2.Length - 1].TrimStart("<>=!".ToCharArray()));
-                                    if (arrqfjs2[0].Contains("!=") ? d1 != d2 : d1 == d2)
+                                    if (m_blnIifHolds(arrqfjs2[0], d1, d2))
                                     {
                                         // The then branch is picked when the values are equal.
                                         decJe = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(arrqfjs2[1])) * decFl, 2);

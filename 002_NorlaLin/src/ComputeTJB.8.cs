@@ -254,7 +254,7 @@ namespace NorlaLin
 
                                     if (gszylb[0].Contains(">"))
                                     {
-                                        if (gszylb[0].Contains("<>") ? mnbjsopvalueleft != mfl1opvalueright : gszylb[0].Contains(">=") ? mnbjsopvalueleft >= mfl1opvalueright : mnbjsopvalueleft > mfl1opvalueright)
+                                        if (m_blnIifHolds(gszylb[0], mnbjsopvalueleft, mfl1opvalueright))
                                         {
                                             mjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs_opvalueleft)) * mfl, 2);
                                             mscjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strscjs_opvalueleft)) * mfl, 2);
@@ -284,7 +284,7 @@ namespace NorlaLin
                                     }
                                     else if (gszylb[0].Contains("<"))
                                     {
-                                        if (gszylb[0].Contains("<=") ? mnbjsopvalueleft <= mfl1opvalueright : mnbjsopvalueleft < mfl1opvalueright)
+                                        if (m_blnIifHolds(gszylb[0], mnbjsopvalueleft, mfl1opvalueright))
                                         {
                                             mjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs_opvalueleft)) * mfl, 2);
                                             mscjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strscjs_opvalueleft)) * mfl, 2);
@@ -309,7 +309,7 @@ namespace NorlaLin
                                     }
                                     else if (gszylb[0].Contains("="))
                                     {
-                                        if (gszylb[0].Contains("!=") ? mnbjsopvalueleft != mfl1opvalueright : mnbjsopvalueleft == mfl1opvalueright)
+                                        if (m_blnIifHolds(gszylb[0], mnbjsopvalueleft, mfl1opvalueright))
                                         {
                                             mjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strjs_opvalueleft)) * mfl, 2);
                                             mscjs = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strscjs_opvalueleft)) * mfl, 2);

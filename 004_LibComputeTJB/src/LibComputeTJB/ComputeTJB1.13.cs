@@ -380,7 +380,7 @@ namespace LibComputeTJB
 
                                 if (iifJs[0].Contains(">"))
                                 {
-                                    if (iifJs[0].Contains("<>") ? jsblz != zfId1 : iifJs[0].Contains(">=") ? jsblz >= zfId1 : jsblz > zfId1)
+                                    if (m_blnIifHolds(iifJs[0], jsblz, zfId1))
                                     {
                                         // Each branch yields three amounts: the base formula, the
                                         // s-prefixed market variant and the n-prefixed internal
@@ -399,7 +399,7 @@ namespace LibComputeTJB
                                 }
                                 else if (iifJs[0].Contains("<"))
                                 {
-                                    if (iifJs[0].Contains("<=") ? jsblz <= zfId1 : jsblz < zfId1)
+                                    if (m_blnIifHolds(iifJs[0], jsblz, zfId1))
                                     {
                                         je = Math.Round(Convert.ToDecimal(this.computetjbjs.GetJsblz(jsTotalQF)) * fl, 2);
                                         scje = Math.Round(Convert.ToDecimal(this.computetjbjs.GetJsblz(jsTotalQFS)) * fl, 2);
@@ -414,7 +414,7 @@ namespace LibComputeTJB
                                 }
                                 else if (iifJs[0].Contains("="))
                                 {
-                                    if (iifJs[0].Contains("!=") ? jsblz != zfId1 : jsblz == zfId1)
+                                    if (m_blnIifHolds(iifJs[0], jsblz, zfId1))
                                     {
                                         je = Math.Round(Convert.ToDecimal(this.computetjbjs.GetJsblz(jsTotalQF)) * fl, 2);
                                         scje = Math.Round(Convert.ToDecimal(this.computetjbjs.GetJsblz(jsTotalQFS)) * fl, 2);

@@ -11,6 +11,19 @@ namespace LibComputeTJB
     /// </summary>
     public partial class ComputeTJB1 {
         /// <summary>
+        /// Whether an iif condition holds for its two sides. The operator is read from the
+        /// condition text: "<>" and "!=" unequal, then ">=", "<=", ">", "<", else equal.
+        /// </summary>
+        public static bool m_blnIifHolds(string strCondition, decimal dcmLeft, decimal dcmRight) {
+            if (strCondition.Contains("<>") || strCondition.Contains("!=")) return dcmLeft != dcmRight;
+            if (strCondition.Contains(">=")) return dcmLeft >= dcmRight;
+            if (strCondition.Contains("<=")) return dcmLeft <= dcmRight;
+            if (strCondition.Contains(">")) return dcmLeft > dcmRight;
+            if (strCondition.Contains("<")) return dcmLeft < dcmRight;
+            return dcmLeft == dcmRight;
+        }
+
+        /// <summary>
         /// 获取汇总行的值
         /// </summary>
         /// <param name="strcz">计算方式</param>
@@ -159,7 +172,7 @@ namespace LibComputeTJB
                                     // Convert.ToDecimal throws on anything else.
                                     dc1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(b[0])), 2);   //预算人工合计
                                     dc2 = Convert.ToDecimal(b[1]);            //预算定额数量
-                                    if (a[0].Contains("<>") ? dc1 != dc2 : a[0].Contains(">=") ? dc1 >= dc2 : dc1 > dc2) {
+                                    if (m_blnIifHolds(a[0], dc1, dc2)) {
                                         //工程量大于定额量，执行A1点后的公式.人工合计是从此公式中取
                                         dcmhjz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(a[1])) * dcmfl, 2);
                                         // The chosen branch is kept so it can be re-evaluated at
@@ -208,7 +221,7 @@ namespace LibComputeTJB
                                     dc2 = Convert.ToDecimal(b[1]);            //预算定额数量
                                     // Each operator's two cases together cover every outcome, so
                                     // one branch is always taken once the operator is found.
-                                    if (a[0].Contains("<=") ? dc1 <= dc2 : dc1 < dc2) {
+                                    if (m_blnIifHolds(a[0], dc1, dc2)) {
                                         //工程量小于定额量，执行A1点后的公式.人工合计是从此公式中取
                                         dcmhjz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(a[1])) * dcmfl, 2);
                                         strfz = a[1];
@@ -252,7 +265,7 @@ namespace LibComputeTJB
                                     // The comparison is exact after rounding the left side to 2
                                     // places. A value of 9.996 rounds to 10.00 and so counts as
                                     // equal to 10.
-                                    if (a[0].Contains("!=") ? dc1 != dc2 : dc1 == dc2) {
+                                    if (m_blnIifHolds(a[0], dc1, dc2)) {
                                         //工程量等于定额量，执行A1点后的公式.人工合计是从此公式中取
                                         dcmhjz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(a[1])) * dcmfl, 2);
                                         strfz = a[1];

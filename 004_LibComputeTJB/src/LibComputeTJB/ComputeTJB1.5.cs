@@ -143,7 +143,7 @@ namespace LibComputeTJB
                                     // written, without scaling.
                                     decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl, 2);
                                     decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                    if (strfl[0].Contains("<>") ? decjsblz != decsetblzone : strfl[0].Contains(">=") ? decjsblz >= decsetblzone : decjsblz > decsetblzone)
+                                    if (m_blnIifHolds(strfl[0], decjsblz, decsetblzone))
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                     else
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[2])) * decfl, 2);
@@ -157,7 +157,7 @@ namespace LibComputeTJB
                                     decimal.TryParse(computetjbjs.GetJsblz(strtemp[0]), out decCache);
                                     decjsblz = Math.Round(decCache * decfl, 2);
                                     decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                    if (strfl[0].Contains("<=") ? decjsblz <= decsetblzone : decjsblz < decsetblzone)
+                                    if (m_blnIifHolds(strfl[0], decjsblz, decsetblzone))
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                     else
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[2])) * decfl, 2);
@@ -167,7 +167,7 @@ namespace LibComputeTJB
                                     strtemp = strfl[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                     decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl, 2);
                                     decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                    if (strfl[0].Contains("!=") ? decjsblz != decsetblzone : decjsblz == decsetblzone)
+                                    if (m_blnIifHolds(strfl[0], decjsblz, decsetblzone))
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                     else
                                         decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[2])) * decfl, 2);
@@ -597,7 +597,7 @@ namespace LibComputeTJB
                                 strtemp = strfl[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                 decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl,2);
                                 decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                if (strfl[0].Contains("<>") ? decjsblz != decsetblzone : strfl[0].Contains(">=") ? decjsblz >= decsetblzone : decjsblz > decsetblzone)
+                                if (m_blnIifHolds(strfl[0], decjsblz, decsetblzone))
                                 {
                                     decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl,2);
                                 }
@@ -611,7 +611,7 @@ namespace LibComputeTJB
                                 strtemp = strfl[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                 decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl, 2);
                                 decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                if (strfl[0].Contains("<=") ? decjsblz <= decsetblzone : decjsblz < decsetblzone)
+                                if (m_blnIifHolds(strfl[0], decjsblz, decsetblzone))
                                 {
                                     decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                 }
@@ -625,7 +625,7 @@ namespace LibComputeTJB
                                 strtemp = strfl[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                 decjsblz = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strtemp[0])) * decfl, 2);
                                 decsetblzone = Convert.ToDecimal(strtemp[1]);
-                                if (strfl[0].Contains("!=") ? decjsblz != decsetblzone : decjsblz == decsetblzone)
+                                if (m_blnIifHolds(strfl[0], decjsblz, decsetblzone))
                                 {
                                     decje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(strfl[1])) * decfl, 2);
                                 }

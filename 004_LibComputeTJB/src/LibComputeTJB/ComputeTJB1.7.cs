@@ -117,7 +117,7 @@ namespace LibComputeTJB
                                 s = ss[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                 a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])) * def, 2);
                                 b = Convert.ToDecimal(s[1]);
-                                if (ss[0].Contains("<>") ? a != b : ss[0].Contains(">=") ? a >= b : a > b)
+                                if (m_blnIifHolds(ss[0], a, b))
                                 {
                                     de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * def, 2);
                                 }
@@ -131,7 +131,7 @@ namespace LibComputeTJB
                                 s = ss[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                 a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])) * def, 2);
                                 b = Convert.ToDecimal(s[1]);
-                                if (ss[0].Contains("<=") ? a <= b : a < b)
+                                if (m_blnIifHolds(ss[0], a, b))
                                 {
                                     de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * def, 2);
                                 }
@@ -145,7 +145,7 @@ namespace LibComputeTJB
                                 s = ss[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                 a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])) * def, 2);
                                 b = Convert.ToDecimal(s[1]);
-                                if (ss[0].Contains("!=") ? a != b : a == b)
+                                if (m_blnIifHolds(ss[0], a, b))
                                 {
                                     de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * def, 2);
                                 }
@@ -581,7 +581,7 @@ namespace LibComputeTJB
                                     s = ss[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                     a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])), intXsws);
                                     b = Convert.ToDecimal(s[1]);
-                                    if (ss[0].Contains("<>") ? a != b : ss[0].Contains(">=") ? a >= b : a > b)
+                                    if (m_blnIifHolds(ss[0], a, b))
                                     {
                                         de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * deffl, intXsws);
                                         def = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])), intXsws);

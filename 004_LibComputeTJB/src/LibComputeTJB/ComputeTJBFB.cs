@@ -294,7 +294,7 @@ namespace LibComputeTJB
                                 s2 = s1[0].Split(new string[] { ">=", "<>", ">" }, StringSplitOptions.None);
                                 d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s2[0])) * dcmfl, 2);
                                 d2 = Convert.ToDecimal(s2[1]);
-                                if (s1[0].Contains("<>") ? d1 != d2 : s1[0].Contains(">=") ? d1 >= d2 : d1 > d2)
+                                if (ComputeTJB1.m_blnIifHolds(s1[0], d1, d2))
                                 {
                                     dcmje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s1[1])) * dcmfl, 2);
                                 }
@@ -308,7 +308,7 @@ namespace LibComputeTJB
                                 s2 = s1[0].Split(new string[] { "<=", "<" }, StringSplitOptions.None);
                                 d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s2[0])) * dcmfl, 2);
                                 d2 = Convert.ToDecimal(s2[1]);
-                                if (s1[0].Contains("<=") ? d1 <= d2 : d1 < d2)
+                                if (ComputeTJB1.m_blnIifHolds(s1[0], d1, d2))
                                 {
                                     dcmje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s1[1])) * dcmfl, 2);
                                 }
@@ -322,7 +322,7 @@ namespace LibComputeTJB
                                 s2 = s1[0].Split(new string[] { "!=", "=" }, StringSplitOptions.None);
                                 d1 = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s2[0])) * dcmfl, 2);
                                 d2 = Convert.ToDecimal(s2[1]);
-                                if (s1[0].Contains("!=") ? d1 != d2 : d1 == d2)
+                                if (ComputeTJB1.m_blnIifHolds(s1[0], d1, d2))
                                 {
                                     dcmje = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s1[1])) * dcmfl, 2);
                                 }
