@@ -855,9 +855,7 @@ namespace NorlaLin
                     }
                     else if(Common.intDbType == (int)DataBaseType.SQLite)
                     {
-                        // Under SQLite a row with a code is matched on code and gcid.
-                        if (code != null)
-                        sqlUpdate = "update Cost_tj_rtf set ole='" + aa + "'  where xmid=" + int.Parse(xmid) + " and code='" + codeSql + "' and gcid=" + int.Parse(gcid);
+                        // Under SQLite, as under Access, the update set above is run.
                         Common.m_lngEditDataBySQL(Convert.ToByte(this.Tag), sqlUpdate);
                     }
                    

@@ -456,7 +456,6 @@ namespace LibComputeEVRIVEX
             LogText l_objLog = new LogText();
             SqlCommand dbCmd = null;
             SqlConnection dbConn = new SqlConnection(strDSN);
-            bool blnReaderReturned = false;
             try
             {
                 //Declare an ODBC Connection and Command object
@@ -470,7 +469,7 @@ namespace LibComputeEVRIVEX
                 // The reader is handed back through the ref parameter. Closing the reader
                 // closes the connection it was read from.
                 drdData = dbCmd.ExecuteReader(CommandBehavior.CloseConnection);
-                blnReaderReturned = true;
+                dbConn = null;
 
             }
             catch (Exception Exc)
@@ -481,7 +480,7 @@ namespace LibComputeEVRIVEX
             }
             finally
             {
-                if (dbConn != null && !blnReaderReturned)
+                if (dbConn != null)
                 {
                     dbConn.Close();
                     if (dbCmd != null) dbCmd.Dispose();

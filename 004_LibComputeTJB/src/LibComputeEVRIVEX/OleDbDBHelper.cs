@@ -495,7 +495,6 @@ namespace LibComputeEVRIVEX
         public long lngGetDataReader(string strSQL, string strDSN, ref IDataReader drdData)
         {
             long lngReturn = 1;
-            bool blnReaderOpen = false;
             strSQL = strGetSQLServerSQLPara(strSQL);
             OleDbCommand m_Command = null;
             if (objCnn == null || strDSN != strOldDSN)
@@ -510,7 +509,8 @@ namespace LibComputeEVRIVEX
                 m_Command.CommandTimeout = 3000;
                 m_Command.Prepare();
                 drdData = m_Command.ExecuteReader(CommandBehavior.CloseConnection);
-                blnReaderOpen = true;
+                // The reader closes the connection when the caller closes it.
+                objCnn = null;
             }
             catch (Exception ex)
             {
@@ -518,11 +518,6 @@ namespace LibComputeEVRIVEX
             }
             finally
             {
-                if (blnReaderOpen)
-                {
-                    // The reader closes the connection when the caller closes it.
-                    objCnn = null;
-                }
                 if (objCnn != null)
                 {
                     objCnn.Close(); //關閉連接
