@@ -231,14 +231,13 @@ namespace LibComputeTJB
                             string str3 = "";
                             if (str2.Substring(str2.Length - 1, 1).ToString() == "'")
                             {
-                                str2 = str2.Substring(2, str2.Length - m_iczj - 2);
                                 str3 = "";
                             }
                             else
                             {
-                                str2 = str2.Substring(2, str2.Length - m_iczj - 2);
                                 str3 = "1";
                             }
+                            str2 = str2.Substring(2, str2.Length - m_iczj - 2);
                             m_iczj = str2.IndexOf('.');
                             if (m_iczj > 0)
                             {
