@@ -175,6 +175,10 @@ namespace DLCOST.Tests
                 Common.m_lngEditDataBySQL(slot, "update tbl工程线路跨越 set deh='XL1-3' where 类型='公路'");
                 tj.ComputeTotal(true);
                 Assert.Equal("1|1", Common.m_getsqlblz("select count(*)||'|'||(select count(*) from cost_tj_cjb where cjid='C0001') from cost_tj_cjb where cjid='C0010'", slot));
+                // 计算全部的条件里引号中的 @表.列 取成带引号的值
+                ComputeTJB ct = new ComputeTJB { xmid = "1", gcid = "1" };
+                ct.strdlxltz[1] = "";
+                Assert.Equal(" 类型='公路'", ct.getsqlstrcz(slot, "1", "类型='@tbl工程线路跨越.类型'", ""));
             }
         }
 

@@ -313,16 +313,15 @@ namespace NorlaLin
                         if (startp > 0)
                         {
                             string ssft = "";
-                            strright = strright.Substring(2, strright.Length - startp - 2);
                             if (strright.Substring(strright.Length - 1, 1).ToString() == "'")
                             {
-                                strright = strright.Substring(2, strright.Length - startp - 1);
                                 ssft = "";
                             }
                             else
                             {
                                 ssft = "1";
                             }
+                            strright = strright.Substring(2, strright.Length - startp - 2);
                             startp = strright.IndexOf('.');
                             if (startp > 0)
                             {
