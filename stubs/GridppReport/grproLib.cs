@@ -1,5 +1,5 @@
 // Stand-in for Grid++Report's report object (COM library grproLib), written from DLCOST's callers
-// (002_NorlaLin/src/frmCost_ReprotRead.cs, frmCost_DisplayViewer.cs); only the members they call.
+// (NorlaLin/src/frmCost_ReprotRead.cs, frmCost_DisplayViewer.cs); only the members they call.
 // It renders nothing: it keeps the template's bytes as loaded, the parameters, and what is set on
 // controls, detail grid and printer, and hands the template back on save.
 using System;
