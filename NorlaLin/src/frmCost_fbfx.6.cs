@@ -45,8 +45,7 @@ namespace NorlaLin
         private void tsmZx_Click(object sender, EventArgs e)
         {
             C1FlexGrid c1FlexGrid = gridArr[intGridFocused];
-            bool flag = c1FlexGrid.Row < c1FlexGrid.Rows.Fixed;
-            if (flag)
+            if (c1FlexGrid.Row < c1FlexGrid.Rows.Fixed)
             {
                 // The cursor is on a header row, so nothing can be checked against a parent. The
                 // new row goes in with level argument 1 and delb 0.
@@ -56,9 +55,8 @@ namespace NorlaLin
             {
                 // Only rows at or below Rows.Fixed reach here, so GetData reads a data row. A null
                 // delb cell would make ToString throw.
-                string text = c1FlexGrid.GetData(c1FlexGrid.Row, "delb").ToString();
-                bool flag2 = text == "10";
-                if (flag2)
+                string strDelb = c1FlexGrid.GetData(c1FlexGrid.Row, "delb").ToString();
+                if (strDelb == "10")
                 {
                     CommonFunction.m_mthShowMsgBox("注解不能添加子目！", LibComputeTJB.Common.VisualStyle);
                 }
@@ -66,16 +64,14 @@ namespace NorlaLin
                 {
                     // The "10" test repeats the note check above and can never match here. Codes
                     // 5, 6, 8 and 9 refuse a sub-item row outright.
-                    bool flag3 = text == "5" || text == "6" || text == "8" || text == "9" || text == "10";
-                    if (flag3)
+                    if (strDelb == "5" || strDelb == "6" || strDelb == "8" || strDelb == "9" || strDelb == "10")
                     {
                         CommonFunction.m_mthShowMsgBox("当前行不能添加[子项]行！", LibComputeTJB.Common.VisualStyle);
                     }
                     else
                     {
                         string strDelbNew = "";
-                        bool flag4 = text == "0";
-                        if (flag4)
+                        if (strDelb == "0")
                         {
                             // A row with delb 0 takes a child with delb 1, one step down the chain
                             // 0 → 1 → 2 → 3 → 4.
@@ -83,20 +79,16 @@ namespace NorlaLin
                         }
                         else
                         {
-                            bool flag5 = text == "1";
-                            if (flag5)
+                            if (strDelb == "1")
                             {
                                 // The lookup returns the delb of a stored row whose pid equals the
                                 // current row's ID, so it is one child's type. An empty result
                                 // means no such row exists and any child type may be added.
-                                m_mthGetCurrentDelb(text, out strDelbNew);
+                                m_mthGetCurrentDelb(strDelb, out strDelbNew);
                                 // Under a delb 1 row, the new child (delb 2) is allowed only if
                                 // there is no child yet or the existing child is already of type
                                 // 2. This keeps one type of child under each parent.
-                                bool flag6 = strDelbNew == "" || strDelbNew == "2";
-                                bool flag7 = flag6;
-                                bool flag8 = flag7;
-                                if (flag8)
+                                if (strDelbNew == "" || strDelbNew == "2")
                                 {
                                     m_intAddRow(gridArr[intGridFocused], gridArr[intGridFocused].Row, 1, 2, m_strTjid, null, -1, this.m_bytDbIndex);
                                 }
@@ -107,16 +99,12 @@ namespace NorlaLin
                             }
                             else
                             {
-                                bool flag9 = text == "2";
-                                if (flag9)
+                                if (strDelb == "2")
                                 {
-                                    m_mthGetCurrentDelb(text, out strDelbNew);
+                                    m_mthGetCurrentDelb(strDelb, out strDelbNew);
                                     // Under delb 2 only delb 3 children may coexist, so the new
                                     // row is added as type 3.
-                                    bool flag10 = strDelbNew == "" || strDelbNew == "3";
-                                    bool flag11 = flag10;
-                                    bool flag12 = flag11;
-                                    if (flag12)
+                                    if (strDelbNew == "" || strDelbNew == "3")
                                     {
                                         m_intAddRow(gridArr[intGridFocused], gridArr[intGridFocused].Row, 1, 3, m_strTjid, null, -1, this.m_bytDbIndex);
                                     }
@@ -127,17 +115,13 @@ namespace NorlaLin
                                 }
                                 else
                                 {
-                                    bool flag13 = text == "3";
-                                    if (flag13)
+                                    if (strDelb == "3")
                                     {
-                                        m_mthGetCurrentDelb(text, out strDelbNew);
+                                        m_mthGetCurrentDelb(strDelb, out strDelbNew);
                                         // A delb 3 row adds another type 3 row, not a type 4. It
                                         // is allowed when its existing child is 3 or 4, so types 3
                                         // and 4 can be mixed under it.
-                                        bool flag14 = strDelbNew == "" || strDelbNew == "3" || strDelbNew == "4";
-                                        bool flag15 = flag14;
-                                        bool flag16 = flag15;
-                                        if (flag16)
+                                        if (strDelbNew == "" || strDelbNew == "3" || strDelbNew == "4")
                                         {
                                             m_intAddRow(gridArr[intGridFocused], gridArr[intGridFocused].Row, 1, 3, m_strTjid, null, -1, this.m_bytDbIndex);
                                         }
@@ -148,14 +132,12 @@ namespace NorlaLin
                                     }
                                     else
                                     {
-                                        bool flag17 = text == "4";
-                                        if (flag17)
+                                        if (strDelb == "4")
                                         {
-                                            m_mthGetCurrentDelb(text, out strDelbNew);
+                                            m_mthGetCurrentDelb(strDelb, out strDelbNew);
                                             // A delb 4 row may take a child only while it has
                                             // none.
-                                            bool flag18 = strDelbNew == "";
-                                            if (flag18)
+                                            if (strDelbNew == "")
                                             {
                                                 // The third argument is 0 here and not 1 as in the
                                                 // other branches. The added delb 4 row is therefore
@@ -201,12 +183,10 @@ namespace NorlaLin
         private void tsmZm_Click(object sender, EventArgs e)
         {
             C1FlexGrid c1FlexGrid = gridArr[intGridFocused];
-            bool flag = c1FlexGrid.Row < c1FlexGrid.Rows.Fixed;
-            if (!flag)
+            if (c1FlexGrid.Row >= c1FlexGrid.Rows.Fixed)
             {
-                string text = c1FlexGrid.GetData(c1FlexGrid.Row, "delb").ToString();
-                bool flag2 = text == "10";
-                if (flag2)
+                string strDelb = c1FlexGrid.GetData(c1FlexGrid.Row, "delb").ToString();
+                if (strDelb == "10")
                 {
                     CommonFunction.m_mthShowMsgBox("注解不能添加子目！", LibComputeTJB.Common.VisualStyle);
                 }
@@ -220,8 +200,7 @@ namespace NorlaLin
                     {
                         // Convert.ToInt32 throws on a delb that is not numeric. The "10" note case
                         // has already returned above.
-                        bool flag3 = Convert.ToInt32(text) < 4;
-                        if (flag3)
+                        if (Convert.ToInt32(strDelb) < 4)
                         {
                             CommonFunction.m_mthShowMsgBox("当前行不能添加[工程]行！", LibComputeTJB.Common.VisualStyle);
                             return;
@@ -229,8 +208,7 @@ namespace NorlaLin
                     }
                     else
                     {
-                        bool flag4 = !this.m_blnAllowAddRow(text);
-                        if (flag4)
+                        if (!this.m_blnAllowAddRow(strDelb))
                         {
                             CommonFunction.m_mthShowMsgBox("当前行不能添加[工程]行！", LibComputeTJB.Common.VisualStyle);
                             return;
@@ -238,8 +216,7 @@ namespace NorlaLin
                     }
                     // Under delb 5, 6, 8 or 9, the project row is added with third argument 0.
                     // Every other allowed type passes 1. In both cases the new row has delb 6.
-                    bool flag5 = text == "5" || text == "6" || text == "8" || text == "9";
-                    if (flag5)
+                    if (strDelb == "5" || strDelb == "6" || strDelb == "8" || strDelb == "9")
                     {
                      
                         m_intAddRow(gridArr[intGridFocused], gridArr[intGridFocused].Row, 0, 6, m_strTjid, null, -1, this.m_bytDbIndex);
