@@ -483,16 +483,16 @@ namespace LibComputeEVRIVEX
                 if (ret == 0)
                 {
                     rows = 0;
-                    return (long)0;
+                    return 0;
                 }
                 strData = DataTable2Xml(dataTable, "Data", "Row");
                 rows = dataTable.Rows.Count;
             }
             catch (Exception)
             {
-                return (long)0;
+                return 0;
             }
-            return (long)1;
+            return 1;
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace LibComputeTJB
             try
             {
                 byte m_bytDbIndex;
-                m_bytDbIndex = (byte)bygc;
+                m_bytDbIndex = bygc;
                 ComputeTJB1 cp = new ComputeTJB1();
                 cp.xmid = xmid;
                 cp.gcid = gcid;

@@ -120,7 +120,7 @@ namespace LibComputeTJB
                         phid = phid + " ";
                         // The tiny addend nudges values resting exactly on a rounding boundary
                         // before rounding away from zero, e.g. 1.2345 x 1 at 3 digits gives 1.235.
-                        sl = Math.Round(sl * NormalFunction.m_dcmWhjxxs + (decimal)0.00000001, (int)Common.m_intAmountDigits, MidpointRounding.AwayFromZero);
+                        sl = Math.Round(sl * NormalFunction.m_dcmWhjxxs + (decimal)0.00000001, Common.m_intAmountDigits, MidpointRounding.AwayFromZero);
                     }
 
                     strSql.Add("insert into Cost_tj_phb (id,xmid,phid,cjid,sl,sortid) values ('" + i + "','" + strXmid + "','" + m_strEscapeSql(phid) + "','" + m_strEscapeSql(dr["cjid"].ToString()) + "'," + sl + ",'" + m_strEscapeSql(dr["sortid"].ToString()) + "')");
@@ -200,7 +200,7 @@ namespace LibComputeTJB
                 {
                     // Each collected component, plus phbbc, is added to the sheet's material list;
                     // cjids holds no duplicates, so each is added once.
-                    m_lngAddCjb(m_bytDbIndex, strTjbId, cjids[row_index] as string, "1", new StringBuilder());
+                    m_lngAddCjb(m_bytDbIndex, strTjbId, cjids[row_index], "1", new StringBuilder());
                 }
             }
            
