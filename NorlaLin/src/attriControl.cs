@@ -729,7 +729,7 @@ namespace NorlaLin
                         LibComputeTJB.Common.jsbpsfl[tg1] = 0;
                   
                     }
-                    ((C1.Win.C1Input.C1TextBox)CommonRef.jgsbpsflTxt).Text = LibComputeTJB.Common.jsbpsfl[tg1].ToString();
+                    CommonRef.jgsbpsflTxt.Text = LibComputeTJB.Common.jsbpsfl[tg1].ToString();
                 }
 
                 if (s1 == "jgzcysjl")
@@ -759,7 +759,7 @@ namespace NorlaLin
                         LibComputeTJB.Common.jzcpsfl[tg1] = 0;
                  
                     }
-                    ((C1.Win.C1Input.C1TextBox)CommonRef.jgzcpsflTxt).Text = LibComputeTJB.Common.jzcpsfl[tg1].ToString();
+                    CommonRef.jgzcpsflTxt.Text = LibComputeTJB.Common.jzcpsfl[tg1].ToString();
                   
                 }
 
@@ -790,7 +790,7 @@ namespace NorlaLin
                         LibComputeTJB.Common.sbyzfl[tg1] = 0;
                      
                     }
-                    ((C1.Win.C1Input.C1TextBox)CommonRef.sbysflTxt).Text = LibComputeTJB.Common.sbyzfl[tg1].ToString();
+                    CommonRef.sbysflTxt.Text = LibComputeTJB.Common.sbyzfl[tg1].ToString();
                     List<string> sqllist2 = new List<string>();
                     if (LibComputeTJB.Common.sbyzfl[tg1] == 0)
                     {                      
@@ -798,7 +798,7 @@ namespace NorlaLin
                         sqllist2.Add("update Cost_tj_fyb set fl='" + LibComputeTJB.Common.sbfl + "' where xmid=" + xmid + " and gcid=" + gcid + " and code='JGSBYZFHS'");
                         sqllist2.Add("update Cost_tj_tjb set sbfl='" + LibComputeTJB.Common.sbfl + "' where xmid=" + xmid + " and gcid=" + gcid + " and delb=9");
                         sqllist2.Add("update Cost_tj_zjb set sbfl='" + LibComputeTJB.Common.sbfl + "' where xmid=" + xmid + " and gcid=" + gcid + " and delb=9");
-                        ((C1.Win.C1Input.C1TextBox)CommonRef.sbysflTxt).Text = LibComputeTJB.Common.sbfl;
+                        CommonRef.sbysflTxt.Text = LibComputeTJB.Common.sbfl;
                     }
                     else
                     {
@@ -1098,7 +1098,7 @@ namespace NorlaLin
 
                 string s = "";
                 string s1 = "1";
-                s1 = LibComputeTJB.Common.m_getsqlblz("select hsnr from cost_zy_hsxx where fzh='whrg' and hslb=9", (byte)21);
+                s1 = LibComputeTJB.Common.m_getsqlblz("select hsnr from cost_zy_hsxx where fzh='whrg' and hslb=9", 21);
                 string sqlwr = "";
                 for (int i = 0; i < dtallfl.Rows.Count; i++)
                 {
@@ -1520,10 +1520,10 @@ namespace NorlaLin
             // 
             // c1SplitContainer1
             // 
-            this.c1SplitContainer1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
-            this.c1SplitContainer1.CollapsingCueColor = System.Drawing.Color.FromArgb(((int)(((byte)(133)))), ((int)(((byte)(133)))), ((int)(((byte)(150)))));
+            this.c1SplitContainer1.BackColor = System.Drawing.Color.FromArgb(212, 208, 200);
+            this.c1SplitContainer1.CollapsingCueColor = System.Drawing.Color.FromArgb(133, 133, 150);
             this.c1SplitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.c1SplitContainer1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.c1SplitContainer1.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.c1SplitContainer1.Location = new System.Drawing.Point(0, 0);
             this.c1SplitContainer1.Name = "c1SplitContainer1";
             this.c1SplitContainer1.Panels.Add(this.c1SplitterPanel1);

@@ -125,7 +125,7 @@ namespace NorlaLin
                     new SQLiteParameter("@datafield", Convert.ToString(gridCol[i, 4])) };
                 if (set.Contains("@isyc")) prm.Add(new SQLiteParameter("@isyc", Convert.ToBoolean(gridCol[i, 1]) ? "0" : "1"));
                 if (set.Contains("@sortid")) prm.Add(new SQLiteParameter("@sortid", i - gridCol.Rows.Fixed + 1));
-                if (set.Contains("@width")) prm.Add(new SQLiteParameter("@width", gridCol[i, 3] ?? (object)DBNull.Value));
+                if (set.Contains("@width")) prm.Add(new SQLiteParameter("@width", gridCol[i, 3] ?? DBNull.Value));
                 lst.Add(prm.ToArray());
             }
             if (lst.Count > 0)

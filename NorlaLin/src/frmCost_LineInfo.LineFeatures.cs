@@ -169,20 +169,20 @@ namespace NorlaLin
                         // makes the split throw, and the catch below only reports it while a
                         // debugger is attached.
                         intNextID = go.m_intAddRow(grid, grid.Row, -1, Convert.ToByte(this.Tag), " xmid = '" + this.xmid + "',gcid = '" + this.gcid + "',CharacterID=" + characterId + ",线长系数=1,tzbid=" + tzbid + ",subtype='"
-                   + ((C1.Win.C1FlexGrid.RowCol)grid.Cols["subtype"]).ComboList.ToString().Split('|')[1] + "',架线方式='"
-                                    + ((C1.Win.C1FlexGrid.RowCol)grid.Cols["架线方式"]).ComboList.ToString().Split('|')[1] + "',线材类型='"
-                                    + ((C1.Win.C1FlexGrid.RowCol)grid.Cols["线材类型"]).ComboList.ToString().Split('|')[1] + "'");
+                   + grid.Cols["subtype"].ComboList.ToString().Split('|')[1] + "',架线方式='"
+                                    + grid.Cols["架线方式"].ComboList.ToString().Split('|')[1] + "',线材类型='"
+                                    + grid.Cols["线材类型"].ComboList.ToString().Split('|')[1] + "'");
                     }
                     if (index == 2)
                     {
                         intNextID = go.m_intAddRow(grid, grid.Row, -1, Convert.ToByte(this.Tag), " xmid = '" + this.xmid + "',gcid = '" + this.gcid + "',CharacterID=" + characterId + ",线长系数=1,tzbid=" + tzbid + ",subtype='"
-                    + ((C1.Win.C1FlexGrid.RowCol)grid.Cols["subtype"]).ComboList.ToString().Split('|')[1] + "'");
+                    + grid.Cols["subtype"].ComboList.ToString().Split('|')[1] + "'");
                     }
                     if (index == 0)
                     {
                         intNextID = go.m_intAddRow(grid, grid.Row, -1, Convert.ToByte(this.Tag), " xmid = '" + this.xmid + "',gcid = '" + this.gcid + "',CharacterID=" + characterId + ",线长系数=1,tzbid=" + tzbid + ",subtype='"
-                     + ((C1.Win.C1FlexGrid.RowCol)grid.Cols["subtype"]).ComboList.ToString().Split('|')[1] + "',架线方式='"
-                                    + ((C1.Win.C1FlexGrid.RowCol)grid.Cols["架线方式"]).ComboList.ToString().Split('|')[1] + "'");
+                     + grid.Cols["subtype"].ComboList.ToString().Split('|')[1] + "',架线方式='"
+                                    + grid.Cols["架线方式"].ComboList.ToString().Split('|')[1] + "'");
                     }
                  }
               

@@ -170,7 +170,7 @@ namespace NorlaLin
             // 
             // txt_mc
             // 
-            this.txt_mc.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(177)))), ((int)(((byte)(187)))), ((int)(((byte)(198)))));
+            this.txt_mc.BorderColor = System.Drawing.Color.FromArgb(177, 187, 198);
             this.txt_mc.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txt_mc.Location = new System.Drawing.Point(66, 65);
             this.txt_mc.Name = "txt_mc";
@@ -197,12 +197,12 @@ namespace NorlaLin
             this.cbo_jgk.ComboStyle = C1.Win.C1List.ComboStyleEnum.DropdownList;
             this.cbo_jgk.DeadAreaBackColor = System.Drawing.Color.Empty;
             this.cbo_jgk.EditorBackColor = System.Drawing.SystemColors.Window;
-            this.cbo_jgk.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.cbo_jgk.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.cbo_jgk.EditorForeColor = System.Drawing.SystemColors.WindowText;
             this.cbo_jgk.Images.Add(((System.Drawing.Image)(resources.GetObject("cbo_jgk.Images"))));
             this.cbo_jgk.Location = new System.Drawing.Point(66, 102);
-            this.cbo_jgk.MatchEntryTimeout = ((long)(2000));
-            this.cbo_jgk.MaxDropDownItems = ((short)(8));
+            this.cbo_jgk.MatchEntryTimeout = 2000;
+            this.cbo_jgk.MaxDropDownItems = 8;
             this.cbo_jgk.MaxLength = 32767;
             this.cbo_jgk.MouseCursor = System.Windows.Forms.Cursors.Default;
             this.cbo_jgk.Name = "cbo_jgk";

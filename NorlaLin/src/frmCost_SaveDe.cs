@@ -847,12 +847,12 @@ namespace NorlaLin
             this.cbo_dek.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
             this.cbo_dek.DeadAreaBackColor = System.Drawing.Color.Empty;
             this.cbo_dek.EditorBackColor = System.Drawing.SystemColors.Window;
-            this.cbo_dek.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.cbo_dek.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.cbo_dek.EditorForeColor = System.Drawing.SystemColors.WindowText;
             this.cbo_dek.Images.Add(((System.Drawing.Image)(resources.GetObject("cbo_dek.Images"))));
             this.cbo_dek.Location = new System.Drawing.Point(77, 8);
-            this.cbo_dek.MatchEntryTimeout = ((long)(2000));
-            this.cbo_dek.MaxDropDownItems = ((short)(5));
+            this.cbo_dek.MatchEntryTimeout = 2000;
+            this.cbo_dek.MaxDropDownItems = 5;
             this.cbo_dek.MaxLength = 32767;
             this.cbo_dek.MouseCursor = System.Windows.Forms.Cursors.Default;
             this.cbo_dek.Name = "cbo_dek";

@@ -412,7 +412,7 @@ namespace NorlaLin
             // 
             // c1TextBox1
             // 
-            this.c1TextBox1.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(177)))), ((int)(((byte)(187)))), ((int)(((byte)(198)))));
+            this.c1TextBox1.BorderColor = System.Drawing.Color.FromArgb(177, 187, 198);
             this.c1TextBox1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.c1TextBox1.Location = new System.Drawing.Point(21, 40);
             this.c1TextBox1.Multiline = true;

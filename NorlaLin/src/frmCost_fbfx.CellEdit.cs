@@ -88,17 +88,17 @@ namespace NorlaLin
 
                         // Only dehbz is written here. The check value itself is saved by the
                         // generic save further down.
-                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_tjb set   dehbz='" + sql + @"' where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(flb.Row, flb.Cols.Count - 1) + "'");
+                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_tjb set   dehbz='" + sql + @"' where id = '" + flb.GetData(flb.Row, flb.Cols.Count - 1) + "'");
                     }
                     #endregion
                     #region 甲供工料、甲供工程量
                     // Main-table rows with delb "4" in a grid that has a formula column take this
                     // path. Every other case goes to the else branch.
-                    if (((System.Windows.Forms.Control)flb).Tag.ToString().ToLower() == "cost_tj_tjb" && flb.GetData(e.Row, "delb").ToString() == "4" && flb.Cols.Contains("jsgs"))
+                    if (flb.Tag.ToString().ToLower() == "cost_tj_tjb" && flb.GetData(e.Row, "delb").ToString() == "4" && flb.Cols.Contains("jsgs"))
                     {
                         // The raw cell is saved before the column-specific recalculation, which
                         // may overwrite related cells.
-                        go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col]).Index.ToString(), e.Row, strvalue);
+                        go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols[e.Col].Index.ToString(), e.Row, strvalue);
                         #region 工程量
                         if (flb.Cols[e.Col].Name == "gcl")//===========
                         {
@@ -125,9 +125,9 @@ namespace NorlaLin
                                             sql = sql.Remove(sql.Length - 1, 1);
                                         //去掉A>B给的值，算出单价结果
                                         dblScdj = System.Convert.ToDouble(jc.GetJsblz(sql));
-                                        ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "scdj", dblScdj);
+                                        flb.SetData(e.Row, "scdj", dblScdj);
                                         go.m_intSaveEdit("", m_bytDbIndex, flb, "scdj", e.Row, dblScdj.ToString());
-                                        double.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "gcl").ToString(), out dblGcl);
+                                        double.TryParse(flb.GetData(e.Row, "gcl").ToString(), out dblGcl);
                                     }
                                     else
                                     {
@@ -135,46 +135,46 @@ namespace NorlaLin
                                         // quantity, so the formula is cleared in the grid and in
                                         // the database and the typed number wins.
                                         double.TryParse(strvalue, out dblGcl);
-                                        ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "jsgs", "");
+                                        flb.SetData(e.Row, "jsgs", "");
                                         go.m_intSaveEdit("", m_bytDbIndex, flb, "jsgs", e.Row, "");
-                                        double.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "scdj") == null ? "0" : ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "scdj").ToString(), out dblScdj);
+                                        double.TryParse(flb.GetData(e.Row, "scdj") == null ? "0" : flb.GetData(e.Row, "scdj").ToString(), out dblScdj);
                                     }
                                 }
                                 else
                                 {
                                     double.TryParse(strvalue, out dblGcl);
-                                    double.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "scdj") == null ? "0" : ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "scdj").ToString(), out dblScdj);
+                                    double.TryParse(flb.GetData(e.Row, "scdj") == null ? "0" : flb.GetData(e.Row, "scdj").ToString(), out dblScdj);
                                 }
                                 // Line total = quantity × unit price, rounded to 2 places with
                                 // halves away from zero. For example, 2.5 × 1.005 = 2.5125, which
                                 // stores as 2.51; an exact .xx5 midpoint rounds up, not to even.
                                 double dblHj = Math.Round(dblGcl * dblScdj, 2, MidpointRounding.AwayFromZero);
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "schj", dblHj);
+                                flb.SetData(e.Row, "schj", dblHj);
                                 go.m_intSaveEdit("", m_bytDbIndex, flb, "schj", e.Row, dblHj.ToString());
                             }
                             else
                             {
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "jsgs", "");
+                                flb.SetData(e.Row, "jsgs", "");
                                 go.m_intSaveEdit("", m_bytDbIndex, flb, "jsgs", e.Row, "");
 
                                 // Parent row: clear its formula, then feed the new quantity into
                                 // each child whose formula uses the "q*" placeholder. "q*" is
                                 // replaced by the typed value, so "q*2.5" with 4 typed becomes
                                 // "4*2.5".
-                                foreach (Node nod in ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[e.Row].Node.Nodes)
+                                foreach (Node nod in flb.Rows[e.Row].Node.Nodes)
                                 {
-                                    if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nod.Row.Index, "delb") != null)
+                                    if (flb.GetData(nod.Row.Index, "delb") != null)
                                     {
-                                        strDelb = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nod.Row.Index, "delb").ToString();
+                                        strDelb = flb.GetData(nod.Row.Index, "delb").ToString();
                                     }
 
                                     //当子节点为“甲供费用表”时
                                     if (strDelb == "7")
                                     {
-                                        foreach (Node nods in ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[nod.Row.Index].Node.Nodes)
+                                        foreach (Node nods in flb.Rows[nod.Row.Index].Node.Nodes)
                                         {
-                                            strDelb = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nods.Row.Index, "delb").ToString();
-                                            sql = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nods.Row.Index, "jsgs").ToString();
+                                            strDelb = flb.GetData(nods.Row.Index, "delb").ToString();
+                                            sql = flb.GetData(nods.Row.Index, "jsgs").ToString();
 
                                             // Only rows with delb 5, 6, 8 or 9 take part in the
                                             // "q*" substitution. Other child types keep their
@@ -185,7 +185,7 @@ namespace NorlaLin
                                                 {
                                                     string str = jc.GetJsblz(sql.Replace("q*", strvalue + "*"));
                                                     go.m_intSaveEdit("", m_bytDbIndex, flb, "gcl", nods.Row.Index, str);
-                                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(nods.Row.Index, "gcl", str);
+                                                    flb.SetData(nods.Row.Index, "gcl", str);
 
                                                     //台班重新计算
                                                     if (strDelb == "6")
@@ -252,14 +252,14 @@ namespace NorlaLin
                                     //非甲供费用表时
                                     else
                                     {
-                                        sql = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nod.Row.Index, "jsgs").ToString();
+                                        sql = flb.GetData(nod.Row.Index, "jsgs").ToString();
 
                                         if (strDelb == "5" || strDelb == "6" || strDelb == "8" || strDelb == "9")
                                         {
                                             if (sql.Contains("q*"))
                                             {
                                                 go.m_intSaveEdit("", m_bytDbIndex, flb, "gcl", nod.Row.Index, jc.GetJsblz(sql.Replace("q*", strvalue + "*")).ToString());
-                                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(nod.Row.Index, "gcl", jc.GetJsblz(sql.Replace("q*", strvalue + "*")));
+                                                flb.SetData(nod.Row.Index, "gcl", jc.GetJsblz(sql.Replace("q*", strvalue + "*")));
                                             }
 
                                             //台班重新计算
@@ -323,12 +323,12 @@ namespace NorlaLin
                         #endregion
 
                         #region 计算公式
-                        else if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name == "jsgs")
+                        else if (flb.Cols[e.Col].Name == "jsgs")
                         {
                             // Editing the formula itself: "{…}" sets the unit price and keeps the
                             // quantity, and any other formula sets the quantity and keeps the unit
                             // price. Either way the total is then rebuilt.
-                            sql = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "jsgs").ToString();
+                            sql = flb.GetData(e.Row, "jsgs").ToString();
                             double dblGcl = 0;
                             double dblScdj = 0;
 
@@ -341,45 +341,45 @@ namespace NorlaLin
                                     sql = sql.Remove(sql.Length - 1, 1);
                                 //去掉A>B给的值，算出单价结果
                                 dblScdj = System.Convert.ToDouble(jc.GetJsblz(sql));
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "scdj", dblScdj);
+                                flb.SetData(e.Row, "scdj", dblScdj);
                                 go.m_intSaveEdit("", m_bytDbIndex, flb, "scdj", e.Row, dblScdj.ToString());
-                                double.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "gcl").ToString(), out dblGcl);
+                                double.TryParse(flb.GetData(e.Row, "gcl").ToString(), out dblGcl);
                             }
                             else
                             {
                                 dblGcl = System.Convert.ToDouble(jc.GetJsblz(sql));
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "gcl", dblGcl);
+                                flb.SetData(e.Row, "gcl", dblGcl);
                                 go.m_intSaveEdit("", m_bytDbIndex, flb, "gcl", e.Row, dblGcl.ToString());
-                                double.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "scdj") == null ? "0" : ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "scdj").ToString(), out dblScdj);
+                                double.TryParse(flb.GetData(e.Row, "scdj") == null ? "0" : flb.GetData(e.Row, "scdj").ToString(), out dblScdj);
                             }
 
                             double dblgchj = Math.Round(dblGcl * dblScdj, 2, MidpointRounding.AwayFromZero);
-                            ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "schj", dblgchj);
+                            flb.SetData(e.Row, "schj", dblgchj);
                             go.m_intSaveEdit("", m_bytDbIndex, flb, "schj", e.Row, dblgchj.ToString());
 
                             // Children are re-driven only for a non-brace formula. A price formula
                             // does not change the quantity the children depend on.
                             if (!strvalue.StartsWith("{") && !strvalue.EndsWith("}"))
                             {
-                                foreach (Node nod in ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[e.Row].Node.Nodes)
+                                foreach (Node nod in flb.Rows[e.Row].Node.Nodes)
                                 {
-                                    if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nod.Row.Index, "delb") != null)
+                                    if (flb.GetData(nod.Row.Index, "delb") != null)
                                     {
-                                        strDelb = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nod.Row.Index, "delb").ToString();
+                                        strDelb = flb.GetData(nod.Row.Index, "delb").ToString();
                                     }
                                     if (strDelb == "7")
                                     {
-                                        foreach (Node nods in ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[nod.Row.Index].Node.Nodes)
+                                        foreach (Node nods in flb.Rows[nod.Row.Index].Node.Nodes)
                                         {
-                                            strDelb = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nods.Row.Index, "delb").ToString();
-                                            sql = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nods.Row.Index, "jsgs").ToString();
+                                            strDelb = flb.GetData(nods.Row.Index, "delb").ToString();
+                                            sql = flb.GetData(nods.Row.Index, "jsgs").ToString();
 
                                             if (strDelb == "5" || strDelb == "6" || strDelb == "8" || strDelb == "9")
                                             {
                                                 if (sql.Contains("q*"))
                                                 {
                                                     go.m_intSaveEdit("", m_bytDbIndex, flb, "gcl", nods.Row.Index, jc.GetJsblz(sql.Replace("q*", strvalue + "*")).ToString());
-                                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(nods.Row.Index, "gcl", jc.GetJsblz(sql.Replace("q*", strvalue + "*")));
+                                                    flb.SetData(nods.Row.Index, "gcl", jc.GetJsblz(sql.Replace("q*", strvalue + "*")));
                                                     //台班重新计算
                                                     if (strDelb == "6")
                                                     {
@@ -432,14 +432,14 @@ namespace NorlaLin
                                     }
                                     else
                                     {
-                                        sql = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(nod.Row.Index, "jsgs").ToString();
+                                        sql = flb.GetData(nod.Row.Index, "jsgs").ToString();
 
                                         if (strDelb == "5" || strDelb == "6" || strDelb == "8" || strDelb == "9")
                                         {
                                             if (sql.Contains("q*"))
                                             {
                                                 go.m_intSaveEdit("", m_bytDbIndex, flb, "gcl", nod.Row.Index, jc.GetJsblz(sql.Replace("q*", strvalue + "*")).ToString());
-                                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(nod.Row.Index, "gcl", jc.GetJsblz(sql.Replace("q*", strvalue.Replace("{", "(").Replace("}", ")") + "*")));
+                                                flb.SetData(nod.Row.Index, "gcl", jc.GetJsblz(sql.Replace("q*", strvalue.Replace("{", "(").Replace("}", ")") + "*")));
                                             }
                                             //台班重新计算
                                             if (strDelb == "6")
@@ -499,31 +499,31 @@ namespace NorlaLin
 
                         #endregion
                         #region 市场单价
-                        else if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name == "scdj")
+                        else if (flb.Cols[e.Col].Name == "scdj")
                         {
                             double dblgcl = 0;
                             // The quantity is read from the grid's current row, not e.Row. The new
                             // price then overwrites dj, scdj and nbdj alike, and all three totals
                             // get the same rounded amount.
-                            double.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, "gcl") == null ? "0" : ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, "gcl").ToString(), out dblgcl);
+                            double.TryParse(flb.GetData(flb.Row, "gcl") == null ? "0" : flb.GetData(flb.Row, "gcl").ToString(), out dblgcl);
                             double dbldj = 0;
                             double.TryParse(strvalue, out dbldj);
                             double dblgchj = Math.Round(dblgcl * dbldj, 2, MidpointRounding.AwayFromZero);
-                            ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "schj", dblgchj);
-                            LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_tjb set dj=" + dbldj + @",scdj=" + dbldj + @",nbdj=" + dbldj + @",dehj=" + dblgchj + @",schj=" + dblgchj + @",nbhj=" + dblgchj + @" where id = " + ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).GetData(e.Row, gridArr[intGridFocused].Cols.Count - 1).ToString());
+                            flb.SetData(e.Row, "schj", dblgchj);
+                            LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_tjb set dj=" + dbldj + @",scdj=" + dbldj + @",nbdj=" + dbldj + @",dehj=" + dblgchj + @",schj=" + dblgchj + @",nbhj=" + dblgchj + @" where id = " + gridArr[intGridFocused].GetData(e.Row, gridArr[intGridFocused].Cols.Count - 1).ToString());
 
                             // A hand-priced leaf row is flagged islocked = "1" so later quantity
                             // edits on it are saved locally, and the row icon is refreshed to show
                             // the lock.
-                            if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[e.Row].Node.Children == 0 && flb.GetData(e.Row, "islocked").ToString() == "0")
+                            if (flb.Rows[e.Row].Node.Children == 0 && flb.GetData(e.Row, "islocked").ToString() == "0")
                             {
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "islocked", "1");
+                                flb.SetData(e.Row, "islocked", "1");
                                 go.m_intSaveEdit("", m_bytDbIndex, flb, "islocked", e.Row, "1");
                                 CommonFunction.m_mthSetTjbImage(m_bytDbIndex, gridArr[intGridFocused], imageList1, -1, 0);
                             }
                         }
                         #endregion
-                        else if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name == "jbdw")
+                        else if (flb.Cols[e.Col].Name == "jbdw")
                         {
                             go.m_intSaveEdit("", m_bytDbIndex, flb, "dw", e.Row, strvalue);
                         }
@@ -536,7 +536,7 @@ namespace NorlaLin
 
                     else
                     {
-                        if (((System.Windows.Forms.Control)flb).Tag.ToString().ToLower() == "cost_tj_tjb")
+                        if (flb.Tag.ToString().ToLower() == "cost_tj_tjb")
                         {
                             if (flb.GetData(e.Row, "delb").ToString() == "5" || flb.GetData(e.Row, "delb").ToString() == "6" || flb.GetData(e.Row, "delb").ToString() == "8" || flb.GetData(e.Row, "delb").ToString() == "9")
                             {
@@ -618,7 +618,7 @@ namespace NorlaLin
                                 // The edited cell is saved generically here, after the
                                 // column-specific SQL above, so both the derived fields and the
                                 // raw cell end up stored.
-                                go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col]).Index.ToString(), e.Row, strvalue);
+                                go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols[e.Col].Index.ToString(), e.Row, strvalue);
                                 //把单耗库取出的值赋在规格型号中
                                 if (flb.Cols[e.Col].Name == "deh")//==========
                                 {
@@ -669,9 +669,9 @@ namespace NorlaLin
                                          + @"',yslb=0  where id = '" + strcltid + @"'");
                                         //插入市场价
                                         m_blnAddHLB(((C1.Win.C1FlexGrid.C1FlexGridBase)flb)[e.Row, flb.Cols.Count - 1].ToString(), false, out intNewRowIndex);
-                                        ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row = e.Row;
-                                        ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Col = flb.Cols["gcl"].SafeIndex;
-                                        ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).StartEditing();
+                                        flb.Row = e.Row;
+                                        flb.Col = flb.Cols["gcl"].SafeIndex;
+                                        flb.StartEditing();
                                     }
                                     // Coefficients are updated for every "deh" edit, whether or
                                     // not the code matched a row in the lookup.
@@ -747,9 +747,9 @@ namespace NorlaLin
                                     if (LibComputeTJB.Common.m_strJjfs == "0" && flb.GetData(e.Row, "delb").ToString() != "8")
                                     {
                                         flb.SetData(e.Row, "jsgs", strvalue);
-                                        go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col]).Index.ToString(), e.Row, strvalue);
+                                        go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols[e.Col].Index.ToString(), e.Row, strvalue);
 
-                                        int intfd = ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[e.Row].Node.Parent.Row).Index;
+                                        int intfd = flb.Rows[e.Row].Node.Parent.Row.Index;
                                         string strfdelb = flb.GetData(intfd, "delb").ToString();
                                         string strfdgcl = flb.GetData(intfd, "gcl") == null ? "0" : flb.GetData(intfd, "gcl").ToString();
                                         double dblfdgcl = 0;
@@ -769,7 +769,7 @@ namespace NorlaLin
                                             // Under a "7" group the real parent is one level
                                             // higher, so Parent.Parent is read. Its delb is loaded
                                             // but not checked here.
-                                            int sgrow4 = ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[e.Row].Node.Parent.Parent.Row).Index;
+                                            int sgrow4 = flb.Rows[e.Row].Node.Parent.Parent.Row.Index;
                                             strfdelb = flb.GetData(sgrow4, "delb").ToString();
                                             strfdgcl = flb.GetData(sgrow4, "gcl") == null ? "0" : flb.GetData(sgrow4, "gcl").ToString();
                                             dblfdgcl = 0;
@@ -782,8 +782,8 @@ namespace NorlaLin
                                         }
                                     }
                                     scgljsgs = System.Convert.ToDouble(jc.GetJsblz(strvalue));
-                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "gcl", scgljsgs);
-                                    go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["gcl"]).Index.ToString(), e.Row, scgljsgs.ToString());
+                                    flb.SetData(e.Row, "gcl", scgljsgs);
+                                    go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["gcl"].Index.ToString(), e.Row, scgljsgs.ToString());
 
                                     string[] strid1 = null;
                                     System.Data.DataTable Cost_dt = null;
@@ -839,7 +839,7 @@ namespace NorlaLin
                                     {
                                         if (flb.GetData(e.Row, "delb").ToString() != "8")
                                         {
-                                            int intfd = ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[e.Row].Node.Parent.Row).Index;
+                                            int intfd = flb.Rows[e.Row].Node.Parent.Row.Index;
                                             string strfdelb = flb.GetData(intfd, "delb").ToString();
                                             string strfdgcl = flb.GetData(intfd, "gcl") == null ? "0" : flb.GetData(intfd, "gcl").ToString();
                                             double dblfdgcl = 0;
@@ -851,13 +851,13 @@ namespace NorlaLin
                                                 double.TryParse(strvalue, out dblsgcl);
                                                 dblsgcl = dblsgcl / dblfdgcl;
                                                 dblsgcl = Math.Round(dblsgcl, 4);
-                                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "jsgs", "q*" + dblsgcl);
-                                                go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["jsgs"]).Index.ToString(), e.Row, "q*" + dblsgcl);
+                                                flb.SetData(e.Row, "jsgs", "q*" + dblsgcl);
+                                                go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["jsgs"].Index.ToString(), e.Row, "q*" + dblsgcl);
                                             }
                                             //父级主材混凝土
                                             else if (strfdelb == "7")
                                             {
-                                                int sgrow4 = ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[e.Row].Node.Parent.Parent.Row).Index;
+                                                int sgrow4 = flb.Rows[e.Row].Node.Parent.Parent.Row.Index;
                                                 strfdelb = flb.GetData(sgrow4, "delb").ToString();
                                                 strfdgcl = flb.GetData(sgrow4, "gcl") == null ? "0" : flb.GetData(sgrow4, "gcl").ToString();
                                                 double.TryParse(strfdgcl, out dblfdgcl);
@@ -870,8 +870,8 @@ namespace NorlaLin
                                                     double.TryParse(strvalue, out dblsgcl);
                                                     dblsgcl = dblsgcl / dblfdgcl;
                                                     dblsgcl = Math.Round(dblsgcl, 4);
-                                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "jsgs", "q*" + dblsgcl);
-                                                    go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["jsgs"]).Index.ToString(), e.Row, "q*" + dblsgcl);
+                                                    flb.SetData(e.Row, "jsgs", "q*" + dblsgcl);
+                                                    go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["jsgs"].Index.ToString(), e.Row, "q*" + dblsgcl);
 
                                                 }
                                             }
@@ -936,8 +936,8 @@ namespace NorlaLin
                                                 double.TryParse(strvalue, out dblscgcl);
                                                 dblscgcl = dblscgcl / scgljsgs;
                                                 dblscgcl = Math.Round(dblscgcl, 4);
-                                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "jsgs", "d*" + dblscgcl);
-                                                go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["jsgs"]).Index.ToString(), e.Row, "d*" + dblscgcl);
+                                                flb.SetData(e.Row, "jsgs", "d*" + dblscgcl);
+                                                go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["jsgs"].Index.ToString(), e.Row, "d*" + dblscgcl);
                                             }
                                         }
 
@@ -947,7 +947,7 @@ namespace NorlaLin
                                         if (flb.GetData(e.Row, "delb").ToString() != "8")
                                         {
                                             flb.SetData(e.Row, "jsgs", "");
-                                            go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["jsgs"]).Index.ToString(), e.Row, "");
+                                            go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["jsgs"].Index.ToString(), e.Row, "");
                                         }
                                         else
                                         {
@@ -963,8 +963,8 @@ namespace NorlaLin
                                                 double.TryParse(strvalue, out dblscgcl);
                                                 dblscgcl = dblscgcl / scgljsgs;
                                                 dblscgcl = Math.Round(dblscgcl, 4);
-                                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, "jsgs", "d*" + dblscgcl);
-                                                go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["jsgs"]).Index.ToString(), e.Row, "d*" + dblscgcl);
+                                                flb.SetData(e.Row, "jsgs", "d*" + dblscgcl);
+                                                go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["jsgs"].Index.ToString(), e.Row, "d*" + dblscgcl);
                                             }
                                         }
 
@@ -1008,20 +1008,20 @@ namespace NorlaLin
                                         }
                                     }
                                 }
-                                strDelb = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "delb").ToString();
+                                strDelb = flb.GetData(e.Row, "delb").ToString();
                                 // Machine and equipment rows (delb 8 or 9) mirror code, name, unit
                                 // and supply-type edits into their cost_tj_hlb rows, matched by
                                 // tjbid.
                                 if (strDelb == "8" || strDelb == "9")
                                 {
                                     if (flb.Cols[e.Col].Name == "deh")
-                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set cjid = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, e.Col).ToString().Replace("'", "''") + @"' where tjbid = '" + strcltid + @"'");
+                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set cjid = '" + flb.GetData(e.Row, e.Col).ToString().Replace("'", "''") + @"' where tjbid = '" + strcltid + @"'");
                                     else if (flb.Cols[e.Col].Name == "mc" || flb.Cols[e.Col].Name == "dw" || flb.Cols[e.Col].Name == "ggftype")
-                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set " + flb.Cols[e.Col].Name + " = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, e.Col).ToString().Replace("'", "''") + @"' where tjbid = '" + strcltid + @"'");
+                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set " + flb.Cols[e.Col].Name + " = '" + flb.GetData(e.Row, e.Col).ToString().Replace("'", "''") + @"' where tjbid = '" + strcltid + @"'");
                                     else if (flb.Cols[e.Col].Name == "sbdj")
                                     {
                                         System.Data.DataTable dtcj = new DataTable();
-                                        LibComputeTJB.Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and tjbid=" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row][((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1].ToString(), out dtcj);
+                                        LibComputeTJB.Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and tjbid=" + flb.Rows[flb.Row][flb.Cols.Count - 1].ToString(), out dtcj);
                                         if (dtcj.Rows.Count > 0)
                                         {
                                             string strgz = "cost_tj_hlb";
@@ -1038,12 +1038,12 @@ namespace NorlaLin
                                                 // The code is renumbered only when the row's deh
                                                 // still equals the old material code, meaning the
                                                 // code was edited directly in this view.
-                                                if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, "deh").ToString().Trim() == dtcj.Rows[0]["cjid"].ToString().Trim())//市场单价分页直接修改材料补编号时
+                                                if (gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, "deh").ToString().Trim() == dtcj.Rows[0]["cjid"].ToString().Trim())//市场单价分页直接修改材料补编号时
                                                 {
                                                     decimal decSbdj = 0;
                                                     decimal.TryParse(strvalue, out decSbdj);
                                                     imtjb.Add("update cost_tj_tjb set deh='" + strCJID + "' where id=" + strcltid);
-                                                    imtjb.Add("update cost_tj_hlb set cjid = '" + strCJID + "',scdj = " + decSbdj + ",flag = '改' where tjbid = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + "'");
+                                                    imtjb.Add("update cost_tj_hlb set cjid = '" + strCJID + "',scdj = " + decSbdj + ",flag = '改' where tjbid = '" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + "'");
                                                 }
                                                 if (imtjb.Count > 0)
                                                 {
@@ -1059,7 +1059,7 @@ namespace NorlaLin
                                     }
                                     else if (flb.Cols[e.Col].Name == "szcf")
                                     {
-                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set scdj='" + strvalue.Replace("'", "''") + @"' where tjbid='" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + "'");
+                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set scdj='" + strvalue.Replace("'", "''") + @"' where tjbid='" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + "'");
                                     }
                                 }
                                 m_mthHzjs(flb);
@@ -1074,85 +1074,85 @@ namespace NorlaLin
                             }
 
                         }
-                        if (((System.Windows.Forms.Control)flb).Tag.ToString().ToLower() == "cost_tj_tjb")
+                        if (flb.Tag.ToString().ToLower() == "cost_tj_tjb")
                         {
                             // A name typed in one of the three item grids is copied to the row
                             // with the same id (last column) in the matching main grid. Only the
                             // first match is updated.
                             if (flb.Cols[e.Col].Name == "mc")//自动把主材名称更改到材料表的材料名称
                             {
-                                if (((System.Windows.Forms.Control)flb).Name == "gridAzTjb")
+                                if (flb.Name == "gridAzTjb")
                                 {
-                                    for (int i = gridAz.Rows.Fixed; i < ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)gridAz).Rows).Count; i++)
+                                    for (int i = gridAz.Rows.Fixed; i < gridAz.Rows.Count; i++)
                                     {
-                                        if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridAz).GetData(i, ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)gridAz).Cols).Count - 1).ToString() == ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols).Count - 1).ToString())
+                                        if (gridAz.GetData(i, gridAz.Cols.Count - 1).ToString() == flb.GetData(flb.Row, flb.Cols.Count - 1).ToString())
                                         {
-                                            ((C1.Win.C1FlexGrid.C1FlexGridBase)gridAz).SetData(i, "mc", strvalue);
+                                            gridAz.SetData(i, "mc", strvalue);
                                             break;
                                         }
                                     }
                                 }
-                                else if (((System.Windows.Forms.Control)flb).Name == "gridJzTjb")
+                                else if (flb.Name == "gridJzTjb")
                                 {
-                                    for (int i = gridJz.Rows.Fixed; i < ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)gridJz).Rows).Count; i++)
+                                    for (int i = gridJz.Rows.Fixed; i < gridJz.Rows.Count; i++)
                                     {
-                                        if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridJz).GetData(i, ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)gridJz).Cols).Count - 1).ToString() == ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols).Count - 1).ToString())
+                                        if (gridJz.GetData(i, gridJz.Cols.Count - 1).ToString() == flb.GetData(flb.Row, flb.Cols.Count - 1).ToString())
                                         {
-                                            ((C1.Win.C1FlexGrid.C1FlexGridBase)gridJz).SetData(i, "mc", strvalue);
+                                            gridJz.SetData(i, "mc", strvalue);
                                             break;
                                         }
                                     }
                                 }
-                                else if (((System.Windows.Forms.Control)flb).Name == "gridQtTjb")
+                                else if (flb.Name == "gridQtTjb")
                                 {
-                                    for (int i = gridQt.Rows.Fixed; i < ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)gridQt).Rows).Count; i++)
+                                    for (int i = gridQt.Rows.Fixed; i < gridQt.Rows.Count; i++)
                                     {
-                                        if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridQt).GetData(i, ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)gridQt).Cols).Count - 1).ToString() == ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols).Count - 1).ToString())
+                                        if (gridQt.GetData(i, gridQt.Cols.Count - 1).ToString() == flb.GetData(flb.Row, flb.Cols.Count - 1).ToString())
                                         {
-                                            ((C1.Win.C1FlexGrid.C1FlexGridBase)gridQt).SetData(i, "mc", strvalue);
+                                            gridQt.SetData(i, "mc", strvalue);
                                             break;
                                         }
                                     }
                                 }
                             }
-                            strDelb = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "delb").ToString();
+                            strDelb = flb.GetData(e.Row, "delb").ToString();
 
                             // Group rows (delb "7") never keep a quantity or formula. The cell is
                             // reset to "0" or "" in the grid and nothing is saved.
                             if (strDelb == "7")//混凝土
                             {
-                                if (e.Col == ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["gcl"]).Index)
+                                if (e.Col == flb.Cols["gcl"].Index)
                                 {
-                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, e.Col, "0");
+                                    flb.SetData(e.Row, e.Col, "0");
                                 }
-                                else if (e.Col == ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["jsgs"]).Index)
+                                else if (e.Col == flb.Cols["jsgs"].Index)
                                 {
-                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, e.Col, "");
+                                    flb.SetData(e.Row, e.Col, "");
                                 }
 
 
                             }
                             else
                             {
-                                go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col]).Index.ToString(), e.Row, strvalue);
+                                go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols[e.Col].Index.ToString(), e.Row, strvalue);
                             }
                         }
                         //清单市场价
-                        else if (((System.Windows.Forms.Control)flb).Tag.ToString().ToLower() == "cost_tj_hlb")
+                        else if (flb.Tag.ToString().ToLower() == "cost_tj_hlb")
                         {
                             // strCjid is the id of the focused main-grid row that owns the
                             // material line being edited.
-                            string strCjid = ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Cols.Count - 1).ToString();
-                            go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col]).Index.ToString(), e.Row, strvalue);
+                            string strCjid = gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, gridArr[intGridFocused].Cols.Count - 1).ToString();
+                            go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols[e.Col].Index.ToString(), e.Row, strvalue);
                             // Other fees are refreshed after every material edit, before any flags
                             // or codes are changed.
                             ct.m_lngUpdateOtherFee(m_bytDbIndex, strCjid);
-                            if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "xs" || ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "sl")
+                            if (flb.Cols[e.Col].Name.ToLower() == "xs" || flb.Cols[e.Col].Name.ToLower() == "sl")
                             {
                                 // For a coefficient or quantity edit, any row that is not delb "5"
                                 // is tagged with the modified-consumption marker in dehbz. It also
                                 // gets sdmc filled from mc when sdmc is empty.
-                                if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, "delb").ToString() != "5")
+                                if (gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, "delb").ToString() != "5")
                                 {
                                     LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_tjb set dehbz = '" + NormalFunction.m_strZmhsFlag2 + "' where id = '" + strCjid + "'");
                                     string stsdmc = "";
@@ -1163,33 +1163,33 @@ namespace NorlaLin
                                     }
                                     go.m_mthShowRow(m_bytDbIndex, gridArr[intGridFocused], gridArr[intGridFocused].Row.ToString(), "");
                                 }
-                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set flag = '改' where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + @"'");
+                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set flag = '改' where id = '" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + @"'");
                                 // The original consumption is recorded in bz only once. When bz
                                 // already starts with "原消耗量", later edits do not overwrite the
                                 // first original value. Percent-unit rows are skipped.
-                                if (strvalue != strOldtxt && ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "sl" && ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "dw").ToString() != "%")
+                                if (strvalue != strOldtxt && flb.Cols[e.Col].Name.ToLower() == "sl" && flb.GetData(e.Row, "dw").ToString() != "%")
                                 {
-                                    if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "bz").ToString() == "" || !((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(e.Row, "bz").ToString().StartsWith("原消耗量"))
-                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set bz = '原消耗量：" + strOldtxt.Replace("'", "''") + @"' where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + @"'");
+                                    if (flb.GetData(e.Row, "bz").ToString() == "" || !flb.GetData(e.Row, "bz").ToString().StartsWith("原消耗量"))
+                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set bz = '原消耗量：" + strOldtxt.Replace("'", "''") + @"' where id = '" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + @"'");
                                 }
                             }
 
-                            if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "mc" ||
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "dw" ||
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "dedj" ||
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "scdj" ||
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "nbdj"
-                                || ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "schs"
-                                || ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "scsl"
+                            if (flb.Cols[e.Col].Name.ToLower() == "mc" ||
+                                flb.Cols[e.Col].Name.ToLower() == "dw" ||
+                                flb.Cols[e.Col].Name.ToLower() == "dedj" ||
+                                flb.Cols[e.Col].Name.ToLower() == "scdj" ||
+                                flb.Cols[e.Col].Name.ToLower() == "nbdj"
+                                || flb.Cols[e.Col].Name.ToLower() == "schs"
+                                || flb.Cols[e.Col].Name.ToLower() == "scsl"
                                 )
                             {
                                 System.Data.DataTable dtcj = new DataTable();
-                                string strsel = "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and id=" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row][((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1].ToString();
+                                string strsel = "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and id=" + flb.Rows[flb.Row][flb.Cols.Count - 1].ToString();
                                 // With isygz "1" the tax-inclusive price and tax rate also become
                                 // part of the identity used to find or allocate a material code.
                                 if (LibComputeTJB.Common.isygz == "1")//使用综合单价时同时取含税单价和税率
                                 {
-                                    strsel = "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype,schs,scsl,nbhs,nbsl from cost_tj_hlb where dw<>'%' and id=" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row][((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1].ToString();
+                                    strsel = "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype,schs,scsl,nbhs,nbsl from cost_tj_hlb where dw<>'%' and id=" + flb.Rows[flb.Row][flb.Cols.Count - 1].ToString();
                                 }
                                 LibComputeTJB.Common.m_lngGetDataBySQL(m_bytDbIndex, strsel, out dtcj);
                                 if (dtcj.Rows.Count > 0)
@@ -1203,14 +1203,14 @@ namespace NorlaLin
                                     if (strCJID != "")
                                     {
                                         string strGjj = "";
-                                        if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, "deh").ToString().Trim() == dtcj.Rows[0]["cjid"].ToString().Trim())//市场单价分页直接修改材料补编号时
+                                        if (gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, "deh").ToString().Trim() == dtcj.Rows[0]["cjid"].ToString().Trim())//市场单价分页直接修改材料补编号时
                                         {
                                             strGjj = ";update cost_tj_tjb set deh='" + strCJID + "' where id=" + strCjid;
                                         }
-                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set cjid = '" + strCJID + "' where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + "'" + strGjj);
+                                        LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set cjid = '" + strCJID + "' where id = '" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + "'" + strGjj);
                                     }
                                     //使用综合单价时数量和价格一起更改
-                                    if (LibComputeTJB.Common.isygz == "1" && ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["schs"] != null)
+                                    if (LibComputeTJB.Common.isygz == "1" && flb.Cols["schs"] != null)
                                     {
                                         decimal schs1 = 0;
                                         decimal scsl1 = 0;
@@ -1220,14 +1220,14 @@ namespace NorlaLin
                                         if (flb.Cols[e.Col].Name == "schs")
                                         {
                                             decimal.TryParse(strvalue, out schs1);
-                                            decimal.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)flb).RowSel]["scsl"].ToString(), out scsl1);
+                                            decimal.TryParse(flb.Rows[flb.RowSel]["scsl"].ToString(), out scsl1);
                                             if (scsl1 != 0 && schs1 != 0)
                                             {
                                                 // Tax-inclusive → net: 113 at a rate of 13 gives 113
                                                 // / (0.13 + 1) = 100.00. Nothing is written when
                                                 // either value is 0.
                                                 scdj2 = System.Math.Round(schs1 / ((scsl1 / 100) + 1), 2);
-                                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, "update Cost_tj_hlb set scdj=" + scdj2 + " where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + "'");
+                                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, "update Cost_tj_hlb set scdj=" + scdj2 + " where id = '" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + "'");
 
                                             }
                                         }
@@ -1235,13 +1235,13 @@ namespace NorlaLin
                                         if (flb.Cols[e.Col].Name == "scdj")
                                         {
                                             decimal.TryParse(strvalue, out schs1);
-                                            decimal.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)flb).RowSel]["scsl"].ToString(), out scsl1);
+                                            decimal.TryParse(flb.Rows[flb.RowSel]["scsl"].ToString(), out scsl1);
                                             if (scsl1 != 0 && schs1 != 0)
                                             {
                                                 // Net → tax-inclusive: 100 at a rate of 13 gives
                                                 // 113.00, rounded to 2 places.
                                                 schs2 = System.Math.Round(schs1 * ((scsl1 / 100) + 1), 2);
-                                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, "update Cost_tj_hlb set schs=" + schs2 + " where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + "'");
+                                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, "update Cost_tj_hlb set schs=" + schs2 + " where id = '" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + "'");
 
                                             }
                                         }
@@ -1249,14 +1249,14 @@ namespace NorlaLin
                                         if (flb.Cols[e.Col].Name == "scsl")
                                         {
                                             decimal.TryParse(strvalue, out scsl1);
-                                            decimal.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)flb).RowSel]["scdj"].ToString(), out scdj2);
+                                            decimal.TryParse(flb.Rows[flb.RowSel]["scdj"].ToString(), out scdj2);
                                             if (scsl1 != 0 && scdj2 != 0)
                                             {
                                                 // A rate change re-derives the tax-inclusive price
                                                 // from the current net price in the grid's selected
                                                 // row.
                                                 schs2 = System.Math.Round(scdj2 * ((scsl1 / 100) + 1), 2);
-                                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, "update Cost_tj_hlb set schs=" + schs2 + " where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + "'");
+                                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, "update Cost_tj_hlb set schs=" + schs2 + " where id = '" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + "'");
 
                                             }
                                         }
@@ -1267,14 +1267,14 @@ namespace NorlaLin
                                     // non-numeric text.
                                     if (dtcj.Rows[0]["cjlb"].ToString() == "5" || dtcj.Rows[0]["dedj"].ToString() == "0")
                                     {
-                                        if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name.ToLower() == "scdj")
+                                        if (flb.Cols[e.Col].Name.ToLower() == "scdj")
                                         {
                                             string strDEDJ = dtcj.Rows[0]["dedj"].ToString();
                                             decimal dbldedj = 0;
                                             decimal.TryParse(strDEDJ, out dbldedj);
                                             if (dbldedj == 0 && Convert.ToDecimal(strvalue) != 0)
                                             {
-                                                go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["dedj"]).Index.ToString(), e.Row, strvalue);
+                                                go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["dedj"].Index.ToString(), e.Row, strvalue);
                                             }
                                         }
                                     }
@@ -1282,15 +1282,15 @@ namespace NorlaLin
                                 }
                                 // The row is flagged as modified again for every material edit,
                                 // including columns outside the repricing set.
-                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set flag = '改' where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols.Count - 1).ToString() + @"'");
+                                LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_hlb set flag = '改' where id = '" + flb.GetData(flb.Row, flb.Cols.Count - 1).ToString() + @"'");
                             }
-                            if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name == "ggftype")
+                            if (flb.Cols[e.Col].Name == "ggftype")
                             {
                                 string stg2 = "";
                                 // The dehbz marker combines two flags: "配" when isps is checked,
                                 // "甲" when the supply type is 甲供, and "配、甲" for both. The check
                                 // column must read exactly "True".
-                                if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Cols["isps"].SafeIndex).ToString() == "True")
+                                if (gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, gridArr[intGridFocused].Cols["isps"].SafeIndex).ToString() == "True")
                                 {
                                     if (strvalue == "甲供")
                                     {
@@ -1307,7 +1307,7 @@ namespace NorlaLin
                                 }
                                 else
                                     stg2 = "";
-                                ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).SetData(((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Cols["dehbz"].SafeIndex, stg2);
+                                gridArr[intGridFocused].SetData(gridArr[intGridFocused].Row, gridArr[intGridFocused].Cols["dehbz"].SafeIndex, stg2);
                                 LibComputeTJB.Common.m_lngEditDataBySQL(m_bytDbIndex, @"update cost_tj_tjb set ggftype = '" + strvalue.Replace("'", "''") + @"' ,dehbz='" + stg2 + @"' where id = '" + strCjid + @"'");
                             }
                             // Only the changed column values are refreshed in the lower grid, not
@@ -1316,15 +1316,15 @@ namespace NorlaLin
                             m_mthHzjs(gridArr[intGridFocused]);
                         }
                         #region 清单表
-                        else if (((System.Windows.Forms.Control)flb).Tag.ToString().ToLower() == "cost_tj_gcl" && ((System.Windows.Forms.Control)flb).Name == "gridGcl")
+                        else if (flb.Tag.ToString().ToLower() == "cost_tj_gcl" && flb.Name == "gridGcl")
                         {
-                            go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col]).Index.ToString(), e.Row, strvalue);
-                            if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name == "jsgs")
+                            go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols[e.Col].Index.ToString(), e.Row, strvalue);
+                            if (flb.Cols[e.Col].Name == "jsgs")
                             {
                                 // The four-argument evaluator turns the typed formula into the
                                 // quantity, which is saved to gcl right after the formula itself.
                                 strvalue = jc.GetJsblz("", strvalue, "1", "");
-                                go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["gcl"]).Index.ToString(), e.Row, strvalue);
+                                go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["gcl"].Index.ToString(), e.Row, strvalue);
                             }
 
                             //清单界面合计工程量赋值
@@ -1333,36 +1333,36 @@ namespace NorlaLin
                             // The owning main row's quantity is the sum of gcl over every row of
                             // the quantity-list grid. Unparseable cells count as 0, so rows of 2.5
                             // and 4 give 6.5.
-                            for (int i = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows.Fixed; i < ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows.Count; i++)
+                            for (int i = flb.Rows.Fixed; i < flb.Rows.Count; i++)
                             {
-                                decimal.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(i, "gcl").ToString(), out dec52);
+                                decimal.TryParse(flb.GetData(i, "gcl").ToString(), out dec52);
                                 dec51 += dec52;
                             }
 
-                            go.m_intSaveEdit("", m_bytDbIndex, gridArr[intGridFocused], ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Cols["gcl"]).Index.ToString(), ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, dec51.ToString());
+                            go.m_intSaveEdit("", m_bytDbIndex, gridArr[intGridFocused], gridArr[intGridFocused].Cols["gcl"].Index.ToString(), gridArr[intGridFocused].Row, dec51.ToString());
                             m_mthHzjs(gridArr[intGridFocused]);
 
                         }
-                        else if (((System.Windows.Forms.Control)flb).Tag.ToString().ToLower() == "cost_tj_gcl" && ((System.Windows.Forms.Control)flb).Name == "gridQdgcl")
+                        else if (flb.Tag.ToString().ToLower() == "cost_tj_gcl" && flb.Name == "gridQdgcl")
                         {
-                            go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col]).Index.ToString(), e.Row, strvalue);
-                            if (((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col].Name == "jsgs")
+                            go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols[e.Col].Index.ToString(), e.Row, strvalue);
+                            if (flb.Cols[e.Col].Name == "jsgs")
                             {
                                 strvalue = jc.GetJsblz("", strvalue, "1", "");
-                                go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols["gcl"]).Index.ToString(), e.Row, strvalue);
+                                go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols["gcl"].Index.ToString(), e.Row, strvalue);
                             }
 
                             //清单界面合计工程量赋值
 
                             decimal dec51 = 0;
                             decimal dec52 = 0;
-                            for (int i = ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows.Fixed; i < ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Rows.Count; i++)
+                            for (int i = flb.Rows.Fixed; i < flb.Rows.Count; i++)
                             {
-                                decimal.TryParse(((C1.Win.C1FlexGrid.C1FlexGridBase)flb).GetData(i, "gcl").ToString(), out dec52);
+                                decimal.TryParse(flb.GetData(i, "gcl").ToString(), out dec52);
                                 dec51 += dec52;
                             }
 
-                            go.m_intSaveEdit("", m_bytDbIndex, gridArr[intGridFocused], ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Cols["gcl"]).Index.ToString(), ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, dec51.ToString());
+                            go.m_intSaveEdit("", m_bytDbIndex, gridArr[intGridFocused], gridArr[intGridFocused].Cols["gcl"].Index.ToString(), gridArr[intGridFocused].Row, dec51.ToString());
                             // This handler is re-entered for the main row's gcl cell so the new
                             // total reaches children, formulas and prices exactly as a typed
                             // quantity would. It does nothing if the value did not change.
@@ -1370,62 +1370,62 @@ namespace NorlaLin
                             m_mthHzjs(gridArr[intGridFocused]);
                         }
                         #endregion
-                        else if (((System.Windows.Forms.Control)flb).Tag.ToString().ToLower() == "cost_tj_xmtz")
+                        else if (flb.Tag.ToString().ToLower() == "cost_tj_xmtz")
                         {
                             //是否打印
-                            if (e.Col == ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Cols["isdy"]).Index)
+                            if (e.Col == gridXmtz.Cols["isdy"].Index)
                             {
                                 if (strvalue == "0")
                                 {
-                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).SetCellCheck(e.Row, e.Col, C1.Win.C1FlexGrid.CheckEnum.Unchecked);
+                                    gridXmtz.SetCellCheck(e.Row, e.Col, C1.Win.C1FlexGrid.CheckEnum.Unchecked);
                                 }
                                 else
                                 {
-                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).SetCellCheck(e.Row, e.Col, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                                    gridXmtz.SetCellCheck(e.Row, e.Col, C1.Win.C1FlexGrid.CheckEnum.Checked);
                                 }
                             }
 
                             //表格额外的内容
-                            else if (e.Col == ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Cols["tz"]).Index || e.Col == ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Cols["dw"]).Index)
+                            else if (e.Col == gridXmtz.Cols["tz"].Index || e.Col == gridXmtz.Cols["dw"].Index)
                             {
                                 // Filling tz or dw marks the line for printing, and clearing it
                                 // unmarks it. The check state is stored as "1" or "0".
-                                if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).GetData(e.Row, e.Col).ToString().Length > 0)
+                                if (gridXmtz.GetData(e.Row, e.Col).ToString().Length > 0)
                                 {
-                                    go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Cols["isdy"]).Index.ToString(), e.Row, "1");
-                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).SetCellCheck(e.Row, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Cols["isdy"]).Index, C1.Win.C1FlexGrid.CheckEnum.Checked);
+                                    go.m_intSaveEdit("", m_bytDbIndex, flb, gridXmtz.Cols["isdy"].Index.ToString(), e.Row, "1");
+                                    gridXmtz.SetCellCheck(e.Row, gridXmtz.Cols["isdy"].Index, C1.Win.C1FlexGrid.CheckEnum.Checked);
                                 }
                                 else
                                 {
-                                    go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Cols["isdy"]).Index.ToString(), e.Row, "0");
-                                    ((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).SetCellCheck(e.Row, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Cols["isdy"]).Index, C1.Win.C1FlexGrid.CheckEnum.Unchecked);
+                                    go.m_intSaveEdit("", m_bytDbIndex, flb, gridXmtz.Cols["isdy"].Index.ToString(), e.Row, "0");
+                                    gridXmtz.SetCellCheck(e.Row, gridXmtz.Cols["isdy"].Index, C1.Win.C1FlexGrid.CheckEnum.Unchecked);
                                 }
                             }
 
 
-                            go.m_intSaveEdit("", m_bytDbIndex, flb, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)flb).Cols[e.Col]).Index.ToString(), e.Row, strvalue);
+                            go.m_intSaveEdit("", m_bytDbIndex, flb, flb.Cols[e.Col].Index.ToString(), e.Row, strvalue);
                             string tsrs = "";
                             int increase = 1;
                             // The summary text lists only checked lines, numbered from 1 in grid
                             // order, as "n.mc=tzdw", with lines separated by CRLF.
-                            for (int i = ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Rows).Fixed; i < ((C1.Win.C1FlexGrid.RowColCollection)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Rows).Count; i++)
+                            for (int i = gridXmtz.Rows.Fixed; i < gridXmtz.Rows.Count; i++)
                             {
-                                if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).GetCellCheck(i, ((C1.Win.C1FlexGrid.RowCol)((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).Cols["isdy"]).Index) == C1.Win.C1FlexGrid.CheckEnum.Checked)
+                                if (gridXmtz.GetCellCheck(i, gridXmtz.Cols["isdy"].Index) == C1.Win.C1FlexGrid.CheckEnum.Checked)
                                 {
-                                    string strHjy = increase + "." + ((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).GetData(i, "mc") + "=" + ((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).GetData(i, "tz") + ((C1.Win.C1FlexGrid.C1FlexGridBase)gridXmtz).GetData(i, "dw");
+                                    string strHjy = increase + "." + gridXmtz.GetData(i, "mc") + "=" + gridXmtz.GetData(i, "tz") + gridXmtz.GetData(i, "dw");
                                     if (tsrs == "")
                                         tsrs = strHjy;
                                     else
                                         tsrs = tsrs + "\r\n" + strHjy;
                                     increase++;
                                 }
-                                ((Control)txtXmtz).Text = tsrs;
+                                txtXmtz.Text = tsrs;
                             }
 
                         }
                         else
                         {
-                            ((C1.Win.C1FlexGrid.C1FlexGridBase)flb).SetData(e.Row, e.Col, "");
+                            flb.SetData(e.Row, e.Col, "");
                         }
                     #endregion
                     }

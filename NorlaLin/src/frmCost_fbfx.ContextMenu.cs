@@ -157,7 +157,7 @@ namespace NorlaLin
                         int n = 1;
                         for (int i = 0; i < dt.Rows.Count; i++)
                         {
-                            tempDr = (DataRow)dt.Rows[i];
+                            tempDr = dt.Rows[i];
                             // A deh code is taken as a prefix plus a three-digit tail. Codes of
                             // three characters or fewer have no prefix and are left unchanged.
                             if (tempDr["deh"].ToString().Length > 3)

@@ -27,7 +27,7 @@ namespace NorlaLin
 
             // For types below 4 the row's own id becomes Common.pid. For other types the row's pid
             // column is used instead.
-            Common.pid = int.Parse((string)delb) < 4 ? Convert.ToInt32(strid) : Convert.ToInt32(grid.GetData(grid.Row, "pid").ToString());
+            Common.pid = int.Parse(delb) < 4 ? Convert.ToInt32(strid) : Convert.ToInt32(grid.GetData(grid.Row, "pid").ToString());
 
             string strSelTabName = dtZm.SelectedTab == null ? "" : dtZm.SelectedTab.Name;
             
@@ -314,11 +314,11 @@ namespace NorlaLin
                             strOldDePath = LibComputeTJB.Common.strDBPath[21];
                             if (Common.intDbType == 0)
                             {
-                                Common.m_lngGetStringBySQL((byte)5, "select path from Cost_zy_list where type = 0 and zykid = '" + zykid + "' and code='dek'", ref strNewPath);
+                                Common.m_lngGetStringBySQL(5, "select path from Cost_zy_list where type = 0 and zykid = '" + zykid + "' and code='dek'", ref strNewPath);
                             }
                             else if (Common.intDbType == 1)
                             {
-                                Common.m_lngGetStringBySQL((byte)21, "select path from Cost_zy_list where type = 0 and nid = '" + zykid + "'", ref strNewPath);
+                                Common.m_lngGetStringBySQL(21, "select path from Cost_zy_list where type = 0 and nid = '" + zykid + "'", ref strNewPath);
                             }
 
                             // The path is switched only when a new path was found and the current
@@ -335,7 +335,7 @@ namespace NorlaLin
                             {
                                 ssql = "select nr,fz,kwnr from cost_zy_depag where nrid = (select nrid from cost_zy_deb where zmid = '" + zmid + "' and zykid = '" + LibComputeTJB.Common.strDEID + "')";
                             }
-                            Common.m_lngGetDataBySQL((byte)21, ssql, out dtNr);
+                            Common.m_lngGetDataBySQL(21, ssql, out dtNr);
                     
                             if (dtNr != null)
                             {

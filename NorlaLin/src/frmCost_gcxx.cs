@@ -84,10 +84,10 @@ namespace NorlaLin
             // 
             // c1SplitContainer1
             // 
-            this.c1SplitContainer1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
-            this.c1SplitContainer1.CollapsingCueColor = System.Drawing.Color.FromArgb(((int)(((byte)(133)))), ((int)(((byte)(133)))), ((int)(((byte)(150)))));
+            this.c1SplitContainer1.BackColor = System.Drawing.Color.FromArgb(212, 208, 200);
+            this.c1SplitContainer1.CollapsingCueColor = System.Drawing.Color.FromArgb(133, 133, 150);
             this.c1SplitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.c1SplitContainer1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.c1SplitContainer1.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.c1SplitContainer1.Location = new System.Drawing.Point(0, 0);
             this.c1SplitContainer1.Name = "c1SplitContainer1";
             this.c1SplitContainer1.Panels.Add(this.c1SplitterPanel2);
@@ -143,10 +143,10 @@ namespace NorlaLin
             // 
             // c1SplitContainer2
             // 
-            this.c1SplitContainer2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
-            this.c1SplitContainer2.CollapsingCueColor = System.Drawing.Color.FromArgb(((int)(((byte)(133)))), ((int)(((byte)(133)))), ((int)(((byte)(150)))));
+            this.c1SplitContainer2.BackColor = System.Drawing.Color.FromArgb(212, 208, 200);
+            this.c1SplitContainer2.CollapsingCueColor = System.Drawing.Color.FromArgb(133, 133, 150);
             this.c1SplitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.c1SplitContainer2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.c1SplitContainer2.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.c1SplitContainer2.Location = new System.Drawing.Point(0, 0);
             this.c1SplitContainer2.Name = "c1SplitContainer2";
             this.c1SplitContainer2.Panels.Add(this.c1SplitterPanel3);

@@ -62,7 +62,7 @@ namespace NorlaLin
                             LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(Tag), "select cjid from Cost_tj_cjb where cjid='"+dRow["cjid"].ToString()+"' and xmid=" + g_xmid + " and gcid=" + dRow1["gcid"].ToString(), ref flag);
                             if (flag == "" && queued.Add(dRow["cjid"].ToString() + "|" + dRow1["gcid"].ToString()))
                             {
-                                LibComputeTJB.Common.m_lngGetDataBySQL((byte)21, "select * from TBLMATERIALLIST where code='" + dRow["cjid"].ToString() + "'", out dtb2);
+                                LibComputeTJB.Common.m_lngGetDataBySQL(21, "select * from TBLMATERIALLIST where code='" + dRow["cjid"].ToString() + "'", out dtb2);
                                 DataRow drow3 = dtb2.Rows[0];
                                 //插入部分
                                 lst.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,schs,cjlb,scbh,scxs,sortid,bz,iszc) values ('" + g_xmid + "','" + dRow1["gcid"].ToString() + "',1,'" + dRow["cjid"].ToString().Replace("'", "''")+ "','" + dRow["mc"].ToString().Replace("'", "''") + "','" + dRow["xhgg"].ToString().Replace("'", "''") + "','" + dRow["dw"].ToString().Replace("'", "''") + "'," + Convert.ToDecimal(dRow["dedj"].ToString() == "" ? 0 : dRow["dedj"]) + "," + Convert.ToDecimal(dRow["scdj"].ToString() == "" ? 0 : dRow["scdj"]) + "," + Convert.ToDecimal(dRow["nbdj"].ToString() == "" ? 0 : dRow["nbdj"]) + "," + Convert.ToDecimal(dRow["schs"].ToString() == "" ? 0 : dRow["schs"]) + "," + (drow3["TYPE"].ToString() == "普通材料" ? "5" : "6") + ",'','','" + drow3["sortid"].ToString() + "','',"+(drow3["TYPE"].ToString() == "普通材料" ? "1" : "0")+")");
@@ -120,7 +120,7 @@ namespace NorlaLin
                             LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(Tag), "select materid from Cost_tj_cjb where materid='" + dRow["materid"].ToString() + "' and xmid=" + g_xmid + " and gcid=" + dRow1["gcid"].ToString(), ref dup);
                             if (dup == "" && queued.Add("m|" + dRow["materid"].ToString() + "|" + dRow1["gcid"].ToString()))
                             {
-                                LibComputeTJB.Common.m_lngGetDataBySQL((byte)21, "select * from TBLMATERIALLIST where materid='" + dRow["materid"].ToString() + "'", out dtb2);
+                                LibComputeTJB.Common.m_lngGetDataBySQL(21, "select * from TBLMATERIALLIST where materid='" + dRow["materid"].ToString() + "'", out dtb2);
                                 DataRow drow3 = dtb2.Rows[0];
                                 lst.Add("insert into cost_tj_cjb (xmid,gcid,sc,cjid,mc,xhgg,dw,dedj,scdj,nbdj,schs,cjlb,scbh,scxs,sortid,bz,iszc,materid) values ('" + g_xmid + "','" + dRow1["gcid"].ToString() + "',1,'" + dRow["cjid"].ToString()+ "','" + dRow["mc"].ToString() + "','" + dRow["xhgg"].ToString() + "','" + dRow["dw"].ToString() + "'," + Convert.ToDecimal(dRow["dedj"].ToString() == "" ? 0 : dRow["dedj"]) + "," + Convert.ToDecimal(dRow["scdj"].ToString() == "" ? 0 : dRow["scdj"]) + "," + Convert.ToDecimal(dRow["nbdj"].ToString() == "" ? 0 : dRow["nbdj"]) + "," + Convert.ToDecimal(dRow["schs"].ToString() == "" ? 0 : dRow["schs"]) + "," + (drow3["TYPE"].ToString() == "普通材料" ? "5" : "6") + ",'','','" + drow3["sortid"].ToString() + "','',"+(drow3["TYPE"].ToString() == "普通材料" ? "1" : "0")+",'"+drow3["materid"].ToString()+"')");
 

@@ -170,7 +170,7 @@ namespace NorlaLin
                     // Files under 5 KB are treated as damaged. The size is rounded to two decimals
                     // first, so 5114 bytes (4.99 KB) is refused while 5115 bytes (rounds to 5.00)
                     // is accepted.
-                    if (Math.Round((double) (((double) length) / 1024.0), 2) < 5.0)
+                    if (Math.Round((double) (length / 1024.0), 2) < 5.0)
                     {
                         MessageBox.Show("文件[" + str2 + "]已损坏，无法保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
@@ -264,7 +264,7 @@ namespace NorlaLin
                             string str = LibComputeTJB.Common.strDBPath[int.Parse(base.Tag.ToString())];
                             FileInfo info = new FileInfo(str);
                             long length = info.Length;
-                            if (Math.Round((double) (((double) length) / 1024.0), 2) < 5.0)
+                            if (Math.Round((double) (length / 1024.0), 2) < 5.0)
                             {
                                 MessageBox.Show("文件损坏，无法转换！");
                                 return;
@@ -303,7 +303,7 @@ namespace NorlaLin
                                 {
                                     int xmidStar = int.Parse(table.Rows[k][0].ToString());
                                     int gcidStar = int.Parse(table.Rows[k][1].ToString());
-                                    LibComputeTJB.Common.CopyTables((int) Convert.ToByte(tag), tagTemplet, this.tableNames1, xmidStar, 1, gcidStar);
+                                    LibComputeTJB.Common.CopyTables(Convert.ToByte(tag), tagTemplet, this.tableNames1, xmidStar, 1, gcidStar);
                                 }
                                 // Every sub-project in the new file gets the template's specialty
                                 // id, and the project is marked as a budget estimate.

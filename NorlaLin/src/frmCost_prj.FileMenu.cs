@@ -259,7 +259,7 @@ namespace NorlaLin
             else if (Common.intDbType == 1)
             {
                 string strSql1 = "select isnull(max(xmid),0)+1 from Cost_tj_prj ";
-                Common.m_lngGetDataBySQL((byte)20, strSql1, out dt);
+                Common.m_lngGetDataBySQL(20, strSql1, out dt);
             }
             // If the query returns no row, the id stays 0.
             if (dt.Rows.Count > 0 && dt.Rows[0][0] != null)
@@ -277,7 +277,7 @@ namespace NorlaLin
             else if (Common.intDbType == 1)
             {
                 string strSql2 = "select isnull(max(gcid),0)+1 from Cost_tj_xmb ";
-                Common.m_lngGetDataBySQL((byte)20, strSql2, out dt);
+                Common.m_lngGetDataBySQL(20, strSql2, out dt);
             }
             if (dt.Rows.Count > 0 && dt.Rows[0][0] != null)
             {
@@ -383,7 +383,7 @@ namespace NorlaLin
                         string sqlPath = "select nr from Cost_sd_set where code='path'";
                         // The default save folder comes from the setting row code='path' in
                         // database slot 3. If that row is empty, savePath keeps its earlier value.
-                        Common.m_lngGetDataBySQL((byte)3, sqlPath, out dtPath);
+                        Common.m_lngGetDataBySQL(3, sqlPath, out dtPath);
                         if (dtPath.Rows.Count > 0 && dtPath.Rows[0][0] != null && dtPath.Rows[0][0].ToString() != "")
                         {
 
@@ -855,11 +855,11 @@ namespace NorlaLin
 
                     // Every open child form other than this one is cast to frmCost_tj, and the one
                     // showing the deleted gcid is closed.
-                    for (int i = 0; i < ((Form)CommonRef.m_frmMainform).MdiChildren.Length; i++)
+                    for (int i = 0; i < CommonRef.m_frmMainform.MdiChildren.Length; i++)
                     {
-                        if (((Form)CommonRef.m_frmMainform).MdiChildren[i].Name != "frmCost_prj" && ((frmCost_tj)((Form)CommonRef.m_frmMainform).MdiChildren[i]).gcidArr[0] == g_gcid.ToString())
+                        if (CommonRef.m_frmMainform.MdiChildren[i].Name != "frmCost_prj" && ((frmCost_tj)CommonRef.m_frmMainform.MdiChildren[i]).gcidArr[0] == g_gcid.ToString())
                         {
-                            ((frmCost_tj)((Form)CommonRef.m_frmMainform).MdiChildren[i]).Close();
+                            ((frmCost_tj)CommonRef.m_frmMainform.MdiChildren[i]).Close();
                         }
                     }
                     // The grid row is removed only when the batch reports affected rows. Unit-work

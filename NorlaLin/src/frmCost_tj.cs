@@ -334,7 +334,7 @@ namespace NorlaLin
                     //标题中显示工程文件保存路径
                     DataTable dtSet = new DataTable();
                     string strSavePath = Application.StartupPath + @"\我的工程文件\";
-                    Common.m_lngGetDataBySQL((byte)3, "select nr from Cost_sd_set where code='path'", out dtSet);
+                    Common.m_lngGetDataBySQL(3, "select nr from Cost_sd_set where code='path'", out dtSet);
                     if ((dtSet.Rows.Count > 0) && (dtSet.Rows[0][0] != null) && (dtSet.Rows[0][0].ToString() != ""))
                     {
                         strSavePath = dtSet.Rows[0][0].ToString() + @"\";
@@ -682,9 +682,9 @@ namespace NorlaLin
         /// </summary>
         public void addh3()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
 
 
                 if (c is PublicInterfaceTjb)
@@ -704,9 +704,9 @@ namespace NorlaLin
 
         public void addh4()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
 
 
                 if (c is PublicInterfaceTjb)
@@ -724,9 +724,9 @@ namespace NorlaLin
         }
         public void addhqd()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
 
 
                 if (c is PublicInterfaceTjb)
@@ -742,9 +742,9 @@ namespace NorlaLin
         }
         public void addhsb()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
 
 
                 if (c is PublicInterfaceTjb)
@@ -762,9 +762,9 @@ namespace NorlaLin
         }
         public void AddRow1()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
 
 
                 if (c is PublicInterface)
@@ -780,9 +780,9 @@ namespace NorlaLin
 
         public void AddRow2()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
 
 
                 if (c is PublicInterface)
@@ -1091,9 +1091,9 @@ namespace NorlaLin
 
         public void zmhs()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (c is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb ph = (PublicInterfaceTjb)c;
@@ -1104,9 +1104,9 @@ namespace NorlaLin
 
         public void dr_prj()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (c is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb ph = (PublicInterfaceTjb)c;
@@ -1117,9 +1117,9 @@ namespace NorlaLin
 
         public void fz_dklx()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterfaceDkJc)
                 {
                     PublicInterfaceDkJc iTemp = (PublicInterfaceDkJc)cTemp;
@@ -1130,9 +1130,9 @@ namespace NorlaLin
 
         public void fz_jcybf()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterfaceDkJc)
                 {
                     PublicInterfaceDkJc iTemp = (PublicInterfaceDkJc)cTemp;
@@ -1143,9 +1143,9 @@ namespace NorlaLin
 
         public void dr_bin()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (c is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb ph = (PublicInterfaceTjb)c;
@@ -1156,9 +1156,9 @@ namespace NorlaLin
 
         public void dr_excel()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb iTemp = (PublicInterfaceTjb)cTemp;
@@ -1169,9 +1169,9 @@ namespace NorlaLin
 
         public void set1()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb iTemp = (PublicInterfaceTjb)cTemp;
@@ -1182,9 +1182,9 @@ namespace NorlaLin
 
         public void View_bg()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1195,9 +1195,9 @@ namespace NorlaLin
 
         public void Read()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1208,9 +1208,9 @@ namespace NorlaLin
 
         public void GLHS()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1221,10 +1221,10 @@ namespace NorlaLin
 
         public void SpHs()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
 
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1235,9 +1235,9 @@ namespace NorlaLin
 
         public void Cut()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1248,9 +1248,9 @@ namespace NorlaLin
 
         public void Copy()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1261,9 +1261,9 @@ namespace NorlaLin
 
         public void Paste()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1275,9 +1275,9 @@ namespace NorlaLin
 
         public void Delete()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1288,9 +1288,9 @@ namespace NorlaLin
 
         public void Find()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1301,9 +1301,9 @@ namespace NorlaLin
 
         public void InsertItem()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb iTemp = (PublicInterfaceTjb)cTemp;
@@ -1314,9 +1314,9 @@ namespace NorlaLin
 
         public void InsertZmItem()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicZcInterface)
                 {
                     PublicZcInterface iTemp = (PublicZcInterface)cTemp;
@@ -1327,9 +1327,9 @@ namespace NorlaLin
 
         public void zmklr()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicZcInterface)
                 {
                     PublicZcInterface iTemp = (PublicZcInterface)cTemp;
@@ -1340,9 +1340,9 @@ namespace NorlaLin
 
         public void drxml()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is InterfaceTest)
                 {
                     InterfaceTest iTemp = (InterfaceTest)cTemp;
@@ -1353,9 +1353,9 @@ namespace NorlaLin
 
         public void drfl()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is InterfaceDrfl)
                 {
                     InterfaceDrfl iTemp = (InterfaceDrfl)cTemp;
@@ -1366,9 +1366,9 @@ namespace NorlaLin
 
         public void sbsx()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is Interfacejmsx)
                 {
                     ((Interfacejmsx)cTemp).sbsx();
@@ -1378,9 +1378,9 @@ namespace NorlaLin
 
         public void Move1()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1391,9 +1391,9 @@ namespace NorlaLin
 
         public void cost_cjtz()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb iTemp = (PublicInterfaceTjb)cTemp;
@@ -1406,9 +1406,9 @@ namespace NorlaLin
 
         public void Move2()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1419,9 +1419,9 @@ namespace NorlaLin
 
         public void Move3()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1432,9 +1432,9 @@ namespace NorlaLin
 
         public void Move4()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterface)
                 {
                     PublicInterface iTemp = (PublicInterface)cTemp;
@@ -1445,9 +1445,9 @@ namespace NorlaLin
 
         public void sort()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control cTemp = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control cTemp = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (cTemp is PublicInterfaceTjb)
                 {
                     PublicInterfaceTjb iTemp = (PublicInterfaceTjb)cTemp;
@@ -1615,7 +1615,7 @@ namespace NorlaLin
                             //判断工程文件是否存在，查看保存路径是否设置
                             DataTable SetFlDt = new DataTable();
                             string sql = "select nr from Cost_sd_set where code='path'";
-                            Common.m_lngGetDataBySQL((byte)3, sql, out SetFlDt);
+                            Common.m_lngGetDataBySQL(3, sql, out SetFlDt);
                             // Save folder priority, lowest to highest: the default folder, then
                             // the path setting in db 3, then the main form's dicOtherPath for this
                             // Tag, then saveAsPath.
@@ -1736,7 +1736,7 @@ namespace NorlaLin
                             string DBPATH1 = savePath + filename;
                             DataTable dt1 = new DataTable();
                             string sqlSelects = "select count(*) from st_filelist";
-                            Common.m_lngGetDataBySQL((byte)0, sqlSelects, out SetFlDt);
+                            Common.m_lngGetDataBySQL(0, sqlSelects, out SetFlDt);
                             if ((SetFlDt.Rows.Count > 0) && (SetFlDt.Rows[0][0] != null))
                             {
                                 // The recent list holds at most 10 rows. At exactly 10, the oldest
@@ -1746,25 +1746,25 @@ namespace NorlaLin
                                 if (int.Parse(SetFlDt.Rows[0][0].ToString()) == 10)
                                 {
                                     string sql1 = "delete from st_filelist where id=(select id from st_filelist where lock=0  order by filetime  limit 1)";
-                                    Common.m_lngEditDataBySQL((byte)0, sql1);
+                                    Common.m_lngEditDataBySQL(0, sql1);
                                     //判断是否已存在之前打开的工程文件记录
                                     string sqlSearch1 = "select id from st_filelist where filename ='" + fileNames.Replace("'", "''") + "'";
-                                    Common.m_lngGetDataBySQL((byte)0, sqlSearch1, out dt1);
+                                    Common.m_lngGetDataBySQL(0, sqlSearch1, out dt1);
                                     if (dt1.Rows.Count <= 0)
                                     {
                                         string filesql1 = "insert into st_filelist(filename,filepath,filetime,lock) values ('" + fileNames.Replace("'", "''") + "','" + DBPATH1.Replace("'", "''") + "','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',0)";
-                                        Common.m_lngEditDataBySQL((byte)0, filesql1);
+                                        Common.m_lngEditDataBySQL(0, filesql1);
                                     }
                                 }
                                 else if (int.Parse(SetFlDt.Rows[0][0].ToString()) < 10)
                                 {
                                     //判断是否已存在之前打开的工程文件记录
                                     string sqlSearch1 = "select id from st_filelist where filename ='" + fileNames.Replace("'", "''") + "'";
-                                    Common.m_lngGetDataBySQL((byte)0, sqlSearch1, out dt1);
+                                    Common.m_lngGetDataBySQL(0, sqlSearch1, out dt1);
                                     if (dt1.Rows.Count <= 0)
                                     {
                                         string filesql1 = "insert into st_filelist(filename,filepath,filetime,lock) values ('" + fileNames.Replace("'", "''") + "','" + DBPATH1.Replace("'", "''") + "','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',0)";
-                                        Common.m_lngEditDataBySQL((byte)0, filesql1);
+                                        Common.m_lngEditDataBySQL(0, filesql1);
                                     }
                                 }
                             }
@@ -1899,7 +1899,7 @@ namespace NorlaLin
                 //判断工程文件是否存在，查看保存路径是否设置
                 DataTable SetFlDt = new DataTable();
                 string sql = "select nr from Cost_sd_set where code='path'";
-                Common.m_lngGetDataBySQL((byte)3, sql, out SetFlDt);
+                Common.m_lngGetDataBySQL(3, sql, out SetFlDt);
                 if ((SetFlDt.Rows.Count > 0) && (SetFlDt.Rows[0][0] != null) && (SetFlDt.Rows[0][0].ToString() != ""))
                 {
                     this.savePath = SetFlDt.Rows[0][0].ToString() + @"\";
@@ -2327,13 +2327,13 @@ namespace NorlaLin
                 DialogResult result2 = fyjs.ShowDialog(this);
                 if (result2 == System.Windows.Forms.DialogResult.OK)
                 {
-                    string strSelectpTag = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Tag.ToString();
+                    string strSelectpTag = this.c1DockingTab1.SelectedTab.Tag.ToString();
                     switch (strSelectpTag)
                     {
                         case "zzj":
                             // This relies on the zzj page holding a ProjectFee form with a
                             // selected parent row. An empty id skips the refresh.
-                            frmCost_ProjectFee fy = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0] as frmCost_ProjectFee;
+                            frmCost_ProjectFee fy = this.c1DockingTab1.SelectedTab.Controls[0] as frmCost_ProjectFee;
                             string fyid = fy.drSelectedParent["id"].ToString();
                             if (fyid.Length > 0)
                             {
@@ -2343,7 +2343,7 @@ namespace NorlaLin
 
                             break;
                         case "zjf":
-                            frmCost_fbfx fb = (frmCost_fbfx)((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                            frmCost_fbfx fb = (frmCost_fbfx)this.c1DockingTab1.SelectedTab.Controls[0];
                             fb.m_mthRefreshGrid();
                             break;
                         default:
@@ -2396,9 +2396,9 @@ namespace NorlaLin
 
         public void QdTransGs()
         {
-            if (((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls.Count > 0)
+            if (this.c1DockingTab1.SelectedTab.Controls.Count > 0)
             {
-                Control c = ((C1DockingTabPage)this.c1DockingTab1.SelectedTab).Controls[0];
+                Control c = this.c1DockingTab1.SelectedTab.Controls[0];
                 if (c is PublicInterfaceQdTransGs)
                 {
                     PublicInterfaceQdTransGs ph = (PublicInterfaceQdTransGs)c;

@@ -128,10 +128,10 @@ namespace NorlaLin
                 gridGc.Rows[gridGc.Rows.Count - 1].IsNode = true;
                 gridGc.SetData(gridGc.Rows.Count - 1, "gcid", (dr["gcid"]));
                 gridGc.SetData(gridGc.Rows.Count - 1, "gcmc", (dr["gcmc"]));             
-                gridGc.SetCellCheck(gridGc.Rows.Count - 1, (int)0, CheckEnum.Unchecked);
+                gridGc.SetCellCheck(gridGc.Rows.Count - 1, 0, CheckEnum.Unchecked);
             }
             // Draws the tree in the checkbox column, so every work row is a top-level node.
-            gridGc.Tree.Column = (int)0;
+            gridGc.Tree.Column = 0;
             if (m_strPlanid.Length > 0)
             {
                 Common.m_lngGetDataBySQL(m_bytDbIndex,
@@ -147,7 +147,7 @@ namespace NorlaLin
                             // nothing.
                             if (gridGc.GetData(i, "gcid").ToString() == dr["gcid"].ToString() && gcstr != ",,"&& gcstr.Contains ("," + dr["gcid"].ToString() + ","))
                             {
-                                this.gridGc.SetCellCheck(i, (int)0, CheckEnum.Checked);
+                                this.gridGc.SetCellCheck(i, 0, CheckEnum.Checked);
                             }
                         }
                     }
@@ -227,11 +227,11 @@ namespace NorlaLin
             {
                 if (checkBox1.Checked)
                 {
-                    this.gridGc.SetCellCheck(i, (int)0, CheckEnum.Checked);                
+                    this.gridGc.SetCellCheck(i, 0, CheckEnum.Checked);                
                 }
                 else
                 {
-                    this.gridGc.SetCellCheck(i, (int)0, CheckEnum.Unchecked);                
+                    this.gridGc.SetCellCheck(i, 0, CheckEnum.Unchecked);                
                 }
                
             }

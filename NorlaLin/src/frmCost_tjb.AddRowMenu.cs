@@ -141,7 +141,7 @@ namespace NorlaLin
         {
             if (gridArr[intGridFocused].Row < gridArr[intGridFocused].Rows.Fixed)
                 return;
-            string strDelb = ((object)gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, "delb")).ToString();
+            string strDelb = gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, "delb").ToString();
             if (strDelb == "10")
             {
                 NorlaLin.PublicTools.CommonFunction.m_mthShowMsgBox("注解不能添加子目！",Common.VisualStyle);
@@ -202,21 +202,21 @@ namespace NorlaLin
             if (gridJz.Row < gridJz.Rows.Fixed)
                 return;
             // The row id from the last column is remembered so a reload can select this row again.
-            strSelectedRowId = ((object)gridJz.Rows[gridJz.Row][gridJz.Cols.Count - 1]).ToString();
+            strSelectedRowId = gridJz.Rows[gridJz.Row][gridJz.Cols.Count - 1].ToString();
         }
 
         private void gridAz_Click(object sender, EventArgs e)
         {
             if (gridAz.Row < gridAz.Rows.Fixed)
                 return;
-            strSelectedRowId = ((object)gridAz.Rows[gridAz.Row][gridAz.Cols.Count - 1]).ToString();
+            strSelectedRowId = gridAz.Rows[gridAz.Row][gridAz.Cols.Count - 1].ToString();
         }
 
         private void gridQt_Click(object sender, EventArgs e)
         {
             if (gridQt.Row < gridQt.Rows.Fixed)
                 return;
-            strSelectedRowId = ((object)gridQt.Rows[gridQt.Row][gridQt.Cols.Count - 1]).ToString();
+            strSelectedRowId = gridQt.Rows[gridQt.Row][gridQt.Cols.Count - 1].ToString();
         }
 
         private void gridAzTjb_AfterEdit(object sender, RowColEventArgs e)

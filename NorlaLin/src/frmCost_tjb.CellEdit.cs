@@ -119,7 +119,7 @@ namespace NorlaLin
 
                                                             string[] strSqlArr = null;
                                                             DataTable dtKt = null;
-                                                            Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,jsgs from Cost_tj_tjb where zcglid = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)this.gridArr[intGridFocused]).GetData(nodechild2.Row.Index, ((C1.Win.C1FlexGrid.C1FlexGridBase)this.gridArr[intGridFocused]).Cols.Count - 1).ToString() + "' order by sortid", out dtKt);
+                                                            Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,jsgs from Cost_tj_tjb where zcglid = '" + this.gridArr[intGridFocused].GetData(nodechild2.Row.Index, this.gridArr[intGridFocused].Cols.Count - 1).ToString() + "' order by sortid", out dtKt);
                                                             if (dtKt.Rows.Count > 0)
                                                             {
                                                                 ArrayList myAL = new ArrayList();
@@ -181,7 +181,7 @@ namespace NorlaLin
 
                                                     string[] strSqlArr = null;
                                                     DataTable dtKt = null;
-                                                    Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,jsgs from Cost_tj_tjb where zcglid = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)this.gridArr[intGridFocused]).GetData(nodechild.Row.Index, ((C1.Win.C1FlexGrid.C1FlexGridBase)this.gridArr[intGridFocused]).Cols.Count - 1).ToString() + "' order by sortid", out dtKt);
+                                                    Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,jsgs from Cost_tj_tjb where zcglid = '" + this.gridArr[intGridFocused].GetData(nodechild.Row.Index, this.gridArr[intGridFocused].Cols.Count - 1).ToString() + "' order by sortid", out dtKt);
                                                     if (dtKt.Rows.Count > 0)
                                                     {
                                                         ArrayList myAL = new ArrayList();
@@ -284,7 +284,7 @@ namespace NorlaLin
 
                                                             string[] strSqlArr = null;
                                                             DataTable dtKt = null;
-                                                            Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,jsgs from Cost_tj_tjb where zcglid = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)this.gridArr[intGridFocused]).GetData(nodechild2.Row.Index, ((C1.Win.C1FlexGrid.C1FlexGridBase)this.gridArr[intGridFocused]).Cols.Count - 1).ToString() + "' order by sortid", out dtKt);
+                                                            Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,jsgs from Cost_tj_tjb where zcglid = '" + this.gridArr[intGridFocused].GetData(nodechild2.Row.Index, this.gridArr[intGridFocused].Cols.Count - 1).ToString() + "' order by sortid", out dtKt);
                                                             if (dtKt.Rows.Count > 0)
                                                             {
                                                                 ArrayList myAL = new ArrayList();
@@ -345,7 +345,7 @@ namespace NorlaLin
 
                                                     string[] strSqlArr = null;
                                                     DataTable dtKt = null;
-                                                    Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,jsgs from Cost_tj_tjb where zcglid = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)this.gridArr[intGridFocused]).GetData(nodechild.Row.Index, ((C1.Win.C1FlexGrid.C1FlexGridBase)this.gridArr[intGridFocused]).Cols.Count - 1).ToString() + "' order by sortid", out dtKt);
+                                                    Common.m_lngGetDataBySQL(m_bytDbIndex, "select id,jsgs from Cost_tj_tjb where zcglid = '" + this.gridArr[intGridFocused].GetData(nodechild.Row.Index, this.gridArr[intGridFocused].Cols.Count - 1).ToString() + "' order by sortid", out dtKt);
                                                     if (dtKt.Rows.Count > 0)
                                                     {
                                                         ArrayList myAL = new ArrayList();
@@ -403,7 +403,7 @@ namespace NorlaLin
                                 double hj = Math.Round(dblsl * dbldj, 2, MidpointRounding.AwayFromZero);
 
                                 grid.SetData(e.Row, "schj", hj);
-                                Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_tjb set dj=" + dbldj + ",scdj=" + dbldj + ",nbdj=" + dbldj + ",dehj=" + hj + ",schj=" + hj + ",nbhj=" + hj + " where id = " + ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).GetData(e.Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Cols.Count - 1).ToString());
+                                Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_tjb set dj=" + dbldj + ",scdj=" + dbldj + ",nbdj=" + dbldj + ",dehj=" + hj + ",schj=" + hj + ",nbhj=" + hj + " where id = " + gridArr[intGridFocused].GetData(e.Row, gridArr[intGridFocused].Cols.Count - 1).ToString());
                                 if (grid.Rows[e.Row].Node.Children == 0 && grid.GetData(e.Row, "islocked").ToString() == "0")
                                 {
                                     grid.SetData(e.Row, "islocked", "1");
@@ -842,16 +842,16 @@ namespace NorlaLin
                                 {
                                     if (grid.Cols[e.Col].Name == "deh")
                                     {
-                                        Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set cjid = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).GetData(e.Row, e.Col).ToString().Replace("'", "''") + "' where tjbid = '" + strID + "'");
+                                        Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set cjid = '" + grid.GetData(e.Row, e.Col).ToString().Replace("'", "''") + "' where tjbid = '" + strID + "'");
                                     }
                                     else if (grid.Cols[e.Col].Name == "mc" || grid.Cols[e.Col].Name == "dw" || grid.Cols[e.Col].Name == "ggftype")
                                     {
-                                        Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set " + grid.Cols[e.Col].Name + " = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).GetData(e.Row, e.Col).ToString().Replace("'", "''") + "' where tjbid = '" + strID + "'");
+                                        Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set " + grid.Cols[e.Col].Name + " = '" + grid.GetData(e.Row, e.Col).ToString().Replace("'", "''") + "' where tjbid = '" + strID + "'");
                                     }
                                     else if (grid.Cols[e.Col].Name == "sbdj")
                                     {
                                         System.Data.DataTable dt_temp = new DataTable();
-                                        Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and tjbid=" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row][((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1].ToString(), out dt_temp);
+                                        Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and tjbid=" + grid.Rows[grid.Row][grid.Cols.Count - 1].ToString(), out dt_temp);
                                         if (dt_temp.Rows.Count > 0)
                                         {
                                             string sqlwhere = "cost_tj_hlb", field = "cjid", wherestr = " and mc='" + dt_temp.Rows[0]["mc"].ToString().Replace("'", "''") + "' and dw='" + dt_temp.Rows[0]["dw"].ToString().Replace("'", "''") + "' and dedj='" + dt_temp.Rows[0]["dedj"].ToString().Replace("'", "''") + "' and scdj='" + dt_temp.Rows[0]["scdj"].ToString().Replace("'", "''") + "' and nbdj='" + dt_temp.Rows[0]["nbdj"].ToString().Replace("'", "''") + "' and ggftype='" + dt_temp.Rows[0]["ggftype"].ToString().Replace("'", "''") + "'", cjid = dt_temp.Rows[0]["cjid"].ToString(), cjlb = dt_temp.Rows[0]["cjid"].ToString().Split('-')[0];
@@ -866,7 +866,7 @@ namespace NorlaLin
                                                     myAL.Add("update cost_tj_tjb set deh='" + Cjid + "' where id=" + strID + "");
                                                     //此处后添加-当有多条具有同样属性的设备件时，同时更新所有具有完全相同定额属性的换料表设备件的cjid 
                                                     decimal decSbdj = Convert.ToDecimal(strNewtxt);
-                                                    myAL.Add("update cost_tj_hlb set cjid = '" + Cjid + "',scdj = " + decSbdj.ToString() + ",flag = '改' where tjbid = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1).ToString() + "'");
+                                                    myAL.Add("update cost_tj_hlb set cjid = '" + Cjid + "',scdj = " + decSbdj.ToString() + ",flag = '改' where tjbid = '" + grid.GetData(grid.Row, grid.Cols.Count - 1).ToString() + "'");
                                                 }
                                                 if (myAL.Count > 0)
                                                 {
@@ -892,9 +892,9 @@ namespace NorlaLin
                                 {
                                     if (grid.Name == "gridAzTjb")
                                     {
-                                        for (int i = ((C1FlexGridBase)gridAz).Rows.Fixed; i < ((C1FlexGridBase)gridAz).Rows.Count; i++)
+                                        for (int i = gridAz.Rows.Fixed; i < gridAz.Rows.Count; i++)
                                         {
-                                            if (gridAz.GetData(i, gridAz.Cols.Count - 1).ToString() == ((C1FlexGridBase)grid).GetData(((C1FlexGridBase)grid).Row, ((C1FlexGridBase)grid).Cols.Count - 1).ToString())
+                                            if (gridAz.GetData(i, gridAz.Cols.Count - 1).ToString() == grid.GetData(grid.Row, grid.Cols.Count - 1).ToString())
                                             {
                                                 gridAz.SetData(i, "mc", strNewtxt);
                                                 break;
@@ -903,9 +903,9 @@ namespace NorlaLin
                                     }
                                     else if (grid.Name == "gridJzTjb")
                                     {
-                                        for (int i = ((C1FlexGridBase)gridJz).Rows.Fixed; i < ((C1FlexGridBase)gridJz).Rows.Count; i++)
+                                        for (int i = gridJz.Rows.Fixed; i < gridJz.Rows.Count; i++)
                                         {
-                                            if (gridJz.GetData(i, gridJz.Cols.Count - 1).ToString() == ((C1FlexGridBase)grid).GetData(((C1FlexGridBase)grid).Row, ((C1FlexGridBase)grid).Cols.Count - 1).ToString())
+                                            if (gridJz.GetData(i, gridJz.Cols.Count - 1).ToString() == grid.GetData(grid.Row, grid.Cols.Count - 1).ToString())
                                             {
                                                 gridJz.SetData(i, "mc", strNewtxt);
                                                 break;
@@ -914,9 +914,9 @@ namespace NorlaLin
                                     }
                                     else if (grid.Name == "gridQtTjb")
                                     {
-                                        for (int i = ((C1FlexGridBase)gridQt).Rows.Fixed; i < ((C1FlexGridBase)gridQt).Rows.Count; i++)
+                                        for (int i = gridQt.Rows.Fixed; i < gridQt.Rows.Count; i++)
                                         {
-                                            if (gridQt.GetData(i, gridQt.Cols.Count - 1).ToString() == ((C1FlexGridBase)grid).GetData(((C1FlexGridBase)grid).Row, ((C1FlexGridBase)grid).Cols.Count - 1).ToString())
+                                            if (gridQt.GetData(i, gridQt.Cols.Count - 1).ToString() == grid.GetData(grid.Row, grid.Cols.Count - 1).ToString())
                                             {
                                                 gridQt.SetData(i, "mc", strNewtxt);
                                                 break;
@@ -944,13 +944,13 @@ namespace NorlaLin
                         }
                         else if (grid.Tag.ToString().ToLower() == "cost_tj_hlb")
                         {
-                            string tjbid = ((C1FlexGridBase)gridArr[intGridFocused]).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Cols.Count - 1).ToString();
+                            string tjbid = gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, gridArr[intGridFocused].Cols.Count - 1).ToString();
                             go.m_intSaveEdit("", m_bytDbIndex, grid, e.Col.ToString(), e.Row, strNewtxt);
                             ct.m_lngUpdateOtherFee(m_bytDbIndex, tjbid); // 直接更新费用
                             if (grid.Cols[e.Col].Name.ToLower() == "xs" || grid.Cols[e.Col].Name.ToLower() == "sl")
                             {
                                 // 当修改人材机换料表系数和数量时，更新子目换算标志
-                                if (((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)gridArr[intGridFocused]).Row, "delb").ToString() != "5")
+                                if (gridArr[intGridFocused].GetData(gridArr[intGridFocused].Row, "delb").ToString() != "5")
                                 {
                                     Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_tjb set dehbz = '" + LibComputeTJB.NormalFunction.m_strZmhsFlag2 + "' where id = '" + tjbid + "'"); // 添加显示子目前缀
 
@@ -963,13 +963,13 @@ namespace NorlaLin
 
                                     go.m_mthShowRow(m_bytDbIndex, gridArr[this.intGridFocused], gridArr[this.intGridFocused].Row.ToString(), "");
                                 }
-                                Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set flag = '改' where id = '" + ((C1FlexGridBase)grid).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1).ToString() + "'");
+                                Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set flag = '改' where id = '" + grid.GetData(grid.Row, grid.Cols.Count - 1).ToString() + "'");
 
-                                if (strNewtxt != strOldtxt && grid.Cols[e.Col].Name.ToLower() == "sl" && ((C1FlexGridBase)grid).GetData(e.Row, "dw").ToString() != "%")
+                                if (strNewtxt != strOldtxt && grid.Cols[e.Col].Name.ToLower() == "sl" && grid.GetData(e.Row, "dw").ToString() != "%")
                                 {
-                                    if (((C1FlexGridBase)grid).GetData(e.Row, "bz").ToString() == "" || !((C1FlexGridBase)grid).GetData(e.Row, "bz").ToString().StartsWith("原消耗量"))
+                                    if (grid.GetData(e.Row, "bz").ToString() == "" || !grid.GetData(e.Row, "bz").ToString().StartsWith("原消耗量"))
                                     {
-                                        Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set bz = '原消耗量：" + (strOldtxt ?? "").Replace("'", "''") + "' where id = '" + ((C1FlexGridBase)grid).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1).ToString() + "'");
+                                        Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set bz = '原消耗量：" + (strOldtxt ?? "").Replace("'", "''") + "' where id = '" + grid.GetData(grid.Row, grid.Cols.Count - 1).ToString() + "'");
                                     }
                                 }
                             }
@@ -977,7 +977,7 @@ namespace NorlaLin
                             if (grid.Cols[e.Col].Name.ToLower() == "mc" || grid.Cols[e.Col].Name.ToLower() == "dw" || grid.Cols[e.Col].Name.ToLower() == "dedj" || grid.Cols[e.Col].Name.ToLower() == "scdj" || grid.Cols[e.Col].Name.ToLower() == "nbdj" || grid.Cols[e.Col].Name.ToLower() == "ggftype")
                             {
                                 System.Data.DataTable dt_temp = new DataTable();
-                                Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and id=" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Rows[((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row][((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1].ToString(), out dt_temp);
+                                Common.m_lngGetDataBySQL(m_bytDbIndex, "select cjlb,cjid,mc,dw,dedj,scdj,nbdj,ggftype from cost_tj_hlb where dw<>'%' and id=" + grid.Rows[grid.Row][grid.Cols.Count - 1].ToString(), out dt_temp);
                                 if (dt_temp.Rows.Count > 0)
                                 {
                                     string sqlwhere = "cost_tj_hlb", field = "cjid", wherestr = " and mc='" + dt_temp.Rows[0]["mc"].ToString().Replace("'", "''") + "' and dw='" + dt_temp.Rows[0]["dw"].ToString().Replace("'", "''") + "' and dedj='" + dt_temp.Rows[0]["dedj"].ToString().Replace("'", "''") + "' and scdj='" + dt_temp.Rows[0]["scdj"].ToString().Replace("'", "''") + "' and nbdj='" + dt_temp.Rows[0]["nbdj"].ToString().Replace("'", "''") + "' and ggftype='" + dt_temp.Rows[0]["ggftype"].ToString().Replace("'", "''") + "'", cjid = dt_temp.Rows[0]["cjid"].ToString(), cjlb = dt_temp.Rows[0]["cjid"].ToString().Split('-')[0];
@@ -993,7 +993,7 @@ namespace NorlaLin
                                             strsql = ";update cost_tj_tjb set deh='" + Cjid + "' where id=" + tjbid + "";
                                         }
                                         //此处后添加-当有多条具有同样属性的设备件时，同时更新所有具有完全相同定额属性的换料表设备件的cjid 
-                                        Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set cjid = '" + Cjid + "' where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1).ToString() + "'" + strsql);
+                                        Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set cjid = '" + Cjid + "' where id = '" + grid.GetData(grid.Row, grid.Cols.Count - 1).ToString() + "'" + strsql);
                                     }
                                     if (dt_temp.Rows[0]["cjlb"].ToString() == "5" || dt_temp.Rows[0]["dedj"].ToString() == "0")
                                     {
@@ -1010,7 +1010,7 @@ namespace NorlaLin
                                     }
                                 }
 
-                                Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set flag = '改' where id = '" + ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).GetData(((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Row, ((C1.Win.C1FlexGrid.C1FlexGridBase)grid).Cols.Count - 1).ToString() + "'");
+                                Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_hlb set flag = '改' where id = '" + grid.GetData(grid.Row, grid.Cols.Count - 1).ToString() + "'");
                             }
 
                             go.m_mthRefreshColsValue("tjbid = " + tjbid + " order by sortid", m_bytDbIndex, this.gridGlj);

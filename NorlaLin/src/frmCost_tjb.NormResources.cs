@@ -43,11 +43,11 @@ namespace NorlaLin
                     strOldDePath = Common.strDBPath[21];
                     if (Common.intDbType == 0)
                     {
-                        Common.m_lngGetStringBySQL((byte)5, "select path from Cost_zy_list where type = 0 and zykid = '" + strZykCode + "'", ref strNewPath);
+                        Common.m_lngGetStringBySQL(5, "select path from Cost_zy_list where type = 0 and zykid = '" + strZykCode + "'", ref strNewPath);
                     }
                     else if (Common.intDbType == 1)
                     {
-                        Common.m_lngGetStringBySQL((byte)21, "select path from Cost_zy_list where type = 0 and nid = '" + strZykCode + "'", ref strNewPath);
+                        Common.m_lngGetStringBySQL(21, "select path from Cost_zy_list where type = 0 and nid = '" + strZykCode + "'", ref strNewPath);
                     }
                     if (strNewPath.Length > 0)
                     {
@@ -74,7 +74,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
 sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid and b.zykid = a.zykid WHERE b.zmid = '" + strRetreatCode + "' and b.zykid = '" + Common.strDEID + "' order by b.sortid";
                 }
                 DataTable dtProductCode = null;
-                Common.m_lngGetDataBySQL((byte)21, strCommand, out dtProductCode);
+                Common.m_lngGetDataBySQL(21, strCommand, out dtProductCode);
 
                 mthsw_jz_read.Stop();
 
@@ -134,8 +134,8 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
 
                 if (m_blnProduct)
                 {
-                    Common.m_lngGetStringBySQL((byte)21, "select hsnr from cost_zy_hsxx where hslb = 8", ref strProductSL);
-                    Common.m_lngGetStringBySQL((byte)21, "select hsnr from cost_zy_hsxx where hslb = 13", ref strClRec);
+                    Common.m_lngGetStringBySQL(21, "select hsnr from cost_zy_hsxx where hslb = 8", ref strProductSL);
+                    Common.m_lngGetStringBySQL(21, "select hsnr from cost_zy_hsxx where hslb = 13", ref strClRec);
                     if (strClRec.Length > 0)
                     {
                         strCcjTitle = strClRec.Split('|')[0];
@@ -215,7 +215,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                 strCommand = strCommand.Substring(0, strCommand.Length - 1);
 
                                 strCommand = @"SELECT a.cjid,a.mc,a.xhgg,a.dw,0.00 as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,iszdj,sc,scbh,scxs, sccj, cj, a.sortid, bz,'' ggftype,1.00 xs,jslb,'" + m_strTitle[0] + "' as flmc FROM Cost_zy_cjb a WHERE a.cjid in (" + strCommand + ")";
-                                Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                 dtXjxm.PrimaryKey = new DataColumn[] { dtXjxm.Columns["cjid"] };
                                 DataTable dtTemp_conpare = dtXjxm.Clone();
                                 DataRow dr = null;
@@ -292,7 +292,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                 strCommand = strCommand.Substring(0, strCommand.Length - 1);
 
                                 strCommand = @"SELECT a.cjid,a.mc,a.xhgg,a.dw,0.00 as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,iszdj,sc,scbh, scxs, sccj, cj, a.sortid, bz,'' ggftype,1.00 xs,jslb,'" + m_strTitle[1] + "' as flmc FROM Cost_zy_cjb a WHERE a.cjid in (" + strCommand + ")";
-                                Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                 dtXjxm.PrimaryKey = new DataColumn[] { dtXjxm.Columns["cjid"] };
                                 DataTable dtTemp_conpare = dtXjxm.Clone();
                                 DataRow dr = null;
@@ -369,7 +369,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                 strCommand = strCommand.Substring(0, strCommand.Length - 1);
 
                                 strCommand = @"SELECT a.cjid,a.mc,a.xhgg,a.dw,0.00 as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,iszdj,sc,scbh,scxs, sccj, cj, a.sortid, bz,'' ggftype,1.00 xs,jslb,'" + m_strTitle[2] + "' as flmc FROM Cost_zy_cjb a WHERE a.cjid in (" + strCommand + ")";
-                                Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                 dtXjxm.PrimaryKey = new DataColumn[] { dtXjxm.Columns["cjid"] };
                                 DataTable dtTemp_conpare = dtXjxm.Clone();
                                 DataRow dr = null;
@@ -452,7 +452,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                         if (strcjid1.StartsWith(strcjid))
                                         {
                                             strCommand = "SELECT a.cjid,a.mc,a.xhgg,a.dw,0.00  as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,iszdj,sc,scbh,scxs, sccj, cj, a.sortid,'替换:" + dtProductCode.Rows[i]["cjid"].ToString() + "' as bz,'' ggftype,1.00 xs,jslb,'' as flmc FROM Cost_zy_cjb a WHERE a.cjid = '" + strvalue + "'";
-                                            Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                            Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                             if (dtXjxm.Rows.Count > 0)
                                             {
                                                 dtProductCode.Rows[i]["cjid"] = dtXjxm.Rows[0]["cjid"];
@@ -487,7 +487,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                             bool tem = false;
                             while (dedemo.MoveNext())
                             {
-                                Common.m_lngGetStringBySQL((byte)21, "select hsnr from cost_zy_hsxx where hslb = 2 and zmid = '" + strRetreatCode + "'", ref strCsjsCode);
+                                Common.m_lngGetStringBySQL(21, "select hsnr from cost_zy_hsxx where hslb = 2 and zmid = '" + strRetreatCode + "'", ref strCsjsCode);
                                 tem = false;
                                 ss = dedemo.Value.ToString().Split(",".ToCharArray());
                                 if (strCsjsCode == dedemo.Key.ToString())
@@ -513,8 +513,8 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                                         {
                                                             strCommand = @"SELECT a.cjid,a.mc,a.xhgg,a.dw," + dtProductCode.Rows[k]["sl"].ToString() +
                                                                 @" as sl," + dtProductCode.Rows[k]["dedj"].ToString() + @" as dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh, scxs, sccj, cj, a.sortid, bz,'' ggftype,1.00 xs,jslb,'' flmc FROM Cost_zy_cjb a WHERE a.cjid = '" + dedemo.Value.ToString().Remove(0, 1) + "'";
-                                                            Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
-                                                            Common.m_lngGetStringBySQL((byte)21, "select mc from Cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strCsjsmc);
+                                                            Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
+                                                            Common.m_lngGetStringBySQL(21, "select mc from Cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strCsjsmc);
                                                             if ((dtXjxm != null) && (dtXjxm.Rows.Count > 0))
                                                             {
                                                                 for (int j = 0; j < dtProductCode.Columns.Count; j++)
@@ -525,7 +525,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                                                     }
                                                                 }
                                                                 strCsjsdh = dedemo.Value.ToString().Remove(0, 1);
-                                                                Common.m_lngGetStringBySQL((byte)21, "select mcjx from Cost_zy_cjb a where a.cjid = '" + strCsjsdh + "'", ref strCsjsxg);
+                                                                Common.m_lngGetStringBySQL(21, "select mcjx from Cost_zy_cjb a where a.cjid = '" + strCsjsdh + "'", ref strCsjsxg);
                                                                 if (strCsjsxg.Trim().Length > 0)
                                                                 {
                                                                     if (strBjValue.Length == 0)
@@ -578,7 +578,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                                     id = dedemo.Key.ToString();
                                                 }
                                                 strCommand = @"SELECT a.cjid,a.mc,a.xhgg,a.dw," + dsl + @" as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh, scxs, sccj, cj, a.sortid, bz,'' ggftype,1.00 xs,jslb,'' flmc FROM Cost_zy_cjb a WHERE a.cjid = '" + id + "'";
-                                                Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                                Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                                 if ((dtXjxm != null) && (dtXjxm.Rows.Count > 0))
                                                 {
                                                     for (int j = 0; j < dtProductCode.Columns.Count; j++)
@@ -623,7 +623,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                                     id = dedemo.Key.ToString();
                                                 }
                                                 strCommand = @"SELECT a.cjid,a.mc,a.xhgg,a.dw," + dsl + @" as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs, sccj, cj, a.sortid, bz,'' ggftype,1.00 xs,jslb,'' flmc FROM Cost_zy_cjb a WHERE a.cjid = '" + id + "'";
-                                                Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                                Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                                 if ((dtXjxm != null) && (dtXjxm.Rows.Count > 0))
                                                 {
                                                     for (int j = 0; j < dtProductCode.Columns.Count; j++)
@@ -657,7 +657,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                     else if (ss[0].Contains("$"))
                                     {
                                         string csycjid = "";
-                                        Common.m_lngGetStringBySQL((byte)21, "select hsnr from cost_zy_hsxx where zmid = '" + strRetreatCode + "' and hslb = 2", ref csycjid);
+                                        Common.m_lngGetStringBySQL(21, "select hsnr from cost_zy_hsxx where zmid = '" + strRetreatCode + "' and hslb = 2", ref csycjid);
                                         decimal dsl = 0;
                                         foreach (DataRow dr in dtProductCode.Rows)
                                         {
@@ -682,8 +682,8 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                         }
                                         strCommand = @"SELECT a.cjid,a.mc,a.xhgg,a.dw," + dsl + @" as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs, sccj, cj, a.sortid, bz,'' ggftype,1.00 xs,jslb,'' flmc FROM Cost_zy_cjb a WHERE a.cjid = '" + ss[0].Remove(0, 1) + "'";
                                         strCsjsdh = ss[0].Remove(0, 1);
-                                        Common.m_lngGetStringBySQL((byte)21, "select mc from Cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strCsjsmc);
-                                        Common.m_lngGetStringBySQL((byte)21, "select mcjx from Cost_zy_cjb a where a.cjid = '" + strCsjsdh + "'", ref strCsjsxg);
+                                        Common.m_lngGetStringBySQL(21, "select mc from Cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strCsjsmc);
+                                        Common.m_lngGetStringBySQL(21, "select mcjx from Cost_zy_cjb a where a.cjid = '" + strCsjsdh + "'", ref strCsjsxg);
                                         if (strCsjsxg.Trim().Length > 0)
                                         {
                                             if (strBjValue.Length == 0)
@@ -711,7 +711,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                             intLixh = Convert.ToInt32(dtProductCode.Rows[dtProductCode.Rows.Count - 1]["sortid"]) + 1;
                                         }
                                     }
-                                    Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                    Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                     if ((dtXjxm != null) && (dtXjxm.Rows.Count > 0))
                                     {
                                         dtProductCode.Rows.Add(dtXjxm.Rows[0].ItemArray);
@@ -787,19 +787,19 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                     //未经替换时补充定额名称
                     if (!blnCsjs)
                     {
-                        Common.m_lngGetStringBySQL((byte)21, "select hsnr from cost_zy_hsxx where hslb = 2 and zmid = '" + strRetreatCode + "'", ref strCsjsCode);
+                        Common.m_lngGetStringBySQL(21, "select hsnr from cost_zy_hsxx where hslb = 2 and zmid = '" + strRetreatCode + "'", ref strCsjsCode);
                         if (strCsjsCode.Length > 0)
                         {
                             if (strCsjsdh == "")
                             {
                                 strCsjsdh = strCsjsCode;
                             }
-                            Common.m_lngGetStringBySQL((byte)21, "select mcjx from Cost_zy_cjb a where a.cjid = '" + strCsjsdh + "'", ref strCsjsxg);
+                            Common.m_lngGetStringBySQL(21, "select mcjx from Cost_zy_cjb a where a.cjid = '" + strCsjsdh + "'", ref strCsjsxg);
                             if (strCsjsxg.Trim().Length > 0)
                             {
                                 if (strBjValue.Length == 0)
                                 {
-                                    Common.m_lngGetStringBySQL((byte)21, "select mc from Cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strCsjsmc);
+                                    Common.m_lngGetStringBySQL(21, "select mc from Cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strCsjsmc);
                                     Common.m_lngEditDataBySQL(m_bytDbIndex, "update cost_tj_tjb set mc = '" + strCsjsmc + "'||' " + strCsjsxg + "' where id = '" + strTjbID + "'");
                                 }
                                 blnCsjs = true;
@@ -832,7 +832,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                     {
                                         intLixh = Convert.ToInt32(dtProductCode.Rows[dtProductCode.Rows.Count - 1]["sortid"]) + 1;
                                     }
-                                    Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                    Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                     if ((dtXjxm != null) && (dtXjxm.Rows.Count > 0))
                                     {
                                         dtProductCode.Rows.Add(dtXjxm.Rows[0].ItemArray);
@@ -929,7 +929,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
 
                     #region 标件一次摊销替换
                     string strBJ = "";
-                    Common.m_lngGetStringBySQL((byte)21, "select mc from cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strBJ);
+                    Common.m_lngGetStringBySQL(21, "select mc from cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strBJ);
                     if ((m_strBjValue != null && m_strBjValue.Length > 0) || (m_strBjValue1 != null && m_strBjValue1.Length > 0))
                     {
                         bool blnBj1 = false;
@@ -976,7 +976,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                         if (blnBj1)
                         {
                             string strmc = "";
-                            Common.m_lngGetStringBySQL((byte)21, "select hsxxmc from cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strmc);
+                            Common.m_lngGetStringBySQL(21, "select hsxxmc from cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strmc);
                             if (strmc.Trim().Length > 0)
                             {
                                 string[] SS = strmc.Split(';');
@@ -1125,7 +1125,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                         if (m_hstReplace11.Count > 0)
                         {
                             string strmc = "";
-                            Common.m_lngGetStringBySQL((byte)21, "select hsxxmc from cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strmc);
+                            Common.m_lngGetStringBySQL(21, "select hsxxmc from cost_zy_deb where zmid = '" + strRetreatCode + "'", ref strmc);
                             IDictionaryEnumerator m = m_hstReplace11.GetEnumerator();
                             while (m.MoveNext())
                             {
@@ -1163,7 +1163,7 @@ sccj,cj,b.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                         string strzmid = "";
                         if (strDehhl.Length == 3)
                         {
-                            Common.m_lngGetStringBySQL((byte)21, "select zmid from cost_zy_deb where deh = '" + strDehhl[0] + "'", ref strzmid);
+                            Common.m_lngGetStringBySQL(21, "select zmid from cost_zy_deb where deh = '" + strDehhl[0] + "'", ref strzmid);
                             dtXjxm = null;
                             if (Common.intDbType == 0)
                             {
@@ -1175,7 +1175,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                 strCommand = @"SELECT   a.cjid,a.mc,a.xhgg,a.dw,b.sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs,
 sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid and b.zykid = a.zykid WHERE b.zmid = '" + strzmid + "' and b.zykid = '" + Common.strDEID + "' order by b.sortid";
                             }
-                            Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                            Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                             if ((dtXjxm != null) && (dtXjxm.Rows.Count > 0))
                             {
                                 isreplaceHL = false;
@@ -1209,7 +1209,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                                 if (strBjValue.Length == 0)
                                 {
                                     string bjMc = "";
-                                    Common.m_lngGetStringBySQL((byte)21, "select hsxxmc from cost_zy_deb where zmid = '" + strRetreatCode + "'", ref bjMc);
+                                    Common.m_lngGetStringBySQL(21, "select hsxxmc from cost_zy_deb where zmid = '" + strRetreatCode + "'", ref bjMc);
                                     if (bjMc.Trim().Length > 0)
                                     {
                                         bjMc = bjMc.Replace("@YJ", strDehhl[2]);
@@ -1309,7 +1309,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                         intLixh1 = 1;
                         if (strClRec.Length == 0)
                         {
-                            Common.m_lngGetStringBySQL((byte)21, "select hsnr from cost_zy_hsxx where hslb = 13", ref strClRec);
+                            Common.m_lngGetStringBySQL(21, "select hsnr from cost_zy_hsxx where hslb = 13", ref strClRec);
                         }
                         if (strClRec.Length > 0)
                         {
@@ -1458,7 +1458,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a inner JO
                         string[] strtemp5 = m_strSendValue.Split('|');
                         decimal dsl = Convert.ToDecimal(strtemp5[1]);
                         DataTable dtHsxx = null;
-                        Common.m_lngGetDataBySQL((byte)21, "select tsxx,hsnr from cost_zy_hsxx where hslb = 14 and type = '" + strtemp5[0] + "' order by round(tsxx,0)", out dtHsxx);
+                        Common.m_lngGetDataBySQL(21, "select tsxx,hsnr from cost_zy_hsxx where hslb = 14 and type = '" + strtemp5[0] + "' order by round(tsxx,0)", out dtHsxx);
                         string strgljname = "";
                         if (dtHsxx.Rows.Count > 0)
                         {
@@ -1488,7 +1488,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'泵' flmc FROM  Cost_zy_cjb a  WHER
                                     strCommand = @"SELECT   a.cjid,a.mc,a.xhgg,a.dw," + strtmep1.Split('+')[1] + @" as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs,
 sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'泵' flmc FROM  Cost_zy_cjb a  WHERE a.cjid = '" + strtmep1.Split('+')[0] + "' and a.zykid = '" + Common.strDEID + "'";
                                 }
-                                Common.m_lngGetDataBySQL((byte)21, strCommand, out dtXjxm);
+                                Common.m_lngGetDataBySQL(21, strCommand, out dtXjxm);
                                 if (dtXjxm.Rows.Count > 0)
                                 {
                                     if (dtProductCode.Rows.Count > 0)
@@ -1559,7 +1559,7 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'泵' flmc FROM  Cost_zy_cjb a  WHER
                             for (int i = 0; i < pipe1.Length; i++)
                             {
                                 name2 = "SELECT   a.cjid,a.mc,a.xhgg,a.dw,0.00 as sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs,\r\nsccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'' flmc FROM  Cost_zy_cjb a  WHERE a.cjid = '" + pipe1[i] + "'";
-                                Common.m_lngGetDataBySQL((byte)21, name2, out dttm);
+                                Common.m_lngGetDataBySQL(21, name2, out dttm);
                                 if (dttm.Rows.Count > 0)
                                 {
                                     foreach (DataRow drs in dttm.Rows)
@@ -1670,11 +1670,11 @@ sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb,'泵' flmc FROM  Cost_zy_cjb a  WHER
                                     strXs = strArr;
                                 }
                             }
-                            Common.m_lngGetStringBySQL((byte)21, "select zmid from cost_zy_deb where deh = '" + strSsje + "'", ref strRetreatCode);
+                            Common.m_lngGetStringBySQL(21, "select zmid from cost_zy_deb where deh = '" + strSsje + "'", ref strRetreatCode);
                             strCommand = @"SELECT   a.cjid,a.mc,a.xhgg,a.dw,b.sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs,sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb
 FROM Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid = '" + strRetreatCode + "' order by b.sortid";
                             dtProductCode = null;
-                            Common.m_lngGetDataBySQL((byte)21, strCommand, out dtProductCode);
+                            Common.m_lngGetDataBySQL(21, strCommand, out dtProductCode);
                             if ((dtProductCode != null) && (dtProductCode.Rows.Count > 0))
                             {
                                 double dblXs = 0d;
@@ -1711,7 +1711,7 @@ FROM Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid = 
                                     }
                                 }
                             }
-                            Common.m_lngGetStringBySQL((byte)21, "select zmid from cost_zy_deb where deh = '" + strSsje + "'", ref strRetreatCode);
+                            Common.m_lngGetStringBySQL(21, "select zmid from cost_zy_deb where deh = '" + strSsje + "'", ref strRetreatCode);
                             strZmids = strZmids + strRetreatCode + ",";
                         }
                         strZmids = strZmids.Remove(strZmids.Length - 1);
@@ -1720,7 +1720,7 @@ FROM Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid = 
                             strCommand = @"select distinct  a.cjid,a.mc,a.xhgg,a.dw,0 sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs,sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb
 from cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid in (" + strZmids + ") order by b.sortid";
                             dtProductCode = null;
-                            Common.m_lngGetDataBySQL((byte)21, strCommand, out dtProductCode);
+                            Common.m_lngGetDataBySQL(21, strCommand, out dtProductCode);
                             if ((dtProductCode != null) && (dtProductCode.Rows.Count > 0))
                             {
                                 foreach (DataRow drGlj in dtProductCode.Rows)
@@ -1767,11 +1767,11 @@ from cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid in
                         {
                             strXs = strArr;
                         }
-                        Common.m_lngGetStringBySQL((byte)21, "select zmid from cost_zy_deb where deh = '" + strSsje + "'", ref strRetreatCode);
+                        Common.m_lngGetStringBySQL(21, "select zmid from cost_zy_deb where deh = '" + strSsje + "'", ref strRetreatCode);
                         strCommand = @"SELECT   a.cjid,a.mc,a.xhgg,a.dw,b.sl,a.dedj,a.scdj,a.nbdj,a.cjlb,a.iszdj,sc,scbh,scxs,sccj,cj,a.sortid,bz,'' ggftype,1.00 xs,jslb
 FROM Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid = '" + strRetreatCode + "' order by b.sortid";
                         dtProductCode = null;
-                        Common.m_lngGetDataBySQL((byte)21, strCommand, out dtProductCode);
+                        Common.m_lngGetDataBySQL(21, strCommand, out dtProductCode);
                         if ((dtProductCode != null) && (dtProductCode.Rows.Count > 0))
                         {
                             intLixh = 1;

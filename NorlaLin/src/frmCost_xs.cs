@@ -251,17 +251,17 @@ namespace NorlaLin
             // 
             // c1SplitContainer1
             // 
-            this.c1SplitContainer1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(164)))), ((int)(((byte)(195)))), ((int)(((byte)(235)))));
-            this.c1SplitContainer1.CollapsingAreaColor = System.Drawing.Color.FromArgb(((int)(((byte)(221)))), ((int)(((byte)(231)))), ((int)(((byte)(238)))));
+            this.c1SplitContainer1.BackColor = System.Drawing.Color.FromArgb(164, 195, 235);
+            this.c1SplitContainer1.CollapsingAreaColor = System.Drawing.Color.FromArgb(221, 231, 238);
             this.c1SplitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.c1SplitContainer1.FixedLineColor = System.Drawing.Color.FromArgb(((int)(((byte)(119)))), ((int)(((byte)(147)))), ((int)(((byte)(185)))));
-            this.c1SplitContainer1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(66)))), ((int)(((byte)(139)))));
+            this.c1SplitContainer1.FixedLineColor = System.Drawing.Color.FromArgb(119, 147, 185);
+            this.c1SplitContainer1.ForeColor = System.Drawing.Color.FromArgb(21, 66, 139);
             this.c1SplitContainer1.Location = new System.Drawing.Point(0, 26);
             this.c1SplitContainer1.Name = "c1SplitContainer1";
             this.c1SplitContainer1.Panels.Add(this.c1SplitterPanel1);
             this.c1SplitContainer1.Panels.Add(this.c1SplitterPanel2);
             this.c1SplitContainer1.Size = new System.Drawing.Size(942, 442);
-            this.c1SplitContainer1.SplitterColor = System.Drawing.Color.FromArgb(((int)(((byte)(119)))), ((int)(((byte)(147)))), ((int)(((byte)(185)))));
+            this.c1SplitContainer1.SplitterColor = System.Drawing.Color.FromArgb(119, 147, 185);
             this.c1SplitContainer1.SplitterWidth = 1;
             this.c1SplitContainer1.TabIndex = 0;
             this.c1SplitContainer1.ToolTipGradient = C1.Win.C1SplitContainer.ToolTipGradient.GlassSheen;
@@ -336,14 +336,14 @@ namespace NorlaLin
             // 
             // c1SplitContainer2
             // 
-            this.c1SplitContainer2.CollapsingAreaColor = System.Drawing.Color.FromArgb(((int)(((byte)(221)))), ((int)(((byte)(231)))), ((int)(((byte)(238)))));
+            this.c1SplitContainer2.CollapsingAreaColor = System.Drawing.Color.FromArgb(221, 231, 238);
             this.c1SplitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.c1SplitContainer2.FixedLineColor = System.Drawing.Color.FromArgb(((int)(((byte)(119)))), ((int)(((byte)(147)))), ((int)(((byte)(185)))));
+            this.c1SplitContainer2.FixedLineColor = System.Drawing.Color.FromArgb(119, 147, 185);
             this.c1SplitContainer2.Location = new System.Drawing.Point(0, 0);
             this.c1SplitContainer2.Name = "c1SplitContainer2";
             this.c1SplitContainer2.Panels.Add(this.c1SplitterPanel4);
             this.c1SplitContainer2.Size = new System.Drawing.Size(729, 442);
-            this.c1SplitContainer2.SplitterColor = System.Drawing.Color.FromArgb(((int)(((byte)(119)))), ((int)(((byte)(147)))), ((int)(((byte)(185)))));
+            this.c1SplitContainer2.SplitterColor = System.Drawing.Color.FromArgb(119, 147, 185);
             this.c1SplitContainer2.SplitterWidth = 1;
             this.c1SplitContainer2.TabIndex = 1;
             this.c1SplitContainer2.ToolTipGradient = C1.Win.C1SplitContainer.ToolTipGradient.GlassSheen;
@@ -470,12 +470,12 @@ namespace NorlaLin
             this.comboMb.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
             this.comboMb.DeadAreaBackColor = System.Drawing.Color.Empty;
             this.comboMb.EditorBackColor = System.Drawing.SystemColors.Window;
-            this.comboMb.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.comboMb.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.comboMb.EditorForeColor = System.Drawing.SystemColors.WindowText;
             this.comboMb.Images.Add(((System.Drawing.Image)(resources.GetObject("comboMb.Images"))));
             this.comboMb.Location = new System.Drawing.Point(2, 4);
-            this.comboMb.MatchEntryTimeout = ((long)(2000));
-            this.comboMb.MaxDropDownItems = ((short)(5));
+            this.comboMb.MatchEntryTimeout = 2000;
+            this.comboMb.MaxDropDownItems = 5;
             this.comboMb.MaxLength = 32767;
             this.comboMb.MouseCursor = System.Windows.Forms.Cursors.Default;
             this.comboMb.Name = "comboMb";
@@ -500,12 +500,12 @@ namespace NorlaLin
             this.comboTz.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
             this.comboTz.DeadAreaBackColor = System.Drawing.Color.Empty;
             this.comboTz.EditorBackColor = System.Drawing.SystemColors.Window;
-            this.comboTz.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.comboTz.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.comboTz.EditorForeColor = System.Drawing.SystemColors.WindowText;
             this.comboTz.Images.Add(((System.Drawing.Image)(resources.GetObject("comboTz.Images"))));
             this.comboTz.Location = new System.Drawing.Point(2, 4);
-            this.comboTz.MatchEntryTimeout = ((long)(2000));
-            this.comboTz.MaxDropDownItems = ((short)(5));
+            this.comboTz.MatchEntryTimeout = 2000;
+            this.comboTz.MaxDropDownItems = 5;
             this.comboTz.MaxLength = 32767;
             this.comboTz.MouseCursor = System.Windows.Forms.Cursors.Default;
             this.comboTz.Name = "comboTz";
@@ -529,12 +529,12 @@ namespace NorlaLin
             this.comboFy.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
             this.comboFy.DeadAreaBackColor = System.Drawing.Color.Empty;
             this.comboFy.EditorBackColor = System.Drawing.SystemColors.Window;
-            this.comboFy.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.comboFy.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.comboFy.EditorForeColor = System.Drawing.SystemColors.WindowText;
             this.comboFy.Images.Add(((System.Drawing.Image)(resources.GetObject("comboFy.Images"))));
             this.comboFy.Location = new System.Drawing.Point(2, 4);
-            this.comboFy.MatchEntryTimeout = ((long)(2000));
-            this.comboFy.MaxDropDownItems = ((short)(5));
+            this.comboFy.MatchEntryTimeout = 2000;
+            this.comboFy.MaxDropDownItems = 5;
             this.comboFy.MaxLength = 32767;
             this.comboFy.MouseCursor = System.Windows.Forms.Cursors.Default;
             this.comboFy.Name = "comboFy";
@@ -1208,7 +1208,7 @@ namespace NorlaLin
 				this.parName = this.comboFy.Text;
 			}
 			this.go.m_mthLoadGridData(this.DbIndex, this.c1FlexGrid1, "tjid=" + this.comboTz.Columns[1].Text, 0, this.c1FlexGrid1.Cols["mc"].SafeIndex, false);
-			this.go.m_mthLoadGridData((byte)this.Dbmb, this.c1FlexGrid2, "fyid=" + this.comboFy.Columns[1].Text, 0, this.c1FlexGrid2.Cols["mc"].SafeIndex, false);
+			this.go.m_mthLoadGridData(this.Dbmb, this.c1FlexGrid2, "fyid=" + this.comboFy.Columns[1].Text, 0, this.c1FlexGrid2.Cols["mc"].SafeIndex, false);
 			this.LoadValue();
 			this.loadFlsm();
 		}
@@ -1605,7 +1605,7 @@ namespace NorlaLin
 					this.sfmc = this.tree.SelectedNode.Text;
 				}
 				this.go.m_mthLoadGridData(this.DbIndex, this.c1FlexGrid1, "tjid=" + this.comboTz.Columns[1].Text, 0, this.c1FlexGrid1.Cols["mc"].SafeIndex, false);
-				this.go.m_mthLoadGridData((byte)this.Dbmb, this.c1FlexGrid2, "fyid=" + this.comboFy.Columns[1].Text, 0, this.c1FlexGrid2.Cols["mc"].SafeIndex, false);
+				this.go.m_mthLoadGridData(this.Dbmb, this.c1FlexGrid2, "fyid=" + this.comboFy.Columns[1].Text, 0, this.c1FlexGrid2.Cols["mc"].SafeIndex, false);
 				this.LoadValue();
 				this.lswjmc = this.tree.SelectedNode.Text;
 			}

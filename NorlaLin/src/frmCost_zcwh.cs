@@ -814,10 +814,10 @@ namespace NorlaLin
             // 
             // c1SplitContainer1
             // 
-            this.c1SplitContainer1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
-            this.c1SplitContainer1.CollapsingCueColor = System.Drawing.Color.FromArgb(((int)(((byte)(133)))), ((int)(((byte)(133)))), ((int)(((byte)(150)))));
+            this.c1SplitContainer1.BackColor = System.Drawing.Color.FromArgb(212, 208, 200);
+            this.c1SplitContainer1.CollapsingCueColor = System.Drawing.Color.FromArgb(133, 133, 150);
             this.c1SplitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.c1SplitContainer1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.c1SplitContainer1.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.c1SplitContainer1.Location = new System.Drawing.Point(0, 30);
             this.c1SplitContainer1.Name = "c1SplitContainer1";
             this.c1SplitContainer1.Panels.Add(this.c1SplitterPanel1);
@@ -1035,12 +1035,12 @@ namespace NorlaLin
             this.c1Combo1.ComboStyle = C1.Win.C1List.ComboStyleEnum.DropdownList;
             this.c1Combo1.DeadAreaBackColor = System.Drawing.Color.Empty;
             this.c1Combo1.EditorBackColor = System.Drawing.SystemColors.Window;
-            this.c1Combo1.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.c1Combo1.EditorFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.c1Combo1.EditorForeColor = System.Drawing.SystemColors.WindowText;
             this.c1Combo1.Images.Add(((System.Drawing.Image)(resources.GetObject("c1Combo1.Images"))));
             this.c1Combo1.Location = new System.Drawing.Point(81, 4);
-            this.c1Combo1.MatchEntryTimeout = ((long)(2000));
-            this.c1Combo1.MaxDropDownItems = ((short)(5));
+            this.c1Combo1.MatchEntryTimeout = 2000;
+            this.c1Combo1.MaxDropDownItems = 5;
             this.c1Combo1.MaxLength = 32767;
             this.c1Combo1.MouseCursor = System.Windows.Forms.Cursors.Default;
             this.c1Combo1.Name = "c1Combo1";
