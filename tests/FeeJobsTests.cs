@@ -11,7 +11,7 @@ using Xunit;
 namespace DLCOST.Tests
 {
     /// <summary>
-    /// 费用与汇总表（J34-J43）：单位工程窗打开模板工程的副本，按功能区/右键菜单的方式创建窗体并调用其处理方法
+    /// 费用与汇总表：单位工程窗打开模板工程的副本，按功能区/右键菜单的方式创建窗体并调用其处理方法
     /// </summary>
     public class FeeJobsTests
     {
@@ -47,7 +47,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J34FeeBaseDialogComputesTheNormItemsFeesIntoTheSummary()
+        public void FeeBaseDialogComputesTheNormItemsFeesIntoTheSummary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -73,7 +73,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J34RatePickerWritesTheChosenRateAndRefusesAnotherCategory()
+        public void RatePickerWritesTheChosenRateAndRefusesAnotherCategory()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -95,7 +95,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J35OtherFeesReachTheSummaryAndEditingTheSummaryRecomputesItsRows()
+        public void OtherFeesReachTheSummaryAndEditingTheSummaryRecomputesItsRows()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -139,7 +139,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J36ASavedSummaryTemplateLoadsBackWithRowKeys()
+        public void ASavedSummaryTemplateLoadsBackWithRowKeys()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -157,7 +157,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J37AnAttachmentIsStoredOnTheRowAndWrittenBack()
+        public void AnAttachmentIsStoredOnTheRowAndWrittenBack()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -177,7 +177,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J38LoanInterestFromTheDialogReachesTheSummary()
+        public void LoanInterestFromTheDialogReachesTheSummary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -207,7 +207,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J39PriceDifferenceReserveReachesTheSummary()
+        public void PriceDifferenceReserveReachesTheSummary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -233,7 +233,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J40ALumpSumDesignFeeIsStoredAndReachesTheSummary()
+        public void ALumpSumDesignFeeIsStoredAndReachesTheSummary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -254,7 +254,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J40TheStandardDesignFeeInterpolatesTheBandsAndReachesTheSummary()
+        public void TheStandardDesignFeeInterpolatesTheBandsAndReachesTheSummary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -281,7 +281,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J40TheStateGridDesignFeeChargesEachBandAtItsRate()
+        public void TheStateGridDesignFeeChargesEachBandAtItsRate()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -305,7 +305,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J41SurveyFeeByComplexityAndAsLumpSum()
+        public void SurveyFeeByComplexityAndAsLumpSum()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -352,7 +352,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J42AVesselAddsItsDispatchRecordAndTotal()
+        public void AVesselAddsItsDispatchRecordAndTotal()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -375,7 +375,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J43MarketPriceFactorAndPriceAdjustmentScaleOneCategory()
+        public void MarketPriceFactorAndPriceAdjustmentScaleOneCategory()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {

@@ -88,7 +88,7 @@ namespace DLCOST.Tests
         static void Run(frmCost_Mainform main, string command) { main.GetType().GetMethod("m_mthRunCommand", Any).Invoke(main, new object[] { command }); }
 
         [Fact]
-        public void J44ACoefficientEditedInARateFileIsAppliedToTheProject()
+        public void ACoefficientEditedInARateFileIsAppliedToTheProject()
         {
             Common.zyid = 0;  // as at the start: no unit work opened yet
             Common.strMBID = "";
@@ -125,7 +125,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J44AFeeRateEditedInARateFileIsImportedOnTheNormPage()
+        public void AFeeRateEditedInARateFileIsImportedOnTheNormPage()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -155,7 +155,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J44ARateFileThatExistsIsRefused()
+        public void ARateFileThatExistsIsRefused()
         {
             Program.m_mthSetGlobals(StartTests.Bin);
             using (frmCost_flwj f = new frmCost_flwj())
@@ -169,7 +169,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J45ANewPriceLibraryIsStampedListedAndItsPricesEdited()
+        public void ANewPriceLibraryIsStampedListedAndItsPricesEdited()
         {
             Program.m_mthSetGlobals(StartTests.Bin);
             string dir = Path.Combine(Path.GetTempPath(), "dlcost-j15-" + Guid.NewGuid().ToString("N"));
@@ -205,7 +205,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J46AMaterialIsLinkedToItselfAsItsMainMaterial()
+        public void AMaterialIsLinkedToItselfAsItsMainMaterial()
         {
             Program.m_mthSetGlobals(StartTests.Bin);
             try
@@ -238,7 +238,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J47APlanIsAddedAndItsTickedWorksAreSaved()
+        public void APlanIsAddedAndItsTickedWorksAreSaved()
         {
             byte slot = Project();
             System.Collections.Generic.List<string> returned = null;
@@ -256,7 +256,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J47ADuplicatePlanNameIsRefused()
+        public void ADuplicatePlanNameIsRefused()
         {
             byte slot = Project();
             using (frmCost_tj_ProjectPlan plan = new frmCost_tj_ProjectPlan("1") { Tag = slot })
@@ -270,7 +270,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J48ReportPreviewIsFilledFromTheProject()
+        public void ReportPreviewIsFilledFromTheProject()
         {
             byte slot = Project();
             using (frmCost_ReprotRead read = new frmCost_ReprotRead { Tag = slot, Tname = "hzb", xmid = "1", gcid = "1" })
@@ -286,7 +286,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J48ThePrintSettingsOfTheProjectStyleThePreview()
+        public void ThePrintSettingsOfTheProjectStyleThePreview()
         {
             byte slot = Project();
             Common.m_lngEditDataBySQL(slot, "insert into cost_tj_bbsz(xmid,bmzuo,alignment,borderwidth,iskongh,istzym,ishz,issmdy) values(1,'某设计院','0','1','1','1','1','1')");
@@ -303,7 +303,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J48ReadingDataAndThePreviewCommandFromTheUnitsPages()
+        public void ReadingDataAndThePreviewCommandFromTheUnitsPages()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -328,7 +328,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J49TemplateKeptInNrIsDesignedAndPreviewedAndAFolderIsAdded()
+        public void TemplateKeptInNrIsDesignedAndPreviewedAndAFolderIsAdded()
         {
             byte slot = Project();
             string nr = "Object Report\r\n\tObject Recordset\r\n\t\tQuerySQL='select mc from cost_tj_hzb where xmid=@xmid and gcid=@gcid and ishj=1'\r\n\tEnd\r\nEnd";
@@ -356,7 +356,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J49ClosingTheDesignerSavesTheTemplateToNr()
+        public void ClosingTheDesignerSavesTheTemplateToNr()
         {
             byte slot = Project();
             bool refreshed = false;
@@ -392,7 +392,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J50MaintenanceSqlRunsOnTheProjectAndShowsItsResult()
+        public void MaintenanceSqlRunsOnTheProjectAndShowsItsResult()
         {
             byte slot = Project();
             using (frmRunCommand run = new frmRunCommand { Tag = slot })
@@ -404,7 +404,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J50AFailingStatementRollsBackTheBatchAndShowsTheFailure()
+        public void AFailingStatementRollsBackTheBatchAndShowsTheFailure()
         {
             byte slot = Project();
             using (frmRunCommand run = new frmRunCommand { Tag = slot })
@@ -416,7 +416,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J51AboutShowsThatNoKeyIsPresent()
+        public void AboutShowsThatNoKeyIsPresent()
         {
             Program.m_mthSetGlobals(StartTests.Bin);
             using (frmAbout about = new frmAbout())

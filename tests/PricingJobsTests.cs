@@ -83,7 +83,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J24_NormPickedWithAQuantityIsPricedFromTheLibrary()
+        public void NormPickedWithAQuantityIsPricedFromTheLibrary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -108,7 +108,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J27_CopiedNormIsPastedWithItsResourceRows()
+        public void CopiedNormIsPastedWithItsResourceRows()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -124,7 +124,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J27_CutNormOnTheEstimateSheetIsPastedWithItsResourceRows()
+        public void CutNormOnTheEstimateSheetIsPastedWithItsResourceRows()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -142,7 +142,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J33_RecalculationTotalsTheBillFromItsNormItem()
+        public void RecalculationTotalsTheBillFromItsNormItem()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -166,7 +166,7 @@ namespace DLCOST.Tests
         }
     
         [Fact]
-        public void J25_BillIsLockedAndUnlocked()
+        public void BillIsLockedAndUnlocked()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -183,7 +183,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J27_EditedMixRatioReachesTheNormItemsMaterialCost()
+        public void EditedMixRatioReachesTheNormItemsMaterialCost()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -211,7 +211,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J30_ReadyMixedConcreteRecodesTheMixAndZeroesTheMixer()
+        public void ReadyMixedConcreteRecodesTheMixAndZeroesTheMixer()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -233,7 +233,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J30_TheFirstConcreteTypeIsPreselectedWithItsMixingMethods()
+        public void TheFirstConcreteTypeIsPreselectedWithItsMixingMethods()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -247,7 +247,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J29_SlumpIsWrittenIntoTheConcreteNormItemsName()
+        public void SlumpIsWrittenIntoTheConcreteNormItemsName()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -272,7 +272,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J26_DistanceConversionAddsLabourToATypedNormItem()
+        public void DistanceConversionAddsLabourToATypedNormItem()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -310,7 +310,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J28_NormSavedAsSupplementaryOnceThenRefusedAsExisting()
+        public void NormSavedAsSupplementaryOnceThenRefusedAsExisting()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -346,7 +346,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J31_EstimateSheetTakesASubitemAndAPricedNormButNoSubitemBelowTheNorm()
+        public void EstimateSheetTakesASubitemAndAPricedNormButNoSubitemBelowTheNorm()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -368,7 +368,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J31_OpeningTheEstimateSheetClearsOnlyItsProjectsRecomputeFlag()
+        public void OpeningTheEstimateSheetClearsOnlyItsProjectsRecomputeFlag()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -382,7 +382,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J31_TerrainSharesMakeTheTerrainFeeRowOnRecalculation()
+        public void TerrainSharesMakeTheTerrainFeeRowOnRecalculation()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -413,7 +413,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J32_MaterialAddedUnderTheTopRowIsPricedAndTheTopRowStays()
+        public void MaterialAddedUnderTheTopRowIsPricedAndTheTopRowStays()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -449,7 +449,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J32_TrialVersionRefusesALibraryItemBeyondThirty()
+        public void TrialVersionRefusesALibraryItemBeyondThirty()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -468,7 +468,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J32_MaterialPickedFromTheLibraryIsPricedUnderTheTopRow()
+        public void MaterialPickedFromTheLibraryIsPricedUnderTheTopRow()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {

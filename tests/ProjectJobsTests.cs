@@ -12,7 +12,7 @@ using Xunit;
 namespace DLCOST.Tests
 {
     /// <summary>
-    /// 工程与工程文件（J1-J16）：在模板工程的副本上，经主窗体打开工程管理窗，按按钮所调的方法操作
+    /// 工程与工程文件：在模板工程的副本上，经主窗体打开工程管理窗，按按钮所调的方法操作
     /// </summary>
     public class ProjectJobsTests : IDisposable
     {
@@ -75,7 +75,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J1_NewProjectRefusesAnEmptyNameThenStoresTheProject()
+        public void NewProjectRefusesAnEmptyNameThenStoresTheProject()
         {
             using (Answer(f => { Press(f, "btnOK"); Set(f, "txtXmmc", "新项目"); Set(f, "txtXmbh", "XM-2"); Press(f, "btnOK"); }))
                 Run(prj, "NewPrj_Click", null, null);
@@ -85,7 +85,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J1_AddSiblingTakesTheNameAndTheTemplateFromTheNameDialog()
+        public void AddSiblingTakesTheNameAndTheTemplateFromTheNameDialog()
         {
             // 名称为空时按确定：提示后窗口留着（不带回结果），填上名称再确定
             DialogResult afterEmpty = DialogResult.OK;
@@ -96,7 +96,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J2_ProjectPropertiesAndUnitWorkNameAreStored()
+        public void ProjectPropertiesAndUnitWorkNameAreStored()
         {
             using (Answer(f => { Set(f, "txtXmmc", "改名"); Set(f, "txtHl", "6.5"); Press(f, "btnOK"); }))
                 Run(prj, "OpenPrj_Click", null, null);
@@ -109,7 +109,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J3_TheFirstProjectIsKeptAnotherIsDeleted()
+        public void TheFirstProjectIsKeptAnotherIsDeleted()
         {
             Common.m_lngEditDataBySQL(slot, "insert into cost_tj_prj(xmid,pid,xmmc,sortid) values(2,0,'待删',2)");
             Common.m_lngEditDataBySQL(slot, "insert into cost_tj_phb(id,xmid,phid,cjid,sl,sortid) values(900,2,'P1','C1',1,1)");
@@ -127,7 +127,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J4_NewUnitWorkIsBuiltFromTheTemplate()
+        public void NewUnitWorkIsBuiltFromTheTemplate()
         {
             Run(prj, "NewGc_Click", null, null);
             Form x = (Form)prj.GetType().GetField("fxn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prj);
@@ -144,7 +144,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J5_OpenUnitWorkShowsThePricingWindow()
+        public void OpenUnitWorkShowsThePricingWindow()
         {
             Run(prj, "OpenGc_Click", null, null);
             frmCost_tj tj = (frmCost_tj)main.ActiveMdiChild;
@@ -154,7 +154,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J6_PasteCopiesTheUnitWorkUnderANewId()
+        public void PasteCopiesTheUnitWorkUnderANewId()
         {
             Run(prj, "CopyGc_Click", null, null);
             Run(prj, "PasteGc_Click", null, null);
@@ -166,7 +166,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J7_DeleteUnitWorkRemovesItsRowsAndClosesItsWindow()
+        public void DeleteUnitWorkRemovesItsRowsAndClosesItsWindow()
         {
             Run(prj, "CopyGc_Click", null, null);
             Run(prj, "PasteGc_Click", null, null);
@@ -180,7 +180,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J7_ReopeningTheOpenFileKeepsItsEditsAndAProjectWithoutUnitWorksOpensNothing()
+        public void ReopeningTheOpenFileKeepsItsEditsAndAProjectWithoutUnitWorksOpensNothing()
         {
             prj.MainFormSave();
             Run(prj, "OpenGc_Click", null, null);
@@ -202,7 +202,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J8_ImportCopiesTheCheckedUnitWork()
+        public void ImportCopiesTheCheckedUnitWork()
         {
             string src = Path.Combine(Path.GetTempPath(), "dlcost-src-" + Guid.NewGuid().ToString("N") + ".crjj");
             File.Copy(Bin + "/ZYK/gkgc.crjj", src);
@@ -217,7 +217,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J9_StaffRowIsAddedNamedAndDeleted()
+        public void StaffRowIsAddedNamedAndDeleted()
         {
             C1FlexGrid g = (C1FlexGrid)prj.Controls.Find("c1FlexGrid3", true)[0];
             Run(prj, "AddRow_Click", null, EventArgs.Empty);
@@ -231,7 +231,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J10_ProjectSummaryAddsUpTheUnitWorks()
+        public void ProjectSummaryAddsUpTheUnitWorks()
         {
             Common.m_lngEditDataBySQL(slot, "update cost_tj_gcbl set nr = 100 where code = 'jzgcf'");
             prj.m_mthComputeAllHzb();
@@ -264,7 +264,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J11_BatchTerrainSharesGoToTheChosenUnitWorks()
+        public void BatchTerrainSharesGoToTheChosenUnitWorks()
         {
             EditHills("30");
             using (Answer(f => { ((C1FlexGrid)f.Controls.Find("gridGc", true)[0]).SetCellCheck(1, 0, CheckEnum.Checked); Press(f, "btnOK"); }))
@@ -273,7 +273,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J11_BatchFeeRateGoesToTheChosenUnitWorks()
+        public void BatchFeeRateGoesToTheChosenUnitWorks()
         {
             TreeView tree = (TreeView)prj.Controls.Find("tree", true)[0];
             foreach (TreeNode n in tree.Nodes) if (n.Text == "费用表") tree.SelectedNode = n.Nodes[0];
@@ -290,7 +290,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J11_TerrainSharesOver100AreRefused()
+        public void TerrainSharesOver100AreRefused()
         {
             C1FlexGrid g;
             using (Answer())
@@ -301,7 +301,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J12_BillOfQuantitiesBecomesABudgetFile()
+        public void BillOfQuantitiesBecomesABudgetFile()
         {
             string gs = Path.Combine(Path.GetTempPath(), "dlcost-gs-" + Guid.NewGuid().ToString("N") + ".crjj");
             using (Answer(f => { List<ComboBox> cb = new List<ComboBox>(); foreach (Control c in f.Controls) if (c.GetType() == typeof(ComboBox)) cb.Add((ComboBox)c); cb[1].Text = gs; foreach (Control c in f.Controls) if (c is Button && c.Text == "Save") ((Button)c).PerformClick(); }))
@@ -313,7 +313,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J12_OnlyABillOfQuantitiesIsConverted()
+        public void OnlyABillOfQuantitiesIsConverted()
         {
             string jjfs = Common.m_strJjfs;
             Common.m_strJjfs = "1";
@@ -324,7 +324,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J13_SaveCopiesTheWorkFileToTheUserFile()
+        public void SaveCopiesTheWorkFileToTheUserFile()
         {
             Common.m_lngEditDataBySQL(slot, "update cost_tj_prj set xmbh='已保存'");
             prj.MainFormSave();
@@ -332,7 +332,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J13_AFileUnder5KBIsNotSaved()
+        public void AFileUnder5KBIsNotSaved()
         {
             File.WriteAllText(Common.strDBPath[slot].Replace('\\', '/'), "x");
             using (Answer())
@@ -341,7 +341,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J14_ClosingTheUnitWorkSavesListsAndRemovesTheWorkFile()
+        public void ClosingTheUnitWorkSavesListsAndRemovesTheWorkFile()
         {
             Run(prj, "OpenGc_Click", null, null);
             Common.m_lngEditDataBySQL(slot, "update cost_tj_prj set xmbh='关闭时保存'");
@@ -355,7 +355,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J15_RecoverCopiesTheTempFileToTheProjectFolder()
+        public void RecoverCopiesTheTempFileToTheProjectFolder()
         {
             string name = "rec" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string dotted = "rec" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".v2"; // 名称中带点
@@ -374,7 +374,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J16_PasswordNeedsTheSameEntryTwiceAndIsStoredHashed()
+        public void PasswordNeedsTheSameEntryTwiceAndIsStoredHashed()
         {
             using (Answer(f => { Set(f, "txt_new", "abc"); Set(f, "txt_confirm", "abd"); Press(f, "btn_ok"); Set(f, "txt_confirm", "abc"); Press(f, "btn_ok"); }))
                 Run(prj, "c1Command2_Click", null, null);

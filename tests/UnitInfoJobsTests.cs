@@ -31,7 +31,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J19_NotesTabSavesTheNotesWithTheirVariablesReplaced()
+        public void NotesTabSavesTheNotesWithTheirVariablesReplaced()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -54,7 +54,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J17_ParameterTabListsTheParametersAndAFieldEditIsStored()
+        public void ParameterTabListsTheParametersAndAFieldEditIsStored()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -76,7 +76,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J18_PerTableCoefficientIsStoredAsTheDirectCostRate()
+        public void PerTableCoefficientIsStoredAsTheDirectCostRate()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -121,7 +121,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J20_WireRowGoesUnderTheCharacteristicAndFlatGroundTakesTheRest()
+        public void WireRowGoesUnderTheCharacteristicAndFlatGroundTakesTheRest()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -149,7 +149,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J20_RoadCrossingTypedOnTheCrossingTabGetsItsNormAndComputeAllPricesIt()
+        public void RoadCrossingTypedOnTheCrossingTabGetsItsNormAndComputeAllPricesIt()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -183,7 +183,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J20_WireRowLengthMakesTheNormOfTheWireRuleOnComputeAll()
+        public void WireRowLengthMakesTheNormOfTheWireRuleOnComputeAll()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -203,7 +203,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J21_ComponentEnteredInTheProjectIsSavedToTheLibrary()
+        public void ComponentEnteredInTheProjectIsSavedToTheLibrary()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -249,7 +249,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J22_PitFormulaGivesTheEarthworkAndTheSoilMixIsStored()
+        public void PitFormulaGivesTheEarthworkAndTheSoilMixIsStored()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -320,7 +320,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J20_TerrainSharesOver100AndDetailsWithoutACharacteristicAreRefused()
+        public void TerrainSharesOver100AndDetailsWithoutACharacteristicAreRefused()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -336,7 +336,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J22_SoilMixOver100IsRefused()
+        public void SoilMixOver100IsRefused()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -360,7 +360,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J23_InterfaceFileAddsADesignStageAndAsksBeforeOverwritingIt()
+        public void InterfaceFileAddsADesignStageAndAsksBeforeOverwritingIt()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
@@ -386,7 +386,7 @@ namespace DLCOST.Tests
         }
 
         [Fact]
-        public void J23_InterfaceFileKeepsEveryPoleGroupItsMaterialsCrossingsAndStage()
+        public void InterfaceFileKeepsEveryPoleGroupItsMaterialsCrossingsAndStage()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())
             {
