@@ -120,13 +120,12 @@ namespace NorlaLin
                 // the year rows get 100, 101 and 102.
                 for (int i = 3; i < this.c1FlexGrid1.Rows.Count; i++)
                 {
-                    decimal result = new decimal(0);
+                    decimal decDkbl = new decimal(0);
                     if (this.c1FlexGrid1.Rows[i]["DKbl"] != null)
                     {
-                        decimal.TryParse(this.c1FlexGrid1.Rows[i]["DKbl"].ToString(), out result);
+                        decimal.TryParse(this.c1FlexGrid1.Rows[i]["DKbl"].ToString(), out decDkbl);
                     }
-                    object obj2 = sqlText;
-                    sqlText = string.Concat(new object[] { obj2, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,DkYear,xmid,gcid) values(", (maxid + i) - 3, ",'", SqlText(this.c1FlexGrid1.Rows[i]["dkTime"].ToString()), "','贷款','", result, "','", SqlText(this.c1FlexGrid1.Rows[i]["DkYear"].ToString()), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "');" });
+                    sqlText = string.Concat(new object[] { sqlText, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,DkYear,xmid,gcid) values(", (maxid + i) - 3, ",'", SqlText(this.c1FlexGrid1.Rows[i]["dkTime"].ToString()), "','贷款','", decDkbl, "','", SqlText(this.c1FlexGrid1.Rows[i]["DkYear"].ToString()), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "');" });
                 }
                 // With year rows the interest row's id is maxid + Rows.Count - 2, so 104 in the
                 // example above. With no year rows it reuses maxid itself.
@@ -134,10 +133,9 @@ namespace NorlaLin
                 {
                     maxid = (maxid + this.c1FlexGrid1.Rows.Count) - 2;
                 }
-                object obj3 = sqlText;
                 // The interest row is written with 0 and JsDklx runs only after both batches are
                 // stored. GridData then reloads so the grid shows the stored rows.
-                sqlText = string.Concat(new object[] { obj3, "insert into Cost_tj_JsRate (id,dbtype,DKbl,xmid,gcid) values(", maxid, ",'贷款利息','0','", SqlText(this.xmid), "','", SqlText(this.gcid), "');" });
+                sqlText = string.Concat(new object[] { sqlText, "insert into Cost_tj_JsRate (id,dbtype,DKbl,xmid,gcid) values(", maxid, ",'贷款利息','0','", SqlText(this.xmid), "','", SqlText(this.gcid), "');" });
                 Common.m_lngEditDataBySQL(Convert.ToByte(base.Tag), sqlText);
                 this.cl.JsDklx(Convert.ToByte(base.Tag), this.xmid, this.gcid);
                 this.GridData();
@@ -146,11 +144,11 @@ namespace NorlaLin
                     this.z();
                 }
                 ComputeTJB tjb = new ComputeTJB();
-                string str2 = "";
+                string strRootXmid = "";
                 // The summary recompute gets the root project (pid=0) as xmid, not this dialog's
                 // xmid, together with every project id collected in Load.
-                Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from cost_tj_prj where pid=0", ref str2);
-                tjb.xmid = str2;
+                Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from cost_tj_prj where pid=0", ref strRootXmid);
+                tjb.xmid = strRootXmid;
                 tjb.gcid = this.gcid;
                 tjb.m_mthComputeHzb(Convert.ToByte(base.Tag), this.strXmidArr);
             }
@@ -265,24 +263,23 @@ namespace NorlaLin
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    string str = dt.Rows[i]["dbType"].ToString();
-                    string text = dt.Rows[i]["dkbl"].ToString();
-                    string str3 = str;
-                    switch (str3)
+                    string strDbType = dt.Rows[i]["dbType"].ToString();
+                    string strValue = dt.Rows[i]["dkbl"].ToString();
+                    switch (strDbType)
                     {
                         case "全期":
-                            this.txt_dktime.Text = text;
+                            this.txt_dktime.Text = strValue;
                             break;
                         case "贷款年数":
-                            this.txt_dknx.Text = text;
+                            this.txt_dknx.Text = strValue;
                             break;
                         case "年利率":
-                            this.txt_nll.Text = text;
+                            this.txt_nll.Text = strValue;
                             break;
                         case "贷款金额":
-                            if (!string.IsNullOrEmpty(text))
+                            if (!string.IsNullOrEmpty(strValue))
                             {
-                                this.txt_dkje.Text = text;
+                                this.txt_dkje.Text = strValue;
                             }
                             else
                             {
@@ -292,10 +289,10 @@ namespace NorlaLin
                             }
                             break;
                         case "贷款比例":
-                            this.txt_dkbl.Text = text;
+                            this.txt_dkbl.Text = strValue;
                             break;
                         case "贷款利息":
-                            this.txt_lx.Text = text;
+                            this.txt_lx.Text = strValue;
                             break;
                     }
                 }
@@ -614,10 +611,10 @@ namespace NorlaLin
             C1FlexGrid grid = sender as C1FlexGrid;
             // The edited cell is saved to the database as soon as editing ends, keyed by its row
             // and its column index passed as text.
-            string text = grid.GetData(e.Row, e.Col).ToString();
-            if (text != this.strOldtxt)
+            string strText = grid.GetData(e.Row, e.Col).ToString();
+            if (strText != this.strOldtxt)
             {
-                this.go.m_intSaveEdit("", Convert.ToByte(base.Tag), grid, e.Col.ToString(), e.Row, text);
+                this.go.m_intSaveEdit("", Convert.ToByte(base.Tag), grid, e.Col.ToString(), e.Row, strText);
             }
         }
 
@@ -653,82 +650,78 @@ namespace NorlaLin
         {
             if (!string.IsNullOrEmpty(this.txt_dknx.Text))
             {
-                double result = 0.0;
+                double dblTerm = 0.0;
                 // Text that does not parse leaves the term at 0, which removes every year row
                 // below.
-                double.TryParse(this.txt_dknx.Text, out result);
+                double.TryParse(this.txt_dknx.Text, out dblTerm);
                 // A fractional term rounds up to whole year rows. The fraction becomes the last
                 // year's months, rounded up: 2.5 gives 3 rows with the last at 6 months, and 2.3
                 // gives ceil(3.6) = 4.
-                int num = int.Parse(Math.Ceiling(result).ToString());
+                int intYears = int.Parse(Math.Ceiling(dblTerm).ToString());
                 // Rows 0 to 2 are fixed rows, so the year count is Rows.Count - 3. If it already
                 // matches, the rows are kept and only the last year's months are updated.
-                if (num == (this.c1FlexGrid1.Rows.Count - 3))
+                if (intYears == (this.c1FlexGrid1.Rows.Count - 3))
                 {
-                    if (result.ToString().IndexOf('.') > 0)
+                    if (dblTerm.ToString().IndexOf('.') > 0)
                     {
-                        this.c1FlexGrid1.SetData(this.c1FlexGrid1.Rows.Count - 1, this.c1FlexGrid1.Cols["DkYear"].SafeIndex, Math.Ceiling((double) (double.Parse(result.ToString().Substring(result.ToString().IndexOf('.'))) * 12.0)));
+                        this.c1FlexGrid1.SetData(this.c1FlexGrid1.Rows.Count - 1, this.c1FlexGrid1.Cols["DkYear"].SafeIndex, Math.Ceiling((double) (double.Parse(dblTerm.ToString().Substring(dblTerm.ToString().IndexOf('.'))) * 12.0)));
                     }
                     return;
                 }
                 if (this.c1FlexGrid1.Rows.Count < 4)
                 {
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < intYears; i++)
                     {
-                        string str;
+                        string strYear;
                         // Year labels are padded to two digits, so year 3 reads "第 03 年".
                         if ((i + 1) >= 10)
                         {
-                            int num4 = i + 1;
-                            str = num4.ToString();
+                            strYear = (i + 1).ToString();
                         }
                         else
                         {
-                            str = "0" + (i + 1).ToString();
+                            strYear = "0" + (i + 1).ToString();
                         }
-                        string str2 = str;
-                        string str3 = "第 " + str2 + " 年";
+                        string strLabel = "第 " + strYear + " 年";
                         this.c1FlexGrid1.Rows.Add();
-                        this.c1FlexGrid1.SetData(i + 3, this.c1FlexGrid1.Cols["dkTime"].SafeIndex, str3);
+                        this.c1FlexGrid1.SetData(i + 3, this.c1FlexGrid1.Cols["dkTime"].SafeIndex, strLabel);
                         this.c1FlexGrid1.SetData(i + 3, this.c1FlexGrid1.Cols["DkYear"].SafeIndex, "12");
-                        if ((i == (num - 1)) && (result.ToString().IndexOf('.') > 0))
+                        if ((i == (intYears - 1)) && (dblTerm.ToString().IndexOf('.') > 0))
                         {
-                            this.c1FlexGrid1.SetData(i + 3, this.c1FlexGrid1.Cols["DkYear"].SafeIndex, Math.Ceiling((double) (double.Parse(result.ToString().Substring(result.ToString().IndexOf('.'))) * 12.0)));
+                            this.c1FlexGrid1.SetData(i + 3, this.c1FlexGrid1.Cols["DkYear"].SafeIndex, Math.Ceiling((double) (double.Parse(dblTerm.ToString().Substring(dblTerm.ToString().IndexOf('.'))) * 12.0)));
                         }
                     }
                 }
                 // Growing continues the numbering after the existing rows, and every new row
                 // starts at 12 months.
-                if (num > (this.c1FlexGrid1.Rows.Count - 3))
+                if (intYears > (this.c1FlexGrid1.Rows.Count - 3))
                 {
-                    int num5 = this.c1FlexGrid1.Rows.Count - 3;
-                    for (int j = 1; j <= (num - num5); j++)
+                    int intOldYears = this.c1FlexGrid1.Rows.Count - 3;
+                    for (int j = 1; j <= (intYears - intOldYears); j++)
                     {
-                        string str4;
-                        if ((j + num5) >= 10)
+                        string strYear;
+                        if ((j + intOldYears) >= 10)
                         {
-                            int num8 = j + num5;
-                            str4 = num8.ToString();
+                            strYear = (j + intOldYears).ToString();
                         }
                         else
                         {
-                            str4 = "0" + (j + num5).ToString();
+                            strYear = "0" + (j + intOldYears).ToString();
                         }
-                        string str5 = str4;
-                        string str6 = "第 " + str5 + " 年";
+                        string strLabel = "第 " + strYear + " 年";
                         this.c1FlexGrid1.Rows.Add();
-                        this.c1FlexGrid1.SetData(this.c1FlexGrid1.Rows.Count - 1, this.c1FlexGrid1.Cols["dkTime"].SafeIndex, str6);
+                        this.c1FlexGrid1.SetData(this.c1FlexGrid1.Rows.Count - 1, this.c1FlexGrid1.Cols["dkTime"].SafeIndex, strLabel);
                         this.c1FlexGrid1.SetData(this.c1FlexGrid1.Rows.Count - 1, this.c1FlexGrid1.Cols["DkYear"].SafeIndex, "12");
-                        if ((j == (num - num5)) && (result.ToString().IndexOf('.') > 0))
+                        if ((j == (intYears - intOldYears)) && (dblTerm.ToString().IndexOf('.') > 0))
                         {
-                            this.c1FlexGrid1.SetData(this.c1FlexGrid1.Rows.Count - 1, this.c1FlexGrid1.Cols["DkYear"].SafeIndex, Math.Ceiling((double) (double.Parse(result.ToString().Substring(result.ToString().IndexOf('.'))) * 12.0)));
+                            this.c1FlexGrid1.SetData(this.c1FlexGrid1.Rows.Count - 1, this.c1FlexGrid1.Cols["DkYear"].SafeIndex, Math.Ceiling((double) (double.Parse(dblTerm.ToString().Substring(dblTerm.ToString().IndexOf('.'))) * 12.0)));
                         }
                     }
                 }
                 // Shrinking removes rows from the end, so earlier years keep their edited values.
-                if (num < (this.c1FlexGrid1.Rows.Count - 3))
+                if (intYears < (this.c1FlexGrid1.Rows.Count - 3))
                 {
-                    for (int k = (this.c1FlexGrid1.Rows.Count - 3) - num; k > 0; k--)
+                    for (int k = (this.c1FlexGrid1.Rows.Count - 3) - intYears; k > 0; k--)
                     {
                         this.c1FlexGrid1.Rows.Remove(this.c1FlexGrid1.Rows.Count - 1);
                     }
@@ -744,19 +737,13 @@ namespace NorlaLin
             Common.m_lngEditDataBySQL(Convert.ToByte(base.Tag), "delete from Cost_tj_JsRate where dbType<>'贷款' and xmid='" + SqlText(this.xmid) + "' and gcid='" + SqlText(this.gcid) + "'");
             int maxid = Common.GetMaxid("Cost_tj_JsRate", "id", Convert.ToInt32(base.Tag));
             string sqlText = "";
-            object obj2 = sqlText;
-            sqlText = string.Concat(new object[] { obj2, "insert into   Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid, ",'全期','全期','", SqlText(this.txt_dktime.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "');" });
-            object obj3 = sqlText;
-            sqlText = string.Concat(new object[] { obj3, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 1, ",'全期','贷款年数','", SqlText(this.txt_dknx.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
-            object obj4 = sqlText;
-            sqlText = string.Concat(new object[] { obj4, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 2, ",'全期','年利率','", SqlText(this.txt_nll.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
-            object obj5 = sqlText;
-            sqlText = string.Concat(new object[] { obj5, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 3, ",'全期','贷款比例','", SqlText(this.txt_dkbl.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
-            object obj6 = sqlText;
-            sqlText = string.Concat(new object[] { obj6, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 4, ",'全期','贷款金额','", SqlText(this.txt_dkje.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
-            object obj7 = sqlText;
+            sqlText = string.Concat(new object[] { sqlText, "insert into   Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid, ",'全期','全期','", SqlText(this.txt_dktime.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "');" });
+            sqlText = string.Concat(new object[] { sqlText, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 1, ",'全期','贷款年数','", SqlText(this.txt_dknx.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
+            sqlText = string.Concat(new object[] { sqlText, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 2, ",'全期','年利率','", SqlText(this.txt_nll.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
+            sqlText = string.Concat(new object[] { sqlText, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 3, ",'全期','贷款比例','", SqlText(this.txt_dkbl.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
+            sqlText = string.Concat(new object[] { sqlText, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 4, ",'全期','贷款金额','", SqlText(this.txt_dkje.Text), "','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
             // The formula row always stores the same fixed text; no input changes it.
-            sqlText = string.Concat(new object[] { obj7, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 5, ",'全期','利息公式','贷款金额*贷款年数*年利率/100*0.5','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
+            sqlText = string.Concat(new object[] { sqlText, "insert into  Cost_tj_JsRate (id,dkTime,dbtype,DKbl,xmid,gcid) values(", maxid + 5, ",'全期','利息公式','贷款金额*贷款年数*年利率/100*0.5','", SqlText(this.xmid), "','", SqlText(this.gcid), "') ;" });
             Common.m_lngEditDataBySQL(Convert.ToByte(base.Tag), sqlText);
         }
     }
