@@ -22,59 +22,57 @@ namespace NorlaLin
         /// </summary>
         private void frmIp_OnReturnImportPrj(List<string> lstPrjID, byte bytTag1)
         {
-            int introw1;
-            int num;
-            int num3;
+            int intEntry;
+            int intRow;
+            int intSortid;
             string mBId = "";
-            for (introw1 = 0; introw1 < lstPrjID.Count; introw1++)
+            for (intEntry = 0; intEntry < lstPrjID.Count; intEntry++)
             {
-                string[] strArray = lstPrjID[introw1].Split(new char[] { '|' });
-                ArrayList list = new ArrayList();
-                ArrayList list2 = new ArrayList();
-                DataTable table = new DataTable();
-                string str2 = "";
-                str2 = "select tname,isfz from stxmsy where isfz>0 order by id1 ASC";
+                string[] strEntryFields = lstPrjID[intEntry].Split(new char[] { '|' });
+                ArrayList lstTableNames1 = new ArrayList();
+                ArrayList lstTableNames2 = new ArrayList();
+                DataTable dtTables = new DataTable();
+                string strSql = "select tname,isfz from stxmsy where isfz>0 order by id1 ASC";
                 // The table list is read from bytTag1 for database type 0 and from index 20 for
                 // type 1, once per entry.
                 if (LibComputeTJB.Common.intDbType == 0)
                 {
-                    LibComputeTJB.Common.m_lngGetDataBySQL(bytTag1, str2, out table);
+                    LibComputeTJB.Common.m_lngGetDataBySQL(bytTag1, strSql, out dtTables);
                 }
                 else if (LibComputeTJB.Common.intDbType == 1)
                 {
-                    LibComputeTJB.Common.m_lngGetDataBySQL(20, str2, out table);
+                    LibComputeTJB.Common.m_lngGetDataBySQL(20, strSql, out dtTables);
                 }
                 // isfz 1 goes to tableNames1 for the row copy, and 2 goes to tableNames2 for the
                 // binary copy. A DBNull isfz becomes "" and lands in neither list.
-                for (num = 0; num < table.Rows.Count; num++)
+                for (intRow = 0; intRow < dtTables.Rows.Count; intRow++)
                 {
-                    if (table.Rows[num][1] == null)
+                    if (dtTables.Rows[intRow][1] == null)
                     {
                         continue;
                     }
-                    if (table.Rows[num][1].ToString() != "1")
+                    if (dtTables.Rows[intRow][1].ToString() != "1")
                     {
-                        if ((table.Rows[num][1].ToString() == "2") && (table.Rows[num][0] != null))
+                        if ((dtTables.Rows[intRow][1].ToString() == "2") && (dtTables.Rows[intRow][0] != null))
                         {
-                            list2.Add(table.Rows[num][0].ToString());
+                            lstTableNames2.Add(dtTables.Rows[intRow][0].ToString());
                         }
                         continue;
                     }
-                    if (table.Rows[num][0] != null)
+                    if (dtTables.Rows[intRow][0] != null)
                     {
-                        list.Add(table.Rows[num][0].ToString());
+                        lstTableNames1.Add(dtTables.Rows[intRow][0].ToString());
                     }
                 }
-                this.tableNames1 = new string[list.Count];
-                this.tableNames2 = new string[list2.Count];
-                this.tableNames1 = (string[]) list.ToArray(typeof(string));
-                this.tableNames2 = (string[]) list2.ToArray(typeof(string));
+                this.tableNames1 = new string[lstTableNames1.Count];
+                this.tableNames2 = new string[lstTableNames2.Count];
+                this.tableNames1 = (string[]) lstTableNames1.ToArray(typeof(string));
+                this.tableNames2 = (string[]) lstTableNames2.ToArray(typeof(string));
                 int[] xmidAndGdid = this.GetMaxXmidAndGdid();
-                long num1 = 0L;
-                num1 = LibComputeTJB.Common.UMssqlCopyTables(int.Parse(base.Tag.ToString()), int.Parse(bytTag1.ToString()), this.tableNames1, this.g_xmid, int.Parse(strArray[0]), xmidAndGdid[1], 1);
+                long lngCopied = LibComputeTJB.Common.UMssqlCopyTables(int.Parse(base.Tag.ToString()), int.Parse(bytTag1.ToString()), this.tableNames1, this.g_xmid, int.Parse(strEntryFields[0]), xmidAndGdid[1], 1);
                 // Binary tables, the price-table import and the sort id are handled only when the
                 // row copy reports a positive count.
-                if (num1 > 0L)
+                if (lngCopied > 0L)
                 {
                     if (LibComputeTJB.Common.intDbType == 0)
                     {
@@ -92,32 +90,32 @@ namespace NorlaLin
                     }
                     // CmImportIntoPhb runs only when this entry's second field differs from the
                     // previously imported entry's. Repeats that are not consecutive run it again.
-                    if (mBId != strArray[1])
+                    if (mBId != strEntryFields[1])
                     {
-                        this.CmImportIntoPhb(int.Parse(strArray[1]), bytTag1);
-                        mBId = strArray[1];
+                        this.CmImportIntoPhb(int.Parse(strEntryFields[1]), bytTag1);
+                        mBId = strEntryFields[1];
                     }
-                    num3 = this.c1FlexGrid2.Rows.Count - this.c1FlexGrid2.Rows.Fixed;
+                    intSortid = this.c1FlexGrid2.Rows.Count - this.c1FlexGrid2.Rows.Fixed;
                     // The pre-increment makes sortid one past the grid's current data rows. With
                     // Rows.Count 6 and one fixed row, the new sub-project gets sortid 6.
-                    str2 = "update Cost_tj_xmb set sortid=" + ++num3 + " where gcid=" + xmidAndGdid[1];
-                    LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(base.Tag), str2);
+                    strSql = "update Cost_tj_xmb set sortid=" + ++intSortid + " where gcid=" + xmidAndGdid[1];
+                    LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(base.Tag), strSql);
                 }
             }
         }
 
         private void c1Command3_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
         {
-            frmCost_setUnit unit = new frmCost_setUnit();
-            unit.Tag = base.Tag;
-            unit.VisualStyle = base.VisualStyle;
-            unit.m_strVisualStyle = base.VisualStyle.ToString();
-            unit.StartPosition = FormStartPosition.CenterScreen;
-            unit.ShowInTaskbar = false;
+            frmCost_setUnit frmUnit = new frmCost_setUnit();
+            frmUnit.Tag = base.Tag;
+            frmUnit.VisualStyle = base.VisualStyle;
+            frmUnit.m_strVisualStyle = base.VisualStyle.ToString();
+            frmUnit.StartPosition = FormStartPosition.CenterScreen;
+            frmUnit.ShowInTaskbar = false;
             // Saving in the unit dialog raises ReturnFyb2, which recomputes all summary rows
             // through m_mthComputeAllHzb.
-            unit.ReturnFyb2 += new ReturnsFybData2(this.m_mthComputeAllHzb);
-            unit.ShowDialog();
+            frmUnit.ReturnFyb2 += new ReturnsFybData2(this.m_mthComputeAllHzb);
+            frmUnit.ShowDialog();
         }
 
         /// <summary>
@@ -128,61 +126,59 @@ namespace NorlaLin
         {
             try
             {
-                string str = LibComputeTJB.Common.strDBPath[int.Parse(base.Tag.ToString())];
-                string[] strArray = str.Split(new char[] { '\\' });
+                string strDbPath = LibComputeTJB.Common.strDBPath[int.Parse(base.Tag.ToString())];
+                string[] strPathParts = strDbPath.Split(new char[] { '\\' });
                 // The file name is the piece between the first and second '$' of the last path
                 // segment. A segment without '$' throws here, and the catch reports it.
-                string str2 = strArray[strArray.Length - 1].Split(new char[] { '$' })[1];
-                DataTable table = new DataTable();
+                string strFileName = strPathParts[strPathParts.Length - 1].Split(new char[] { '$' })[1];
+                DataTable dtPath = new DataTable();
                 string strSQL = "select nr from Cost_sd_set where code='path'";
-                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte((byte) 3), strSQL, out table);
-                if (((table.Rows.Count > 0) && (table.Rows[0][0] != null)) && (table.Rows[0][0].ToString() != ""))
+                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte((byte) 3), strSQL, out dtPath);
+                if (((dtPath.Rows.Count > 0) && (dtPath.Rows[0][0] != null)) && (dtPath.Rows[0][0].ToString() != ""))
                 {
-                    this.savePath = table.Rows[0][0].ToString() + @"\";
+                    this.savePath = dtPath.Rows[0][0].ToString() + @"\";
                 }
                 // Destination precedence is the 'path' setting, then a per-tag path from the main
                 // form, then saveAsPath. Each later source overrides the earlier one, and the last
                 // two also replace the file name.
                 if (((frmCost_Mainform) base.MdiParent).dicOtherPath.ContainsKey(int.Parse(base.Tag.ToString())))
                 {
-                    string str4 = ((frmCost_Mainform) base.MdiParent).dicOtherPath[int.Parse(base.Tag.ToString())];
-                    if (str4.Length > 0)
+                    string strOtherPath = ((frmCost_Mainform) base.MdiParent).dicOtherPath[int.Parse(base.Tag.ToString())];
+                    if (strOtherPath.Length > 0)
                     {
                         // The stored path must contain a backslash. Directory and file name are
                         // split at the last one.
-                        int index = str4.LastIndexOf('\\');
-                        string str5 = str4.Substring(0, index);
-                        this.savePath = str5 + @"\";
-                        str2 = str4.Substring(index + 1, (str4.Length - index) - 1);
+                        int index = strOtherPath.LastIndexOf('\\');
+                        this.savePath = strOtherPath.Substring(0, index) + @"\";
+                        strFileName = strOtherPath.Substring(index + 1, (strOtherPath.Length - index) - 1);
                     }
                 }
                 if (this.saveAsPath.Length > 0)
                 {
-                    int num2 = this.saveAsPath.LastIndexOf('\\');
-                    string str7 = this.saveAsPath.Substring(0, num2);
-                    this.savePath = str7 + @"\";
-                    str2 = this.saveAsPath.Substring(num2 + 1, (this.saveAsPath.Length - num2) - 1);
+                    int index = this.saveAsPath.LastIndexOf('\\');
+                    this.savePath = this.saveAsPath.Substring(0, index) + @"\";
+                    strFileName = this.saveAsPath.Substring(index + 1, (this.saveAsPath.Length - index) - 1);
                 }
-                if (File.Exists(str))
+                if (File.Exists(strDbPath))
                 {
-                    FileInfo info = new FileInfo(str);
+                    FileInfo info = new FileInfo(strDbPath);
                     long length = info.Length;
                     // Files under 5 KB are treated as damaged. The size is rounded to two decimals
                     // first, so 5114 bytes (4.99 KB) is refused while 5115 bytes (rounds to 5.00)
                     // is accepted.
                     if (Math.Round((double) (length / 1024.0), 2) < 5.0)
                     {
-                        MessageBox.Show("文件[" + str2 + "]已损坏，无法保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show("文件[" + strFileName + "]已损坏，无法保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
                     }
-                    File.Copy(str, this.savePath + str2, true);
+                    File.Copy(strDbPath, this.savePath + strFileName, true);
                 }
                 else
                 {
-                    MessageBox.Show("文件[" + str2 + "]不存在，无法保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show("文件[" + strFileName + "]不存在，无法保存！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                if (!File.Exists(this.savePath + str2))
+                if (!File.Exists(this.savePath + strFileName))
                 {
                     MessageBox.Show("文件保存不成功!");
                 }
@@ -211,37 +207,35 @@ namespace NorlaLin
             try
             {
                 int templetId = 0;
-                ArrayList list = new ArrayList();
-                ArrayList list2 = new ArrayList();
-                DataTable table = new DataTable();
-                DataTable table2 = new DataTable();
-                DataTable table3 = new DataTable();
-                ArrayList list3 = new ArrayList();
-                ArrayList list4 = new ArrayList();
-                string[] strArray = new string[] { "Cost_tj_tjb", "Cost_tj_hlb", "Cost_tj_hsxx", "Cost_tj_cjb", "Cost_tj_phb", "Cost_tj_prj", "Cost_tj_xmb" };
+                ArrayList lstTableNames = new ArrayList();
+                DataTable dtTemp = new DataTable();
+                DataTable dtNewGcxx = new DataTable();
+                ArrayList lstDeleteSql = new ArrayList();
+                ArrayList lstUpdateSql = new ArrayList();
+                string[] strFixedTables = new string[] { "Cost_tj_tjb", "Cost_tj_hlb", "Cost_tj_hsxx", "Cost_tj_cjb", "Cost_tj_phb", "Cost_tj_prj", "Cost_tj_xmb" };
                 if ((this.g_xmid != -1) && (this.g_gcid != -1))
                 {
                     string strSQL = "select tname,isfz from stxmsy where isfz=1";
-                    LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), strSQL, out table);
-                    for (int i = 0; i < table.Rows.Count; i++)
+                    LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), strSQL, out dtTemp);
+                    for (int i = 0; i < dtTemp.Rows.Count; i++)
                     {
-                        list.Add(table.Rows[i][0].ToString());
-                        if (table.Rows[i][0].ToString() != "Cost_tj_hzb")
+                        lstTableNames.Add(dtTemp.Rows[i][0].ToString());
+                        if (dtTemp.Rows[i][0].ToString() != "Cost_tj_hzb")
                         {
-                            list3.Add("delete from " + table.Rows[i][0].ToString());
+                            lstDeleteSql.Add("delete from " + dtTemp.Rows[i][0].ToString());
                         }
                     }
-                    list3.Add("delete from Cost_tj_prj");
-                    list3.Add("delete from Cost_tj_hzb where gcid=1");
-                    for (int j = 0; j < strArray.Length; j++)
+                    lstDeleteSql.Add("delete from Cost_tj_prj");
+                    lstDeleteSql.Add("delete from Cost_tj_hzb where gcid=1");
+                    for (int j = 0; j < strFixedTables.Length; j++)
                     {
                         // These fixed tables are moved from the source file by QdTransGsAll. Only
                         // the remaining isfz=1 tables are copied from the template for each
                         // project below.
-                        list.Remove(strArray[j]);
+                        lstTableNames.Remove(strFixedTables[j]);
                     }
-                    this.tableNames1 = new string[list.Count];
-                    this.tableNames1 = (string[]) list.ToArray(typeof(string));
+                    this.tableNames1 = new string[lstTableNames.Count];
+                    this.tableNames1 = (string[]) lstTableNames.ToArray(typeof(string));
                 }
                 // Pricing mode "1" is refused; only bill-of-quantities projects convert.
                 if (LibComputeTJB.Common.m_strJjfs == "1")
@@ -250,19 +244,19 @@ namespace NorlaLin
                 }
                 else
                 {
-                    string str2 = "select zyid from Cost_tj_xmb  where gcid=" + this.g_gcid;
-                    LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), str2, out table);
-                    if (table.Rows.Count > 0)
+                    string strSqlZyid = "select zyid from Cost_tj_xmb  where gcid=" + this.g_gcid;
+                    LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), strSqlZyid, out dtTemp);
+                    if (dtTemp.Rows.Count > 0)
                     {
                         // This picks the template whose lxid equals this sub-project's zyid. trmc
                         // names the template file, and trzyid becomes the new zyid.
-                        string str3 = "select trmc,trzyid from Cost_sd_mb where lxid=" + table.Rows[0][0].ToString();
-                        LibComputeTJB.Common.m_lngGetDataBySQL(3, str3, out table);
+                        string strSqlTemplate = "select trmc,trzyid from Cost_sd_mb where lxid=" + dtTemp.Rows[0][0].ToString();
+                        LibComputeTJB.Common.m_lngGetDataBySQL(3, strSqlTemplate, out dtTemp);
                         this.saveFileDialog1.Filter = "造价文件|*.crjj";
                         if (this.saveFileDialog1.ShowDialog() == DialogResult.OK)
                         {
-                            string str = LibComputeTJB.Common.strDBPath[int.Parse(base.Tag.ToString())];
-                            FileInfo info = new FileInfo(str);
+                            string strDbPath = LibComputeTJB.Common.strDBPath[int.Parse(base.Tag.ToString())];
+                            FileInfo info = new FileInfo(strDbPath);
                             long length = info.Length;
                             if (Math.Round((double) (length / 1024.0), 2) < 5.0)
                             {
@@ -276,77 +270,77 @@ namespace NorlaLin
                             {
                                 fileName = this.saveFileDialog1.FileName + ".crjj";
                             }
-                            // table still holds the template lookup here. It is reused below for
+                            // dtTemp still holds the template lookup here. It is reused below for
                             // the project list and then for Cost_tj_gcxx, so trmc and trzyid must
                             // be read before that.
-                            if ((table.Rows.Count > 0) && (table.Rows[0][0] != null))
+                            if ((dtTemp.Rows.Count > 0) && (dtTemp.Rows[0][0] != null))
                             {
-                                templetId = int.Parse(table.Rows[0][1].ToString());
-                                string str5 = LibComputeTJB.NormalFunction.m_strDBPath + @"\模板文件\" + table.Rows[0][0].ToString() + ".crjj";
-                                File.Copy(str5, fileName, true);
+                                templetId = int.Parse(dtTemp.Rows[0][1].ToString());
+                                string strTemplatePath = LibComputeTJB.NormalFunction.m_strDBPath + @"\模板文件\" + dtTemp.Rows[0][0].ToString() + ".crjj";
+                                File.Copy(strTemplatePath, fileName, true);
                                 int tag = LibComputeTJB.Common.GetIntTag(fileName);
-                                int tagTemplet = LibComputeTJB.Common.GetIntTag(str5);
-                                string str7 = "update Cost_tj_set set nr=1 where code='isjs'";
-                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), str7);
+                                int tagTemplet = LibComputeTJB.Common.GetIntTag(strTemplatePath);
+                                string strSqlSetIsjs = "update Cost_tj_set set nr=1 where code='isjs'";
+                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), strSqlSetIsjs);
                                 // The copied template is cleared before filling: every isfz=1
                                 // table except Cost_tj_hzb, all of Cost_tj_prj, and only the
                                 // gcid=1 rows of Cost_tj_hzb. When g_xmid or g_gcid is -1 the list
                                 // is empty and nothing is deleted.
-                                LibComputeTJB.Common.m_lngEditDataBySQLArr(Convert.ToByte(tag), (string[]) list3.ToArray(typeof(string)));
-                                string str8 = "select xmid,gcid from Cost_tj_xmb";
-                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), str8, out table);
+                                LibComputeTJB.Common.m_lngEditDataBySQLArr(Convert.ToByte(tag), (string[]) lstDeleteSql.ToArray(typeof(string)));
+                                string strSqlXmb = "select xmid,gcid from Cost_tj_xmb";
+                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), strSqlXmb, out dtTemp);
                                 // Order matters. isjs and the deletes are applied to the new file
                                 // first; then the fixed tables come from the source, and the rest
                                 // come from the template for each xmid/gcid pair.
-                                LibComputeTJB.Common.QdTransGsAll(tag, int.Parse(base.Tag.ToString()), strArray);
-                                for (int k = 0; k < table.Rows.Count; k++)
+                                LibComputeTJB.Common.QdTransGsAll(tag, int.Parse(base.Tag.ToString()), strFixedTables);
+                                for (int k = 0; k < dtTemp.Rows.Count; k++)
                                 {
-                                    int xmidStar = int.Parse(table.Rows[k][0].ToString());
-                                    int gcidStar = int.Parse(table.Rows[k][1].ToString());
+                                    int xmidStar = int.Parse(dtTemp.Rows[k][0].ToString());
+                                    int gcidStar = int.Parse(dtTemp.Rows[k][1].ToString());
                                     LibComputeTJB.Common.CopyTables(Convert.ToByte(tag), tagTemplet, this.tableNames1, xmidStar, 1, gcidStar);
                                 }
                                 // Every sub-project in the new file gets the template's specialty
                                 // id, and the project is marked as a budget estimate.
-                                string s = "update Cost_tj_xmb set zyid=" + templetId;
-                                string str10 = "update Cost_tj_prj set jjlb='预算'";
-                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), s);
-                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), str10);
-                                string str11 = "select * from Cost_tj_gcxx ";
-                                string str12 = "select * from Cost_tj_gcxx ";
-                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), str11, out table);
-                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(tag), str12, out table2);
-                                for (int m = 0; m < table.Rows.Count; m++)
+                                string strSqlSetZyid = "update Cost_tj_xmb set zyid=" + templetId;
+                                string strSqlSetJjlb = "update Cost_tj_prj set jjlb='预算'";
+                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), strSqlSetZyid);
+                                LibComputeTJB.Common.m_lngEditDataBySQL(Convert.ToByte(tag), strSqlSetJjlb);
+                                string strSqlGcxx = "select * from Cost_tj_gcxx ";
+                                string strSqlNewGcxx = "select * from Cost_tj_gcxx ";
+                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), strSqlGcxx, out dtTemp);
+                                LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(tag), strSqlNewGcxx, out dtNewGcxx);
+                                for (int m = 0; m < dtTemp.Rows.Count; m++)
                                 {
-                                    string str13 = table.Rows[m]["b1"].ToString();
-                                    string newValue = table.Rows[m]["nr"].ToString();
-                                    int num16 = int.Parse(table.Rows[m]["xmid"].ToString());
-                                    int num17 = int.Parse(table.Rows[m]["gcid"].ToString());
-                                    DataRow[] rowArray = table2.Select(" b1='" + str13 + "'");
+                                    string strB1 = dtTemp.Rows[m]["b1"].ToString();
+                                    string strNr = dtTemp.Rows[m]["nr"].ToString();
+                                    int intXmid = int.Parse(dtTemp.Rows[m]["xmid"].ToString());
+                                    int intGcid = int.Parse(dtTemp.Rows[m]["gcid"].ToString());
+                                    DataRow[] drSameB1 = dtNewGcxx.Select(" b1='" + strB1 + "'");
                                     // Source values overwrite the template's gcxx rows that share
                                     // the same b1, except jjlb and zymc, which keep the template's
                                     // values. Single quotes are doubled for the SQL literal.
-                                    if ((rowArray.Length > 0) && ((str13 != "jjlb") && (str13 != "zymc")))
+                                    if ((drSameB1.Length > 0) && ((strB1 != "jjlb") && (strB1 != "zymc")))
                                     {
-                                        string item = "update Cost_tj_gcxx set nr='" + newValue.Replace("'", "''") + "' where b1='" + str13.Replace("'", "''") + "'and gcid=" + num17 + " and xmid=" + num16;
-                                        list4.Add(item);
+                                        string strSql = "update Cost_tj_gcxx set nr='" + strNr.Replace("'", "''") + "' where b1='" + strB1.Replace("'", "''") + "'and gcid=" + intGcid + " and xmid=" + intXmid;
+                                        lstUpdateSql.Add(strSql);
                                     }
                                 }
-                                if (list4.Count > 0)
+                                if (lstUpdateSql.Count > 0)
                                 {
-                                    LibComputeTJB.Common.m_lngEditDataBySQLArr(Convert.ToByte(tag), (string[]) list4.ToArray(typeof(string)));
+                                    LibComputeTJB.Common.m_lngEditDataBySQLArr(Convert.ToByte(tag), (string[]) lstUpdateSql.ToArray(typeof(string)));
                                 }
                                 // This second pass over the same matches runs after the batched
                                 // updates have been written to the new file.
-                                for (int n = 0; n < table.Rows.Count; n++)
+                                for (int n = 0; n < dtTemp.Rows.Count; n++)
                                 {
-                                    string b1 = table.Rows[n]["b1"].ToString();
-                                    string str15 = table.Rows[n]["nr"].ToString();
-                                    string str16 = table.Rows[n]["xmid"].ToString();
-                                    string str17 = table.Rows[n]["gcid"].ToString();
-                                    DataRow[] rowArray2 = table2.Select(" b1='" + b1 + "'");
-                                    if ((rowArray2.Length > 0) && ((b1 != "jjlb") && (b1 != "zymc")))
+                                    string strB1 = dtTemp.Rows[n]["b1"].ToString();
+                                    string strNr = dtTemp.Rows[n]["nr"].ToString();
+                                    string strXmid = dtTemp.Rows[n]["xmid"].ToString();
+                                    string strGcid = dtTemp.Rows[n]["gcid"].ToString();
+                                    DataRow[] drSameB1 = dtNewGcxx.Select(" b1='" + strB1 + "'");
+                                    if ((drSameB1.Length > 0) && ((strB1 != "jjlb") && (strB1 != "zymc")))
                                     {
-                                        LibComputeTJB.Common.TransUpdateFl(tag, str16, str17, b1, str15);
+                                        LibComputeTJB.Common.TransUpdateFl(tag, strXmid, strGcid, strB1, strNr);
                                     }
                                 }
                             }
