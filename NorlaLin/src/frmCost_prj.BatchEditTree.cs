@@ -361,50 +361,50 @@ namespace NorlaLin
 
         private void loadTree()
         {
-            DataTable table = null;
-            TreeNode parent = null;
-            TreeNode node2 = null;
-            TreeNode node3 = null;
+            DataTable dtNodes = null;
+            TreeNode nodeTop = null;
+            TreeNode nodeChild = null;
+            TreeNode nodeParent = null;
             // loadJbxx matches node texts literally, so renaming a node here detaches it from its
             // loader.
             this.tree.Nodes.Clear();
             this.tree.SuspendLayout();
-            parent = new TreeNode();
-            parent.Text = "基本信息";
-            parent.ImageKey = "0.ico";
-            parent.SelectedImageKey = "1.ico";
-            this.tree.Nodes.Add(parent);
-            node3 = parent;
-            parent = new TreeNode();
-            parent.Text = "工程参数";
-            parent.ImageKey = "0.ico";
-            parent.SelectedImageKey = "1.ico";
-            this.tree.Nodes.Add(parent);
-            node3 = parent;
-            node2 = new TreeNode();
-            node2.Text = "工地运输";
-            node2.ImageKey = "0.ico";
-            node2.SelectedImageKey = "1.ico";
-            node3.Nodes.Add(node2);
-            node2 = new TreeNode();
-            node2.Text = "地形比例";
-            node2.ImageKey = "0.ico";
-            node2.SelectedImageKey = "1.ico";
-            node3.Nodes.Add(node2);
+            nodeTop = new TreeNode();
+            nodeTop.Text = "基本信息";
+            nodeTop.ImageKey = "0.ico";
+            nodeTop.SelectedImageKey = "1.ico";
+            this.tree.Nodes.Add(nodeTop);
+            nodeParent = nodeTop;
+            nodeTop = new TreeNode();
+            nodeTop.Text = "工程参数";
+            nodeTop.ImageKey = "0.ico";
+            nodeTop.SelectedImageKey = "1.ico";
+            this.tree.Nodes.Add(nodeTop);
+            nodeParent = nodeTop;
+            nodeChild = new TreeNode();
+            nodeChild.Text = "工地运输";
+            nodeChild.ImageKey = "0.ico";
+            nodeChild.SelectedImageKey = "1.ico";
+            nodeParent.Nodes.Add(nodeChild);
+            nodeChild = new TreeNode();
+            nodeChild.Text = "地形比例";
+            nodeChild.ImageKey = "0.ico";
+            nodeChild.SelectedImageKey = "1.ico";
+            nodeParent.Nodes.Add(nodeChild);
             // Only top-level rows (layerid shorter than 7 characters, tjid 0) titled 主材 or 设备
             // become tree nodes, with their id in Tag.
-            LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), "select id,title,pid  from Cost_tj_setcd where tname='rcj' and length(layerid)<7 and tjid=0 ", out table);
-            foreach (DataRow row in table.Rows)
+            LibComputeTJB.Common.m_lngGetDataBySQL(Convert.ToByte(base.Tag), "select id,title,pid  from Cost_tj_setcd where tname='rcj' and length(layerid)<7 and tjid=0 ", out dtNodes);
+            foreach (DataRow row in dtNodes.Rows)
             {
                 if ((row["title"].ToString() == "主材") || (row["title"].ToString() == "设备"))
                 {
-                    parent = new TreeNode();
-                    parent.Text = row["title"].ToString();
-                    parent.Tag = row["id"].ToString();
-                    parent.ImageKey = "0.ico";
-                    parent.SelectedImageKey = "1.ico";
-                    this.tree.Nodes.Add(parent);
-                    node3 = parent;
+                    nodeTop = new TreeNode();
+                    nodeTop.Text = row["title"].ToString();
+                    nodeTop.Tag = row["id"].ToString();
+                    nodeTop.ImageKey = "0.ico";
+                    nodeTop.SelectedImageKey = "1.ico";
+                    this.tree.Nodes.Add(nodeTop);
+                    nodeParent = nodeTop;
                     // listRcj and listFy are not cleared on reload; the Contains checks keep them
                     // free of duplicates.
                     if (!this.listRcj.Contains(row["title"].ToString()))
@@ -413,34 +413,34 @@ namespace NorlaLin
                     }
                 }
             }
-            parent = new TreeNode();
-            parent.Text = "费用表";
-            parent.ImageKey = "0.ico";
-            parent.SelectedImageKey = "1.ico";
-            this.tree.Nodes.Add(parent);
+            nodeTop = new TreeNode();
+            nodeTop.Text = "费用表";
+            nodeTop.ImageKey = "0.ico";
+            nodeTop.SelectedImageKey = "1.ico";
+            this.tree.Nodes.Add(nodeTop);
             // The fee nodes hang under 费用表, unlike the material nodes, which are added at top
             // level.
-            node3 = parent;
-            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select id,title  from Cost_tj_fylist where    id in(1,2,6)", out table);
-            foreach (DataRow row2 in table.Rows)
+            nodeParent = nodeTop;
+            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select id,title  from Cost_tj_fylist where    id in(1,2,6)", out dtNodes);
+            foreach (DataRow row in dtNodes.Rows)
             {
-                node2 = new TreeNode();
-                node2.Text = row2["title"].ToString();
+                nodeChild = new TreeNode();
+                nodeChild.Text = row["title"].ToString();
                 // The fee id in Tag is the fyid filter loadJbxx uses for this node.
-                node2.Tag = row2["id"].ToString();
-                node2.ImageKey = "0.ico";
-                node2.SelectedImageKey = "1.ico";
-                node3.Nodes.Add(node2);
-                if (!this.listFy.Contains(row2["title"].ToString()))
+                nodeChild.Tag = row["id"].ToString();
+                nodeChild.ImageKey = "0.ico";
+                nodeChild.SelectedImageKey = "1.ico";
+                nodeParent.Nodes.Add(nodeChild);
+                if (!this.listFy.Contains(row["title"].ToString()))
                 {
-                    this.listFy.Add(row2["title"].ToString());
+                    this.listFy.Add(row["title"].ToString());
                 }
             }
-            parent = new TreeNode();
-            parent.Text = "材机系数";
-            parent.ImageKey = "0.ico";
-            parent.SelectedImageKey = "1.ico";
-            this.tree.Nodes.Add(parent);
+            nodeTop = new TreeNode();
+            nodeTop.Text = "材机系数";
+            nodeTop.ImageKey = "0.ico";
+            nodeTop.SelectedImageKey = "1.ico";
+            this.tree.Nodes.Add(nodeTop);
         }
 
         /// <summary>
@@ -450,14 +450,13 @@ namespace NorlaLin
         private void loadJbxx(string xx)
         {
             string strLst = "";
-            DataTable table = null;
+            DataTable dtTemplate = null;
             string strAddId = "";
-            string xml = xx;
-            if (xml != null)
+            if (xx != null)
             {
-                if (!(xml == "基本信息"))
+                if (!(xx == "基本信息"))
                 {
-                    if (xml == "材机系数")
+                    if (xx == "材机系数")
                     {
                         LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Cost_hz_tjb where xmid=" + this.g_xmid, ref strLst);
                         // An empty result means this project has no rows yet, so the template rows
@@ -471,13 +470,13 @@ namespace NorlaLin
                         {
                             // xmid and the three coefficient columns start as empty strings; xmid
                             // is filled in the loop below.
-                            LibComputeTJB.Common.m_lngGetDataBySQL(0x15, "select id,'' xmid,pid,code,deh,mc,dw,'' clxs,'' jxxs,'' cjxs,sortid from Cost_zy_xmlx where isyc=0 ", out table);
+                            LibComputeTJB.Common.m_lngGetDataBySQL(0x15, "select id,'' xmid,pid,code,deh,mc,dw,'' clxs,'' jxxs,'' cjxs,sortid from Cost_zy_xmlx where isyc=0 ", out dtTemplate);
                             LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_tjb ", ref strAddId);
-                            table.Columns.Add("edit", Type.GetType("System.Int32"));
-                            table.Columns.Add("nid", Type.GetType("System.Int32")).SetOrdinal(0);
-                            table.AcceptChanges();
-                            int num = int.Parse(strAddId);
-                            foreach (DataRow row in table.Rows)
+                            dtTemplate.Columns.Add("edit", Type.GetType("System.Int32"));
+                            dtTemplate.Columns.Add("nid", Type.GetType("System.Int32")).SetOrdinal(0);
+                            dtTemplate.AcceptChanges();
+                            int intNextId = int.Parse(strAddId);
+                            foreach (DataRow row in dtTemplate.Rows)
                             {
                                 row.BeginEdit();
                                 // Template ids are shifted by the next free id so they cannot
@@ -485,21 +484,21 @@ namespace NorlaLin
                                 // amount so children still point at their parents, while pid 0
                                 // stays as the root marker. With a start of 41, template row id 3
                                 // pid 1 becomes id 44 pid 42.
-                                row["id"] = int.Parse(row["id"].ToString()) + num;
+                                row["id"] = int.Parse(row["id"].ToString()) + intNextId;
                                 if (row["pid"].ToString() != "0")
                                 {
-                                    row["pid"] = int.Parse(row["pid"].ToString()) + num;
+                                    row["pid"] = int.Parse(row["pid"].ToString()) + intNextId;
                                 }
                                 row["xmid"] = this.g_xmid;
                                 row.EndEdit();
                             }
-                            table.AcceptChanges();
-                            this.InserTable(table, "Cost_hz_tjb");
+                            dtTemplate.AcceptChanges();
+                            this.InserTable(dtTemplate, "Cost_hz_tjb");
                             this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_tjb");
                             this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "   xmid=" + this.g_xmid, 0, this.gridHz.Cols["mc"].SafeIndex, false);
                         }
                     }
-                    else if (xml == "人工系数1")
+                    else if (xx == "人工系数1")
                     {
                         this.gridHz.Clear();
                         this.gridHz.Rows.Fixed = 1;
@@ -515,7 +514,7 @@ namespace NorlaLin
                         this.gridHz.Cols[0].AllowEditing = true;
                         this.gridHz.ShowCellLabels = true;
                     }
-                    else if (xml == "工程参数")
+                    else if (xx == "工程参数")
                     {
                         LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Cost_hz_gcxx where tname='工程参数' and  xmid=" + this.g_xmid, ref strLst);
                         if (strLst != "")
@@ -525,30 +524,30 @@ namespace NorlaLin
                         }
                         else
                         {
-                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_gcxx where tname='工程参数'", out table);
+                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_gcxx where tname='工程参数'", out dtTemplate);
                             LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_gcxx ", ref strAddId);
-                            table.Columns.Add("edit", Type.GetType("System.Int32"));
-                            int num8 = int.Parse(strAddId);
-                            foreach (DataRow row2 in table.Rows)
+                            dtTemplate.Columns.Add("edit", Type.GetType("System.Int32"));
+                            int intNextId = int.Parse(strAddId);
+                            foreach (DataRow row in dtTemplate.Rows)
                             {
-                                row2.BeginEdit();
+                                row.BeginEdit();
                                 // These flat rows get consecutive ids from the queried start
                                 // instead of shifted template ids.
-                                row2["id"] = num8;
-                                row2["xmid"] = this.g_xmid;
-                                row2.EndEdit();
-                                num8++;
+                                row["id"] = intNextId;
+                                row["xmid"] = this.g_xmid;
+                                row.EndEdit();
+                                intNextId++;
                             }
                             // The template's gcid column is dropped before insert; the summary
                             // rows here are keyed by xmid.
-                            table.Columns.Remove("gcid");
-                            table.AcceptChanges();
-                            this.InserTable(table, "Cost_hz_gcxx");
+                            dtTemplate.Columns.Remove("gcid");
+                            dtTemplate.AcceptChanges();
+                            this.InserTable(dtTemplate, "Cost_hz_gcxx");
                             this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_gcxx");
                             this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, " tname='工程参数' and xmid=" + this.g_xmid, 0, 0, false);
                         }
                     }
-                    else if (xml == "地形比例")
+                    else if (xx == "地形比例")
                     {
                         LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Hz_tbl工程综合地形增加系数 where xmid=" + this.g_xmid, ref strLst);
                         if (strLst != "")
@@ -558,27 +557,27 @@ namespace NorlaLin
                         }
                         else
                         {
-                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from tbl工程综合地形增加系数", out table);
+                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from tbl工程综合地形增加系数", out dtTemplate);
                             LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Hz_tbl工程综合地形增加系数 ", ref strAddId);
-                            int num9 = int.Parse(strAddId);
-                            foreach (DataRow row3 in table.Rows)
+                            int intNextId = int.Parse(strAddId);
+                            foreach (DataRow row in dtTemplate.Rows)
                             {
-                                row3.BeginEdit();
-                                row3["id"] = int.Parse(row3["id"].ToString()) + num9;
-                                if (row3["pid"].ToString() != "0")
+                                row.BeginEdit();
+                                row["id"] = int.Parse(row["id"].ToString()) + intNextId;
+                                if (row["pid"].ToString() != "0")
                                 {
-                                    row3["pid"] = int.Parse(row3["pid"].ToString()) + num9;
+                                    row["pid"] = int.Parse(row["pid"].ToString()) + intNextId;
                                 }
-                                row3["xmid"] = this.g_xmid;
-                                row3.EndEdit();
+                                row["xmid"] = this.g_xmid;
+                                row.EndEdit();
                             }
-                            table.AcceptChanges();
-                            this.InserTable(table, "Hz_tbl工程综合地形增加系数");
+                            dtTemplate.AcceptChanges();
+                            this.InserTable(dtTemplate, "Hz_tbl工程综合地形增加系数");
                             this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Hz_tbl工程综合地形增加系数");
                             this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["名称"].SafeIndex, false);
                         }
                     }
-                    else if (xml == "工地运输")
+                    else if (xx == "工地运输")
                     {
                         LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select xmid from Hz_tbl工程运距设置 where xmid=" + this.g_xmid, ref strLst);
                         if (strLst != "")
@@ -588,22 +587,22 @@ namespace NorlaLin
                         }
                         else
                         {
-                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from tbl工程运距设置 ", out table);
+                            LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from tbl工程运距设置 ", out dtTemplate);
                             LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Hz_tbl工程运距设置 ", ref strAddId);
-                            int num10 = int.Parse(strAddId);
-                            foreach (DataRow row4 in table.Rows)
+                            int intNextId = int.Parse(strAddId);
+                            foreach (DataRow row in dtTemplate.Rows)
                             {
-                                row4.BeginEdit();
-                                row4["id"] = int.Parse(row4["id"].ToString()) + num10;
-                                if (row4["pid"].ToString() != "0")
+                                row.BeginEdit();
+                                row["id"] = int.Parse(row["id"].ToString()) + intNextId;
+                                if (row["pid"].ToString() != "0")
                                 {
-                                    row4["pid"] = int.Parse(row4["pid"].ToString()) + num10;
+                                    row["pid"] = int.Parse(row["pid"].ToString()) + intNextId;
                                 }
-                                row4["xmid"] = this.g_xmid;
-                                row4.EndEdit();
+                                row["xmid"] = this.g_xmid;
+                                row.EndEdit();
                             }
-                            table.AcceptChanges();
-                            this.InserTable(table, "Hz_tbl工程运距设置");
+                            dtTemplate.AcceptChanges();
+                            this.InserTable(dtTemplate, "Hz_tbl工程运距设置");
                             this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Hz_tbl工程运距设置");
                             this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "  xmid=" + this.g_xmid, 0, this.gridHz.Cols["材料类型"].SafeIndex, false);
                         }
@@ -619,21 +618,21 @@ namespace NorlaLin
                     }
                     else
                     {
-                        LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_gcxx where tname='基本信息' and isyc=0 order by flmc,sortid", out table);
+                        LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_gcxx where tname='基本信息' and isyc=0 order by flmc,sortid", out dtTemplate);
                         LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_gcxx ", ref strAddId);
-                        table.Columns.Add("edit", Type.GetType("System.Int32"));
-                        int num3 = int.Parse(strAddId);
-                        foreach (DataRow row5 in table.Rows)
+                        dtTemplate.Columns.Add("edit", Type.GetType("System.Int32"));
+                        int intNextId = int.Parse(strAddId);
+                        foreach (DataRow row in dtTemplate.Rows)
                         {
-                            row5.BeginEdit();
-                            row5["id"] = num3;
-                            row5["xmid"] = this.g_xmid;
-                            row5.EndEdit();
-                            num3++;
+                            row.BeginEdit();
+                            row["id"] = intNextId;
+                            row["xmid"] = this.g_xmid;
+                            row.EndEdit();
+                            intNextId++;
                         }
-                        table.Columns.Remove("gcid");
-                        table.AcceptChanges();
-                        this.InserTable(table, "Cost_hz_gcxx");
+                        dtTemplate.Columns.Remove("gcid");
+                        dtTemplate.AcceptChanges();
+                        this.InserTable(dtTemplate, "Cost_hz_gcxx");
                         this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-1", this.gridHz, "Cost_hz_gcxx");
                         this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, " tname='基本信息' and xmid=" + this.g_xmid, 0, 0, false);
                     }
@@ -659,21 +658,21 @@ namespace NorlaLin
                     // All three fee lists 1, 2 and 6 are seeded at once, because the existence
                     // check is by xmid only. The grid then shows the list whose id is in the
                     // selected node's Tag.
-                    LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_fyb where fyid in(1,2,6)", out table);
+                    LibComputeTJB.Common.m_lngGetDataBySQL(LibComputeTJB.Common.bytMBIndex, "select * from Cost_tj_fyb where fyid in(1,2,6)", out dtTemplate);
                     LibComputeTJB.Common.m_lngGetStringBySQL(Convert.ToByte(base.Tag), "select ifnull(max(id),0)+1 from Cost_hz_fyb ", ref strAddId);
-                    table.Columns.Add("edit", Type.GetType("System.Int32"));
-                    table.Columns.Add("fyName", Type.GetType("System.String"));
-                    int num4 = int.Parse(strAddId);
-                    foreach (DataRow row6 in table.Rows)
+                    dtTemplate.Columns.Add("edit", Type.GetType("System.Int32"));
+                    dtTemplate.Columns.Add("fyName", Type.GetType("System.String"));
+                    int intNextId = int.Parse(strAddId);
+                    foreach (DataRow row in dtTemplate.Rows)
                     {
-                        row6.BeginEdit();
-                        row6["id"] = num4;
-                        row6["xmid"] = this.g_xmid;
-                        row6.EndEdit();
-                        num4++;
+                        row.BeginEdit();
+                        row["id"] = intNextId;
+                        row["xmid"] = this.g_xmid;
+                        row.EndEdit();
+                        intNextId++;
                     }
-                    table.AcceptChanges();
-                    this.InserTable(table, "Cost_hz_fyb");
+                    dtTemplate.AcceptChanges();
+                    this.InserTable(dtTemplate, "Cost_hz_fyb");
                     this.go.m_mthSetTableTitle(Convert.ToByte(base.Tag), "-4", this.gridHz, "Cost_hz_fyb");
                     this.go.m_mthLoadGridData(Convert.ToByte(base.Tag), this.gridHz, "fyid=" + this.tree.SelectedNode.Tag.ToString() + " and xmid=" + this.g_xmid, 0, 1, false);
                 }
