@@ -196,9 +196,9 @@ namespace LibComputeTJB
                     int m_iczj = strczcount[i].ToString().LastIndexOf('=');
                     if (m_iczj > 0)
                     {
-                        string str1 = strczcount[i].Substring(0, strczcount[i].Length - (strczcount[i].Length - m_iczj));
-                        string str2 = strczcount[i].Substring(m_iczj + 1, strczcount[i].Length - m_iczj - 1);
-                        strcz = thgsbl(m_bytDbIndex, strcz, "@" + str1, str2);
+                        string strColumnName = strczcount[i].Substring(0, strczcount[i].Length - (strczcount[i].Length - m_iczj));
+                        string strValue = strczcount[i].Substring(m_iczj + 1, strczcount[i].Length - m_iczj - 1);
+                        strcz = thgsbl(m_bytDbIndex, strcz, "@" + strColumnName, strValue);
                     }
                 }
             }
@@ -223,37 +223,37 @@ namespace LibComputeTJB
                     int m_iczj = strczcount[i].IndexOf('=');
                     if (m_iczj > 0)
                     {
-                        string str1 = strczcount[i].Substring(0, m_iczj);
-                        string str2 = strczcount[i].Substring(m_iczj + 1, strczcount[i].Length - m_iczj - 1);
-                        m_iczj = str2.IndexOf('@');
+                        string strField = strczcount[i].Substring(0, m_iczj);
+                        string strValue = strczcount[i].Substring(m_iczj + 1, strczcount[i].Length - m_iczj - 1);
+                        m_iczj = strValue.IndexOf('@');
                         if (m_iczj > 0)
                         {
-                            string str3 = "";
-                            if (str2.Substring(str2.Length - 1, 1).ToString() == "'")
+                            string strUnquoted = "";
+                            if (strValue.Substring(strValue.Length - 1, 1).ToString() == "'")
                             {
-                                str3 = "";
+                                strUnquoted = "";
                             }
                             else
                             {
-                                str3 = "1";
+                                strUnquoted = "1";
                             }
-                            str2 = str2.Substring(2, str2.Length - m_iczj - 2);
-                            m_iczj = str2.IndexOf('.');
+                            strValue = strValue.Substring(2, strValue.Length - m_iczj - 2);
+                            m_iczj = strValue.IndexOf('.');
                             if (m_iczj > 0)
                             {
-                                string str4 = str2.Substring(0, m_iczj);
-                                string str5 = str2.Substring(m_iczj + 1, str2.Length - m_iczj - 1);
-                                sql = "select " + str5 + " from " + str4 + " where CharacterID=" + CharacterID + " limit 1";
-                                string str6 = getdaoxx(m_bytDbIndex, sql);
-                                if (str3 == "")
+                                string strTable = strValue.Substring(0, m_iczj);
+                                string strColumn = strValue.Substring(m_iczj + 1, strValue.Length - m_iczj - 1);
+                                sql = "select " + strColumn + " from " + strTable + " where CharacterID=" + CharacterID + " limit 1";
+                                string strLookup = getdaoxx(m_bytDbIndex, sql);
+                                if (strUnquoted == "")
                                 {
-                                    str2 = "'" + str6 + "'";
+                                    strValue = "'" + strLookup + "'";
                                 }
                                 else
                                 {
-                                    str2 = str6;
+                                    strValue = strLookup;
                                 }
-                                m_lngjzdl = m_lngjzdl + " " + str1 + "=" + str2;
+                                m_lngjzdl = m_lngjzdl + " " + strField + "=" + strValue;
                             }
                         }
                         else if (m_iczj < 0)
@@ -325,7 +325,7 @@ namespace LibComputeTJB
                                     for (int i = 1; i <= 4; i++)
                                     {
                                         string xzmc = "";
-                                        string str1 = "";
+                                        string strPrefix = "";
                                         switch (i)
                                         {
                                             case 1:
@@ -333,22 +333,22 @@ namespace LibComputeTJB
                                                 break;
                                             case 2:
                                                 xzmc = "人工系数";
-                                                str1 = "a";
+                                                strPrefix = "a";
                                                 break;
                                             case 3:
                                                 xzmc = "材料系数";
-                                                str1 = "b";
+                                                strPrefix = "b";
                                                 break;
                                             case 4:
                                                 xzmc = "机械系统";
-                                                str1 = "c";
+                                                strPrefix = "c";
                                                 break;
                                         }
                                         if (dt.Rows[0][xzmc].ToString() != "")
                                         {
                                             if (dt.Rows[0][xzmc].ToString() != "0" && dt.Rows[0][xzmc].ToString() != "1")
                                             {
-                                                outstr = outstr + "*" + str1 + dt.Rows[0][xzmc].ToString();
+                                                outstr = outstr + "*" + strPrefix + dt.Rows[0][xzmc].ToString();
                                             }
                                         }
                                     }
@@ -413,31 +413,31 @@ namespace LibComputeTJB
                 strgetdeh = dt1.Rows[0]["定额号1"].ToString();
                 for (int i = 1; i <= 4; i++)
                 {
-                    string str1 = "";
-                    string str2 = "";
+                    string strColumn = "";
+                    string strPrefix = "";
                     switch (i)
                     {
                         case 1:
-                            str1 = "基价系数";
+                            strColumn = "基价系数";
                             break;
                         case 2:
-                            str1 = "人工系数";
-                            str2 = "R";
+                            strColumn = "人工系数";
+                            strPrefix = "R";
                             break;
                         case 3:
-                            str1 = "材料系数";
-                            str2 = "C";
+                            strColumn = "材料系数";
+                            strPrefix = "C";
                             break;
                         case 4:
-                            str1 = "机械系数";
-                            str2 = "J";
+                            strColumn = "机械系数";
+                            strPrefix = "J";
                             break;
                     }
-                    if (dt1.Rows[0][str1].ToString() != "")
+                    if (dt1.Rows[0][strColumn].ToString() != "")
                     {
-                        if (dt1.Rows[0][str1].ToString() != "0" && dt1.Rows[0][str1].ToString() != "1")
+                        if (dt1.Rows[0][strColumn].ToString() != "0" && dt1.Rows[0][strColumn].ToString() != "1")
                         {
-                            strgetdeh = strgetdeh + "*" + str2 + dt1.Rows[0][str1].ToString();
+                            strgetdeh = strgetdeh + "*" + strPrefix + dt1.Rows[0][strColumn].ToString();
                         }
                     }
                 }
