@@ -291,7 +291,7 @@ namespace LibComputeTJB
 
 
             DataTable dttmp = new DataTable();
-            string str1 = null, str2 = null, str3 = null, str4 = null, str5 = null, str7 = null;
+            string strSql = null, strSelect = null, strInsertHead = null, strInsert = null, strSqlGlf = null, strSqlSy = null;
             maxId.Clear();
         
             int srcDB = sourceIndex;
@@ -299,8 +299,8 @@ namespace LibComputeTJB
             string[] tablearry = tables;
             if (gcid == 0)
             {
-                str1 = "select gcid  from Cost_tj_xmb limit 1";
-                m_lngGetDataBySQL(System.Convert.ToByte(destDB), str1, out dttmp);
+                strSql = "select gcid  from Cost_tj_xmb limit 1";
+                m_lngGetDataBySQL(System.Convert.ToByte(destDB), strSql, out dttmp);
                 if (dttmp.Rows.Count > 0 && dttmp.Rows[0][0] != null && dttmp.Rows[0][0].ToString().Trim().Length > 0)
                     ggcid = int.Parse(dttmp.Rows[0][0].ToString());
             }
@@ -320,17 +320,17 @@ namespace LibComputeTJB
                         }
                         else
                         {
-                            str1 = "pragma table_info('" + tablearry[xgnum] + "')";
+                            strSql = "pragma table_info('" + tablearry[xgnum] + "')";
                             int indexi = 0;
-                            m_lngGetDataBySQL(System.Convert.ToByte(destDB), str1, out sdb);
+                            m_lngGetDataBySQL(System.Convert.ToByte(destDB), strSql, out sdb);
                             if (sdb.Rows.Count == 0)
                             {
                                 continue;
                             }
                             else
                             {
-                                str2 = "select ";
-                                str3 = "insert into " + tablearry[xgnum] + "(";
+                                strSelect = "select ";
+                                strInsertHead = "insert into " + tablearry[xgnum] + "(";
                                 
                                 for (int snum = 0; snum < sdb.Rows.Count; snum++)
                                 {
@@ -339,24 +339,24 @@ namespace LibComputeTJB
                                         indexi++;
                                         if (snum == sdb.Rows.Count - 1)
                                         {
-                                            str2 = str2.TrimEnd(',') + " from " + tablearry[xgnum] + " where gcid=" + ggcid;
-                                            str3 = str3.TrimEnd(',') + ") values (\"";
+                                            strSelect = strSelect.TrimEnd(',') + " from " + tablearry[xgnum] + " where gcid=" + ggcid;
+                                            strInsertHead = strInsertHead.TrimEnd(',') + ") values (\"";
                                         }
                                         continue;
                                     }
                                     if (snum == sdb.Rows.Count - 1)
                                     {
-                                        str2 = str2 + sdb.Rows[snum][1].ToString() + " from " + tablearry[xgnum]+" where gcid="+ggcid;
-                                        str3 = str3 + sdb.Rows[snum][1].ToString() + ") values (\"";
+                                        strSelect = strSelect + sdb.Rows[snum][1].ToString() + " from " + tablearry[xgnum]+" where gcid="+ggcid;
+                                        strInsertHead = strInsertHead + sdb.Rows[snum][1].ToString() + ") values (\"";
                                     }
                                     else
                                     {
-                                        str2 = str2 + sdb.Rows[snum][1].ToString() + ",";
-                                        str3 = str3 + sdb.Rows[snum][1].ToString() + ",";
+                                        strSelect = strSelect + sdb.Rows[snum][1].ToString() + ",";
+                                        strInsertHead = strInsertHead + sdb.Rows[snum][1].ToString() + ",";
                                     }
                                 }
                                
-                                m_lngGetDataBySQL(System.Convert.ToByte(destDB), str2, out xxb);
+                                m_lngGetDataBySQL(System.Convert.ToByte(destDB), strSelect, out xxb);
                                 if (xxb.Rows.Count > 0)
                                 {
                                     cnt++;
@@ -374,8 +374,8 @@ namespace LibComputeTJB
                                     row.EndEdit();
                                 }
 
-                                str7 = "select onlyid,glfid,id1 from stxmsy where tname='" + tablearry[xgnum] + "'";
-                                m_lngGetDataBySQL(System.Convert.ToByte(destDB), str7, out tb23);
+                                strSqlSy = "select onlyid,glfid,id1 from stxmsy where tname='" + tablearry[xgnum] + "'";
+                                m_lngGetDataBySQL(System.Convert.ToByte(destDB), strSqlSy, out tb23);
                                 if (tb23.Rows.Count > 0)
                                 {
                                     if (tb23.Rows[0][0] != null)
@@ -430,9 +430,9 @@ namespace LibComputeTJB
                                         if (tb23.Rows[0][1].ToString().Length > 0)
                                         {
                                             int m = -1;
-                                            str5 = @"select tname,onlyid from stxmsy where id=" +
+                                            strSqlGlf = @"select tname,onlyid from stxmsy where id=" +
                                                              int.Parse(tb23.Rows[0][2].ToString());
-                                            m_lngGetDataBySQL(System.Convert.ToByte(destDB), str5, out sdb1);
+                                            m_lngGetDataBySQL(System.Convert.ToByte(destDB), strSqlGlf, out sdb1);
                                             if (sdb1.Rows.Count > 0)
                                             {
                                                 minid = 0;
@@ -462,26 +462,26 @@ namespace LibComputeTJB
 
                                 for (int dtrows = 0; dtrows < xxb.Rows.Count; dtrows++)
                                 {
-                                    str4 = "";
-                                    str4 = str3;
+                                    strInsert = "";
+                                    strInsert = strInsertHead;
                                     for (int n = 0; n < xxb.Columns.Count; n++)
                                     {
                                         if (n == xxb.Columns.Count - 1)
                                         {
                                             if (xxb.Rows[dtrows][n] == null || xxb.Rows[dtrows][n] == DBNull.Value)
                                             {
-                                                str4 = str4 + "\")";
+                                                strInsert = strInsert + "\")";
                                             }
                                             else
                                             {
 
                                                 if (GetColumnType(sdb, xxb.Columns[n].ColumnName) == "datetime")
                                                 {
-                                                    str4 = str4 + Convert.ToDateTime(xxb.Rows[dtrows][n]).ToString("s") + "\")";
+                                                    strInsert = strInsert + Convert.ToDateTime(xxb.Rows[dtrows][n]).ToString("s") + "\")";
                                                 }
                                                 else
                                                 {
-                                                    str4 = str4 + xxb.Rows[dtrows][n].ToString().Replace("\"", "\"\"") + "\")";
+                                                    strInsert = strInsert + xxb.Rows[dtrows][n].ToString().Replace("\"", "\"\"") + "\")";
                                                 }                                           
                                             }
                                         }
@@ -489,23 +489,23 @@ namespace LibComputeTJB
                                         {
                                             if (xxb.Rows[dtrows][n].ToString() == "")
                                             {
-                                                str4 = str4 + "\",\"";
+                                                strInsert = strInsert + "\",\"";
                                             }
                                             else
                                             {
                                                 if (GetColumnType(sdb, xxb.Columns[n].ColumnName) == "datetime")
                                                 {
-                                                    str4 = str4 + Convert.ToDateTime(xxb.Rows[dtrows][n]).ToString("s") + "\",\"";
+                                                    strInsert = strInsert + Convert.ToDateTime(xxb.Rows[dtrows][n]).ToString("s") + "\",\"";
                                                 }
                                                 else
                                                 {
-                                                    str4 = str4 + xxb.Rows[dtrows][n].ToString().Replace("\"", "\"\"") + "\",\"";
+                                                    strInsert = strInsert + xxb.Rows[dtrows][n].ToString().Replace("\"", "\"\"") + "\",\"";
                                                 }                                           
                                             }
                                         }
 
                                     }
-                                    sqlstrar.Add(str4);
+                                    sqlstrar.Add(strInsert);
 
                                 }
                             }
