@@ -602,14 +602,14 @@ namespace LibComputeTJB
                 DataTable dt = new DataTable(), dt1 = new DataTable();
                 string str;
                 double xs;
-                string str1,str3;
+                string strVisitedIds,str3;
                 int introw;
                 DataRow dr;
                 string uuid,uuid1;
                 
                 str = "select tjb.id,tjb.zmid,tjb.hzlb1,Cost_tj_gcf.mc,tbl工程综合地形增加系数.合计,tjb.pid from  (Cost_tj_tjb tjb left join Cost_tj_gcf on tjb.id=Cost_tj_gcf.id) left join tbl工程综合地形增加系数 on tjb.hzlb1=tbl工程综合地形增加系数.stid where tjb.delb=6  and  tbl工程综合地形增加系数.xmid=tjb.xmid and tbl工程综合地形增加系数.gcid=tjb.gcid and tjb.xmid='" + xmid + "' and  tjb.gcid='" + gcid + "'";
                 xs = 0;
-                str1 = ",";
+                strVisitedIds = ",";
                 str3 = "";
                 Common.m_lngGetDataBySQL(m_bytDbIndex, str, out dt);
                 for (introw = 0; introw < dt.Rows.Count; introw++)
@@ -626,9 +626,9 @@ namespace LibComputeTJB
                     }
                     else
                     {
-                        // str1 holds visited ids wrapped in commas, for example ",12,15,", so that
+                        // strVisitedIds holds visited ids wrapped in commas, for example ",12,15,", so that
                         // id 1 does not match inside 12.
-                        if (str1.IndexOf("," + dt.Rows[introw][0].ToString() + ",") == -1)
+                        if (strVisitedIds.IndexOf("," + dt.Rows[introw][0].ToString() + ",") == -1)
                         {
                             if (dt.Rows[introw][3].ToString().Length != 0)
                                 str3 = dt.Rows[introw][3].ToString();
@@ -653,7 +653,7 @@ namespace LibComputeTJB
                                     + EscapeSqlLiteral(dr["QFJS"].ToString()) + "','" + xs + "','" + EscapeSqlLiteral(dr["rgfl"].ToString()) + "','" + EscapeSqlLiteral(dr["clfl"].ToString()) + "','" + EscapeSqlLiteral(dr["jxfl"].ToString()) + "','" + EscapeSqlLiteral(dt.Rows[introw][5].ToString())+ "'," + xmid + "," + gcid + "," + uuid;
                                 Common.m_lngEditDataBySQL(m_bytDbIndex, str);
                             }
-                            str1 = str1 + dt.Rows[introw][0].ToString() + ",";
+                            strVisitedIds = strVisitedIds + dt.Rows[introw][0].ToString() + ",";
                             str3 = "1";
 
                         }
