@@ -104,7 +104,7 @@ namespace NorlaLin
             }
             strSQL = "select * from " + this.tname + " where id=" + this.strID;
             Common.m_lngGetDataBySQL(this.m_bytDbIndex, strSQL, out table);
-            string str2 = "";
+            string strSet = "";
             for (int k = this.gridList.Rows.Fixed; k < this.gridList.Rows.Count; k++)
             {
                 // Each '|'-separated 组件字段 entry that names a column of the record receives the
@@ -113,19 +113,19 @@ namespace NorlaLin
                 {
                     if ((field != "") && (table.Columns[field] != null))
                     {
-                        decimal num2 = 0M;
+                        decimal decValue = 0M;
                         // Text that does not parse becomes 0. For example, "abc" writes 0.
-                        decimal.TryParse(this.gridList.Rows[k]["参数值"].ToString(), out num2);
-                        str2 = str2 + field + "=" + num2.ToString() + ",";
+                        decimal.TryParse(this.gridList.Rows[k]["参数值"].ToString(), out decValue);
+                        strSet = strSet + field + "=" + decValue.ToString() + ",";
                     }
                 }
             }
             // Drops the trailing comma. For example, "H=1.5,FB=0.3," becomes "H=1.5,FB=0.3". An
             // empty list skips the update.
-            str2 = str2.TrimEnd(new char[] { ',' });
-            if (str2 != "")
+            strSet = strSet.TrimEnd(new char[] { ',' });
+            if (strSet != "")
             {
-                Common.m_lngEditDataBySQL(this.m_bytDbIndex, "update " + this.tname + " set " + str2 + " where id=" + this.strID);
+                Common.m_lngEditDataBySQL(this.m_bytDbIndex, "update " + this.tname + " set " + strSet + " where id=" + this.strID);
             }
             ComputeTJB btJs = new ComputeTJB {
                 xmid = this.xmid,

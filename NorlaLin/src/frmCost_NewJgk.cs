@@ -56,21 +56,20 @@ namespace NorlaLin
                 {
                     if ((this.cbo_jgk.Text.Trim() != "") && (this.txt_mc.Text.Trim() != ""))
                     {
-                        string str2 = NormalFunction.m_strDBPath + @"\价格库\价格库.dejg";
+                        string sourceFileName = NormalFunction.m_strDBPath + @"\价格库\价格库.dejg";
                         // File.Copy without overwrite throws if the target exists by now, which
                         // leads to the catch below.
-                        File.Copy(str2, destFileName);
-                        string str3 = "";
+                        File.Copy(sourceFileName, destFileName);
+                        string strSql = "";
                         // Single quotes are doubled so the quota name stays inside the SQL
                         // literal.
-                        str3 = str3 + "update cost_tj_set set nr='" + this.cbo_jgk.Text.Trim().Replace("'", "''") + "' where code='dekmc';";
+                        strSql = strSql + "update cost_tj_set set nr='" + this.cbo_jgk.Text.Trim().Replace("'", "''") + "' where code='dekmc';";
                         Version version = new Version(Application.ProductVersion);
-                        object obj1 = str3;
-                        str3 = string.Concat(new object[] { obj1, "update cost_tj_set set nr = '", version.Major, ".", version.Minor, "' where code = 'ver';" });
-                        str3 = str3 + "update cost_tj_set set nr='" + DateTime.Now.ToString("yyyy-MM-dd") + "' where code='newrq';";
+                        strSql = string.Concat(new object[] { strSql, "update cost_tj_set set nr = '", version.Major, ".", version.Minor, "' where code = 'ver';" });
+                        strSql = strSql + "update cost_tj_set set nr='" + DateTime.Now.ToString("yyyy-MM-dd") + "' where code='newrq';";
                         // All three updates go in one call against the new copy, not the template,
                         // so this must follow the copy.
-                        Common.m_lngEditDataBySQL(Convert.ToByte(Common.GetIntTag(destFileName)), str3);
+                        Common.m_lngEditDataBySQL(Convert.ToByte(Common.GetIntTag(destFileName)), strSql);
                         // Listeners are notified only after the file exists and has been stamped.
                         if (this.returnList != null)
                         {

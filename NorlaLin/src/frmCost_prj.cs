@@ -311,7 +311,7 @@ namespace NorlaLin
                         string updatebtypeStr = "update Cost_tj_prj set btype='" + EscapeSql(btype) + "' where xmid=" + g_xmid;
                         string updateJjlbStr = "update Cost_tj_prj set jjlb='" + EscapeSql(strJjlb) + "' where xmid=" + g_xmid;
                         string updatejjlbStr = "update Cost_tj_gcxx set nr = '" + EscapeSql(strJjlb) + "' where b1 = 'jjlb' and xmid = " + g_xmid;
-                        string str2 = "";
+                        string updateSharedHlStr = "";
                         string project_where = "";
 
                         //统一修改其它项目汇率
@@ -321,7 +321,7 @@ namespace NorlaLin
                             // row with pid 1 or 0, and an empty rate is stored as 1. For project
                             // 1, its own rate is pushed to its child rows. Either way the exchange
                             // rate stays the same across the project tree.
-                            str2 = "update Cost_tj_prj set hl=(select case when length(hl) = 0 then 1 else hl end from    Cost_tj_prj    where  xmid=1)   where pid=1 or pid= 0";
+                            updateSharedHlStr = "update Cost_tj_prj set hl=(select case when length(hl) = 0 then 1 else hl end from    Cost_tj_prj    where  xmid=1)   where pid=1 or pid= 0";
                         }
                         else//项目ID为1
                         {
@@ -339,8 +339,8 @@ namespace NorlaLin
                         al.Add(updatejjlbStr);
                         if (project_where != "")
                             al.Add(project_where);
-                        if (str2 != "")
-                            al.Add(str2);
+                        if (updateSharedHlStr != "")
+                            al.Add(updateSharedHlStr);
 
                         // All statements go to the database as one batch; the grid is reloaded
                         // only when the returned count is above zero.
@@ -610,8 +610,8 @@ namespace NorlaLin
                     this.ImportIntoPhb();
                     // The copy is placed last: with 5 data rows below the fixed rows its sortid
                     // becomes 6.
-                    int num2 = (this.c1FlexGrid2.Rows.Count - this.c1FlexGrid2.Rows.Fixed) + 1;
-                    string strSQL = "update Cost_tj_xmb set sortid=" + num2 + " where gcid=" + Convert.ToInt32(maxXmidAndGdid[1]);
+                    int intSortId = (this.c1FlexGrid2.Rows.Count - this.c1FlexGrid2.Rows.Fixed) + 1;
+                    string strSQL = "update Cost_tj_xmb set sortid=" + intSortId + " where gcid=" + Convert.ToInt32(maxXmidAndGdid[1]);
                     Common.m_lngEditDataBySQL(Convert.ToByte(Tag), strSQL);
                     FillXmb();
                 }
