@@ -690,8 +690,8 @@ namespace NorlaLin
                     LibComputeTJB.Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag), "update Cost_tj_zjb set sbfl='" + SqlText(s2) + "' where xmid=" + xmid + " and gcid=" + gcid + " and delb=9");
                     LibComputeTJB.Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag), "update Cost_tj_tjb set sbfl='" + SqlText(s2) + "' where xmid=" + xmid + " and gcid=" + gcid + " and delb=9");
                     LibComputeTJB.Common.isfl = true;
-                    string str33 = "update  Cost_tj_gcxx set nr='" + SqlText(s2) + "' where xmid=" + xmid + " and gcid=" + gcid + " and b1='sbfl'";
-                    LibComputeTJB.Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag), str33);
+                    string strSbflSql = "update  Cost_tj_gcxx set nr='" + SqlText(s2) + "' where xmid=" + xmid + " and gcid=" + gcid + " and b1='sbfl'";
+                    LibComputeTJB.Common.m_lngEditDataBySQL(System.Convert.ToByte(this.Tag), strSbflSql);
 
                     if (this.ParentForm != null && this.ParentForm.ParentForm != null)
                     {
@@ -907,7 +907,6 @@ namespace NorlaLin
                 }             
                 if (s1 == "jjlb")
                 {
-                   string str2 = this.ParentForm.ParentForm.Text;
                    ((frmCost_tj)this.ParentForm.ParentForm).blnEditBB = true;
                    ((frmCost_tj)(this.ParentForm.ParentForm)).JJLBBB = s2.ToString();
                    UpdateHzbFl(s2);

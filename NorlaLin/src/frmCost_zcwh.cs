@@ -166,7 +166,7 @@ namespace NorlaLin
                 if (strArr != null && strArr.Length > 0)
                 {
                     DataTable dtMiddle = null;
-                    List<string> list2 = new List<string>();
+                    List<string> lstSql = new List<string>();
                     Dictionary<string, string> dirs = new Dictionary<string, string>();
                     string gwid = c1FlexGrid2.GetData(c1FlexGrid2.Row, c1FlexGrid2.Cols.Count - 1).ToString();
                     string layerid = "";
@@ -209,7 +209,7 @@ namespace NorlaLin
                         sql = " insert into TBLGROUPWARELIST" +
                             "(id,groupwareid,parentid,sortid,restype,code,name,amount,unit,resbookinfo,item,[check],type,zykid)" +
                             "values(" + layerid + "," + gwid + "" + ",0" + "," + 1 + "," + 0 + ",'" + EscapeSql(strArr[0, 0]) + "','" + EscapeSql(strArr[0, 1]) + "',1,'" + EscapeSql(strArr[0, 2]) + "','" + EscapeSql(Item) + "','',1,1,'" + zykid + "')";
-                        list2.Add(sql);
+                        lstSql.Add(sql);
                         string layerid1;
                         int s1 = int.Parse(layerid) + 1;
                         layerid1 = s1.ToString();
@@ -230,12 +230,12 @@ namespace NorlaLin
                         sql = " insert into TBLGROUPWARELIST" +
                             "(id,groupwareid,parentid,sortid,restype,code,name,amount,unit,resbookinfo,item,[check],type,zykid)" +
                             "values(" + layerid1 + "," + gwid + "" + ",'" + layerid + "'" + "," + 2 + ",'" + type + "','" + EscapeSql(rows["code"].ToString()) + "','" + EscapeSql(rows["name"].ToString()) + "',1,'" + EscapeSql(rows["unit"].ToString()) + "','" + EscapeSql(Item) + "','',0,1,'" + zykid + "')";
-                        list2.Add(sql);
+                        lstSql.Add(sql);
                     }
 
-                    if (list2.Count > 0)
+                    if (lstSql.Count > 0)
                     {
-                        Common.m_lngEditDataBySQLArr(21, list2.ToArray());
+                        Common.m_lngEditDataBySQLArr(21, lstSql.ToArray());
                     }
                     // The item grid is reloaded from the table because these rows were inserted by
                     // SQL rather than through the grid.
@@ -667,7 +667,7 @@ namespace NorlaLin
         private void autoAdd_Click(object sender, EventArgs e)
         {
 
-            List<string> list2 = new List<string>();
+            List<string> lstSql = new List<string>();
             DataTable dt = null;
             string layerid = "";
             string Item = "";
@@ -690,10 +690,10 @@ namespace NorlaLin
             sql = " insert into TBLGROUPWARELIST" +
                 "(id,groupwareid,parentid,sortid,restype,code,name,amount,unit,resbookinfo,item,[check],type,zykid)" +
                 "values(" + layerid + "," + gwid + "" + ",0" + "," + 2 + ",'" + type + "','" + EscapeSql(rows["code"].ToString()) + "','" + EscapeSql(rows["name"].ToString()) + "',1,'" + EscapeSql(rows["unit"].ToString()) + "','" + EscapeSql(Item) + "','',0,1,'" + zykid + "')";
-            list2.Add(sql);
-            if (list2.Count > 0)
+            lstSql.Add(sql);
+            if (lstSql.Count > 0)
             {
-                Common.m_lngEditDataBySQLArr(21, list2.ToArray());
+                Common.m_lngEditDataBySQLArr(21, lstSql.ToArray());
             }
             go.m_mthLoadGridData(21, this.c1FlexGrid3, " groupwareid=" + gwid + " and zykid='" + zykid + "'", 0, 0, false);
         }

@@ -81,7 +81,7 @@ namespace NorlaLin
                 {
                     return;
                 }
-                DataRow row1 = null;
+                DataRow drNode = null;
                 TreeNode treeNodeFirst = null;
                 TreeNode treeNodeChild = null;
                 TreeNode lastNode = null;
@@ -110,26 +110,26 @@ namespace NorlaLin
                     // depth-first walk of the tree.
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        row1 = dt.Rows[i];
+                        drNode = dt.Rows[i];
                         // The index of the current row is kept outside the loop so the error
                         // message can say which sorted row the failure started at.
                         row = i;
-                        if (row1["layer"].ToString() == "0")
+                        if (drNode["layer"].ToString() == "0")
                         {
                             treeNodeFirst = new TreeNode();
-                            treeNodeFirst.Text = row1["mc"].ToString();
-                            treeNodeFirst.Tag = row1;
+                            treeNodeFirst.Text = drNode["mc"].ToString();
+                            treeNodeFirst.Tag = drNode;
                             treeNodeFirst.ImageKey = @"0.ico";
                             treeNodeFirst.SelectedImageKey = @"1.ico";
                             tree.Nodes.Add(treeNodeFirst);
-                            lastLayer = row1["layer"].ToString();
+                            lastLayer = drNode["layer"].ToString();
                             lastNode = treeNodeFirst;
                         }
                         else
                         {
                             treeNodeChild = new TreeNode();
-                            treeNodeChild.Text = row1["mc"].ToString();
-                            treeNodeChild.Tag = row1;
+                            treeNodeChild.Text = drNode["mc"].ToString();
+                            treeNodeChild.Tag = drNode;
                             treeNodeChild.ImageKey = @"0.ico";
                             treeNodeChild.SelectedImageKey = @"1.ico";
                             // Layers run from 0 to 10. A layer above 10 is not attached to the
@@ -137,7 +137,7 @@ namespace NorlaLin
                             // more than one level (for example 1 straight to 3) matches no branch
                             // and is left out. A shallower row whose chain of Parent calls passes
                             // the root gets a null Parent, and that throws into the catch below.
-                            switch (row1["layer"].ToString())
+                            switch (drNode["layer"].ToString())
                             {
                                 case "1":
                                     if (lastLayer == "0")
@@ -490,7 +490,7 @@ namespace NorlaLin
                             // This is updated for every non-root row, even one that was not
                             // attached, because it becomes the reference point for the next row's
                             // placement.
-                            lastLayer = row1["layer"].ToString();
+                            lastLayer = drNode["layer"].ToString();
                             lastNode = treeNodeChild;
                         }
                     }
