@@ -149,16 +149,16 @@ namespace NorlaLin
                 // entries for its code. Rows without entries are skipped entirely.
                 if (LibComputeTJB.Common.softType != "2")
                 {
-                    foreach (DataRow item2 in dt.Rows)
+                    foreach (DataRow drZc in dt.Rows)
                     {
-                        qrylinecjb = "select * from TBLMATERIALDIS where cjid='" + item2["CODE"].ToString().Replace("'", "''") + "'";
+                        qrylinecjb = "select * from TBLMATERIALDIS where cjid='" + drZc["CODE"].ToString().Replace("'", "''") + "'";
                         LibComputeTJB.Common.m_lngGetDataBySQL(21, qrylinecjb, out dtZcGeneral);
                         if (dtZcGeneral.Rows.Count > 0)
                         {
                             // Ready-mixed concrete is inserted as the row itself. Other materials
                             // are split into their distribution entries, and each entry gets the
                             // scaled quantity with child = 1.
-                            if (item2["subType"].ToString() != "商品混凝土")
+                            if (drZc["subType"].ToString() != "商品混凝土")
                             {
                                 zcgcl = gcl;
                                 // With zclb 1, an empty quantity takes the row's own sl. Otherwise
@@ -168,12 +168,12 @@ namespace NorlaLin
                                 {
                                     if (zcgcl == "")
                                     {
-                                        zcgcl = item2["sl"].ToString();
+                                        zcgcl = drZc["sl"].ToString();
                                     }
                                     else
                                     {
                                         double.TryParse(zcgcl, out dZcGcl);
-                                        double.TryParse(item2["sl"].ToString(), out dZcslGcl);
+                                        double.TryParse(drZc["sl"].ToString(), out dZcslGcl);
                                         dZcGcl = dZcGcl * dZcslGcl;
                                         zcgcl = dZcGcl.ToString();
                                     }
@@ -191,16 +191,16 @@ namespace NorlaLin
                             }
                             else
                             {
-                                InsertRow(pid, xcxz, gcl, delb, zclb, dt, CharacterID, item2, dtMaterid, 0, item, tjid, sbfl, zykid);
+                                InsertRow(pid, xcxz, gcl, delb, zclb, dt, CharacterID, drZc, dtMaterid, 0, item, tjid, sbfl, zykid);
                             }
                         }
                     }
                 }
                 else
                 {
-                    foreach (DataRow item2 in dt.Rows)
+                    foreach (DataRow drZc in dt.Rows)
                     {
-                        InsertRow(pid, xcxz, gcl, delb, zclb, dt, CharacterID, item2, dtMaterid, 0, item, tjid, sbfl, zykid);
+                        InsertRow(pid, xcxz, gcl, delb, zclb, dt, CharacterID, drZc, dtMaterid, 0, item, tjid, sbfl, zykid);
                     }
                 }
                 // All three tables are accepted together only after every row is inserted. An

@@ -149,8 +149,8 @@ namespace NorlaLin
         private void GridDataMl()
         {
             go.m_mthLoadGridData(m_bytDbIndex, c1FlexGrid1, " mbid=" + Common.strMBID, 0, c1FlexGrid1.Cols["mc"].SafeIndex, false);
-            int row1 = c1FlexGrid1.FindRow(MC, 1, c1FlexGrid1.Cols["code"].SafeIndex, true);
-            c1FlexGrid1.Row =row1;
+            int intRow = c1FlexGrid1.FindRow(MC, 1, c1FlexGrid1.Cols["code"].SafeIndex, true);
+            c1FlexGrid1.Row =intRow;
         }
 
         private void GridData()

@@ -1816,9 +1816,9 @@ FROM Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid = 
 
                         string biao_chaolianbiaoge_flag = (NormalFunction.m_blnIsWh ? "1" : "0");
 
-                        string str5 = "";
+                        string strGcl = "";
                         string strmjgs = "";
-                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select gcl from cost_tj_tjb where id = '" + strTjbID + "'", ref str5);//面积
+                        Common.m_lngGetStringBySQL(m_bytDbIndex, "select gcl from cost_tj_tjb where id = '" + strTjbID + "'", ref strGcl);//面积
                         string strFactor = "";
 
                         Common.m_lngGetStringBySQL(m_bytDbIndex, "select factor from cost_tj_tjb where id = '" + strTjbID + "'", ref strFactor);
@@ -1826,11 +1826,11 @@ FROM Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid = 
 
                         string jsSql = dr["sl"].ToString() + "/" + strFactor;
 
-                        if (str5 != "0")
+                        if (strGcl != "0")
                         {
-                            strSql = strSql.Replace("d*", str5 + "*");
+                            strSql = strSql.Replace("d*", strGcl + "*");
                             strmjgs = jc.Calculated(jsSql).ToString();
-                            str5 = jc.Calculated(strSql).ToString();
+                            strGcl = jc.Calculated(strSql).ToString();
                         }
                         else
                         {
@@ -1840,7 +1840,7 @@ FROM Cost_zy_cjb a inner JOIN Cost_zy_decjb b ON b.cjid = a.cjid WHERE b.zmid = 
 
                         string strQf5 = "xmid = '" + xmid + "',gcid = '" + gcid + "',tjid = '" + m_strTjid + "',deh = '" + dr["cjid"].ToString() + "'," +
                             "mc = '" + dr["mc"].ToString() + "',jbdw = '" + dr["dw"].ToString() + "',dw = '" + dr["dw"].ToString() + "',scdj = '" + dr["scdj"].ToString() +
-                            "',delb = 8,lb = '" + Common.getLbName(8) + "',gcl = " + str5 + ",zcglid = '" + strTjbID + "',code = '1',iswh = '" + biao_chaolianbiaoge_flag + "',jsgs = 'd*" + strmjgs + "'";
+                            "',delb = 8,lb = '" + Common.getLbName(8) + "',gcl = " + strGcl + ",zcglid = '" + strTjbID + "',code = '1',iswh = '" + biao_chaolianbiaoge_flag + "',jsgs = 'd*" + strmjgs + "'";
 
                         if (Common.m_strJjfs == "0")
                         {

@@ -958,9 +958,9 @@ namespace NorlaLin
 						else
 						{
 							Common.m_lngGetDataBySQL(this.m_bytDbIndex, "select title from Cost_tj_fylist where mbid=2", out pdt);
-							foreach (DataRow row2 in pdt.Rows)
+							foreach (DataRow row in pdt.Rows)
 							{
-								str = str + row2["title"].ToString() + "|";
+								str = str + row["title"].ToString() + "|";
 							}
 							str = ((str == "") ? "" : str.Substring(0, str.Length - 1));
 							this.gridxsb.Cols[this.gridxsb.Cols["partName"].SafeIndex].ComboList = str;
