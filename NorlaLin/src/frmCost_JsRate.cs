@@ -40,7 +40,7 @@ namespace NorlaLin
         /// Backing delegate for ReturnFyb1. It is invoked after a successful save, once the grid
         /// has been reloaded.
         /// </summary>
-        private ReturnsFybData1 z;
+        private ReturnsFybData1 returnFyb1;
         private Panel panel1;
         private PictureBox pictureBox1;
         private string strOldtxt = "";
@@ -61,12 +61,12 @@ namespace NorlaLin
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.z += value;
+                this.returnFyb1 += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.z -= value;
+                this.returnFyb1 -= value;
             }
         }
 
@@ -104,14 +104,14 @@ namespace NorlaLin
         {
             try
             {
-                // Up rewrites the settings rows first, then a fresh maxid is read so the year rows
+                // UpdateSettings rewrites the settings rows first, then a fresh maxid is read so the year rows
                 // are numbered after them.
-                this.Up();
+                this.UpdateSettings();
                 if (this.c1FlexGrid1.Rows.Count < 3)
                 {
                     return;
                 }
-                // Up left the per-year '贷款' rows and removed the '贷款利息' row, so both kinds are
+                // UpdateSettings left the per-year '贷款' rows and removed the '贷款利息' row, so both kinds are
                 // deleted here before the grid rows are written again.
                 Common.m_lngEditDataBySQL(Convert.ToByte(base.Tag), "delete from Cost_tj_JsRate where (dbType='贷款' or dbType='贷款利息') and  xmid='" + SqlText(this.xmid) + "' and gcid='" + SqlText(this.gcid) + "'");
                 int maxid = Common.GetMaxid("Cost_tj_JsRate", "id", Convert.ToInt32(base.Tag));
@@ -139,9 +139,9 @@ namespace NorlaLin
                 Common.m_lngEditDataBySQL(Convert.ToByte(base.Tag), sqlText);
                 this.cl.JsDklx(Convert.ToByte(base.Tag), this.xmid, this.gcid);
                 this.GridData();
-                if (this.z != null)
+                if (this.returnFyb1 != null)
                 {
-                    this.z();
+                    this.returnFyb1();
                 }
                 ComputeTJB tjb = new ComputeTJB();
                 string strRootXmid = "";
@@ -729,7 +729,7 @@ namespace NorlaLin
             }
         }
 
-        private void Up()
+        private void UpdateSettings()
         {
             // This deletes every row except the per-year '贷款' rows, including '贷款利息', then writes
             // six settings rows with ids maxid to maxid+5. Each value goes in DKbl under its

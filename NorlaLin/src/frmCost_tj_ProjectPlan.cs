@@ -13,7 +13,7 @@ namespace NorlaLin
         /// <summary>
         /// 委托
         /// </summary>
-        private ReturnPlan ar;
+        private ReturnPlan onReturnPlan;
         /// <summary>
         /// 初试化选择列表累计委托
         /// </summary>
@@ -21,11 +21,11 @@ namespace NorlaLin
         {
             add
             {
-                ar += value;
+                onReturnPlan += value;
             }
             remove
             {
-                ar -= value;
+                onReturnPlan -= value;
             }
         }
 
@@ -231,9 +231,9 @@ namespace NorlaLin
             // The ticks are read and saved again here, so lstPrjID matches the grid even if no
             // CellChecked event fired.
             ComputeCheck(gridGc);
-            // ar is invoked with no null check, so the caller must subscribe to OnReturnPlan
+            // onReturnPlan is invoked with no null check, so the caller must subscribe to OnReturnPlan
             // before OK can be used.
-            ar(lstPrjID);
+            onReturnPlan(lstPrjID);
             this.Close();
         }
 
