@@ -592,12 +592,11 @@ namespace NorlaLin
                 // Index 1 of the returned array is the gcid given to the copied sub-work; rows and
                 // binary data are copied under that id.
                 int[] maxXmidAndGdid = this.GetMaxXmidAndGdid();
-                long num = 0L;
-                num = Common.UMssqlCopyTables(int.Parse(this.Tag.ToString()), int.Parse(this.Tag.ToString()), this.tableNames1, g_xmid, this.lsgcid, Convert.ToInt32(maxXmidAndGdid[1]), 1);
+                long lngCopied = Common.UMssqlCopyTables(int.Parse(this.Tag.ToString()), int.Parse(this.Tag.ToString()), this.tableNames1, g_xmid, this.lsgcid, Convert.ToInt32(maxXmidAndGdid[1]), 1);
 
                 // Binary content, the ImportIntoPhb step and the sort order follow only when the
                 // row copy reported copied rows.
-                if (num > 0L)
+                if (lngCopied > 0L)
                 {
                     if (Common.intDbType == 0)
                     {
