@@ -46,9 +46,10 @@ namespace DLCOST.Tests
         private const string NormRows = "select group_concat(gcl||':'||rgfhj||':'||dehj||':'||(select count(*) from cost_tj_hlb h where h.tjbid=t.id),'|') from cost_tj_tjb t where zmid='302'";
 
         // 模板工程副本的单位工程 1/1 的定额计价页：加一个工程行、一条清单，从定额页选一条定额（XL1-2：0.45工日×80 + 0.5×1），工程量填 gcl
-        private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null, string gcl = "12")
+        private static frmCost_fbfx PriceOneNorm(frmCost_Mainform main, out byte slot, string[] norm = null, string gcl = "12", Action<byte> opened = null)
         {
             frmCost_fbfx fb = StartTests.OpenUnit(main, "zjf", out slot).fbfx;
+            if (opened != null) opened(slot);
             fb.AddRow1();
             Call(fb, "tsmQd_Click", fb, EventArgs.Empty);
             frmSelect fs = (frmSelect)typeof(frmCost_fbfx).GetField("fs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fb);
@@ -104,6 +105,35 @@ namespace DLCOST.Tests
                 Assert.True(fs.Visible);
                 fs.Close();
                 Assert.True(main.Enabled && !fs.Visible && !fs.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void HazardousWorkLabourIsConvertedForItsOwnProjectOnly()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                try
+                {
+                    // 危害作业：人工单价按系数 1.5 换算一次，记到本项目的 whrgdj；另一项目的 whrgdj 不动
+                    PriceOneNorm(main, out slot, XL1_2, "7", s =>
+                    {
+                        NormalFunction.m_blnIsWh = true;
+                        NormalFunction.m_dcmWhrgxs = 1.5m;
+                        Common.strrgfcjid = "R0002";  // XL1-2 的人工
+                        Common.m_lngEditDataBySQL(s, "insert into cost_tj_set(id,nid,xmid,code,mc,nr) values(99,99,2,'whrgdj','危害作业人工单价','0')");
+                    });
+                    Assert.Equal("120.00|0", Common.m_getsqlblz("select group_concat(nr,'|') from (select nr from cost_tj_set where code='whrgdj' order by xmid)", slot));
+                    // 换算后的人工记在 cjid 加空格的 "R0002 " 下，原人工 R0002 的单价不动
+                    Assert.Equal("R0002:80|R0002 :120", Common.m_getsqlblz("select group_concat(cjid||':'||dedj,'|') from (select * from cost_tj_cjb where cjid like 'R0002%' and xmid=1 and gcid=1 order by cjid)", slot));
+                }
+                finally
+                {
+                    NormalFunction.m_blnIsWh = false;
+                    NormalFunction.m_dcmWhrgxs = 1;
+                    Common.strrgfcjid = "R0001";
+                }
             }
         }
 

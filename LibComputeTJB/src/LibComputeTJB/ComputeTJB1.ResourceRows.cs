@@ -236,7 +236,7 @@ namespace LibComputeTJB
                         m_decnbdj = Math.Round(m_decnbdj * NormalFunction.m_dcmWhrgxs + Convert.ToDecimal (0.00000001),2, MidpointRounding.AwayFromZero);
                         
                         //回填统计部中的转换定额水单价
-                            m_alSqls.Add("update cost_tj_set set nr = '" + m_decscdj.ToString() + "' where code = 'whrgdj'");
+                            m_alSqls.Add("update cost_tj_set set nr = '" + m_decscdj.ToString() + "' where xmid='" + EscapeSql(xmid) + "' and code = 'whrgdj'");
                         //修改材机单价表定额单价，水单价，内定价
                             m_alSqls.Add("update cost_tj_cjb set dedj = " + m_decdedj + ",scdj = " + m_decscdj + ",nbdj = " + m_decnbdj
                                 + " where cjid = '" + EscapeSql(dr1["cjid"].ToString()) + " ' and xmid = '" + EscapeSql(this.xmid) + "' and gcid = '" + EscapeSql(this.gcid) + "'" );
@@ -266,7 +266,7 @@ namespace LibComputeTJB
 								m_decnbdj = Math.Round(m_decnbdj * NormalFunction.m_dcmWhrgxs + Convert.ToDecimal (0.00000001),2, MidpointRounding.AwayFromZero);
 								
 								//回填统计部中的转换定额水单价
-									m_alSqls.Add("update cost_tj_set set nr = '" + m_decscdj.ToString() + "' where code = 'whrgdj'");
+									m_alSqls.Add("update cost_tj_set set nr = '" + m_decscdj.ToString() + "' where xmid='" + EscapeSql(xmid) + "' and code = 'whrgdj'");
 								//修改材机单价表定额单价，水单价，内定价
 									m_alSqls.Add("update cost_tj_cjb set dedj = " + m_decdedj + ",scdj = " + m_decscdj + ",nbdj = " + m_decnbdj
 										+ " where cjid = '" + EscapeSql(dr1["cjid"].ToString ()) + " ' and xmid = '" + EscapeSql(this.xmid) + "' and gcid = '" + EscapeSql(this.gcid) + "'" );
