@@ -138,6 +138,17 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void ANewCodeFollowsTheLongestSerialPast999()
+        {
+            using (frmCost_Mainform main = new frmCost_Mainform())
+            {
+                byte slot;
+                StartTests.OpenUnit(main, null, out slot, "insert into cost_tj_tjb(id,xmid,gcid,delb,deh) values(901,1,1,5,'B-999'),(902,1,1,5,'B-1000')");
+                Assert.Equal("B-1001", QSBBH.FindSbbm("cost_tj_tjb", "deh", "1=1", slot, "B-5", "B", "5"));
+            }
+        }
+
+        [Fact]
         public void CopiedNormIsPastedWithItsResourceRows()
         {
             using (frmCost_Mainform main = new frmCost_Mainform())

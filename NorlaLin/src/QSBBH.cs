@@ -39,7 +39,7 @@ namespace NorlaLin
                 {
                     if (qkbh != "")
                     {
-                        LibComputeTJB.Common.m_lngGetDataBySQL(db, "select max(" + zdmc + ") from " + Tablename + " where delb='" + SqlText(strDelb) + "' and " + zdmc + " like '" + SqlText(qkbh.Split('-')[0].ToString()) + "-%'", out dtbsbbm);
+                        LibComputeTJB.Common.m_lngGetDataBySQL(db, "select " + zdmc + " from " + Tablename + " where delb='" + SqlText(strDelb) + "' and " + zdmc + " like '" + SqlText(qkbh.Split('-')[0].ToString()) + "-%' order by length(" + zdmc + ") desc, " + zdmc + " desc limit 1", out dtbsbbm);
                         if (dtbsbbm.Rows.Count > 0 && dtbsbbm.Rows[0][0].ToString().Length > 0)
                         {
                             // Assumes the max value contains '-' followed by digits; otherwise
@@ -54,9 +54,9 @@ namespace NorlaLin
                         }
                         else
                         {
-                            // Note that max() compares strings, so "-100" sorts below "-99" once
-                            // the count passes 999.
-                            LibComputeTJB.Common.m_lngGetDataBySQL(db, "select max(" + zdmc + ") from " + Tablename + " where delb='" + SqlText(strDelb) + "' and " + zdmc + " like '%" + SqlText(qzbh) + "%'", out dtbsbbm);
+                            // The longest code is taken before the greatest, so "-1000" counts
+                            // above "-999".
+                            LibComputeTJB.Common.m_lngGetDataBySQL(db, "select " + zdmc + " from " + Tablename + " where delb='" + SqlText(strDelb) + "' and " + zdmc + " like '%" + SqlText(qzbh) + "%' order by length(" + zdmc + ") desc, " + zdmc + " desc limit 1", out dtbsbbm);
                             if (dtbsbbm.Rows.Count > 0 && dtbsbbm.Rows[0][0].ToString().Length > 0)
                             {
                                 int xh = Convert.ToInt32(dtbsbbm.Rows[0][0].ToString().Split('-')[1]) + 1;
@@ -73,7 +73,7 @@ namespace NorlaLin
                     }
                     else
                     {
-                        LibComputeTJB.Common.m_lngGetDataBySQL(db, "select max(" + zdmc + ") from " + Tablename + " where delb='" + SqlText(strDelb) + "' and " + zdmc + " like '%" + SqlText(qzbh) + "%'", out dtbsbbm);
+                        LibComputeTJB.Common.m_lngGetDataBySQL(db, "select " + zdmc + " from " + Tablename + " where delb='" + SqlText(strDelb) + "' and " + zdmc + " like '%" + SqlText(qzbh) + "%' order by length(" + zdmc + ") desc, " + zdmc + " desc limit 1", out dtbsbbm);
                         if (dtbsbbm.Rows.Count > 0 && dtbsbbm.Rows[0][0].ToString().Length > 0)
                         {
                             int xh = Convert.ToInt32(dtbsbbm.Rows[0][0].ToString().Split('-')[1]) + 1;
