@@ -214,6 +214,8 @@ namespace DLCOST.Tests
                 {
                     zcwh.Show();
                     C1.Win.C1FlexGrid.C1FlexGrid materials = Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid2");
+                    Assert.Equal(3, materials.Rows.Count);  // the first category, 主要材料, holds no material
+                    Get<C1.Win.C1FlexGrid.C1FlexGrid>(zcwh, "c1FlexGrid1").Select(4, 1);
                     Assert.Equal("角钢塔材", materials[3, "name"]);
                     materials.Select(3, 1);
                     Call(zcwh, "autoAdd_Click");

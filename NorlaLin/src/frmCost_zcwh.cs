@@ -90,9 +90,9 @@ namespace NorlaLin
                
                 if (c1FlexGrid1.Rows.Count > 3)
                 {
-                    if (c1FlexGrid1.GetData(4, c1FlexGrid1.Cols.Count - 1) != null)
+                    if (c1FlexGrid1.GetData(3, c1FlexGrid1.Cols.Count - 1) != null)
                     {
-                        int layerid = int.Parse(c1FlexGrid1.GetData(4, c1FlexGrid1.Cols.Count - 1).ToString());
+                        int layerid = int.Parse(c1FlexGrid1.GetData(3, c1FlexGrid1.Cols.Count - 1).ToString());
                         go.m_mthLoadGridData(Convert.ToByte(21), this.c1FlexGrid2, " Category=" + layerid + " and zykid=" + zykid, 0, 0, false);
                     }
                 }
