@@ -265,6 +265,10 @@ namespace DLCOST.Tests
                     sjf.OnReturnComputeDesignFee += delegate { Refresh(tj); };
                     sjf.Show();
                     ((RadioButton)Get(sjf, "rbAuto")).Checked = true;
+                    // 计费额 1500000 过了末档 1000000：沿 500000→20900、1000000→38800 一线外推
+                    ((Control)Get(sjf, "txtJsgs")).Text = "1500000";
+                    Call(sjf, "txtJsgs_Leave");
+                    Assert.Equal("56700", ((Control)Get(sjf, "txtDesignFee")).Text);
                     // 设计费计费额由用户输入
                     ((Control)Get(sjf, "txtJsgs")).Text = "300000";
                     Call(sjf, "txtJsgs_Leave");

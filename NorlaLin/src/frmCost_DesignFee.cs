@@ -638,7 +638,8 @@ namespace NorlaLin
         /// yuan, in ascending order. Below the first amount the fee is value × dcmRatio / 100. On
         /// an exact amount it is that row's base fee. Between two rows it is interpolated linearly.
         /// Example: with rows 200000→9000 and 500000→20900 and a value of 300000, the fee is
-        /// (20900−9000)/(500000−200000)×(300000−200000)+9000 = 12966.67.
+        /// (20900−9000)/(500000−200000)×(300000−200000)+9000 = 12966.67. Above the last amount
+        /// the line through the last two rows is followed on.
         /// </summary>
         private void m_mthComputeBz(decimal dcmValue)
         {
@@ -663,7 +664,7 @@ namespace NorlaLin
                     txtGs1.Text = dcmMinValue.ToString();
                     break;
                 }
-                else if (dcmValue < dcmMaxValue)
+                else if (dcmValue < dcmMaxValue || i == gridCk.Rows.Count - 1)
                 {
                     //(新收费基数-上一收费基数)/(计算值-上一计算值)=X/(下一计算值-上一计算值)   
                     //X=((新收费基数-上一收费基数)/(计算值-上一计算值))*(下一计算值-上一计算值)+上一收费基数
