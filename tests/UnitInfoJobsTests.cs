@@ -224,7 +224,7 @@ namespace DLCOST.Tests
                 Assert.Equal("角钢塔材|t|6500", Common.m_getsqlblz("select name||'|'||unit||'|'||mktprice from gcl组件含量表 where zjid='" + zjbh + "'", slot));
                 // 保存对话框（确定前）按本工程的库列出组件并记下勾选的
                 frmCost_SaveZj save = new frmCost_SaveZj();
-                save.CataNames = new System.Collections.Generic.List<string> { "角钢塔" };
+                save.CataNames = new System.Collections.Generic.List<string> { "", "角钢塔" };  // a blank name adds no row
                 save.xmid = "1"; save.gcid = "1"; save.m_bytDB = slot;
                 save.Show();
                 C1.Win.C1FlexGrid.C1FlexGrid zjml = (C1.Win.C1FlexGrid.C1FlexGrid)save.Controls.Find("zjml", true)[0];

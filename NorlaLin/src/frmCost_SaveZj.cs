@@ -119,12 +119,12 @@ namespace NorlaLin
                     {
                         grid.Rows.Add(1);
                         //组件目录
-                        grid.Rows[grid.Rows.Fixed + i].IsNode = true;
-                        grid.SetCellCheck(grid.Rows.Fixed + i, 0, CheckEnum.Unchecked);
-                        grid.SetData(grid.Rows.Fixed + i, 0, false);
-                        grid.SetData(grid.Rows.Fixed + i, 1, list[i]);
-                        grid.Rows[grid.Rows.Fixed + i].TextAlignFixed = TextAlignEnum.CenterCenter;
-                        grid.Rows[grid.Rows.Fixed + i].TextAlign = TextAlignEnum.CenterCenter;
+                        grid.Rows[grid.Rows.Count - 1].IsNode = true;
+                        grid.SetCellCheck(grid.Rows.Count - 1, 0, CheckEnum.Unchecked);
+                        grid.SetData(grid.Rows.Count - 1, 0, false);
+                        grid.SetData(grid.Rows.Count - 1, 1, list[i]);
+                        grid.Rows[grid.Rows.Count - 1].TextAlignFixed = TextAlignEnum.CenterCenter;
+                        grid.Rows[grid.Rows.Count - 1].TextAlign = TextAlignEnum.CenterCenter;
                     }
                 }
                 grid.Tree.Column = 0;
