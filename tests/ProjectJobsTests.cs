@@ -355,6 +355,17 @@ namespace DLCOST.Tests
         }
 
         [Fact]
+        public void AUnitWithoutAnItemsPageIsSavedOnClose()
+        {
+            Common.m_lngEditDataBySQL(slot, "delete from cost_tj_settab where tname='zjf'");
+            Run(prj, "OpenGc_Click", null, null);
+            Common.m_lngEditDataBySQL(slot, "update cost_tj_prj set xmbh='无定额页'");
+            using (Answer())
+                main.ActiveMdiChild.Close();
+            Assert.Equal("无定额页", Common.m_getsqlblz("select xmbh from cost_tj_prj", Common.GetIntTag(file)));
+        }
+
+        [Fact]
         public void RecoverCopiesTheTempFileToTheProjectFolder()
         {
             string name = "rec" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -1700,9 +1700,11 @@ namespace NorlaLin
                             {
                                 // fbfx must be flushed first, and then the totals recomputed,
                                 // before the database file is copied. Otherwise the saved copy
-                                // would lack the latest edits. This line assumes the fbfx tab was
-                                // created.
-                                fbfx.frmCost_fbfx_FormClosing(fbfx, null);
+                                // would lack the latest edits.
+                                if (fbfx != null)
+                                {
+                                    fbfx.frmCost_fbfx_FormClosing(fbfx, null);
+                                }
                                 this.m_mthComputerBeforeDone();
 
                                 yinbanPath = savePath + filename;
@@ -1772,6 +1774,9 @@ namespace NorlaLin
 
                         catch (Exception ex)
                         {
+                            // The temporary file is kept, so edits that a failed save did not
+                            // reach the project file are not lost.
+                            NoState = 1;
                             if (Debugger.IsAttached)
                             {
                                 System.Windows.Forms.MessageBox.Show(ex.StackTrace, ex.Message);
