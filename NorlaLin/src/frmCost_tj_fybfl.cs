@@ -261,7 +261,7 @@ namespace NorlaLin
                         Common.m_lngGetDataBySQL(b, sql, out dtRate);
                         if (dtRate.Rows.Count > 0)
                         {
-                            arl.Add("update cost_tj_fyb set fl=" + dtRate.Rows[0][0].ToString() + "  where code='" + dtXml.Rows[j][0].ToString() + "'");
+                            arl.Add("update cost_tj_fyb set fl=" + dtRate.Rows[0][0].ToString() + "  where code='" + dtXml.Rows[j][0].ToString() + "' and xmid=" + xmid + " and gcid=" + gcid);
                         }
                     }
                 }
