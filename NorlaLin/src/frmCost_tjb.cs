@@ -437,7 +437,7 @@ namespace NorlaLin
                         for (int m = 0; m < dtb2.Rows.Count; m++)
                         {
                             strCode = ""; strItem = ""; strCodeDxxh = ""; strAutoData = "";
-                            strZj = ""; strContainCode = ""; strDydlclass = ""; dEdit = "";
+                            strZj = ""; strContainCode = ""; strDydlclass = ""; dEdit = ""; strJhl = "";
 
                             if (intcount == 1)
                             {
@@ -497,7 +497,6 @@ namespace NorlaLin
                                 strDydlclass = dr["统计类型"].ToString();
 
 
-                                strJhl = "";
 
                                 string[] strItemStructor = strItem.Split(new char[] { '.' });
                                 strItemD = strItemStructor[strItemStructor.Length - 1];
