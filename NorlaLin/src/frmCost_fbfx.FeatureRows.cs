@@ -420,8 +420,7 @@ namespace NorlaLin
                     if (zclb == 0 && xcxz != "")
                     {
                         // double.Parse throws on a malformed price field. The catch then drops
-                        // this material part-way, after the estimate row is already added and
-                        // before the counters advance.
+                        // this material part-way, after the estimate row is already added.
                         dremater["dedj"] = double.Parse(xcxz.Split('|')[2]);
                         dremater["scdj"] = double.Parse(xcxz.Split('|')[2]);
                     }
@@ -516,6 +515,10 @@ namespace NorlaLin
             }
             catch (Exception ex)
             {
+                // The ids a failed material may already hold are not given to the next one.
+                tjbid = (int.Parse(tjbid) + 1).ToString();
+                tjbsorid = (int.Parse(tjbsorid) + 1).ToString();
+                hlbid = (int.Parse(hlbid) + 1).ToString();
                 if (System.Diagnostics.Debugger.IsAttached)
                     MessageBox.Show(ex.StackTrace);
             }
