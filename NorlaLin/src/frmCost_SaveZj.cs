@@ -252,7 +252,7 @@ namespace NorlaLin
                 if (zjData.Rows[zjData.Row].Node.Checked == CheckEnum.Unchecked)
                 {
                     int num = 0;
-                    if (dicList[tref].Contains(zjData.GetData(zjData.Row, 2).ToString()))
+                    if (dicList.ContainsKey(tref) && dicList[tref].Contains(zjData.GetData(zjData.Row, 2).ToString()))
                         dicList[tref].Remove(zjData.GetData(zjData.Row, 2).ToString());
                     foreach (Row r in zjData.Rows)
                     {
