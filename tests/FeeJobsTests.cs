@@ -127,8 +127,9 @@ namespace DLCOST.Tests
                 frmCost_hzb hzb = Page<frmCost_hzb>(tj);
                 C1FlexGrid edit = hzb.c1FlexGrid2;
                 edit.Select(3 + 3, edit.Cols["qfjs"].Index);
-                Call(hzb, "m_mthEditHzb", edit, "1000");
-                Assert.Equal("1000", Sql(slot, "select qfjs from cost_tj_hzb where nid=4"));
+                // 条件公式：建筑工程费 f1 为 0，小于 1 取 1000
+                Call(hzb, "m_mthEditHzb", edit, "iif(f1<1,1000,2000)");
+                Assert.Equal("iif(f1<1,1000,2000)", Sql(slot, "select qfjs from cost_tj_hzb where nid=4"));
                 // 基本预备费 3% × (f1..f4)，静态投资 f1..f5：两个表格都显示新金额
                 Assert.Equal(new[] { "1000", "37.45", "1285.81" }, new[] { Hzb(slot, 4), Hzb(slot, 5), Hzb(slot, 6) });
                 Assert.Equal("37.45", edit[3 + 4, "je"].ToString());

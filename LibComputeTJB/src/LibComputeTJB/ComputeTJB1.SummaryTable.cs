@@ -592,12 +592,12 @@ namespace LibComputeTJB
                                         def = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[2])), intXsws);
                                     }
                                 }
-                                else if (ss[0].Contains("<="))
+                                else if (ss[0].Contains("<") || ss[0].Contains("="))
                                 {
-                                    s = ss[0].Split("<=".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                                    s = ss[0].Split(new string[] { "<=", "<", "!=", "=" }, StringSplitOptions.None);
                                     a = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(s[0])), intXsws);
                                     b = Convert.ToDecimal(s[1]);
-                                    if (a <= b)
+                                    if (m_blnIifHolds(ss[0], a, b))
                                     {
                                         de = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])) * deffl, intXsws);
                                         def = Math.Round(Convert.ToDecimal(computetjbjs.GetJsblz(ss[1])), intXsws);
