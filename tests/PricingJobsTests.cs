@@ -566,6 +566,11 @@ namespace DLCOST.Tests
                 Call(zjb, "gridGlj_AfterEdit", glj, new RowColEventArgs(r, cg));
                 Assert.Equal("XL4-1|2|gcl*0.8", glj[r, glj.Cols["deh"].Index] + "|" + glj[r, cg] + "|" + glj[r, glj.Cols["gs"].Index]);
                 Assert.Equal("2|gcl*0.8|19318", Common.m_getsqlblz("select gcl||'|'||gs||'|'||dehj from cost_tj_dehlb where deh='XL4-1'", slot));
+                // 工程量填成算式不能保存：表格退回库中的 2
+                Call(zjb, "gridGlj_StartEdit", glj, new RowColEventArgs(r, cg));
+                glj.SetData(r, cg, "1+1.5");
+                Call(zjb, "gridGlj_AfterEdit", glj, new RowColEventArgs(r, cg));
+                Assert.Equal("2|2|gcl*0.8", glj[r, cg] + "|" + Common.m_getsqlblz("select gcl||'|'||gs from cost_tj_dehlb where deh='XL4-1'", slot));
             }
         }
     }

@@ -1040,6 +1040,7 @@ namespace NorlaLin
             }
             catch (Exception ex)
             {
+                gridGlj.SetData(e.Row, e.Col, oldValue);
                 if (Debugger.IsAttached)
                 {
                     MessageBox.Show(ex.Message);
