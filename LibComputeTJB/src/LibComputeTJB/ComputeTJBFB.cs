@@ -421,6 +421,11 @@ namespace LibComputeTJB
                             dcmje = dcmje + Convert.ToDecimal(dr1["je"]);
                             dcmscje = dcmscje + Convert.ToDecimal(dr1["scje"]);
                             dcmnbje = dcmnbje + Convert.ToDecimal(dr1["nbje"]);
+                            if (Common.isygz == "1") //木材有含税与除税金额
+                            {
+                                dcmschs = dcmschs + Convert.ToDecimal(dr1["schs"]);
+                                dcmnbhs = dcmnbhs + Convert.ToDecimal(dr1["nbhs"]);
+                            }
                         }
                     }
                 }
@@ -436,14 +441,22 @@ namespace LibComputeTJB
                             dcmje = dcmje + Convert.ToDecimal(dr1["je"]);
                             dcmscje = dcmscje + Convert.ToDecimal(dr1["scje"]);
                             dcmnbje = dcmnbje + Convert.ToDecimal(dr1["nbje"]);
+                            if (Common.isygz == "1") //木材有含税与除税金额
+                            {
+                                dcmschs = dcmschs + Convert.ToDecimal(dr1["schs"]);
+                                dcmnbhs = dcmnbhs + Convert.ToDecimal(dr1["nbhs"]);
+                            }
                         }
                     }
                 }
-                // The tax-inclusive columns are not totalled here, so they keep whatever they held
-                // before.
                 dr["je"] = dcmje;
                 dr["scje"] = dcmscje;
                 dr["nbje"] = dcmnbje;
+                if (Common.isygz == "1") //木材有含税与除税金额
+                {
+                    dr["schs"] = dcmschs;
+                    dr["nbhs"] = dcmnbhs;
+                }
             }
             #endregion
             #region 给g1赋值
