@@ -502,10 +502,7 @@ namespace LibComputeTJB
             }
             catch (Exception error)
             {
-                if (Debugger.IsAttached)
-                {
-                    MessageBox.Show(error.Message);
-                }
+                MessageBox.Show(error.Message);
             }
         }
         /// <summary>
