@@ -89,9 +89,6 @@ namespace LibComputeTJB
             //再进行后续处理，以免pi被分解为p i
             //还要按照2进制数处理特殊字符
             src = src.ToUpper().Replace("PI", " 3 ");
-            src = src.Replace("EXP", "FXP");
-            src = src.Replace("E", " 3 ");
-            src = src.Replace("FXP", "EXP");
             //匹配出所有的可知数据（0-9，A-F）
             //先匹配算符
             string regstr = @"\[[^\]]*\]|[\+\-\*\/\(\)\^\!]{1}|ABS|ARCCOS|ARCSIN|ARCTG|CEIL|COS|COSH|EXP|LG|LN|RND|SIGN|SIN|SINH|SQRT|TG|TGH|TRUN|FACT|[0-9A-F]+";
