@@ -77,7 +77,7 @@ namespace NorlaLin.DataProcess
                 //查询设置记录
                 sql = "select *,rowid from t_setting";
                 // No database path is set before this query, so it runs against the DBService
-                // default rather than the fixed path used by the write methods.
+                // default, as the write methods do.
                 lngRes = objDBService.lngGetDataTableWithoutParameters(sql, ref dtResult);             
             }
             catch (System.Exception )
@@ -110,8 +110,6 @@ namespace NorlaLin.DataProcess
             DBService objDBService = new DBService();
             try
             {
-                objDBService.m_strDBPath = "D:\\norlalin\\norlalin\\norlalin\\bin\\Debug\\test.db";
-
                 //update语句
                 string sql = string.Empty;
                 // Parameters are positional, so the order of the '?' marks must match
@@ -171,8 +169,6 @@ namespace NorlaLin.DataProcess
             DBService objDBService = new DBService();
             try
             {
-                objDBService.m_strDBPath = "D:\\norlalin\\norlalin\\norlalin\\bin\\Debug\\test.db";
-                
                 //insert语句
                 string sql = string.Empty;
                 // rowid is left out so the database assigns it; only the first three columns of dr
@@ -225,8 +221,6 @@ namespace NorlaLin.DataProcess
             DBService objDBService = new DBService();
             try
             {
-                objDBService.m_strDBPath = "D:\\norlalin\\norlalin\\norlalin\\bin\\Debug\\test.db";
-
                 //insert语句
                 string sqlAdd = string.Empty;
                 //update语句
@@ -307,7 +301,6 @@ namespace NorlaLin.DataProcess
             DBService objDBService = new DBService();
             try
             {
-                objDBService.m_strDBPath = "D:\\norlalin\\norlalin\\norlalin\\bin\\Debug\\test.db";
                 //delete语句
                 string sql = string.Empty;
                 sql = "delete from t_setting where rowid = ?";
