@@ -224,14 +224,14 @@ namespace DLCOST.Tests
                 Assert.Equal("角钢塔材|t|6500", Common.m_getsqlblz("select name||'|'||unit||'|'||mktprice from gcl组件含量表 where zjid='" + zjbh + "'", slot));
                 // 保存对话框（确定前）按本工程的库列出组件并记下勾选的
                 frmCost_SaveZj save = new frmCost_SaveZj();
-                save.CataNames = new System.Collections.Generic.List<string> { "", "角钢塔", "钢管塔" };  // a blank name adds no row
+                save.CataNames = new System.Collections.Generic.List<string> { "", "角钢塔", "杆塔土方" };  // a blank name adds no row
                 save.xmid = "1"; save.gcid = "1"; save.m_bytDB = slot;
                 save.Show();
                 C1.Win.C1FlexGrid.C1FlexGrid zjml = (C1.Win.C1FlexGrid.C1FlexGrid)save.Controls.Find("zjml", true)[0];
                 zjml.SetCellCheck(1, 0, C1.Win.C1FlexGrid.CheckEnum.Checked);
                 Call(save, "zjml_CellChecked", zjml, new C1.Win.C1FlexGrid.RowColEventArgs(1, 0));
                 Assert.Equal(new[] { zjbh }, save.dicList["角钢塔"]);
-                // 目录用方向键移到未勾选的钢管塔（明细仍是角钢塔的），再取消一个组件的勾选：不出错
+                // 目录用方向键移到未勾选的杆塔土方（明细仍是角钢塔的），再取消一个组件的勾选：不出错
                 zjml.Row = 2;
                 C1.Win.C1FlexGrid.C1FlexGrid zjData = (C1.Win.C1FlexGrid.C1FlexGrid)save.Controls.Find("zjData", true)[0];
                 zjData.SetCellCheck(1, 0, C1.Win.C1FlexGrid.CheckEnum.Unchecked);
