@@ -497,7 +497,6 @@ namespace NorlaLin
                                 strDydlclass = dr["统计类型"].ToString();
 
 
-
                                 string[] strItemStructor = strItem.Split(new char[] { '.' });
                                 strItemD = strItemStructor[strItemStructor.Length - 1];
                                 strtjbid = "";
